@@ -1,0 +1,9 @@
+using UnityEngine;
+using CRSystem.EventData;
+
+/// <summary>
+/// Gold bonus event; only the shared on/off flag, set from the server packet.
+/// </summary>
+public class EventGoldBonusDataBase : EventDataBaseBase
+{
+}

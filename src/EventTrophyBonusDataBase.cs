@@ -1,0 +1,9 @@
+using UnityEngine;
+using CRSystem.EventData;
+
+/// <summary>
+/// Trophy bonus event; only the shared on/off flag, set from the server packet.
+/// </summary>
+public class EventTrophyBonusDataBase : EventDataBaseBase
+{
+}

@@ -1,0 +1,33 @@
+namespace NetQuery {
+	using NetDispatcher;
+	using LitJson;
+
+	public class BuyInventory : NetQueryData {
+
+		public BuyInventory() {
+			Init("/user/character/inventory/buy/", new NetRecive.BuyInventory(), eHTTPMethodType.POST);
+		}
+
+		/// <summary>
+		/// No item fields are sent; the server decides how much space one purchase adds.
+		/// </summary>
+		public void Build(){
+
+			writer.WriteObjectStart();
+
+			writer.WritePropertyName("characterReq");
+			{
+				writer.WriteObjectStart();
+
+				// push base data
+				Generic_HTTP.PushToken(writer);
+				Generic_HTTP.PushAccuntSeq (writer);
+
+				writer.WriteObjectEnd();
+			}
+
+			writer.WriteObjectEnd();
+		}
+
+		}
+}

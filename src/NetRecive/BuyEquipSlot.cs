@@ -1,0 +1,21 @@
+namespace NetRecive {
+	public class BuyEquipSlot : NetReciveData {
+
+		public enum eType {
+			remainTrophyCnt,  
+			MaxCount
+		}
+
+		public BuyEquipSlot() {
+		}
+
+		/// <summary>
+		/// Trophies left after buying the slot.
+		/// </summary>
+		public int remainTrophyCnt {
+			get {
+				return jsonData.GetInt(eType.remainTrophyCnt.ToString());
+			}
+		}
+	}
+}

@@ -1,0 +1,25 @@
+namespace NetRecive {
+	public class BuyInventory : NetReciveData {
+
+		public enum eType {
+			invetorySpaceCnt,
+			remainTrophyCnt,  
+			MaxCount
+		}
+
+		public BuyInventory() {
+		}
+		// 트로피 인벤토리용
+		public int invetorySpaceCnt {
+			get {
+				return jsonData.GetInt(eType.invetorySpaceCnt.ToString());
+			}
+		}
+
+		public int remainTrophyCnt {
+			get {
+				return jsonData.GetInt(eType.remainTrophyCnt.ToString());
+			}
+		}
+	}
+}

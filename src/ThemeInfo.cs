@@ -1,0 +1,8 @@
+/// <summary>
+/// Theme name paired with how many times it loops.
+/// </summary>
+public struct ThemeInfo
+{
+	public string name;
+	public int loopCount;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members; attaching it adds no behaviour.
+/// </summary>
+public class VersionLabel : MonoBehaviour 
+{
+	
+}
