@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Text;
-using BillingPlatformDefines;
+using static BillingPlatformDefines;
 
 /// <summary>
 /// BillingPlatformPluginReciver 기본구조

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using EquipItemDefines;
+using static EquipItemDefines;
 
 public class CRSystem
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using CRSystem;
+using static CRSystem;
 
 /// <summary>
 /// Toggles the popup's exit control.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using CRSystem;
+using static CRSystem;
 
 /// <summary>
 /// Round item button that offers either a nitro or an oil-refill item for a few seconds, then greys

@@ -1,5 +1,5 @@
 using UnityEngine;
-using CRSystem;
+using static CRSystem;
 
 /// <summary>
 /// Shows the player's rank and score beside a rival's, both before and after the race.

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using CRSystem;
+using static CRSystem;
 
 /// <summary>
 /// One ranking row: name, score, car icon, grade badge and profile picture.

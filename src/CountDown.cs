@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using CRSystem;
+using static CRSystem;
 
 public class CountDown : MonoBehaviour
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using CRSystem;
+using static CRSystem;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using CarData.InfoDB;
+using static CarData.InfoDB;
 
 /// <summary>
 /// Keeps a fixed pool of maxCount instances for each of the 12 enemy types and reuses them

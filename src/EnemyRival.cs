@@ -1,5 +1,5 @@
 using UnityEngine;
-using CarData.InfoDB;
+using static CarData.InfoDB;
 
 public class EnemyRival : Enemy {
 	public enum ResultRecord {

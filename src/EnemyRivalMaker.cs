@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using CarData.InfoDB;
+using static CarData.InfoDB;
 
 public class EnemyRivalMaker {
 	/// <summary>

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using EquipSlotDefines;
+using static EquipSlotDefines;
 using EquipItem;
 
 /// <summary>

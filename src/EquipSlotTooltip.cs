@@ -1,5 +1,5 @@
 using UnityEngine;
-using EquipItemDefines;
+using static EquipItemDefines;
 
 /// <summary>
 /// Tooltip for the lobby equipment slots. It holds one set of labels per slot, and the arrays are

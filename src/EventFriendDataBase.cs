@@ -1,5 +1,5 @@
 using UnityEngine;
-using CRSystem.EventData;
+using static CRSystem.EventData;
 
 /// <summary>
 /// Friend event state; receiving a packet is enough to switch the event on.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using CRSystem.EventData;
+using static CRSystem.EventData;
 
 /// <summary>
 /// Grand prix event, adding the car index it uses.

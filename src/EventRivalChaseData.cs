@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CRSystem.EventData;
+using static CRSystem.EventData;
 
 /// <summary>
 /// Prize kinds for rival chase rewards. MaxCount marks "unset" and the end of the range.

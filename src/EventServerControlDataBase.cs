@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using CRSystem.EventData;
+using static CRSystem.EventData;
 
 
 /// <summary>

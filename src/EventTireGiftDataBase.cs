@@ -1,5 +1,5 @@
 using UnityEngine;
-using CRSystem.EventData;
+using static CRSystem.EventData;
 
 /// <summary>
 /// Tire gift event, adding the id of the event car.

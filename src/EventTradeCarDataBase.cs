@@ -1,5 +1,5 @@
 using UnityEngine;
-using CRSystem.EventData;
+using static CRSystem.EventData;
 
 /// <summary>
 /// Trade car event; only the shared on/off flag, set from the server packet.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using CRSystem;
+using static CRSystem;
 
 public class HUDPow : MonoBehaviour {
 	public UISprite HUDPowSprite;

@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 using System.Linq; //추가
 using System.Collections.Generic;
-using CRSystem;
+using static CRSystem;
 
 
 public class LobbyShopPage : NNTabDialogPage

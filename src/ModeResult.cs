@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using CRSystem;
+using static CRSystem;
 
 /// <summary>
 /// The per-mode result screen: it shows the title, the score list or time attack score, and the

@@ -1,5 +1,5 @@
 using UnityEngine;
-using CRSystem;
+using static CRSystem;
 
 /// <summary>
 /// Builds one score row per configured score type for the current mode and checks for a new record.

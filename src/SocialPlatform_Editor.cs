@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using SocialPlatformData;
-using ResponseHandle;
+using static ResponseHandle;
 
 public class SocialPlatform_Editor : SocialPlatform
 {

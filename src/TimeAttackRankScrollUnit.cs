@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using CRSystem;
+using static CRSystem;
 using Cute;
 using System.Collections.Generic;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using CRSystem;
+using static CRSystem;
 using System.Text;
 
 /// <summary>

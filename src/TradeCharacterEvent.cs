@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using CRSystem;
+using static CRSystem;
 
 /// <summary>
 /// Driver trade panel. It swaps one owned driver for one unowned tradable driver and charges the

@@ -1,7 +1,7 @@
 using UnityEngine;
 using NetData;
 using Skill;
-using PopupStd;
+using static PopupStd;
 
 
 /// <summary>

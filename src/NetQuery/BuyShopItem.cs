@@ -1,5 +1,5 @@
 namespace NetQuery {
-	using NetDispatcher;
+	using static NetDispatcher;
 	using LitJson;
 
 	public class BuyShopItem : NetQueryData {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using NetDispatcher;
+using static NetDispatcher;
 using Newtonsoft.Json;
 namespace NetQuery {
     /// <summary>

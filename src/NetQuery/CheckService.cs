@@ -1,5 +1,5 @@
 using UnityEngine;
-using NetDispatcher;
+using static NetDispatcher;
 using Newtonsoft.Json;
 namespace NetQuery {
     //서버 점검 상태 체크

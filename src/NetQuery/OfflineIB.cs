@@ -1,6 +1,6 @@
 using LitJson;
 
-using NetDispatcher;
+using static NetDispatcher;
 
 namespace NetQuery
 {

@@ -1,7 +1,7 @@
 using System;
 using LitJson;
 
-using NetDispatcher;
+using static NetDispatcher;
 
 namespace NetQuery
 {

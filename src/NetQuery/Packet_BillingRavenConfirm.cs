@@ -1,8 +1,7 @@
 namespace NetQuery {
-    using NetDispatcher;
+    using static NetDispatcher;
     using LitJson;
     using UnityEngine;
-    using System.Runtime.Remoting.Messaging;
 
     public class Packet_BillingRavenConfirm : NetQueryData {
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 using LitJson;
-using NetDispatcher;
+using static NetDispatcher;
 
 
 namespace NetQuery

@@ -1,5 +1,5 @@
 using LitJson;
-using NetDispatcher;
+using static NetDispatcher;
 
 namespace NetQuery
 {

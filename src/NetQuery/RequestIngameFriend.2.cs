@@ -1,17 +1,6 @@
 using UnityEngine;
-using NetDispatcher;
+using static NetDispatcher;
 
-namespace NetQuery
-{
-	//유저신청 리스트
-	public class RequestIngameFriend : NetQueryData
-	{
-		public RequestIngameFriend()
-		{
-			OnSetUp("/friend/request/ingame/", new NetRecive.RequestIngameFriend(), eHTTPMethodType.POST);
-		}
-	}
-}
 namespace NetRecive
 {
     /// <summary>

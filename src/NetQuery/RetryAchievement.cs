@@ -1,4 +1,4 @@
-using NetDispatcher;
+using static NetDispatcher;
 using UnityEngine;
 
 namespace NetQuery

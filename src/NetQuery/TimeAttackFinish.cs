@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using NetDispatcher;
+using static NetDispatcher;
 
 namespace NetQuery
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using NetDispatcher;
+using static NetDispatcher;
 
 namespace NetQuery
 {

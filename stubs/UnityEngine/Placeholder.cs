@@ -1,0 +1,2 @@
+// Stand-in for the Unity engine (namespace UnityEngine); see the README.
+namespace UnityEngine { }
