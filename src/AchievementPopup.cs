@@ -384,8 +384,8 @@ public class AchievementPopup : PopupBase
             AchievementRewardsPopup.Create((recivePacket.rewardListLength == 1) ? false : true, rewardlist.ToArray(), m_PopupResultHandle);
             // 현재 tire, gold, trophy
             PlayerDataBase.currentTire = recivePacket.nowTire;
-            PlayerDataBase.gold = recivePacket.nowGold;
-            PlayerDataBase.trophy = recivePacket.nowTrophy;
+            PlayerDataBase.instance.gold = recivePacket.nowGold;
+            PlayerDataBase.instance.trophy = recivePacket.nowTrophy;
 
             // 상점에 접속했다면..갱신...
             for (int i = 0; i < recivePacket.rewardListLength; i++)

@@ -10,7 +10,8 @@ public class BillingPlatformDefines
 		DraveLio,
 		EditorMode,
 		CustomMode,
-		MaxCount
+		MaxCount,
+		Global = Raven
 	}
 
 	public enum eBillingPlatformExpand

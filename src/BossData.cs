@@ -45,4 +45,12 @@ public class BossData : Obf_BossData
     public int[] attackDamage;
     public int[] skillCooltime;
     public int[] skillDamage;
+
+    public bool isComplateMission;
+    public bool isInitOpenBossCar;
+    public bool isOpen;
+    public int practiceLevel;
+    public int shieldPercent;
+    public int gotCount;
+    public int prefs { get { return gainUnlockPoint; } set { gainUnlockPoint = value; } }
 }

@@ -465,7 +465,7 @@ public class CRSystem
 		PlayerDataBase.instance.oil = PlayerDataBase.instance.oil - count;
 
 
-		Generic_HTTP_Log.RacingStart(mode, CRSystem.Instance.GetSelectDriverIndex(), carDynamicData.index, count, str.ToString(), CRSystem.Instance.m_RiskRewardPer);
+		Generic_HTTP_Log.RacingStart(mode, CRSystem.Instance.GetSelectDriverIndex(), carDynamicData.index, count, str.ToString(), ࡌ);
 	}
 
 	//matching
@@ -2514,6 +2514,8 @@ public class CRSystem
 		{
 			list.Clear();
 		}
+
+		public void SetItemCount(eItemCode type, uint count) { SetItemCount(type, (int)count); }
 	}
 
 	public class ItemUnit
@@ -2734,6 +2736,8 @@ public class CRSystem
 		B,
 		C,
 		MAX_COUNT_CLASS,
+		E,
+		Class_3,
 	}
 
 	public enum eCostType
@@ -2777,6 +2781,11 @@ public class CRSystem
 		TB_EmergencyEx,
 		TB_FrontSensorEx,
 		MAX_COUNT_ITEM_CODE,
+		CarComponentFirstItem,
+		WeightReduce_Lv1,
+		MAXCOUNT,
+		AI_1,
+		Special,
 	}
 
 	public enum eItemType
@@ -2841,6 +2850,10 @@ public class CRSystem
 		Boss,
 		TimeAttack,
 		Huddle,
+		Debug,
+		StageMode,
+		Drive = Normal,
+		Arcade = Normal,
 	}
 
 	public enum ePlayMode
@@ -2888,6 +2901,7 @@ public class CRSystem
 		Speed,
 		Oil,
 		MaxCount,
+		Acceleration = Accel,
 	}
 
 	public enum eTutorialState
@@ -2913,4 +2927,306 @@ public class CRSystem
 		PRIVACYPOLICY,
 		Max,
 	}
+
+	#region Names used by callers
+	public static CRSystem instance { get { return Instance; } }
+	public static CRSystem g_Instance { get { return Instance; } }
+	public static CRSystem inst { get { return Instance; } }
+	public static CRSystem eej { get { return Instance; } }
+	public static CRSystem GameCore { get { return Instance; } }
+	public static CRSystem sRoot { get { return Instance; } }
+	public static CRSystem s_dp_Local { get { return Instance; } }
+	public static CRSystem GameInfo { get { return Instance; } }
+	public static CRSystem UserData { get { return Instance; } }
+	public static CRSystem sharedData { get { return Instance; } }
+	public static CRSystem PlayInfo { get { return Instance; } }
+	public static CRSystem UserItemData { get { return Instance; } }
+	public static CRSystem userInfo { get { return Instance; } }
+	public static CRSystem LoginState { get { return Instance; } }
+	public static CRSystem QualityChecker { get { return Instance; } }
+	public static CRSystem TuningData { get { return Instance; } }
+	public static CRSystem PlatformManager { get { return Instance; } }
+	public static ItemInventory wpmng { get { return Instance.m_Iteminventory; } }
+	public static ItemInfo playerdata { get { return Instance.m_itemInfo; } }
+	public class Env { public static CRSystem instance { get { return Instance; } } }
+	public class EventData { }
+
+	public CRSystem g_data { get { return this; } }
+	public Dictionary<long, Driver> drivers { get { return m_drivers; } }
+	public Dictionary<long, Driver> driverData { get { return m_drivers; } }
+	public int[] driverOrder { get { return _driversData; } }
+	public long selectedDriver { get { return m_selectDriverIndex; } set { m_selectDriverIndex = value; } }
+	public long prevSelectedDriver { get { return m_prevDriverIndex; } set { m_prevDriverIndex = value; } }
+	public long tradeOutDriver;
+	public long tradeInDriver;
+	public long selectedListIndex;
+	public bool isFirstOpen;
+	public bool isDeselect;
+
+	public ePlayLevel curPlayLevel { get { return currentPlayLevel; } set { currentPlayLevel = value; } }
+	public ePlayLevel playLevel { get { return currentPlayLevel; } set { currentPlayLevel = value; } }
+	public ePlayLevel m_PlayLevel { get { return currentPlayLevel; } set { currentPlayLevel = value; } }
+	public ePlayLevel StageLevel { get { return currentPlayLevel; } set { currentPlayLevel = value; } }
+	public ePlayLevel PlayLevel { get { return currentPlayLevel; } set { currentPlayLevel = value; } }
+	public ePlayLevel gameLevel { get { return currentPlayLevel; } set { currentPlayLevel = value; } }
+	public ePlayLevel m_playLevel { get { return currentPlayLevel; } set { currentPlayLevel = value; } }
+	public ePlayLevel m_eGameMode { get { return currentPlayLevel; } set { currentPlayLevel = value; } }
+	public ePlayLevel dlo { get { return currentPlayLevel; } set { currentPlayLevel = value; } }
+	public static ePlayLevel m_CurrentPlayLvType { get { return Instance.currentPlayLevel; } set { Instance.currentPlayLevel = value; } }
+	public ePlayLevel GetCurrentPlayLevel() { return currentPlayLevel; }
+
+	public eLanguageType langTyp { get { return m_eLanguageType; } set { m_eLanguageType = value; } }
+	public eLanguageType m_LanguageType { get { return m_eLanguageType; } set { m_eLanguageType = value; } }
+	public eLanguageType curLanguage { get { return m_eLanguageType; } set { m_eLanguageType = value; } }
+	public eLanguageType m_nationalType { get { return m_eLanguageType; } set { m_eLanguageType = value; } }
+	public eMode m_Mode { get { return m_eMode; } set { m_eMode = value; } }
+	public eMode playMode { get { return m_eMode; } set { m_eMode = value; } }
+	public eMode mode { get { return m_eMode; } set { m_eMode = value; } }
+	public eMode dll { get { return m_eMode; } set { m_eMode = value; } }
+	public eScene efg { get { return currentScene; } set { currentScene = value; } }
+	public int efc { get { return isSound; } set { isSound = value; } }
+	public string carName { get { return m_currentCarName; } set { m_currentCarName = value; } }
+	public void UpdateMission(int[] completeMissions, bool boolAddRiding, bool LaterAction) { SetUserAchievement(completeMissions, boolAddRiding, LaterAction); }
+	public void ReleaseObject(GameObject go) { DestroyCurrentPopup(go); }
+	public eScene m_SceneState { get { return currentScene; } set { currentScene = value; } }
+	public eScene m_gameScene { get { return currentScene; } set { currentScene = value; } }
+	public eScene m_eCurrentScene { get { return currentScene; } set { currentScene = value; } }
+	public eLobbyTabPage curTabPageState { get { return currentPage; } set { currentPage = value; } }
+	public eLobbyTabPage m_eCurrentLobbyPage { get { return currentPage; } set { currentPage = value; } }
+	public static eLobbyTabPage currentTabPage { get { return Instance.currentPage; } set { Instance.currentPage = value; } }
+	public eLobbyTabPage lastLobbyTabPage = eLobbyTabPage.MaxCount;
+	public eLobbyTabPage m_eRequestLobbyPage = eLobbyTabPage.MaxCount;
+	public eTutorialState m_TutorialState { get { return m_eTutorialState; } set { m_eTutorialState = value; } }
+	public eTutorialState tutorialState { get { return m_eTutorialState; } set { m_eTutorialState = value; } }
+	public bool isTutorialClear { get { return isTutorialComplete; } set { isTutorialComplete = value; } }
+	public bool isInGameTutorialDone { get { return isTutorialCompleteInGame; } set { isTutorialCompleteInGame = value; } }
+	public bool isTutorial;
+	public bool isTutorialStarted;
+	public bool isIntroTutorialDone;
+
+	public ItemInventory equipItemInven { get { return m_Iteminventory; } }
+	public ItemInventory equipItemContainer { get { return m_Iteminventory; } }
+	public ItemInventory equipInventory { get { return m_Iteminventory; } }
+	public ItemInventory efe { get { return m_Iteminventory; } }
+	public ItemInfo eeq { get { return m_itemInfo; } }
+	public ItemInfo Inventory { get { return m_itemInfo; } }
+	public ItemInfo itemInfo { get { return m_itemInfo; } set { m_itemInfo = value; } }
+	public ItemInfo m_MyItemInfo { get { return m_itemInfo; } set { m_itemInfo = value; } }
+	public ItemInfo userItemInfo;
+	public ItemInfo itemCountDataSave = new ItemInfo();
+	public List<TrialData> dnb { get { return m_TrialDataList; } }
+	public List<TrialData> trialCarList { get { return m_TrialDataList; } }
+	public List<TrialData> trialData { get { return m_TrialDataList; } }
+	public List<TrialData> m_trial_info2 { get { return m_TrialDataList; } }
+	public List<TrialData> m_aTrialInfo { get { return m_TrialDataList; } }
+	public List<InviteData> inviteList { get { return m_inviteData; } }
+	public List<InGameFriendData> ingameFriendList { get { return m_ingameFriendData; } }
+	public List<RankData> rankDataList { get { return GetCurrentRankDataList(); } }
+	public List<string> purchaseTidList = new List<string>();
+
+	public string ࡅ { get { return m_currentCarName; } set { m_currentCarName = value; } }
+	public string rideCarName { get { return m_currentCarName; } set { m_currentCarName = value; } }
+	public string m_SelCarName { get { return m_currentCarName; } set { m_currentCarName = value; } }
+	public static string m_SelectCarName { get { return Instance.m_currentCarName; } }
+	public string eff;
+	public string m_TrialCarName;
+	public string eev;
+	public string m_strFriendRanking_ResetTime;
+	public string uuid;
+
+	public bool isNewWeek { get { return newWeek; } set { newWeek = value; } }
+	public bool hasNewPresent { get { return newPresent; } set { newPresent = value; } }
+	public long initLobbyCount { get { return LobbyInitCount; } set { LobbyInitCount = value; } }
+	public long myCarhouseEnterCount { get { return MyCarhouseEnterCount; } set { MyCarhouseEnterCount = value; } }
+	public int soundVolume { get { return isSound; } set { isSound = value; } }
+	public int soundOption { get { return isSound; } set { isSound = value; } }
+	public int bgmFlag { get { return isSound; } set { isSound = value; } }
+	public LobbyTabButtonContents ࠈ { get { return lobbyTabButtonContents; } set { lobbyTabButtonContents = value; } }
+	public bool ࠁ { get { return m_AwardJustRightNow; } set { m_AwardJustRightNow = value; } }
+	public bool m_AwardJustRightNow;
+
+	public bool eex;
+	public bool ࡌ;
+	public bool ࢎ;
+	public bool ࢡ { get { return isTutorialComplete; } set { isTutorialComplete = value; } }
+	public bool ࡗ;
+	public bool ࢭ;
+	public bool dni;
+	public int eew;
+	public int ࡲ;
+	public int efj;
+	public bool isGuest;
+	public bool AreYouGuest;
+	public bool m_IsGuestLogin;
+	public bool isNotLoggedIn;
+	public bool isAuthLogin;
+	public bool isAutenticationUser;
+	public bool isBillingInitialized;
+	public bool isTouchBlock;
+	public bool isRouletteBusy;
+	public bool isStopDispatch;
+	public bool isLobbyTabLocked;
+	public bool isLobbyTabForceChange;
+	public bool RefuseBoastMessageFlag;
+	public bool IsFbLogin;
+	public bool IsFriendRanking;
+	public bool m_bGameServer_InGameFriendInfo;
+	public bool bulkManyRequest;
+	public bool ExceptRival;
+	public bool Start;
+	public bool isBuyUser;
+	public bool hasDailyTrophyEvent;
+	public bool hasChaChaRewardResult;
+	public bool isLastWeekRankOpened;
+	public bool isInitOfflineData;
+	public bool m_ReceiveUserInfo;
+	public bool m_IsGuide;
+	public bool IsPromotion;
+	public bool isGatheringAlphabet;
+	public bool isCheckPointPlay;
+	public bool isPlayRaceEvent;
+	public bool isPomaAccess;
+	public bool IsReadyFree;
+	public bool eTrialAfterOperation;
+	public bool isRefreshFriendPage;
+	public bool isRequestIngameFriend;
+	public bool isSetFriendPage;
+	public bool m_isIngameFriend;
+	public bool bounusTypeD;
+	public int m_PrivacyInfo;
+	public int m_ReciveEventCarNo;
+	public int myPrevTimeAttackRank;
+	public int myRank;
+	public int gatherAlphabetCount;
+	public int gatherCompleteCount;
+	public int save_DropCount;
+	public int save_DropGold;
+	public int LastWeekTimeAttackAboveCount = -1;
+	public int eventRate;
+	public int oilDisCountRate;
+	public bool useGameCenter;
+	public int DROP_ALPHABET_COUNT = 5;
+	public bool[] saveEventAlphabet = new bool[5];
+	public string selectedItem;
+	public CRSystem myData { get { return this; } }
+	public static CRSystem profile { get { return Instance; } }
+	public static CRSystem eventRuleControl { get { return Instance; } }
+	public static CRSystem serializedUserLogin { get { return Instance; } }
+	public static CRSystem slot { get { return Instance; } }
+	public List<string> storeTransactionIDs { get { return purchaseTidList; } }
+	public bool isFirst { get { return isFirstLaunch; } }
+	public eBossMatchGradeType bossMatchGrade;
+	public enum eBossMatchGradeType { NOD }
+	public enum eFinishType { None }
+	public static eFinishType m_ForceFinish;
+	public static bool isNeedNoti;
+	public static bool isGameCenterLogin { get { return IsGameCenterLogined; } set { IsGameCenterLogined = value; } }
+	public static bool istGameCenterLogin { get { return IsGameCenterLogined; } set { IsGameCenterLogined = value; } }
+	public static bool isAlreadyGameCenterChecked;
+	public static bool isSupportedGameCenter;
+	public static bool IsUseGameCenterAbility;
+	public static bool isLoginGoogle;
+	public static bool isPluginIOSBilling;
+	public static bool m_IsHurdleFreeInit;
+	public static bool m_IsNewYear;
+	public static bool enable;
+	public static int m_GoldPlusRate;
+	public static bool IsConnectGameServer() { return playerLogin; }
+	public static eCarClassType GetCarType(string str) { return GetCarClassType(str); }
+	public int m_AlphabetCount { get { return MAX_COLLECTIONALBUMCOUNT; } }
+	public Dictionary<int, bool> m_isAchieved { get { return dropEventItem; } }
+	public int m_compltedCount;
+	public bool m_IsEventUse;
+	public int m_SpecialCarCompleteCount;
+	public int[] m_letterIndex;
+	public int m_PlayOrdinalNumber;
+	public void OnInit() { ResetDropAlphabet(); }
+	public void SetLetterIndex(int[] letterIndex) { m_letterIndex = letterIndex; }
+
+	public int doc() { return GetSelectDriverIndex(); }
+	public int dod() { return GetSelectDriverServerIndex(); }
+	public int GetEquipDBType() { return GetSelectDriverServerIndex(); }
+	public int GetEquipSlotIndex() { return GetSelectDriverServerIndex(); }
+	public int GetSelectedDriverIndex() { return GetSelectDriverIndex(); }
+	public int GetSelectedDriverType() { return GetSelectDriverIndex(); }
+	public void doe(NetRecive.GameStart data, CarDynamicData carDynamicData) { UpdateServerData(data, carDynamicData); }
+	public void ࡖ() { ClearVersusMode(); }
+	public int dop(int score) { return GetTotalScore(score); }
+	public static int GetNumericGroup(int score) { return Instance.GetTotalScore(score); }
+	public int GetConvScore(int score) { return GetTotalScore(score); }
+	public bool IsQuality(PlayOption.eQuality quality) { return IsQualitySet(quality); }
+	public bool IsOption(PlayOption.eQuality quality) { return IsQualitySet(quality); }
+	public void SetQualityPlay(PlayOption.eQuality quality) { SetQuality(quality); }
+	public void CommandForceQualitySetting(PlayOption.eQuality quality) { SetQuality(quality); }
+	public PlayOption playOption { get { return m_option; } }
+	public RankData PlayLevelData(ePlayLevel level) { return GetMyInfo(level); }
+	public RankData GetTopRecord(ePlayLevel level) { return GetMyInfo(level); }
+	public RankData GetPlayerRankData(eRankType type) { return GetMyInfo(type); }
+	public RankData GetRank(int rank) { foreach (RankData data in GetCurrentRankDataList()) { if (data.rank == rank) return data; } return null; }
+	public RankData GetRankData(eRankType type, long accountSeq) { return GetRankInfo(type, accountSeq); }
+	public RankData GetRankData(string userId) { foreach (RankData data in GetCurrentRankDataList()) { if (data.userId == userId) return data; } return null; }
+	public RankData GetRankDataByAccountSeq(List<RankData> list, long accountSeq) { foreach (RankData data in list) { if (data.accountSeq == accountSeq) return data; } return null; }
+	public RankData GetMyRankData(List<RankData> list) { foreach (RankData data in list) { if (data.isMe) return data; } return null; }
+	public static RankData GetRankDataByLevelType(ePlayLevel level) { return Instance.GetMyInfo(level); }
+	public static RankData GetRankDataByRankType(eRankType type) { return Instance.GetMyInfo(type); }
+	public static RankData GetRankDataBySelectScore(eRankType type, long score) { return Instance.GetCompareRank(type, score); }
+	public int GetCurrentRankDataCount() { return GetCurrentRankDataListCount(); }
+	public InviteData GetInviteData(string userId) { return GetInviteUser(userId); }
+	public void CreateTestLastWeekData() { MakeEditorModePrevRankDataList(); }
+	public void SetTestLastWeekData() { MakeEditorModePrevRankDataList(); }
+	public void CreatePrevWeekRankDatas(NetRecive.PrevRankList info) { SetPrevRankData(info); }
+	public void UpdateLoginData(NetRecive.Login login) { SetLoginInfo(login); }
+	public void UpdateUserInfo(NetRecive.UserInfo data, bool isOpenBox) { SetUserInfo(data, isOpenBox); }
+	public void LobbySetUserInfo(NetRecive.UserInfo data, bool isOpenBox) { SetUserInfo(data, isOpenBox); }
+	public void SetUserInfoData(NetRecive.UserInfo data, bool isOpenBox) { SetUserInfo(data, isOpenBox); }
+	public void SetGetAuthData(NetRecive.UserInfo data, bool isOpenBox) { SetUserInfo(data, isOpenBox); }
+	public void RequestUseInfo_OnProcessOfflineData(NetRecive.UserInfo data, bool isOpenBox) { SetUserInfo(data, isOpenBox); }
+	public void DoResponseNetUserInfo(NetRecive.UserInfo data, bool isOpenBox) { SetUserInfo(data, isOpenBox); }
+	public void updateUserInfo(NetRecive.UserInfo data) { SetUserInfo(data, false); }
+	public void UpdateDriverList(NetRecive.DriverList info) { UpdateDriverData(info); }
+	public void UpdateItemList(NetRecive.ItemList info) { UpdateItemData(info); }
+	public void UpdateSlotInfo(NetRecive.SlotInfo info) { UpdateDriverSlotInfo(info); }
+	public void UpdatePreDriverSlotInfo(NetRecive.SlotInfo info) { UpdateDriverSlotInfo(info); }
+	public void SetEquipItemListInfo(NetRecive.EquipItemListInfo info) { UpdateServerEquipItem(info); }
+	public void SetEquipItemData(NetRecive.EquipItemListInfo info) { UpdateServerEquipItem(info); }
+	public void SetInventoryData(NetRecive.InventoryInfo info) { UpdateInvenCount(info); }
+	public void SaveBuyInventoryData(NetRecive.BuyInventory info) { UpdateBuyInvenSpace(info); }
+	public void UpdateDummyUserList(NetRecive.DummyUserList data) { SetDummyRankList(data); }
+	public void UpdateGameFriendList(NetRecive.GameFriendList info) { SetIngameFriendList(info); }
+	public void SetGameServer_GameFriendInfo(NetRecive.GameFriendList info) { SetIngameFriendList(info); }
+	public void SavingUnitList(NetRecive.GameFriendList info) { SetIngameFriendList(info); }
+	public void SetFriendRanking(NetRecive.RankList info) { SetRankData(info); }
+	public void SavingRankList(NetRecive.RankList info) { SetRankData(info); }
+	public void RemoveIngameFriend(long accountSeq) { RemoveIngameFriendInfo(accountSeq); }
+	public void AddGameObject(GameObject go) { AddPopup(go); }
+	public void Release(GameObject go) { DestroyCurrentPopup(go); }
+	public void release_GameObject(GameObject go) { DestroyCurrentPopup(go); }
+	public void DoResponseItemList() { CheckSyncShopItem(); }
+	public void SetPlayOrdinalNumber() { m_PlayOrdinalNumber++; }
+	public int GetTimeAttackSectionTime(int section) { return GetSectionBestRapTime(section); }
+	public void SetTimeAttackSectionTime(int section, int time) { SetSectionBestRapTime(section, time); }
+	public static eCarClassType ToCarClassType(string str) { return GetCarClassType(str); }
+	public static eTurningType ToTurningType(string str) { return GetTurningType(str); }
+	public static eCarClassType convert(string str) { return GetCarClassType(str); }
+	public static void SetLayerRecursively(GameObject go, string layerName) { SetLayer(go, layerName); }
+	public CRSystem myOption { get { return this; } }
+	public CRSystem myAccountDynamicData { get { return this; } }
+	public string g_UserCarName { get { return m_currentCarName; } set { m_currentCarName = value; } }
+	public string g_HaveBestCarName;
+	public List<bool> RecvAlphabetEventList = new List<bool>();
+	public int RecvAlphabetEventList_MaxSize { get { return RecvAlphabetEventList.Count; } }
+	public int RecvAlphabetEventNum;
+	public int loginSeq;
+	public object m_Messages;
+	public object m_EventGoodsCode;
+	public int GetLoginSeq() { return loginSeq; }
+	public void UpdateMessage(object messages, bool isRead, bool isLimit) { m_Messages = messages; }
+	public void SetEventGoodsObject(object code, bool isRead, bool isShow) { m_EventGoodsCode = code; }
+	public void PlayLobbyTabChangeEffect(eLobbyTabPage page) { m_eRequestLobbyPage = page; }
+	public void OpenBrowser(ResolutionPar.CustomerService_BrowseType type) { Webview((int)type); }
+	public void ChangeScene(SubGame.eSubGame scene) { Application.LoadLevel(scene.ToString()); }
+	public void SoundPlaying() { AudioListener.volume = (float)isSound; }
+	public void SceneChange() { currentScene = Application.loadedLevelName == "Game" ? eScene.Game : eScene.Lobby; }
+	public void ResetServerData() { ClearRankDataAll(); m_TrialDataList.Clear(); m_inviteData.Clear(); m_ingameFriendData.Clear(); RemoveItemList(); m_Iteminventory.ClearData(); }
+	#endregion
 }

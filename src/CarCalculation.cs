@@ -345,4 +345,30 @@ public class CarCalculation : Obf_CarCalculation
 
 
 
+    #region 스테이지
+    // Distance from one oil checkpoint to the next at a stage level.
+    public static float ov(int stageLevel)
+    {
+        return 1000f + 100f * stageLevel;
+    }
+
+    // Number shown on the checkpoint that ends a stage level.
+    public static int ou(int stageLevel)
+    {
+        return stageLevel + 1;
+    }
+
+    // Score for each rival beaten.
+    public static int GetRivalScore()
+    {
+        return WIN_BONUS_PRIZE;
+    }
+
+    // Unlock points after a boss race at the given level, up to the maximum.
+    public static int GetBossUnlockPoint(int gainUnlockPoint, int bossLevel)
+    {
+        return Mathf.Min(gainUnlockPoint + bossLevel + 1, Obf_BossData.unlockPointMax);
+    }
+    #endregion
+
 }

@@ -119,7 +119,7 @@ public    bool   	isAttached { get{ return m_IsAttached;  } }
 /// <summary>
 /// Marks the slot as filled; Clear is the only way to empty it again.
 /// </summary>
-public    void  Init(DriverData driverdata, bool isAttached)
+public    void  Init(DriverData driverdata, bool isAttached = false)
 {
   m_IsHave = true;       
   m_Driverdata = driverdata;   

@@ -39,6 +39,7 @@ public class EquipItemDefines
 		RocketDamage,						// RD：ロケットレベル（X）
 
 		MAX_COUNT,
+		Max = MAX_COUNT,
 	}
 
 	// オプションの数
@@ -75,6 +76,7 @@ public class EquipItemDefines
 		CollScale,			//	CS:車体サイズ
 
 		MAX_COUNT,
+		Max = MAX_COUNT,
 	}
 
 	public enum eUnitType
@@ -94,6 +96,7 @@ public class EquipItemDefines
 		Passive = 0,
 		Active,
 		MaxCount,
+		ACTIVE_EVENT,
 	}
 
 	public enum eGotchaType

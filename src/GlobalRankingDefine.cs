@@ -42,6 +42,10 @@ public class GlobalRankingDefine
 		//最大
 		MaxCount,
 
+		GLOBAL_RANK_CLASS_TYPE_LEGEND = Legend_S,
+		GLOBAL_RANK_CLASS_TYPE_IRON = Iron,
+		Bronze = Bronze_A,
+
 	};
 	
 	// クラスの移動

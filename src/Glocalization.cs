@@ -98,6 +98,11 @@ public class Glocalization : MonoBehaviour
         get { return m_Spec; }
     }
 
+    public Glocalization_Specification specParameter
+    {
+        get { return m_Spec; }
+    }
+
     public Glocalization_System system
     {
         get { return m_System; }

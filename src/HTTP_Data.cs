@@ -59,4 +59,8 @@ public class HTTP_Data {
 	public virtual bool Parse( JSONObject reader ){
 		return true;
 	}
+
+	public virtual bool SetContent( JSONObject jo ){
+		return Parse(jo);
+	}
 }

@@ -12,6 +12,7 @@ public class MissionData
 		unlockBuy = 0,
 		unlockClassUp,
 	}
+	public static class eMissionType { public const eUnlockType BUY_CAR = eUnlockType.unlockBuy; }
 	
 	//! 해금 차량에 대한 차량 구매 조건에 대한 미션
 	public enum eCarMissionType

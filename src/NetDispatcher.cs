@@ -43,7 +43,7 @@ public class NetDispatcher : MonoBehaviour
 	/// by timeoutCount. Example: with a count of 2, up to 3 sends are made before isNetOverTime is
 	/// set.
 	/// </summary>
-	public IEnumerator DispatchSync(NetQueryData queryData, NetDispatcherResult result, bool isCrypto)
+	public IEnumerator DispatchSync(NetQueryData queryData, NetDispatcherResult result, bool isCrypto = true)
 	{
 		int reConnectCount = AssetBundleManager.instance.timeoutCount;
 

@@ -34,6 +34,9 @@ public class Obf_BossData
 	/// 보스 하급 돌파 포인트 회수
 	/// </summary>
     public static readonly int BOSS_NOAH_PROUD_POINT_COUNT = 30;
+    public static int unlockPointMax { get { return BOSS_UNLOCK_POINT_MAX; } }
+    public static int hiddenGaugeMax { get { return BOSS_NOAH_PROUD_POINT_COUNT; } }
+    public static int _distToBoss;
 
 
 

@@ -13,10 +13,12 @@ public class PlayOption
 	    Default     = 0,
 	    Low,
 	    End,
+	    High = Default,
 	}
 	
 	private eQuality m_Quality;
 	public eQuality quality					{ get {return m_Quality; } set {m_Quality=value;}}
+	public eQuality mglShadowQuality		{ get {return m_Quality; } set {m_Quality=value;}}
 
 	
 	public PlayOption()

@@ -321,6 +321,102 @@ public class PlayerDataBase
 	}
 	
 	
+	public static PlayerDataBase edj { get { return instance; } }
+	public static PlayerDataBase inst { get { return instance; } }
+	public static PlayerDataBase playerData { get { return instance; } }
+	public static PlayerDataBase userInfo { get { return instance; } }
+	public static PlayerDataBase isStatic { get { return instance; } }
+	public static PlayerDataBase driverEquipSlotInfo { get { return instance; } }
+	public static bool exists { get { return IsCreated(); } }
+	public static bool bys() { return IsCreated(); }
+	public static int maxTireCount { get { return MaxTire; } }
+	public static int currentTire { get { return instance.Tire; } set { instance.Tire = value; } }
+	public static long zenny { get { return instance.Gold; } set { instance.Gold = value; } }
+	public static long starDia;
+	public static long m_Coin;
+	public static long m_BackupCoin;
+	public static int pilotCIdx { get { return CRSystem.Instance.GetSelectDriverIndex(); } }
+	public const int MAX_INVITE_COUNT_ONCE_A_DAY = 20;
+
+	public long gold { get { return Gold; } set { Gold = value; } }
+	public long ࡩ { get { return Gold; } set { Gold = value; } }
+	public long gold_f { get { return Gold; } set { Gold = value; } }
+	public long myCredit { get { return Gold; } set { Gold = value; } }
+	public long gameMoney { get { return Gold; } set { Gold = value; } }
+	public long m_Money { get { return Gold; } set { Gold = value; } }
+	public long dmGold { get { return Gold; } set { Gold = value; } }
+	public long trophy { get { return Trophy; } set { Trophy = value; } }
+	public long edm { get { return Trophy; } set { Trophy = value; } }
+	public long myTrophy { get { return Trophy; } set { Trophy = value; } }
+	public long trophySelectCar { get { return Trophy; } set { Trophy = value; } }
+	public long goldAmt { get { return CashBalance; } set { CashBalance = value; } }
+	public long playerTotalGold { get { return CashBalance; } }
+	public long ࡄ { get { return CashBalance; } }
+	public int tireCount { get { return Tire; } set { Tire = value; } }
+	public int ࠅ { get { return Tire; } set { Tire = value; } }
+	public int oil { get { return Tire; } set { Tire = value; } }
+	public int m_tire { get { return Tire; } }
+	public int inviteCount { get { return Invite_Count; } set { Invite_Count = value; } }
+	public int inviteFriendCount { get { return Invite_Count; } set { Invite_Count = value; } }
+	public long totalPlayCount { get { return Clear_Time; } }
+	public string nickName { get { return UserName; } set { UserName = value; } }
+	public string userName { get { return UserName; } set { UserName = value; } }
+	public bool bCanPresetn;
+	public bool isCanPresented { get { return bCanPresetn; } set { bCanPresetn = value; } }
+	public long playerTotalDistance;
+	public long playerTotalCombo;
+	public long playerTotalClushCount;
+	public long edz { get { return playerTotalDistance; } }
+	public long edy { get { return playerTotalCombo; } }
+	public long edt { get { return playerTotalClushCount; } }
+	public int edl;
+	public EquipItemDynamicData[] equipItems { get { return m_EquipInven; } }
+	public float tireRemainTime;
+	public bool IsReceiveBoast;
+	public bool m_bResultRequestPresent;
+	public int totalInviteCount;
+	public int achievementLastInviteCount;
+	public int userTier;
+	public int userTierExp;
+	public bool m_bUpdateGroupList;
+	public string profileImageUrl = string.Empty;
+	public string m_NextRewardRefDate;
+	public string m_strGlobalRanking_ResetTime;
+	public bool isExistGlobalRankingGroup;
+	public bool isGlobalRankingRewardComplete;
+	public bool isGlobalRankingJoined;
+	public bool isGlobalRankingRewardReady;
+	public bool isGlobalRankingRewardChecked;
+	public bool isDormancyReturn;
+	public bool CanPrivacyPopup;
+	public int rivalWinCount;
+	public int sendTireDay;
+	public long rubyClanCoin;
+	public long logicalCarGauge;
+	public long m_Supply;
+	public long accountSeq;
+	public long serverSeq;
+	public long userSeq;
+	public long prevAccessTime;
+	public long distMax, distTotal, speedMax, goldMax, comboMax, comboTotal, scoreMax, pointMax, goldUse, playTotal;
+	public long crashTotal, maxSpeedCrashDeathTotal, carDestroyTotal, jumpTotal;
+	public long item1Use, item2Use, item3Use, item4Use, item5Use, item6Use, item7Use;
+
+	public void UpdateMyTicket( NetRecive.UserInfo userInfo ) { SetUserInfo(userInfo); }
+	public void SetSendTireData( NetRecive.SendTire sendTireInfo ) { UpdateGiftTire(sendTireInfo); }
+	public void UpdateRTRankingMinuteResult( NetRecive.SendTire sendTireInfo ) { UpdateGiftTire(sendTireInfo); }
+	public EquipItemDynamicData GetEquipItemBySlot( EquipSlotDefines.eSlotType eType ) { return GetEquipItem(eType); }
+	public void SetSlotItemData( EquipItemDynamicData data, EquipSlotDefines.eSlotType eType ) { SetEquipItem(data, eType); }
+	public void SetCurEquipSlot( EquipSlotDefines.eSlotType eType, EquipSlotDefines.eSlotState eValue ) { SetSlotState(eType, eValue); }
+	public EquipSlotDefines.eSlotState GetCurEquipSlot( EquipSlotDefines.eSlotType eType ) { return GetSlotState(eType); }
+	public void SetEquipSlot() { m_DataUpdate = true; }
+	public void ResetEquipItem() { InitInven(); }
+	public void ClearAllSlot() { InitInven(); }
+	public void ClearEquipSlot() { InitInven(); }
+	public void ResetSlotState() { InitSlotState(); }
+	public void ApplyCarList() { m_DataUpdate = true; }
+	public void ApplyItemList() { CRSystem.Instance.CheckSyncShopItem(); }
+
 	// Member
 	public enum LocalPushType
 	{
@@ -333,7 +429,7 @@ public class PlayerDataBase
 	private int m_Exp;
 	
 	private int m_Invite_Count;
-	private int m_Tire;
+	public int m_Tire;
 	private bool m_DisplayTutorial;
 	
 	private long m_FB_Soul;  // FB공유 해한 수

@@ -7,6 +7,7 @@ using UnityEngine;
 public class PopupStd
 {
     public delegate void ResultHandle( PopupResult Result );
+    public static class eResultType { public const PopupResult.eResultType Ok = PopupResult.eResultType.Ok; }
 }
 
 public class PopupResult
@@ -15,7 +16,8 @@ public class PopupResult
     {
         Ok,
         Cancel,
-        Done
+        Done,
+        Do = Ok
     }
 
     protected eResultType m_ResultType;
@@ -46,7 +48,7 @@ public class PopupBase : MonoBehaviour
     /// </summary>
     protected PopupResult m_Result = new PopupResult();
 
-    protected void SendResult(PopupResult.eResultType ResultType, System.Object param)
+    protected void SendResult(PopupResult.eResultType ResultType, System.Object param = null)
     {
       
         // Without a handler the result is dropped.
@@ -59,7 +61,7 @@ public class PopupBase : MonoBehaviour
         m_ResultHandle(m_Result);
     }
 
-    protected GameObject SetPopup(string _resourcePath)
+    protected internal GameObject SetPopup(string _resourcePath)
     {
         // Resources.Load returns null for a bad path, and Instantiate then throws.
         GameObject _PopupObj = Instantiate(Resources.Load(_resourcePath)) as GameObject;

@@ -19,12 +19,12 @@ public class ResponseResult
 	/// </summary>
 	ResponseResultData m_ResultData;
 
-	public void InitSuccess( ResponseResultData resultData ) {
+	public void InitSuccess( ResponseResultData resultData = null ) {
 		m_IsSuccess = true;
 		m_ResultData = resultData;
 	}
 
-	public void InitFail( string errorCode, ResponseResultData resultData ) {
+	public void InitFail( string errorCode = "", ResponseResultData resultData = null ) {
 		m_IsSuccess = false;
 		m_ErrorCode = errorCode;
 		m_ResultData = resultData;

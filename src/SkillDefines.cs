@@ -24,7 +24,8 @@ public class SkillDefines
         Addtion,
         Other,
 
-        MaxCount
+        MaxCount,
+        Engine = Origin
     }
 
 	public enum eUnitType

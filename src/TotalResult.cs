@@ -35,7 +35,7 @@ public class TotalResult : MonoBehaviour {
 
     void SetHaveGold()
     {
-        m_HaveGold.text = PlayerDataBase.Gold.ToString();
+        m_HaveGold.text = PlayerDataBase.instance.Gold.ToString();
     }
     
     #region Return Menu ButtonEvent

@@ -222,7 +222,7 @@ public class XClassAddtionSkillUnit : MonoBehaviour
 
 		// Gold is widened to long for the compare; short of gold the player is offered to buy more
 		// instead of sending the request.
-		if ( (long)PlayerDataBase.gold < upgradeCost)
+		if ( (long)PlayerDataBase.instance.gold < upgradeCost)
 		{
 			PopUp.Create(PopUp.eStyle.OkCancel, gameObject, "OnBuyGold", string.Empty, "GoldEmpty");
 		}

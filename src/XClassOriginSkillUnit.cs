@@ -48,7 +48,7 @@ public class XClassOriginSkillUnit : MonoBehaviour
 
 		int nextLv = m_sKillData.GetNextLevel();
 
-		if( PlayerDataBase.gold < m_sKillData.staticData.GetUpgradeCost(nextLv))
+		if( PlayerDataBase.instance.gold < m_sKillData.staticData.GetUpgradeCost(nextLv))
 		{
 			PopUp.Create(PopUp.eStyle.OkCancel, gameObject, "OnBuyGold", string.Empty, "GoldEmpty");
 			goBuyGold = false;

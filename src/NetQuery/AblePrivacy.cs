@@ -26,5 +26,6 @@ namespace NetQuery
 
             _packetWriter.WriteObjectEnd();
         }
+		public void Set(bool bAgree) { Build(bAgree); }
 	}
 }

@@ -27,5 +27,7 @@ namespace NetQuery
 
             _packetWriter.WriteObjectEnd();
         }
+		public void Set(bool allow) { Build(allow); }
+		public void Init(bool allow) { Build(allow); }
 	}
 }

@@ -24,5 +24,6 @@ namespace NetQuery
 
             _packetWriter.WriteObjectEnd();
         }
+		public void ࢪ() { Build(); }
 	}
 }

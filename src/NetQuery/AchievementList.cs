@@ -27,5 +27,6 @@ namespace NetQuery
 
             _packetWriter.WriteObjectEnd();
         }
+		public void SetQuery(string _missionType) { Build(_missionType); }
 	}
 }

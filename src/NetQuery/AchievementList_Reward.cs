@@ -26,5 +26,6 @@ namespace NetQuery
 
             _packetWriter.WriteObjectEnd();
         }
+		public void SetMissionNo(int missionSeq) { Build(missionSeq); }
 	}
 }

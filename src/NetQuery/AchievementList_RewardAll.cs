@@ -36,5 +36,6 @@ namespace NetQuery
 			writer.WriteObjectEnd ();
 			writer.WriteObjectEnd ();
 		}
+		public void SetRewardIdList(int[] missionSeqs) { Build(missionSeqs); }
 	}
 }

@@ -27,5 +27,6 @@ namespace NetQuery {
 
 			writer.WriteObjectEnd();
 		}
+		public void BossInfoQuery() { Build(); }
 	}
 }

@@ -60,5 +60,6 @@ namespace NetQuery {
 
 			writer.WriteObjectEnd();
 		}
+		public void SetQuery() { Build(); }
 	}
 }

@@ -31,5 +31,6 @@ namespace NetQuery {
 
 			writer.WriteObjectEnd();
 		}
+		public void SetRequestData(long targetAccountSeq) { Build(targetAccountSeq); }
 	}
 }

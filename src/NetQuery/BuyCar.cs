@@ -32,5 +32,6 @@ namespace NetQuery {
 
 			writer.WriteObjectEnd();
 		}
+		public void ࢩ(int nNo) { Build(nNo); }
 	}
 }

@@ -35,5 +35,6 @@ namespace NetQuery {
 
 			writer.WriteObjectEnd();
 		}
+		public void ࡈ(int nNo, bool bRetry) { Build(nNo, bRetry); }
 	}
 }

@@ -31,5 +31,6 @@ namespace NetQuery {
 
 			writer.WriteObjectEnd();
 		}
+		public void SetDriverIndex(long characterNo) { Build(characterNo); }
 	}
 }

@@ -36,5 +36,6 @@ namespace NetQuery {
 				UnityEngine.Debug.Log("buy slot : " + driverNo + ", " + slotNo);
 			}
 		}
+        public void Add(int driverNo, int slotNo) { Build(driverNo, slotNo); }
     }
 }

@@ -29,5 +29,6 @@ namespace NetQuery {
 			writer.WriteObjectEnd();
 		}
 
+			public void SetRequestData() { Build(); }
 		}
 }

@@ -31,5 +31,6 @@ namespace NetQuery {
 
 			writer.WriteObjectEnd();
 		}
+		public void SetRetry(bool isRetry) { Build(isRetry); }
 	}
 }

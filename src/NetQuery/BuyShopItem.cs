@@ -33,5 +33,6 @@ namespace NetQuery {
 
 			writer.WriteObjectEnd();
 		}
+		public void OnQuery(int itemCode, bool isRetry) { Build(itemCode, isRetry); }
 	}
 }

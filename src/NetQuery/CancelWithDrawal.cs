@@ -29,6 +29,7 @@ namespace NetQuery {
             BuildQueryString();
         }
 
+        public void CancelWithDrawalQuery() { Build(); }
     }
 
     

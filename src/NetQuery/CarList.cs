@@ -28,5 +28,7 @@ namespace NetQuery {
             BuildQueryString();
         }
 
+        public void CarListQuery() { Build(); }
+        public void SetNo() { Build(); }
     }
 }

@@ -27,5 +27,6 @@ namespace NetQuery {
             BuildQueryString();
         }
 
+        public void CarSkillListQuery() { Build(); }
     }
 }

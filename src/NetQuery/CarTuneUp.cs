@@ -30,5 +30,6 @@ namespace NetQuery {
             BuildQueryString(carSeq , tuneType);
 		}
 
+		public void ࢰ(long carSeq, int tuneType) { Build(carSeq, tuneType); }
 	}
 }

@@ -26,5 +26,6 @@ namespace NetQuery {
             BuildQueryString(carSeq);
 		}
 
+		public void ࡺ(long carSeq) { Build(carSeq); }
 	}
 }

@@ -28,5 +28,6 @@ namespace NetQuery {
             BuildQueryString(type);
 		}
 
+		public void SetAwardType(int type) { Build(type); }
 	}
 }

@@ -27,5 +27,6 @@ namespace NetQuery {
 			BuildQueryString(exchangeNo);
 		}
 
+		public void SetPacket(int exchangeNo) { Build(exchangeNo); }
 	}
 }

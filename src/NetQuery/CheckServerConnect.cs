@@ -22,5 +22,8 @@ namespace NetQuery {
             BuildQueryString();
 		}
 
+		public void OnQuery() { Build(); }
+		public void SetUserMarble() { Build(); }
+		public void Set() { Build(); }
 	}
 }

@@ -22,5 +22,6 @@ namespace NetQuery {
             BuildQueryString();
 		}
 
+		public void SendQuery() { Build(); }
 	}
 }

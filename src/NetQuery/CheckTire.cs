@@ -24,5 +24,6 @@ namespace NetQuery {
             BuildQueryString();
 		}
 
+		public void Set() { Build(); }
 	}
 }

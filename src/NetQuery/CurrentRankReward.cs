@@ -38,5 +38,6 @@ namespace NetQuery
 		{
 			__Build ();
 		}
+		public void SetQuery() { __Build(); }
 	}
 }

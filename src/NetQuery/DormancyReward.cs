@@ -63,5 +63,6 @@ namespace NetQuery
 		{
 			__Build (_eRewardType, _iRewardValue);
 		}
+		public void SetDormancyReward(CRSystem.eDormancyRewardType _eRewardType, int _iRewardValue) { __Build(_eRewardType, _iRewardValue); }
 	}
 }

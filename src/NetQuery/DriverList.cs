@@ -25,5 +25,6 @@ namespace NetQuery
 		{
 			__Build ();
 		}
+		public void DriverListQuery() { __Build(); }
 	}
 }

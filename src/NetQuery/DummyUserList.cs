@@ -20,5 +20,6 @@ namespace NetQuery
 		{
 			__Build ();
 		}
+		public void DummyUserListQuery() { __Build(); }
 	}
 }

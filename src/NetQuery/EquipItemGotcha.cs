@@ -31,5 +31,6 @@ namespace NetQuery
 		{
 			__Build (_iType);
 		}
+		public void SetGotchaType(int _iType) { __Build(_iType); }
 	}
 }

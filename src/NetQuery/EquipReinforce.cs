@@ -36,5 +36,6 @@ namespace NetQuery
 		{
 			__Build (_sBaseItemNoKey, _sMeterialItemNoKey, _iStepCd);
 		}
+		public void Add(string _sBaseItemNoKey, string _sMeterialItemNoKey, int _iStepCd) { __Build(_sBaseItemNoKey, _sMeterialItemNoKey, _iStepCd); }
 	}
 }

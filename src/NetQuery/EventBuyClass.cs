@@ -32,5 +32,6 @@ namespace NetQuery
 		{
 			__Build (_iClassCarSeq, _sCarClass);
 		}
+		public void BuildCarClassUpPackage(long _iClassCarSeq, string _sCarClass) { __Build(_iClassCarSeq, _sCarClass); }
 	}
 }

@@ -24,5 +24,6 @@ namespace NetQuery
 		{
 			__Build ();
 		}
+		public void ExperienceCarListQuery() { __Build(); }
 	}
 }

@@ -36,5 +36,6 @@ namespace NetQuery
         {
             __Build();
         }
+        public void bac() { __Build(); }
     }
 }

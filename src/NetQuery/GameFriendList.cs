@@ -32,5 +32,8 @@ namespace NetQuery
 			}
 			m_Writer.WriteObjectEnd();
 		}
+		public void GameFriendListQuery() { Build(); }
+		public void SetRequestData() { Build(); }
+		public void Init() { Build(); }
 	}
 }

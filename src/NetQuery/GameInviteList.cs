@@ -32,5 +32,6 @@ namespace NetQuery
 			}
 			m_Writer.WriteObjectEnd();
 		}
+		public void SetRequestData() { Build(); }
 	}
 }

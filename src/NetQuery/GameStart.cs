@@ -85,5 +85,6 @@ namespace NetQuery
             }
             m_Writer.WriteObjectEnd();
         }
+		public void Build(int carNo, string carClass, bool isTrial) { TrialBuild(carNo, carClass, isTrial); }
 	}
 }

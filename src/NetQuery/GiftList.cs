@@ -31,5 +31,7 @@ namespace NetQuery
 			}
 			m_Writer.WriteObjectEnd();
 		}
+		public void SetNo() { Build(); }
+		public void ban() { Build(); }
 	}
 }

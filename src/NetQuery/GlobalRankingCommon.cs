@@ -32,5 +32,7 @@ namespace NetQuery
 			m_Writer.WriteObjectEnd();
 
 		}
+		public void SetParam() { Build(); }
+		public void Init() { Build(); }
 	}
 }

@@ -38,5 +38,6 @@ namespace NetQuery
 			}
 			m_Writer.WriteObjectEnd();
 		}
+		public void SetParam() { Build(); }
 	}
 }

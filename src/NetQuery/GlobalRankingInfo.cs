@@ -33,5 +33,6 @@ namespace NetQuery
 			m_Writer.WriteObjectEnd();
 
 		}
+		public void SetParam() { Build(); }
 	}
 }

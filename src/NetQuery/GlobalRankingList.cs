@@ -49,5 +49,7 @@ namespace NetQuery
 
 
 
+		public void SetParam() { Build(); }
+		public void Init() { Build(); }
 	}
 }

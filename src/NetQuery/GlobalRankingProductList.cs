@@ -35,5 +35,6 @@ namespace NetQuery
 			temp.BuildBody ();
 		}
 
+		public void SetParam() { Build(); }
 	}
 }

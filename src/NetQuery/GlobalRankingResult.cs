@@ -34,5 +34,6 @@ namespace NetQuery
 
 			temp.BuildBody ();
 		}
+		public void SetParam() { Build(); }
 	}
 }

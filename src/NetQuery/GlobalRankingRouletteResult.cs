@@ -41,5 +41,6 @@ namespace NetQuery
 
 			temp.BuildBody (rouletteType, channelId);
 		}
+		public void SetParam(int rouletteType, string channelId) { Build(rouletteType, channelId); }
 	}
 }

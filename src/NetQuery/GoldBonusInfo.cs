@@ -29,5 +29,6 @@ namespace NetQuery
 
 			temp.BuildBody ();
 		}
+		public void SetPacket() { Build(); }
 	}
 }

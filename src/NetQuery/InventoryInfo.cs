@@ -36,5 +36,6 @@ namespace NetQuery
 			temp.BuildBody ();
 
 		}
+		public void SetRequestData() { Build(); }
 	}
 }

@@ -41,5 +41,8 @@ namespace NetQuery
 
 			temp.BuildBody (targetUserId);
 		}
+		public void OnQuery(string targetUserId) { Build(targetUserId); }
+		public void SetRequestData(string targetUserId) { Build(targetUserId); }
+		public void Set(string targetUserId) { Build(targetUserId); }
 	}
 }

@@ -36,5 +36,8 @@ namespace NetQuery
 			temp.BuildBody ();
 
 		}
+		public void ItemListQuery() { Build(); }
+		public void OnQuery() { Build(); }
+		public void reqItemList() { Build(); }
 	}
 }

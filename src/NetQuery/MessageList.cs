@@ -48,5 +48,6 @@ namespace NetQuery
         {
             _JsonBuilder();
         }
+        public void MessageListQuery() { Build(); }
     }
 }

@@ -21,6 +21,22 @@ namespace NetQuery
 		/// </summary>
 		protected NetDispatcher.eHTTPMethodType queryHTTPMethod = NetDispatcher.eHTTPMethodType.POST;
 		protected LitJson.JsonWriter jsonWriter = new LitJson.JsonWriter();
+
+		protected LitJson.JsonWriter writer { get { return jsonWriter; } }
+		protected LitJson.JsonWriter m_jsonWriter { get { return jsonWriter; } }
+		protected LitJson.JsonWriter jsonwriter { get { return jsonWriter; } }
+		protected LitJson.JsonWriter m_Writer { get { return jsonWriter; } }
+		protected LitJson.JsonWriter _packetWriter { get { return jsonWriter; } }
+		protected LitJson.JsonWriter JsonData { get { return jsonWriter; } }
+		protected LitJson.JsonWriter _fileWriter { get { return jsonWriter; } }
+		protected LitJson.JsonWriter json { get { return jsonWriter; } }
+
+		protected string url { get { return queryURI; } set { queryURI = value; } }
+		protected string _jsonPath { get { return queryURI; } set { queryURI = value; } }
+		protected NetRecive.NetReciveData reciver { get { return queryReciveData; } set { queryReciveData = value; } }
+		protected NetRecive.NetReciveData _buildInvoker { get { return queryReciveData; } set { queryReciveData = value; } }
+		protected NetDispatcher.eHTTPMethodType m_MethodType { get { return queryHTTPMethod; } set { queryHTTPMethod = value; } }
+		protected NetDispatcher.eHTTPMethodType _httpMethod { get { return queryHTTPMethod; } set { queryHTTPMethod = value; } }
 		
 		public NetQueryData()
 		{
@@ -53,6 +69,11 @@ namespace NetQuery
 			get { return this.jsonWriter.ToString(); }
 		}
 		
+		public string data
+		{
+			get { return GetPacket; }
+		}
+
 		/// <summary>
 		/// Gets the query URI.
 		/// </summary>
@@ -96,12 +117,19 @@ namespace NetQuery
 		
 
 		/// <summary>
-		/// Subclasses call this to set the URI, the reply object and the method.
+		/// Sets the URI, the reply object and the method.
 		/// </summary>
-		protected void Init(string QueryURI, NetRecive.NetReciveData queryData,  NetDispatcher.eHTTPMethodType method)
+		public void Init(string QueryURI, NetRecive.NetReciveData queryData,  NetDispatcher.eHTTPMethodType method)
 		{
 			_MakeQueryData(QueryURI, queryData, method);
 		}
+
+		protected void SetPath(string QueryURI, NetRecive.NetReciveData queryData, NetDispatcher.eHTTPMethodType method) { Init(QueryURI, queryData, method); }
+		protected void OnSetUp(string QueryURI, NetRecive.NetReciveData queryData, NetDispatcher.eHTTPMethodType method) { Init(QueryURI, queryData, method); }
+		protected void SetParameter(string QueryURI, NetRecive.NetReciveData queryData, NetDispatcher.eHTTPMethodType method) { Init(QueryURI, queryData, method); }
+		protected void setTemplate(string QueryURI, NetRecive.NetReciveData queryData, NetDispatcher.eHTTPMethodType method) { Init(QueryURI, queryData, method); }
+		protected void BuildURL(string QueryURI, NetRecive.NetReciveData queryData, NetDispatcher.eHTTPMethodType method) { Init(QueryURI, queryData, method); }
+		protected void Initialize(string QueryURI, NetRecive.NetReciveData queryData, NetDispatcher.eHTTPMethodType method) { Init(QueryURI, queryData, method); }
 
 		public void PrintQueryData(bool isOnline)
 		{

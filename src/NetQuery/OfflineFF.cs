@@ -178,6 +178,20 @@ namespace NetQuery
         {
             this.writeData(mode);
         }
+
+        public void Build(string _uuid, int _startMode, long _dist, long _fullBoostTime, long _boostVal, long _boostAtkCnt,
+            long _stylistCnt, long _OperateAvg, long _getItemCnt, long _flawless, long _attackCnt, long _rivalBraKCnt,
+            long _rivalDaihenkaCnt, string _cooptionList, string _winType, int _survivalROund, int _multiRescueCnt,
+            int _multiSoniCnt, int _chaosElimenateCnt, int _deadAll, int _shortF, int _longF, int _lastCnt, int _distMax,
+            int _notDamaged, int _gradeAdd, bool _isTraining, int[] _itemUses, int _survivalRank)
+        {
+            this.writeData(_uuid, _startMode, _dist, _fullBoostTime, _boostVal, _boostAtkCnt, _stylistCnt, _OperateAvg,
+                _getItemCnt, _flawless, _attackCnt, _rivalBraKCnt, _rivalDaihenkaCnt, _cooptionList, _winType,
+                _survivalROund, _multiRescueCnt, _multiSoniCnt, _chaosElimenateCnt, _deadAll, _shortF, _longF, _lastCnt,
+                _distMax, _notDamaged, _gradeAdd, _isTraining, _itemUses, _survivalRank);
+        }
+
+        public string m_SendGameMode;
     }
 }
 

@@ -53,6 +53,7 @@ namespace NetQuery
         {
             this.writeData(startMode);
         }
+        public string m_SendGameMode;
     }
 }
 

@@ -63,6 +63,7 @@ namespace NetQuery
         {
             this.writeData(startMode);
         }
+        public string m_SendGameMode;
     }
 }
 

@@ -35,5 +35,6 @@ namespace NetQuery {
 
 			writer.WriteObjectEnd();
 		}
+		public void SetCancel(long nonce, string sotreType) { Build(nonce, sotreType); }
 	}
 }

@@ -95,6 +95,9 @@ namespace NetQuery {
 
             writer.WriteObjectEnd();
         }
+        public void Packet_BillingRavenConfirmQuery(string purchases, string verifyType) { Build(purchases, verifyType); }
+        public void SetConfirm(string purchases, string verifyType) { Build(purchases, verifyType); }
+        public void SetData(string purchases, string verifyType) { Build(purchases, verifyType); }
     }
 
     /// <summary>

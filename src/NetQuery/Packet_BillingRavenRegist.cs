@@ -54,5 +54,6 @@ namespace NetQuery {
                 Debug.Log("send Packet_BillingRavenRegist() =" + itemID);
             }
         }
+        public void SetItemId(string itemID) { Build(itemID); }
     }
 }

@@ -31,5 +31,6 @@ namespace NetQuery {
 
 			writer.WriteObjectEnd();
 		}
+		public void Packet_BillingRavenRemainTransactionQuery(string sotreType) { Build(sotreType); }
 	}
 }

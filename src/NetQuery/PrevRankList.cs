@@ -51,6 +51,7 @@ namespace NetQuery
         {
             this.writeData();
         }
+        public void SetAsRequest() { Build(); }
     }
 }
 
@@ -195,7 +196,13 @@ namespace NetRecive
             {
                 get { return data.GetBoolean(eType.isGameFriend.ToString()); }
             }
+            public string userId { get { return userID; } }
+            public bool isDeposit { get { return canPresent; } }
+            public bool isSentPresent { get { return sentPresent; } }
+            public bool isBoastRejection { get { return boastReject; } }
+            public int dormancygroupType { get { return ladderClassNo; } }
         }
         #endregion
+        public int length { get { return friendNum; } }
     }
 }

@@ -46,6 +46,8 @@ namespace NetQuery
         {
             this.writeData();
         }
+        public void SetRequestData() { Build(); }
+        public void Init() { Build(); }
     }
 }
 
@@ -187,7 +189,13 @@ namespace NetRecive
             {
                 get { return data.GetBoolean(eType.isGameFriend.ToString()); }
             }
+            public string userId { get { return userID; } }
+            public bool isDeposit { get { return canPresent; } }
+            public bool isSentPresent { get { return sentPresent; } }
+            public bool isBoastRejection { get { return boastReject; } }
+            public int dormancygroupType { get { return ladderClassNo; } }
         }
         #endregion
+        public int myFriendCount { get { return friendNum; } }
     }
 }

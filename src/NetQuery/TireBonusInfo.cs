@@ -22,6 +22,7 @@ namespace NetQuery
 			JsonData.WriteObjectStart();				
 			JsonData.WriteObjectEnd();			
 		}	
+		public void SetPacket() { Build(); }
 	}	
 }
 
@@ -105,5 +106,9 @@ namespace NetRecive
 			return GetExchangeNo( a_index );
 		}
 			
+		public int exchangeTireListLength { get { return JSONArrayCount; } }
+		public bool GetExchangeTireListBool(int a_index) { return GetIsDiscount(a_index); }
+		public string GetExchangeTireListItemNo(int a_index) { return GetExchangeNo(a_index); }
+		public int GetExchangeTireListExtraVal(int a_index) { return GetBuyQty(a_index); }
 	}	
 }

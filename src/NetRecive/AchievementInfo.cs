@@ -56,5 +56,9 @@ namespace NetRecive
 			
 			return true;
 		}
+		public int dqv { get { return MaxCount; } }
+		public int awy(int index) { return missionSeq(index); }
+		public int ࡖ(int index) { return missionNo(index); }
+		public int ࡁ(int index) { return targetValue(index); }
 	}
 }

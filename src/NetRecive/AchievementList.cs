@@ -144,5 +144,21 @@ namespace NetRecive
 
 			return true;
 		}
+		public JSONObject[] list { get { return gameMissions; } }
+		public int GetId(int index) { return missionSeq(index); }
+		public string GetM_type(int index) { return missionType(index); }
+		public int GetCdnNo(int index) { return cdnNo(index); }
+		public int GetMiNo(int index) { return missionNo(index); }
+		public int GetMiLv(int index) { return missionLevel(index); }
+		public string GetR_type(int index) { return rewardType(index); }
+		public int GetR_n(int index) { return rewardItemNo(index); }
+		public int GetR_qty(int index) { return rewardQty(index); }
+		public int GetTval(int index) { return targetValue(index); }
+		public int GetCurval(int index) { return currentValue(index); }
+		public bool GetIsReward(int index) { return isReward(index); }
+		public string GetRt(int index) { return retryGoodsType(index); }
+		public int GetRq(int index) { return retryGoodQty(index); }
+		public string GetStDate(int index) { return startDatetime(index); }
+		public string GetedDate(int index) { return endDatetime(index); }
 	}
 }

@@ -107,5 +107,18 @@ namespace NetRecive
 			
 			return true;
 		}
+		public string availableRewardType { get { return rewardType; } }
+		public int availableRewardTypeItemNo { get { return rewardItemNo; } }
+		public int availableRewardQty { get { return rewardQty; } }
+		public long accumTrophy { get { return remainTrophyCnt; } }
+		public long accumGold { get { return remainGoldAmt; } }
+		public long accumRubyClanCoin { get { return jsonData.GetLong("remainRubyClanCoin"); } }
+		public int newMissionQty { get { return MaxCount; } }
+		public string newMissionType(int index) { return missionType(index); }
+		public int newMissionCdnNo(int index) { return cdnNo(index); }
+		public int newMissionMissionNo(int index) { return missionNo(index); }
+		public int newMissionMissionLV(int index) { return missionLevel(index); }
+		public int newMissionIntermediateVal(int index) { return targetValue(index); }
+		public int expireDatetime(int index) { return remainTime(index); }
 	}
 }

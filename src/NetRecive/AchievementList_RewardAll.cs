@@ -183,5 +183,17 @@ namespace NetRecive {
 			}
 			return true;	
 		}
+		public int rewardListLength { get { return rewardList_Count; } }
+		public int rewardCode(int index) { return rewardItemNo(index); }
+		public int rewardQrt(int index) { return rewardQty(index); }
+		public int nowTire { get { return remainTireCnt; } }
+		public long nowGold { get { return remainGoldAmt; } }
+		public long nowTrophy { get { return remainTrophyCnt; } }
+		public int exceptedMissionListLength { get { return burstMissionList_Count; } }
+		public int missionName(int index) { return cdnNo(index); }
+		public int missionId(int index) { return missionNo(index); }
+		public int offlinePlayTire(int index) { return missionLevel(index); }
+		public int recent_playrace_cnt(int index) { return targetValue(index); }
+		public int status_yn(int index) { return remainTime(index); }
 	}
 }

@@ -60,5 +60,9 @@ namespace NetRecive {
 				return jsonData.GetString(eType.endDateTime.ToString());
 			}
 		}
+		public JSONObject[] attendList { get { return AttendRewardList; } }
+		public int GetValue(int index) { return getValue(index); }
+		public int GetRewardType(int index) { return getItemType(index); }
+		public int GetRewardCnt(int index) { return getReward(index); }
 	}
 }

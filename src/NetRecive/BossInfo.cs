@@ -61,5 +61,7 @@ namespace NetRecive {
 			return bosses[index].GetInt(eType.point.ToString());
 		}
 
+        public int bossLevel { get { return jsonData.GetInt("bossLevel"); } }
+        public int GetUnlockPoint(int index) { return getPoint(index); }
     }
 }

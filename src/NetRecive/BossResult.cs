@@ -129,5 +129,17 @@ namespace NetRecive {
 				return jsonData.GetBoolean(eType.promotionFlag.ToString());
 			}
 		}
+        public bool isPossiblePartsReward { get { return starRewardFlag; } }
+        public int completedbossCount { get { return bossCount; } }
+        public int GetBossTime(int index) { return GetCurPoint(index); }
+        public bool IsCompleteBoss(int index) { return GetUnlock(index); }
+        public bool isRankUp { get { return promotionFlag; } }
+        public int rewardType { get { return itemGroup; } }
+        public int itemType { get { return itemCode; } }
+        public int amount { get { return qty; } }
+        public int equipIndex { get { return equipItemNo; } }
+        public string itemGrade { get { return grade; } }
+        public int subOption1 { get { return optionNo1; } }
+        public int subOption2 { get { return optionNo2; } }
     }
 }

@@ -111,5 +111,15 @@ namespace NetRecive {
 		public string missionType(int idx) {
 			return GetMissionType(idx);
 		}
+		public long drr { get { return remainGoldAmt; } }
+		public int drv { get { return achievementsCount; } }
+		public int axs(int idx) { return GetMissionSeq(idx); }
+		public string axq(int idx) { return GetMissionType(idx); }
+		public int axr(int idx) { return GetCdnNo(idx); }
+		public int ࡏ(int idx) { return GetTargetValue(idx); }
+		public int originSkillIndex { get { return skillNo; } }
+		public int originSkill { get { return skillNo; } }
+		public int completeMissionCount { get { return missionCount; } }
+		public int[] completeMissions { get { return missions; } }
 	}
 }

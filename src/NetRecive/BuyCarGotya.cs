@@ -55,5 +55,10 @@ namespace NetRecive {
 				return missions.Length;
 			}
 		}
+		public long ࡂ { get { return remainTrophyCnt; } }
+		public int nextPresent { get { return itemNo; } }
+		public long nextPresentGold { get { return goldAmt; } }
+		public int completeMissionCount { get { return missionCount; } }
+		public int[] completeMissions { get { return missions; } }
 	}
 }

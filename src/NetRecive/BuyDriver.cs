@@ -30,5 +30,8 @@ namespace NetRecive {
 				return missions.Length;
 			}
 		}
+		public int messageCount { get { return missionCount; } }
+		public int[] messages { get { return missions; } }
+		public long trophy { get { return remainTrophyCnt; } }
 	}
 }

@@ -17,5 +17,6 @@ namespace NetRecive {
 				return jsonData.GetInt(eType.remainTrophyCnt.ToString());
 			}
 		}
+		public int m_trophy { get { return remainTrophyCnt; } }
 	}
 }

@@ -21,5 +21,8 @@ namespace NetRecive {
 				return jsonData.GetInt(eType.remainTrophyCnt.ToString());
 			}
 		}
+		public int count { get { return invetorySpaceCnt; } }
+		public int inventorycount { get { return invetorySpaceCnt; } }
+		public long gold { get { return jsonData.GetLong("remainGoldAmt"); } }
 	}
 }

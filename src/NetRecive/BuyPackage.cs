@@ -45,5 +45,8 @@ namespace NetRecive {
 				return missions.Length;
 			}
 		}
+		public int eventProduct { get { return packageType; } }
+		public long eventCash { get { return remainGoldAmt; } }
+		public long cashA_Trophy { get { return remainTrophyCnt; } }
 	}
 }

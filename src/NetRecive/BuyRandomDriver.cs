@@ -32,5 +32,10 @@ namespace NetRecive {
 				return jsonData.GetLong(eType.rebuyGoldAmt.ToString());
 			}
 		}
+		public long driverIndex { get { return characterNo; } }
+		public long driverServerIndex { get { return characterNo; } }
+		public long gold { get { return remainGoldAmt; } }
+		public long remainGold { get { return remainGoldAmt; } }
+		public long nextBuyGold { get { return rebuyGoldAmt; } }
 	}
 }

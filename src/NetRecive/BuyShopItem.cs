@@ -107,5 +107,13 @@ namespace NetRecive {
             }
             return true;
         }
+        public int ConsumeItem { get { return toolboxItemNo; } }
+        public int TreasureBoxMoney { get { return rebuyGoldAmt; } }
+        public long CashAmt { get { return remainGoldAmt; } }
+        public int CDNCount { get { return AchievementsCount; } }
+        public int GetCDN_ID(int index) { return missionSeq(index); }
+        public string GetCDN_MCode(int index) { return missionType(index); }
+        public int GetCDN_CCode(int index) { return cdnNo(index); }
+        public int GetCDN_CUR(int index) { return targetValue(index); }
     }
 }

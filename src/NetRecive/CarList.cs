@@ -98,5 +98,13 @@ namespace NetRecive {
             }
             return true;
         }
+        public int carCount { get { return Count; } }
+        public int GetCarIndex(int index) { return carNo(index); }
+        public string GetCarClass(int index) { return carClass(index); }
+        public long GetCarSeq(int index) { return carSeq(index); }
+        public int GetAccelLevel(int index) { return carAccel(index); }
+        public int GetSpeedLevel(int index) { return carSpeed(index); }
+        public int GetOilLevel(int index) { return carFuleCost(index); }
+        public bool GetIsDefault(int index) { return carIsSelected(index); }
     }
 }

@@ -120,5 +120,10 @@ namespace NetRecive {
             }
             return true;
         }
+        public JSONObject[] carSkills { get { return skillList; } }
+        public int GetCarIndex(int index) { return skillCarNo(index); }
+        public int GetSkillIndex(int index) { return skillNo(index); }
+        public int GetSkillLevel(int index) { return skillLevel(index); }
+        public bool GetIsSlot(int index) { return IsEquipFlag(index); }
     }
 }

@@ -118,5 +118,16 @@ namespace NetRecive {
 		public string missionType(int index) {
 			return mission_type(index);
 		}
+		public long dsp { get { return remainGoldAmt; } }
+		public int dsq { get { return Accel; } }
+		public int ࢿ { get { return Speed; } }
+		public int ࡊ { get { return FuleCost; } }
+		public int dst { get { return AchievementsCount; } }
+		public int ayi(int index) { return mission_seq(index); }
+		public string ࢱ(int index) { return mission_type(index); }
+		public int ࢄ(int index) { return cdn_no(index); }
+		public int ࡄ(int index) { return target_value(index); }
+		public int completeMissionCount { get { return missionCount; } }
+		public int[] completeMissions { get { return missions; } }
 	}
 }

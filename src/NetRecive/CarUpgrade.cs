@@ -107,5 +107,15 @@ namespace NetRecive {
 		public string missionType(int index) {
 			return mission_type(index);
 		}
+		public long dsv { get { return remainGoldAmt; } }
+		public int ࢪ { get { return remainTrophyCnt; } }
+		public int dsx { get { return AchievementsCount; } }
+		public int ayk(int index) { return mission_seq(index); }
+		public string ayj(int index) { return mission_type(index); }
+		public int ࢰ(int index) { return cdn_no(index); }
+		public int ayl(int index) { return target_value(index); }
+		public int originSkill { get { return skillNo; } }
+		public int completeMissionCount { get { return missionCount; } }
+		public int[] completeMissions { get { return missions; } }
 	}
 }

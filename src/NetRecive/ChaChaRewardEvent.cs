@@ -26,5 +26,7 @@ namespace NetRecive {
 		}
 		
         
+        public int rankNum { get { return rank_num; } }
+        public int iValue { get { return ivalue; } }
     }
 }

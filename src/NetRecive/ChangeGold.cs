@@ -103,5 +103,14 @@ namespace NetRecive {
             }
             return true;
         }
+        public long logicalCarGauge { get { return remainGoldAmt; } }
+        public long trophySelectCar { get { return remainTrophyCnt; } }
+        public int eventGoodsCount { get { return missionCount; } }
+        public int[] eventGoodsCode { get { return missions; } }
+        public int achievementLength { get { return AchievementsCount; } }
+        public int GetAchievementID(int index) { return missionSeq(index); }
+        public string GetAchievementMissionType(int index) { return missionType(index); }
+        public int GetAchievementCdnNo(int index) { return cdnNo(index); }
+        public int GetAchievementCurVal(int index) { return targetValue(index); }
     }
 }

@@ -23,5 +23,7 @@ namespace NetRecive {
         }
         
         
+        public long tireCount { get { return remainTireCnt; } }
+        public long trophySelectCar { get { return remainTrophyCnt; } }
     }
 }

@@ -27,5 +27,7 @@ namespace NetRecive {
         public long remainTrophyCnt {
             get{return jsonData.GetLong(eType.remainTrophyCnt.ToString());}
 		}
+		public int newCharNo { get { return characterNo; } }
+		public long trophyValue { get { return remainTrophyCnt; } }
 	}
 }

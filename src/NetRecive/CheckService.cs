@@ -48,5 +48,8 @@ namespace NetRecive {
 		
 		
         
+        public bool isMaintenance { get { return bCheckService; } }
+        public string durStartTime { get { return startTime; } }
+        public string durEndTime { get { return endTime; } }
     }
 }

@@ -20,5 +20,7 @@ namespace NetRecive
 		/// </summary>
 		public int tireCnt{				get{ 												if (result != null){return result.GetInt (eType.tireCnt.ToString ());}return 0;}					}
 		public int remainTime{				get{ 												if (result != null){return result.GetInt (eType.remainTime.ToString ());}return 0;}					}
+		public int tireCount { get { return tireCnt; } }
+		public int tireRemainRecoveryTime { get { return remainTime; } }
 	}
 }

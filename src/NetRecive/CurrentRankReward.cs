@@ -82,5 +82,14 @@ namespace NetRecive
 
 		public string rewardType(int _iIndex){return __rewardType(_iIndex);}		
 		public string win_rewardType(int _iIndex){return __win_rewardType(_iIndex);}
+		public JSONObject[] rwType { get { return rankRewardInfo; } }
+		public string GetRwType(int _iIndex) { return __rewardType(_iIndex); }
+		public int GetRwQty(int _iIndex) { return __rewardQty(_iIndex); }
+		public int GetMaxGoalValue(int _iIndex) { return __maxGoalValue(_iIndex); }
+		public JSONObject[] frRange { get { return winRewardInfo; } }
+		public string GetFrType(int _iIndex) { return __win_rewardType(_iIndex); }
+		public int GetFrQty(int _iIndex) { return __win_rewardQty(_iIndex); }
+		public int GetFrMinRange(int _iIndex) { return __win_minGoalValue(_iIndex); }
+		public int GetFrMaxRange(int _iIndex) { return __win_maxGoalValue(_iIndex); }
 	}
 }

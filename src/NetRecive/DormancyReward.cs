@@ -14,5 +14,6 @@ namespace NetRecive
 		/// Sequence number of the car granted by a car reward.
 		/// </summary>
 		public long carSeq{                get{ return jsonData.GetLong(eType.carSeq.ToString());}                }
+		public long res_gold { get { return jsonData.GetLong("goldAmount"); } }
 	}
 }

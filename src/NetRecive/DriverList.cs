@@ -49,5 +49,8 @@ namespace NetRecive
 			return true;
 			
 		}
+		public int GetCount() { return characterCount; }
+		public bool GetIsUse(int index) { return GetIsSelect(index); }
+		public int GetIndex(int index) { return GetCarNo(index); }
 	}
 }

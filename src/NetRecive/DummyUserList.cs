@@ -34,5 +34,10 @@ namespace NetRecive
 
 		public string carName(int index){return __carName(index);}
 		public string pictureUrl(int index){return picUrl(index);}
+		public int length { get { return dummyUserListCount; } }
+		public int GetCarIndex(int index) { return GetCarNo(index); }
+		public string GetName(int index) { return dummyUserList[index].GetString("name"); }
+		public string GetPictureUrl(int index) { return pictureUrl(index); }
+		public string GetImageUrl(int index) { return pictureUrl(index); }
 	}
 }

@@ -33,5 +33,12 @@ namespace NetRecive
 		/// </summary>
 		public long remainGoldAmt{				get{ return jsonData.GetLong(eType.remainGoldAmt.ToString()); }				}//차감 후 잔액 
 		public long remainTrophyCnt{				get{ return jsonData.GetLong(eType.remainTrophyCnt.ToString()); }				}//차감 후 잔액 
+		public int itemIndex { get { return equipItemNo; } }
+		public string itemSID { get { return equipItemNoKey; } }
+		public string itemGrade { get { return grade; } }
+		public int subOption1 { get { return optionNo1; } }
+		public int subOption2 { get { return optionNo2; } }
+		public long credit { get { return remainGoldAmt; } }
+		public long trophy { get { return remainTrophyCnt; } }
 	}
 }

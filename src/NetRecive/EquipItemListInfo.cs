@@ -34,5 +34,12 @@ namespace NetRecive
 		public string equipItemNokey(int index){return __equipItemNokey(index);}
 		public string equipItemName(int _iIndex){return __equipItemName(_iIndex);}
 		public string grade(int _iIndex){return __grade(_iIndex);}
+		public int length { get { return equipsCount; } }
+		public int GetIdx(int index) { return equipItemNo(index); }
+		public string GetSID(int index) { return equipItemNokey(index); }
+		public string GetGrade(int index) { return grade(index); }
+		public int GetLv(int index) { return reinforceLevel(index); }
+		public int GetSubIdx(int index) { return optionNo1(index); }
+		public int GetSubIdx2(int index) { return optionNo2(index); }
 	}
 }

@@ -14,5 +14,6 @@ namespace NetRecive
 		/// Gold balance after the sale.
 		/// </summary>
 		public int remainGoldAmt{				get{ return jsonData.GetInt(eType.remainGoldAmt.ToString()); }				}//차감 후 잔액 
+		public int gold { get { return remainGoldAmt; } }
 	}
 }

@@ -24,5 +24,11 @@ namespace NetRecive
 		public int reinforceLevel{				get{ return jsonData.GetInt(eType.reinforceLevel.ToString()); }				}//강화단계 
 		public int remainGoldAmt{				get{ return jsonData.GetInt(eType.remainGoldAmt.ToString()); }				}//차감후 잔액 
 		public int optionNo1{				get{ return jsonData.GetInt(eType.optionNo1.ToString()); }				}//강화된 옵션 1
+		public int m_reinforceRate { get { return reinforcePercent; } }
+		public int m_reinforceCost { get { return reinforceCost; } }
+		public bool result { get { return reinforceFlag; } }
+		public int reinLv { get { return reinforceLevel; } }
+		public int zen { get { return remainGoldAmt; } }
+		public int subOptionIndex { get { return optionNo1; } }
 	}
 }

@@ -19,5 +19,8 @@ namespace NetRecive
 		/// </summary>
 		public int[] missions{ get{return jsonData.GetIntArray(eType.missions.ToString());}} //** 해금된 트로피 조건
 		public int missionCnt{                get{                                                 if (missions == null){return 0;}return missions.Length;}                    }
+		public long cashA_jewel { get { return jsonData.GetLong("remainGoldAmt"); } }
+		public int completeMissionCount { get { return missionCnt; } }
+		public int[] completeMissions { get { return missions; } }
 	}
 }

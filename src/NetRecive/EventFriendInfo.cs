@@ -28,5 +28,6 @@ namespace NetRecive
 		public int score{                get{                                                 return jsonData.GetInt (eType.score.ToString ());                    }                }
 		public string pictureUrl{                get{                                                 return jsonData.GetString (eType.pictureUrl.ToString ());                    }                }
 		public string status{                get{                                                 return jsonData.GetString (eType.status.ToString ());                    }                }
+		public string eventStatus { get { return status; } }
 	}
 }

@@ -53,5 +53,10 @@ namespace NetRecive
 			
 		}
 		public string carClass(int _iIndex){return __carClass(_iIndex);}
+		public int onDataCnt { get { return testCarCount; } }
+		public int GetcarNo(int _iIndex) { return carNo(_iIndex); }
+		public string GetcarClass(int _iIndex) { return carClass(_iIndex); }
+		public int GetcurrentRideCnt(int _iIndex) { return currentRideCnt(_iIndex); }
+		public int GetmaxRideCnt(int _iIndex) { return maxRideCnt(_iIndex); }
 	}
 }

@@ -110,6 +110,9 @@ namespace NetRecive
 					return jsonObj.GetBoolean(eType.isDelete.ToString());
 				}
 			}
+			public string nickname { get { return nickName; } }
 		}
+		public int length { get { return gameFriendsCount; } }
+		public InGameFriendInfo GetInfo(int index) { return GetInGameFriendInfo(index); }
 	}
 }

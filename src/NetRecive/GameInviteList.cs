@@ -106,6 +106,12 @@ namespace NetRecive
 					return jsonObj.GetString(eType.nickName.ToString());
 				}
 			}
+			public long accountSeq { get { return targetAccountSeq; } }
+			public string carType { get { return carClass; } }
+			public int dtLastLogin { get { return lastLoginTime; } }
+			public string nick { get { return nickName; } }
 		}
+		public int friendCount { get { return recommendFriendsCount; } }
+		public InGameInviteInfo GetFriendInfo(int index) { return GetInGameInviteInfo(index); }
 	}
 }

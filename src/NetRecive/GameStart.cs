@@ -135,5 +135,14 @@ namespace NetRecive
 				return jsonData.GetBoolean(eType.isLetterEventOn.ToString());
 			}
 		}
+		public long dus { get { return raceValue; } }
+		public int ࡏ { get { return starCount; } }
+		public int duu { get { return starPercent; } }
+		public JSONObject[] itemItemIndex { get { return items; } }
+		public int lengthItemInfo { get { return itemsCount; } }
+		public int GetItemIndex(int index) { return GetItemCode(index); }
+		public bool GetAutouse(int index) { return GetAutoUse(index); }
+		public int achievementCount { get { return missionsCount; } }
+		public int[] achievementComplete { get { return missions; } }
 	}
 }

@@ -102,5 +102,8 @@ namespace NetRecive
 		{
 			return GetAcceptableDate(index);
 		}
+		public int giftListCount { get { return presentsCount; } }
+		public int m_resultCount { get { return presentsCount; } }
+		public string GetDate(int index) { return GetAcceptableDate(index); }
 	}
 }

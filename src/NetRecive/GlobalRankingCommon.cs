@@ -90,5 +90,12 @@ namespace NetRecive
 				return jsonData.GetInt(eType.lastWeekLadderGroupNo.ToString());
 			}
 		}
+		public int classNo { get { return ladderClassNo; } }
+		public int groupNum { get { return ladderGroupNo; } }
+		public string myRankPercent { get { return myLadderRate; } }
+		public int myCurrentPoint { get { return myPoint; } }
+		public string lastWeekMyRankPercent { get { return lastWeekMyLadderRate; } }
+		public int lastWeekMyClassNo { get { return lastWeekLadderClassNo; } }
+		public int lastWeekMyGroupNo { get { return lastWeekLadderGroupNo; } }
 	}
 }

@@ -117,5 +117,9 @@ namespace NetRecive
 		{
 			return GetImgUrl(index);
 		}
+		public bool isOutPutConsoleLog { get { return isPrintPacketLog; } set { isPrintPacketLog = value; } }
+		public JSONObject[] groupList { get { return productTypeList; } }
+		public int GetProductCount(int index) { return GetRemainProductCount(index); }
+		public string GetProductImageUrl(int index) { return GetImgUrl(index); }
 	}
 }

@@ -152,5 +152,10 @@ namespace NetRecive
             return temp;
         }
 
+        public int GetClassNo(int index) { return GetLadderClassNo(index); }
+        public double GetStartRate(int index) { return GetStartValue(index); }
+        public double GetEndRate(int index) { return GetEndValue(index); }
+        public string GetRateTypeName(int index) { return GetStandType(index); }
+        public int GetUpGradeRange(int index) { return GetUpgradeRange(index); }
     }
 }

@@ -177,5 +177,10 @@ namespace NetRecive
 			return temp;
 
 		}
+		public JSONObject[] rankingUsers { get { return groupList; } }
+		public string GetUserID(int index) { return GetChannelUserId(index); }
+		public string GetUserName(int index) { return GetNickName(index); }
+		public string GetPicURL(int index) { return GetPictureUrl(index); }
+		public bool GetIsAgreementPrivacy(int index) { return GetIsProfileDisplayAgreement(index); }
 	}
 }

@@ -133,5 +133,12 @@ namespace NetRecive
 			return temp;
 		}
 
+		public JSONObject[] rankRewardSeq { get { return productList; } }
+		public bool isGetRanking(int index) { return GetIsAgree(index); }
+		public string rewardName(int index) { return GetProductName(index); }
+		public long productSeq(int index) { return GetRouletteResultSeq(index); }
+		public string TBar(int index) { return GetImgUrl(index); }
+		public string rewardRegistDate(int index) { return GetProductGetDate(index); }
+		public int rewardType(int index) { return GetProductType(index); }
 	}
 }

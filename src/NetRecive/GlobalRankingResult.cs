@@ -21,5 +21,6 @@ namespace NetRecive
 				return jsonData.GetInt(eType.rewardQuantity.ToString());
 			}
 		}
+		public int param1 { get { return jsonData.GetInt("remainPoint"); } }
 	}
 }

@@ -98,5 +98,10 @@ namespace NetRecive
 				return jsonData.GetInt(eType.productType.ToString());
 			}
 		}
+		public int param5 { get { return remainPoint; } }
+		public int point { get { return remainPoint; } }
+		public int changeType { get { return productType; } }
+		public long zenny { get { return remainGoldAmount; } }
+		public long starDia { get { return remainTrophyCount; } }
 	}
 }

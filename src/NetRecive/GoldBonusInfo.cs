@@ -86,5 +86,9 @@ namespace NetRecive
             return temp;
         }
 
+        public int exchangeGoldListLength { get { return exchangeInfo_Length; } }
+        public bool GetExchangeGoldListBool(int index) { return GetIsDiscount(index); }
+        public string GetExchangeGoldListItemNo(int index) { return GetExchangeNo(index); }
+        public int GetExchangeGoldListExtraVal(int index) { return GetBuyQty(index); }
     }
 }

@@ -37,5 +37,7 @@ namespace NetRecive
 				return jsonData.GetInt(eType.equipItemCnt.ToString());
 			}
 		}
+		public int count { get { return inventorySpaceCnt; } }
+		public int itemCount { get { return equipItemCnt; } }
 	}
 }

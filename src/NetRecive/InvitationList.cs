@@ -103,5 +103,8 @@ namespace NetRecive
 
 			return temp;
 		}
+		public int dataCnt { get { return Length; } }
+		public string GetuserID(int index) { return GetUserId(index); }
+		public string GetinviteDate(int index) { return GetInviteDate(index); }
 	}
 }

@@ -166,5 +166,30 @@ namespace NetRecive
 			return temp;
 		}
 
+		public int invitecnt { get { return inviteCnt; } }
+		public int curInviteCount { get { return inviteCnt; } }
+		public int achievementLastInviteCount { get { return inviteCnt; } }
+		public int money { get { return remainTireCnt; } }
+		public int allClearAchivCnt { get { return Achievements_Length; } }
+		public int achievement { get { return Achievements_Length; } }
+		public int missionCount { get { return Achievements_Length; } }
+		public int GetAchievementClearMstId(int index) { return GetMissionSeq(index); }
+		public int GetAchivementID(int index) { return GetMissionSeq(index); }
+		public int GetMissionID(int index) { return GetMissionSeq(index); }
+		public int GetAchievementClearTargetVal(int index) { return GetTargetValue(index); }
+		public int GetTargetVal(int index) { return GetTargetValue(index); }
+		public int GetMissionValue(int index) { return GetTargetValue(index); }
+		public string GetAchievementClearMissionType(int index) { return GetMissionType(index); }
+		public int GetAchievementCdnNo(int index) { return GetCdnNo(index); }
+		public int GetCDNNumber(int index) { return GetCdnNo(index); }
+		public int GetMissionProgress(int index) { return GetCdnNo(index); }
+		public int exp { get { return jsonData.GetInt("exp"); } }
+		public int tier { get { return jsonData.GetInt("tier"); } }
+		public int rewardTier { get { return jsonData.GetInt("rewardTier"); } }
+		public string gcTierRewardID { get { return jsonData.GetString("gcTierRewardID"); } }
+		public int broadcastGcCnt { get { return jsonData.GetInt("broadcastGcCnt"); } }
+		public string broadcastInvite { get { return jsonData.GetString("broadcastInvite"); } }
+		public int isAchieve { get { return jsonData.GetInt("isAchieve"); } }
+		public string uniqueNo { get { return jsonData.GetString("uniqueNo"); } }
 	}
 }

@@ -95,5 +95,17 @@ namespace NetRecive
             return true;
         }
 
+        public int length { get { return items_Length; } }
+        public int itemCount { get { return items_Length; } }
+        public int m_ItemCount { get { return items_Length; } }
+        public int ItemList_Count { get { return items_Length; } }
+        public int GetItemType(int index) { return GetItemCode(index); }
+        public int GetItemIndex(int index) { return GetItemCode(index); }
+        public int GetItemNo(int index) { return GetItemCode(index); }
+        public int GetItemList(int index) { return GetItemCode(index); }
+        public int GetItemValue(int index) { return GetItemCount(index); }
+        public int GetCount(int index) { return GetItemCount(index); }
+        public int ReceiveFailPurchaseCount { get { return toolboxRetryCount; } }
+        public long TreasureBoxMoney { get { return toolboxRebuyGoldAmt; } }
     }
 }

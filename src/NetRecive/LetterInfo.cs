@@ -172,5 +172,28 @@ namespace NetRecive
 
 			return temp;
 		}
+		public int CompleteValue { get { return completeValue; } }
+		public bool IsEventUse { get { return isEventUse; } }
+		public string startDateTime { get { return startDatetime; } }
+		public string endDateTime { get { return endDatetime; } }
+		public LetterReward[] letterRewardList
+		{
+			get { return System.Array.ConvertAll(rewardList, reward => new LetterReward(reward)); }
+		}
+
+		public class LetterReward
+		{
+			readonly JSONObject jsonObj;
+
+			public LetterReward(JSONObject jObj)
+			{
+				this.jsonObj = jObj;
+			}
+
+			public int step { get { return jsonObj.GetInt(eType.step.ToString()); } }
+			public int presentQty { get { return jsonObj.GetInt(eType.presentQty.ToString()); } }
+			public string presentCd { get { return jsonObj.GetString(eType.presentCd.ToString()); } }
+			public bool isReward { get { return jsonObj.GetBoolean(eType.isReward.ToString()); } }
+		}
 	}
 }

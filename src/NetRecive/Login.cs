@@ -202,5 +202,13 @@ namespace NetRecive
 			}
 		}
 
+		public void SetSessionInfo() { SetLoginInfo(); }
+		public string resultCode { get { return errorCode; } }
+		public string blockDate { get { return blockExpire; } }
+		public bool mailBox { get { return newPresent; } }
+		public bool cashPurchaseEvent { get { return purchased; } }
+		public string newWeekFriendRankStart { get { return newWeekStart; } }
+		public int attendResultCode { get { return attend_resultCode; } }
+		public int attendDay { get { return jsonData.GetInt("attend_day"); } }
 	}
 }

@@ -19,6 +19,9 @@ namespace NetRecive
 			token,
 		}
 		private bool __isPrintPacketLog = true;
+		protected bool isCheckNullJson = true;
+		protected bool _checkStatus = true;
+		protected bool _isTranslate = true;
 		
 		
 		public NetReciveData()
@@ -53,6 +56,11 @@ namespace NetRecive
 			}
 			
 			return true;
+		}
+
+		protected bool IsExist(JSONObject jdata, string value)
+		{
+			return _IsContain(jdata, value);
 		}
 		
 		public bool isSuccess

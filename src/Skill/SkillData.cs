@@ -50,7 +50,7 @@ namespace Skill
 		public SkillDefines.eUnitType		UnitType					{		get {return m_UnitType;}				}
 		
 		//-----------------------------------------------
-		public float GetAbilityValue(int Level, int AddSkillLevel)
+		public float GetAbilityValue(int Level, int AddSkillLevel = 0)
 		{
 			// Only the base level is capped at m_MaxSkillLevel (3); AddSkillLevel is added after
 			// the cap, so the sum can exceed 3.

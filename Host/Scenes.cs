@@ -1,0 +1,77 @@
+// The scene table that the engine stand-in builds scenes from: each scene's root objects and the
+// components the game's code names on them (the scenes themselves are not written).
+using System.Reflection;
+using UnityEngine;
+
+public static class Scenes
+{
+	public static void Register()
+	{
+		Engine.AddScene("Title", Title);
+		Engine.AddScene("Lobby", Lobby);
+		Engine.AddScene("Game", Game);
+	}
+
+	static void Title()
+	{
+		Transform ui = UIRoot();
+		Component title = Add(ui, "Title", "Generic_Title");
+		Component logo = Add(ui, "Logo", "Logo");
+		Set(logo, "isShowWhenStart", true);
+		Set(logo, "nextObject", title);
+		Roots(ui, "Logo_Character", "TitleAnimSequence", "SubTitle", "ContentsGauge", "SocialButton", "Terms", "VersionLabel", "TouchTheScreen");
+	}
+
+	static void Lobby()
+	{
+		Transform ui = UIRoot();
+		Roots(ui, "LobbyMain", "Startup_Lobby", "ViewPortCar", "LobbyTopBarContents", "LobbyTabButtonContents", "LobbyGameReadyButton",
+			"LobbyRankingButton", "MoneyInfo", "OfflineSignal");
+		Add(ui, "EndTimerGroup", "UILabel");
+		Add(null, "LobbyCamera", "TurnOffCameraAfterFirstRender");
+	}
+
+	static void Game()
+	{
+		Transform ui = UIRoot();
+		Roots(null, "GameManager", "Player", "ItemGroup", "HurdleGroup", "Background", "BackgroundHandler", "TimeAttackManager",
+			"TimeAttackItemManager", "TimeAttackPlayerManager", "TimeAttackEnemyManager", "TimeAttackBackgroundManager");
+		Roots(ui, "TimeAttackUIManager", "ResultManager", "ModeResult", "TotalResult", "NewRecordControl", "ChangeRankControl", "BoastControl",
+			"NewYearEvent", "PauseMenu", "ReturnMenu", "Tutorial_InGame", "Score", "Meter", "OilGauge", "BossTimer", "RivalTimer",
+			"TimeAttackTimer", "ActiveItemButton", "BoosterItemButton", "CenterItemButton");
+		Add(ui, "Anchor_Bottom", "UIWidget");
+	}
+
+	static Transform UIRoot()
+	{
+		GameObject root = new GameObject("UI Root");
+		root.AddComponent("UIRoot");
+		root.AddComponent("UIPanel");
+		return root.transform;
+	}
+
+	static void Roots(Transform parent, params string[] types)
+	{
+		foreach (string type in types)
+			Add(parent, type, type);
+	}
+
+	static Component Add(Transform parent, string name, string type)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null)
+			go.transform.parent = parent;
+		if (Engine.FindType(type) == null)
+		{
+			Debug.LogWarning("Scene root " + type + " is not in the build");
+			return null;
+		}
+		return Engine.Wire(go.AddComponent(type));
+	}
+
+	static void Set(Component c, string field, object value)
+	{
+		if (c != null)
+			c.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.FlattenHierarchy).SetValue(c, value);
+	}
+}

@@ -1,0 +1,125 @@
+// Stand-in for the game server: race start and finish, time attack, bosses, and the offline records synced later.
+using System.Text.Json.Nodes;
+
+namespace GameServer;
+
+public partial class Server
+{
+	public const int BossUnlockMax = 100;
+
+	void AddRace()
+	{
+		// A race costs a tire; a test drive (isTrial) costs none.
+		On("/play/game/start/", (a, r) =>
+		{
+			bool trial = (bool?)r["isTrial"] ?? false;
+			if (!trial)
+			{
+				RecoverTires(a);
+				Spend(ref a.Tires, 1, "SVC_2001");
+			}
+			a.RaceSeq++;
+			return new JsonObject
+			{
+				["raceValue"] = a.RaceSeq, ["starCount"] = 0, ["starPercent"] = 0, ["missions"] = new JsonArray(),
+				["items"] = Rows(a.Items.Where(i => i.Value > 0), i => new JsonObject { ["itemCode"] = i.Key, ["itemCount"] = i.Value, ["autoUse"] = false, ["used"] = false }),
+				["isLetterEventOn"] = Features.GetValueOrDefault("LetterEvent"),
+			};
+		});
+		// The finish report: the record keeps it whole, with the distance (ht) added up.
+		On("/play/ff/", (a, r) =>
+		{
+			a.PlayCount++;
+			a.TotalDistance += (long?)r["ht"] ?? 0;
+			a.LastFinish = r.DeepClone().AsObject();
+			return new JsonObject
+			{
+				["tt"] = a.TotalDistance, ["mt"] = (long?)r["mt"] ?? 0, ["cm"] = 0, ["nd"] = 0,
+				["rs"] = new JsonArray(), ["ms"] = new JsonArray(), ["Achievements"] = new JsonArray(),
+			};
+		});
+		On("/TimeAttack/game/finish/", (a, r) =>
+		{
+			a.PlayCount++;
+			a.TotalDistance += (long?)r["distance"] ?? 0;
+			a.Gold += (long?)r["gold"] ?? 0;
+			a.TimeAttackScore = Math.Max(a.TimeAttackScore, (long?)r["score"] ?? 0);
+			a.LastFinish = r.DeepClone().AsObject();
+			return new JsonObject { ["remainGoldAmt"] = a.Gold, ["remainTireCnt"] = a.Tires, ["rewardCarNo"] = 0 };
+		});
+		On("/user/boss/get/", (a, r) => new JsonObject
+		{
+			["hiddenBossPoint"] = a.HiddenBossPoint,
+			["bosses"] = Rows(BossTypes(), b => new JsonObject { ["bossType"] = b, ["point"] = a.BossPoints.GetValueOrDefault(b) }),
+		});
+		// Boss points add up to BossUnlockMax; a boss reaching it for the first time unlocks its reward car.
+		On("/user/boss/star/reward/", (a, r) =>
+		{
+			a.HiddenBossPoint = (int?)r["hiddenBossPoint"] ?? a.HiddenBossPoint;
+			var wins = new JsonArray();
+			foreach (JsonNode win in r["bossWinInfo"] as JsonArray ?? new JsonArray())
+			{
+				int boss = (int)win["bossType"];
+				int before = a.BossPoints.GetValueOrDefault(boss);
+				int now = Math.Min(BossUnlockMax, before + (int)win["point"]);
+				a.BossPoints[boss] = now;
+				bool unlocked = before < BossUnlockMax && now >= BossUnlockMax;
+				if (unlocked) UnlockBossCar(a, boss);
+				wins.Add(new JsonObject { ["curPoint"] = now, ["unlockMissionFlag"] = unlocked });
+			}
+			int stars = (int?)r["starCount"] ?? 0;
+			a.BossScore = Math.Max(a.BossScore, stars);
+			if (stars > 0) a.Items[1] = Math.Min(MaxItemCount, a.Items.GetValueOrDefault(1) + stars);
+			return new JsonObject
+			{
+				["starRewardFlag"] = stars > 0, ["itemGroup"] = 1, ["itemCode"] = 1, ["qty"] = stars,
+				["equipItemNo"] = 0, ["equipItemName"] = "", ["grade"] = "", ["optionNo1"] = 0, ["optionNo2"] = 0,
+				["bossWinInfo"] = wins, ["promotionFlag"] = false,
+			};
+		});
+
+		// Offline records carry a rising sync key; one at or below the last key taken is already counted.
+		On("/offLine/buy/item/sync", (a, r) =>
+		{
+			if (Synced(a, r["syncKeyValue"])) return new JsonObject();
+			int code = (int)r["itemNo"];
+			if (ItemPrices.TryGetValue(code, out long price) && a.Gold >= price)
+			{
+				a.Gold -= price;
+				a.Items[code] = Math.Min(MaxItemCount, a.Items.GetValueOrDefault(code) + 1);
+			}
+			return new JsonObject();
+		});
+		On("/offLine/game/start/sync", (a, r) =>
+		{
+			if (Synced(a, r["gameSyncKey"])) return new JsonObject();
+			a.Tires = Math.Max(0, a.Tires - ((int?)r["gameMode"] == 1 ? 2 : 1));
+			return new JsonObject();
+		});
+		On("/offLine/game/finish/sync", (a, r) =>
+		{
+			if (Synced(a, r["rr"])) return new JsonObject();
+			a.PlayCount++;
+			a.TotalDistance += (long?)r["dd"] ?? 0;
+			a.LastFinish = r.DeepClone().AsObject();
+			return new JsonObject();
+		});
+	}
+
+	static bool Synced(Account a, JsonNode key)
+	{
+		long value = long.TryParse(key?.ToString(), out long k) ? k : 0;
+		if (value != 0 && value <= a.LastSyncKey) return true;
+		a.LastSyncKey = Math.Max(a.LastSyncKey, value);
+		return false;
+	}
+
+	IEnumerable<int> BossTypes() => Data("BossDataBase")["BossDataBase"]["BossDB"]["BossInfo"].AsArray().Select(b => (int)b["BossIndex"] + 1);
+
+	void UnlockBossCar(Account a, int bossType)
+	{
+		JsonNode boss = Data("BossDataBase")["BossDataBase"]["BossDB"]["BossInfo"].AsArray().FirstOrDefault(b => (int)b["BossIndex"] + 1 == bossType);
+		int carNo = boss == null ? 0 : (int)boss["UnlockRewardCar"] + 1;
+		if (carNo > 0 && !Owns(a, carNo)) AddCar(a, carNo, (string)CarRow(carNo)["StartCarClassType"]);
+	}
+}
