@@ -25,11 +25,22 @@ public static class Scenes
 	static void Lobby()
 	{
 		Transform ui = UIRoot();
-		Roots(ui, "LobbyMain", "Startup_Lobby", "ViewPortCar", "LobbyTopBarContents", "LobbyTabButtonContents", "LobbyGameReadyButton",
+		Component main = Add(ui, "LobbyMain", "LobbyMain");
+		GameObject[] pages = new GameObject[Pages.Length];
+		for (int i = 0; i < pages.Length; i++)
+			pages[i] = (GameObject)Resources.Load("UI/Prefabs/LobbyPage/" + Pages[i]);
+		Set(main, "m_TabCount", pages.Length);
+		Set(main, "m_TabPageArray", pages);
+		Set(main, "m_IsRootDialog", true);
+		Roots(ui, "Startup_Lobby", "ViewPortCar", "LobbyTopBarContents", "LobbyTabButtonContents", "LobbyGameReadyButton",
 			"LobbyRankingButton", "MoneyInfo", "OfflineSignal");
 		Add(ui, "EndTimerGroup", "UILabel");
 		Add(null, "LobbyCamera", "TurnOffCameraAfterFirstRender");
 	}
+
+	// The lobby's tab pages, in the order of CRSystem.eLobbyTabPage.
+	static readonly string[] Pages = { "LobbyRankPage", "LobbyShopPage", "LobbyMyCarHousePage", "LobbyDriverPage", "LobbyInvitePage",
+		"RewardPage", "LobbyEquipmentPage" };
 
 	static void Game()
 	{
@@ -44,6 +55,9 @@ public static class Scenes
 
 	static Transform UIRoot()
 	{
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
 		GameObject root = new GameObject("UI Root");
 		root.AddComponent("UIRoot");
 		root.AddComponent("UIPanel");

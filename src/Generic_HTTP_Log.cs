@@ -147,6 +147,14 @@ public class Generic_HTTP_Log : MonoBehaviour {
         baseInstance.SendPacket(1, 2, sendData.ToString());
     }
 
+	public static void LogIn(long userSeq, string userName, long prevAccessTime) {
+		LogIn(PlayerDataBase.instance.Gold, PlayerDataBase.instance.Tire, PlayerDataBase.instance.Trophy);
+	}
+
+	public static void LogOut(long accountSeq, string nickName, long serverSeq) {
+		LogOut(PlayerDataBase.instance.Gold, PlayerDataBase.instance.Tire, PlayerDataBase.instance.Trophy);
+	}
+
 	public static void LogOut(long gold, long tireCount, long trophy) {
 		
 		JsonWriter sendData = new JsonWriter();

@@ -183,6 +183,23 @@ public class Player : Obf_Player
 	}
 
 	/// <summary>
+	/// A Player placed in the race scene lends what the scene wired to the one that lives across
+	/// scenes, and stays idle.
+	/// </summary>
+	void Start()
+	{
+		if (ms_Instance == this)
+			return;
+		if (mainBgmSound.Length > 0) ms_Instance.mainBgmSound = mainBgmSound;
+		if (weaponSound.Length > 0) ms_Instance.weaponSound = weaponSound;
+		if (weaponHitSound.Length > 0) ms_Instance.weaponHitSound = weaponHitSound;
+		if (shieldSound != null) ms_Instance.shieldSound = shieldSound;
+		if (bossLaserSound != null) ms_Instance.bossLaserSound = bossLaserSound;
+		if (xmasEventPointSprite != null) ms_Instance.xmasEventPointSprite = xmasEventPointSprite;
+		enabled = false;
+	}
+
+	/// <summary>
 	/// Readies a race: fresh counters, the chosen car's model and data, and the scene's managers.
 	/// </summary>
 	public void Init()
@@ -214,6 +231,7 @@ public class Player : Obf_Player
 		Ability.Init();
 		if (ItemOption == null)
 			ItemOption = gameObject.AddComponent<PlayerEquipItem>();
+		ItemOption.Init();
 		m_BumperCount = Ability.m_BumperCount;
 		m_RGBAdjust = CustomRandom.Range(Ability.m_AddTotalScoreMin, Ability.m_AddTotalScoreMax + 1);
 
@@ -666,7 +684,7 @@ public class Player : Obf_Player
 	{
 		if (OfflineManager.instance.isOfflineMode)
 			return;
-		NetQueryData query;
+		NetQuery.NetQueryData query;
 		if (owned)
 		{
 			NetQuery.UseItem use = new NetQuery.UseItem();
@@ -880,7 +898,7 @@ public class Player : Obf_Player
 		}
 		else
 		{
-			NetQueryData query;
+			NetQuery.NetQueryData query;
 			if (level == ePlayLevel.TimeAttack)
 			{
 				NetQuery.TimeAttackFinish finish = new NetQuery.TimeAttackFinish();

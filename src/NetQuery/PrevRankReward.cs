@@ -50,6 +50,7 @@ namespace NetQuery
         {
             this.writeData();
         }
+        public void SetAsRequest() { Build(); }
     }
 }
 
@@ -177,5 +178,16 @@ namespace NetRecive
         public string win_rewardType(int index) { return winReward_rewardType(index); }
 
         #endregion
+        public int dwu { get { return rankReward; } }
+        public int dwf { get { return winFriendsReward; } }
+        public JSONObject[] fwRwType { get { return rankRewards; } }
+        public string GetFrType(int index) { return rankReward_rewardType(index); }
+        public int GetfrQty(int index) { return rankReward_rewardQty(index); }
+        public int GetfrMaxValue(int index) { return rankReward_maxGoalValue(index); }
+        public JSONObject[] fgRange { get { return winRewards; } }
+        public string GetFgType(int index) { return winReward_rewardType(index); }
+        public int GetfgQty(int index) { return win_rewardQty(index); }
+        public int GetfgMinRange(int index) { return win_minGoal(index); }
+        public int GetfgMaxRange(int index) { return win_max_goalValue(index); }
     }
 }

@@ -46,6 +46,7 @@ namespace NetQuery
         {
             this.writeData();
         }
+        public void SetTopNumber() { Build(); }
     }
 }
 
@@ -131,5 +132,10 @@ namespace NetRecive
 
         public string carClass(int index) { return getCarClass(index); }
         #endregion
+        public JSONObject[] dwx { get { return prevTimeAttacks; } }
+        public long GetID(int index) { return friendAccountSeq(index); }
+        public int GetIcon(int index) { return score(index); }
+        public int GetDate(int index) { return carNo(index); }
+        public string GetNickname(int index) { return carClass(index); }
     }
 }

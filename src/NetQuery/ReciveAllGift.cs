@@ -33,6 +33,7 @@ namespace NetQuery
         {
             this.writeData();
         }
+        public void bdc() { Build(); }
     }
 }
 

@@ -35,6 +35,7 @@ namespace NetQuery
         {
             this.writeData(presentSeq);
         }
+        public void bdd(long presentSeq) { Build(presentSeq); }
     }
 }
 namespace NetRecive
@@ -78,5 +79,7 @@ namespace NetRecive
         }
 
         #endregion
+        public string m_PresentType { get { return getRecvType; } }
+        public long m_PresentQTY { get { return getRecvQty; } }
     }
 }

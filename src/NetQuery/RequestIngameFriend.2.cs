@@ -96,5 +96,10 @@ namespace NetRecive
 			
 			return allRequestList[index].GetInt( eType.targetValue.ToString());
 		}
+		public int achievement { get { return MaxCount; } }
+		public int GetAchivementID(int index) { return missionSeq(index); }
+		public string GetMissionType(int index) { return missionType(index); }
+		public int GetCDNNumber(int index) { return cdnNo(index); }
+		public int GetTargetVal(int index) { return targetValue(index); }
 	}
 }

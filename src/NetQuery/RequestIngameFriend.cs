@@ -36,5 +36,6 @@ namespace NetQuery
         {
             this.writeData(targetAccountSeq);
         }
+        public void SetRequestData(long targetAccountSeq) { Build(targetAccountSeq); }
     }
 }

@@ -27,6 +27,7 @@ namespace NetQuery
 			writer.WriteObjectEnd();
 			writer.WriteObjectEnd();
 		}
+		public void SetMissionNo(int missionSeq) { Build(missionSeq); }
 	}
 }
 
@@ -69,5 +70,7 @@ namespace NetRecive
             get { return jsonData.GetLong(eType.remainTrophyCnt.ToString()); }
         }
         
+		public long currentTrophy { get { return remainTrophyCnt; } }
+		public string expireDatetime { get { return endDatetime; } }
 	}
 }

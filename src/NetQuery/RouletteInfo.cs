@@ -25,6 +25,7 @@ namespace NetQuery
 			writer.WriteObjectEnd();
 			writer.WriteObjectEnd();
 		}
+		public void ࢱ() { Build(); }
 	}
 }
 
@@ -119,5 +120,10 @@ namespace NetRecive
 			return true;
 		}
 		
+       public JSONObject[] dxx { get { return roulleteList; } }
+       public int dxv { get { return payType; } }
+       public int bdq(int index) { return presentQty(index); }
+       public string ࢣ(int index) { return presentType(index); }
+       public int ࡇ(int index) { return itemNo(index); }
    }
 }

@@ -27,6 +27,7 @@ namespace NetQuery
 			writer.WriteObjectEnd();
 			writer.WriteObjectEnd();
 		}
+		public void ࢿ() { Build(); }
 	}
 }
 
@@ -81,5 +82,10 @@ namespace NetRecive
 		{
 			get { return jsonData.GetInt( eType.itemNo.ToString() ); }
 		}
+       public int dxy { get { return remainTrophyCnt; } }
+       public string dxz { get { return presentType; } }
+       public int ࢽ { get { return itemNo; } }
+       public int ࢂ { get { return presentQty; } }
+       public int ࡔ { get { return sectionNo; } }
    }
 }

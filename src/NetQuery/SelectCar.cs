@@ -29,6 +29,7 @@ namespace NetQuery
 			writer.WriteObjectEnd();
 			writer.WriteObjectEnd();
 		}
+		public void SetNo(int carClass, long carSeq) { Build(carClass, carSeq); }
 	}
 }
 

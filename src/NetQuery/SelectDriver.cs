@@ -28,6 +28,7 @@ namespace NetQuery
 			writer.WriteObjectEnd();
 			writer.WriteObjectEnd();
 		}
+		public void SetDriverIndex(int classIndex) { Build(classIndex); }
 	}
 }
 

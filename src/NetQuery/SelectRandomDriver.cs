@@ -30,6 +30,7 @@ namespace NetQuery
 			writer.WriteObjectEnd();
 			writer.WriteObjectEnd();
 		}
+		public void SetData(int classIndex, bool _isEquip) { Build(classIndex, _isEquip); }
 	}
 }
 

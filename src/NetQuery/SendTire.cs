@@ -32,6 +32,8 @@ namespace NetQuery
 			writer.WriteObjectEnd();
 			writer.WriteObjectEnd();
 		}
+		public void Set(long target_accountSeq, bool isDormancy) { Build(target_accountSeq, isDormancy); }
+		public void Init(long target_accountSeq, bool isDormancy) { Build(target_accountSeq, isDormancy); }
 	}
 }
 
@@ -162,5 +164,16 @@ namespace NetRecive
 			return true;
 		}
 
+		public int iAchieveCount { get { return itemRowCount; } }
+		public int GetAchieveId(int index) { return missionSeq(index); }
+		public int GetCount(int index) { return targetValue(index); }
+		public string GetMissionType(int index) { return missionType(index); }
+		public int GetMissionCndNo(int index) { return cdnNo(index); }
+		public int iGiftCount { get { return RecordCount; } }
+		public int getnum { get { return RecordCount; } }
+		public int[] fMyScore { get { return records; } }
+		public int[] ranking { get { return records; } }
+		public long recive_gift_tir_time { get { return jsonData.GetLong("giftTire_time"); } }
+		public int send_gift_trio_count { get { return jsonData.GetInt("inviteReward_count"); } }
 	}
 }

@@ -19,6 +19,7 @@ namespace NetQuery
 			writer.WriteObjectStart();
 			writer.WriteObjectEnd();
 	    }
+		public void ServerEventControlQuery() { Build(); }
 	}
 }
 
@@ -155,5 +156,17 @@ namespace NetRecive
 			
 			return true;
 		}
+		public int gotyaTrophyCost { get { return ChanceFirstTrophy; } }
+		public int gotyaRetryTrophyCost { get { return ChanceRetryTrophy; } }
+		public bool isTradeCarEvent { get { return jsonData.GetBoolean("isTradeCarEvent"); } }
+		public bool isPointGotyaEvent { get { return IsPointUseStart; } }
+		public bool isTrophyBonusEvent { get { return DiscountTrophy; } }
+		public bool isGoldBonusEvent { get { return DiscountGold; } }
+		public bool isTireBonusEvent { get { return DiscountTire; } }
+		public int oilDisCountRate { get { return jsonData.GetInt("oilDisCountRate"); } }
+		public int eventRate { get { return jsonData.GetInt("eventRate"); } }
+		public int pushTime { get { return PushTime; } }
+		public string GetServerControlName(int index) { return controllistFeatureName(index); }
+		public bool GetServerControlEnable(int index) { return controllistIsEnable(index); }
 	}
 }

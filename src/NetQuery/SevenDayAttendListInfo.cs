@@ -25,6 +25,7 @@ namespace NetQuery
 			writer.WriteObjectEnd();
 			writer.WriteObjectEnd();
 		}
+		public void SevenDayAttendListInfoQuery() { Build(); }
 	}
 }
 
@@ -108,5 +109,12 @@ namespace NetRecive
 		/// </summary>
 		public string startDate {get { return jsonData.GetString(eType.startDate.ToString()); }}
 		public string endDate {get { return jsonData.GetString(eType.endDate.ToString()); }}
+		public string startDateTime { get { return startDate; } }
+		public string endDateTime { get { return endDate; } }
+		public JSONObject[] attendList { get { return awardListInfo; } }
+		public int GetDay(int _index) { return attend_ivalue(_index); }
+		public string GetRewardType(int _index) { return reward_type(_index); }
+		public int GetRewardCount(int _index) { return attend_reward_cnt(_index); }
+		public int GetItemNo(int _index) { return itemNo(_index); }
 	}
 }

@@ -29,6 +29,7 @@ namespace NetQuery
 			writer.WriteObjectEnd();
 			writer.WriteObjectEnd();
 		}
+		public void SetParam(int skillNo, int carNo) { Build(skillNo, carNo); }
 	}
 }
 
@@ -82,5 +83,9 @@ namespace NetRecive
 
 			MaxCount
 		}
+		public bool isGoldChanged { get { return isRemainGoldAmount; } }
+		public bool isTrophyChanged { get { return isRemainTrophyCount; } }
+		public long gold { get { return remainGoldAmount; } }
+		public long trophy { get { return remainTrophyCount; } }
 	}
 }

@@ -32,6 +32,7 @@ namespace NetQuery
 			writer.WriteObjectEnd();
 			writer.WriteObjectEnd();
 		}
+		public void SetParam(int skillNo, int carNo, bool bEquipped) { Build(skillNo, carNo, bEquipped); }
 	}
 }
 

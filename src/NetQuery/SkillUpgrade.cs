@@ -61,5 +61,6 @@ namespace NetRecive
 		{
 			get { return jsonData.GetInt(eType.skillLevel.ToString());}
 		}
+		public int level { get { return skillLevel; } }
 	}
 }

@@ -27,6 +27,9 @@ namespace NetQuery
 			writer.WriteObjectEnd();
 			writer.WriteObjectEnd();
 		}
+        public void SetNo(int classIndex) { Build(classIndex); }
+        public void SlotInfoQuery(int classIndex) { Build(classIndex); }
+        public void new_Slot(int classIndex) { Build(classIndex); }
     }
 }
 
@@ -222,5 +225,25 @@ namespace NetRecive
 			// open.
 			return slots[index].GetBoolean( eType.slotOpen.ToString());
 	    }
+        public int Count { get { return MaxCount; } }
+        public int length { get { return MaxCount; } }
+        public int GetIdx(int index) { return slotNo(index); }
+        public int m_slotno(int index) { return slotNo(index); }
+        public bool GetSlot(int index) { return slotOpen(index); }
+        public bool m_slotstate(int index) { return slotOpen(index); }
+        public int GetSlotData(int index) { return equipItemNo(index); }
+        public int m_itemindex(int index) { return equipItemNo(index); }
+        public string GetSID(int index) { return equipItemNoKey(index); }
+        public string m_Sid(int index) { return equipItemNoKey(index); }
+        public int GetLv(int index) { return reinforce(index); }
+        public int m_reinforceLV(int index) { return reinforce(index); }
+        public string GetGrade(int index) { return grade(index); }
+        public string m_Grade(int index) { return grade(index); }
+        public string GetIDx(int index) { return equipItemName(index); }
+        public string m_itemname(int index) { return equipItemName(index); }
+        public int GetSubIdx(int index) { return optionNo1(index); }
+        public int m_option_1(int index) { return optionNo1(index); }
+        public int GetSubIdx2(int index) { return optionNo2(index); }
+        public int m_option_2(int index) { return optionNo2(index); }
     }
 }

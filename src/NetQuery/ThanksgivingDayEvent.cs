@@ -30,6 +30,7 @@ namespace NetQuery
 			}	
 			JsonData.WriteObjectEnd();
 		}	
+		public void ber() { Build(); }
 	}	
 }
 
@@ -54,5 +55,6 @@ namespace NetRecive
 			// JSON key read.
 			get	{ return	jsonData.GetLong(eType.distance.ToString()); }
 		}						
+		public long _ODO { get { return distance; } }
 	}	
 }

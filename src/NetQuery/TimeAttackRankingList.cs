@@ -45,6 +45,7 @@ namespace NetQuery
 			}	
 			JsonData.WriteObjectEnd();
 		}	
+		public void bes() { Build(); }
 	}	
 }
 
@@ -127,5 +128,7 @@ namespace NetRecive
 		{
 			return GetCarClass( a_index );
 		}
+		public JSONObject[] rankingList { get { return friends; } }
+		public int GetTimeAttack(int a_index) { return GetScore(a_index); }
 	}		
 }

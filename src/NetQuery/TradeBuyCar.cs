@@ -82,5 +82,8 @@ namespace NetRecive
 				return missions.Length;
 			}		
 		}
+		public long trophyValue { get { return remainTrophyCnt; } }
+		public int completeMissionCount { get { return realMissionCount; } }
+		public int[] completeMissions { get { return missions; } }
 	}
 }

@@ -29,6 +29,7 @@ namespace NetQuery
 			}	
 			JsonData.WriteObjectEnd();
 		}		
+		public void TradeCarQuery() { Build(); }
 	}	
 }
 
@@ -185,5 +186,6 @@ namespace NetRecive
 		{
 			return GetCarClass(a_index);
 		}
+		public int count { get { return propCount; } }
 	}		
 }

@@ -22,6 +22,7 @@ namespace NetQuery
 			JsonData.WriteObjectStart();				
 			JsonData.WriteObjectEnd();	 	
 		}	
+		public void SetData() { Build(); }
 	}	
 }
 
@@ -103,5 +104,9 @@ namespace NetRecive
 		{
 			return GetExchangeNo( a_index );
 		}
+		public int recivedCount { get { return JSONArrayCount; } }
+		public bool GetIsSale(int a_index) { return GetIsDiscount(a_index); }
+		public string GetItemCode(int a_index) { return GetExchangeNo(a_index); }
+		public int GetBonusAmount(int a_index) { return GetBuyQty(a_index); }
 	}		
 }

@@ -22,6 +22,7 @@ namespace NetQuery
 			JsonData.WriteObjectStart();	
 			JsonData.WriteObjectEnd();
 		}	
+		public void SetNo() { Build(); }
 	}	
 }
 
@@ -112,5 +113,9 @@ namespace NetRecive
 		{
 			return GetPresentCd( a_index );
 		}
+		public JSONObject[] recvItems { get { return tutorialRewardInfo; } }
+		public int recvVal(int a_index) { return GetPresentQty(a_index); }
+		public string recvType(int a_index) { return GetPresentCd(a_index); }
+		public int recvItemNo(int a_index) { return GetItemNo(a_index); }
 	}		
 }

@@ -32,6 +32,7 @@ namespace NetQuery
 			}	
 			JsonData.WriteObjectEnd();
 		}	
+		public void SetNo(bool _isSkip) { Build(_isSkip); }
 	}	
 }
 

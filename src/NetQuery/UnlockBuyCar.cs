@@ -29,6 +29,7 @@ namespace NetQuery
 			}	
 			JsonData.WriteObjectEnd();
 		}
+		public void bfl(int _carNo) { Build(_carNo); }
 	}
 }
 
@@ -174,5 +175,16 @@ namespace NetRecive
 		{
 			return GetMissionType( a_index );
 		}
+		public long ࢯ { get { return remainTrophyCnt; } }
+		public int ࢻ { get { return AchievementsCount; } }
+		public int ࠏ(int a_index) { return GetMissionSeq(a_index); }
+		public string bfm(int a_index) { return GetMissionType(a_index); }
+		public int bfn(int a_index) { return GetCdnNo(a_index); }
+		public int bfo(int a_index) { return GetTargetValue(a_index); }
+		public int bossIndex { get { return bossType; } }
+		public int originSkill { get { return skillNo; } }
+		public int practiceLevel { get { return jsonData.GetInt("practiceLevel"); } }
+		public int completeMissionCount { get { return realMissionCount; } }
+		public int[] completeMissions { get { return missions; } }
 	}	
 }

@@ -30,6 +30,7 @@ namespace NetQuery
 			}	
 			JsonData.WriteObjectEnd();
 		}
+		public void UpdateUserInfoQuery() { Build(); }
 	}
 }
 

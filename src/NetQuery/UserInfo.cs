@@ -39,5 +39,12 @@ namespace NetQuery
 			}	
 			JsonData.WriteObjectEnd();
 		}
+		public void UserInfoQuery() { Build(); }
+		public void OnQuery() { Build(); }
+		public void SetAsRequest() { Build(); }
+		public void SetData() { Build(); }
+		public void SetNo() { Build(); }
+		public void bfq() { Build(); }
+		public void yieldLoadingType() { Build(); }
 	}
 }

@@ -32,5 +32,6 @@ namespace NetQuery
 				Debug.Log("send certValue packet =" + writer.ToString());
 			}
 		}	
+		public void VerifytokenQuery(string argCertValue) { Build(argCertValue); }
 	} //end class
 } //end namespace

@@ -26,5 +26,6 @@ namespace NetQuery {
 			writer.WriteObjectEnd();
 			writer.WriteObjectEnd();
 		}
+		public void SendQuery() { Build(); }
 	}//end class
 } //end namespace

@@ -24,5 +24,6 @@ namespace NetQuery
 			writer.WriteObjectEnd();
 			writer.WriteObjectEnd();
 		}
+		public void SetMax() { Build(); }
 	} //end class
 } //end namespace

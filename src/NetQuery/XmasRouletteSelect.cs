@@ -24,5 +24,6 @@ namespace NetQuery
 			writer.WriteObjectEnd();
 			writer.WriteObjectEnd();
 		}
+		public void Setup() { Build(); }
 	}
 }

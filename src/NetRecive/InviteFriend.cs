@@ -185,11 +185,11 @@ namespace NetRecive
 		public int GetMissionProgress(int index) { return GetCdnNo(index); }
 		public int exp { get { return jsonData.GetInt("exp"); } }
 		public int tier { get { return jsonData.GetInt("tier"); } }
-		public int rewardTier { get { return jsonData.GetInt("rewardTier"); } }
-		public string gcTierRewardID { get { return jsonData.GetString("gcTierRewardID"); } }
-		public int broadcastGcCnt { get { return jsonData.GetInt("broadcastGcCnt"); } }
-		public string broadcastInvite { get { return jsonData.GetString("broadcastInvite"); } }
-		public int isAchieve { get { return jsonData.GetInt("isAchieve"); } }
-		public string uniqueNo { get { return jsonData.GetString("uniqueNo"); } }
+		public int rewardTier { get { return records_Length; } }
+		public int[] gcTierRewardID { get { return records; } }
+		public int broadcastGcCnt { get { return records_Length; } }
+		public int[] broadcastInvite { get { return records; } }
+		public int isAchieve { get { return records_Length; } }
+		public int[] uniqueNo { get { return records; } }
 	}
 }

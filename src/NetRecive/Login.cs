@@ -209,6 +209,6 @@ namespace NetRecive
 		public bool cashPurchaseEvent { get { return purchased; } }
 		public string newWeekFriendRankStart { get { return newWeekStart; } }
 		public int attendResultCode { get { return attend_resultCode; } }
-		public int attendDay { get { return jsonData.GetInt("attend_day"); } }
+		public int attendDay { get { return attend_ivalue; } }
 	}
 }

@@ -790,5 +790,73 @@ public enum eType
 			}
 		}
 
+		public long tire { get { return tireCount; } }
+		public int trophy { get { return trophyuCnt; } }
+		public string nickname { get { return nickName; } }
+		public int invite_count { get { return friendInviteCnt; } }
+		public int syncKey { get { return LastSyncKeyValue; } }
+		public bool dormancyTicket { get { return isDormancyRewardPopup; } }
+		public int trialDriver { get { return selectCharacterNo; } }
+		public int selectNum { get { return selectCharacterNo; } }
+		public int currentDriverIndex { get { return characterNo; } }
+		public int selectMasterNum { get { return characterNo; } }
+		public int currentCarIndex { get { return carNo; } }
+		public long currentCarSeq { get { return carSeq; } }
+		public int currentAccel { get { return carAccel; } }
+		public int currentSpeed { get { return carSpeed; } }
+		public int currentOil { get { return carFuleCost; } }
+		public string currentCarClass { get { return carClass; } }
+		public int lengthChangeCarInfo { get { return missionSeq_Cnt; } }
+		public int[] changeCarInfo { get { return missions; } }
+		public int lengthChangeAchievementInfo { get { return Achievements_Count; } }
+		public int GetChangeAchievementIDX(int index) { return missionSeq(index); }
+		public string GetChangeAchievementType(int index) { return missionType(index); }
+		public int GetChangeAchievementCdnNO(int index) { return cdnNo(index); }
+		public int GetChangeAchievementStatus(int index) { return targetValue(index); }
+		public int NewGameCenterRating { get { return records_Cout; } }
+		public int[] GameCenterRating { get { return records; } }
+
+		long _infoLong(string key) { return info != null ? info.GetLong(key) : 0; }
+		int _infoInt(string key) { return info != null ? info.GetInt(key) : 0; }
+		bool _infoBool(string key) { return info != null && info.GetBoolean(key); }
+		string _infoString(string key) { return info != null ? info.GetString(key) : string.Empty; }
+
+		public float levelUpPoint { get { return info != null ? (float)info.GetDouble("levelUpPoint") : 0; } }
+		public int level { get { return _infoInt("level"); } }
+		public int exp { get { return _infoInt("exp"); } }
+		public long buy_gold_21 { get { return _infoLong("buy_gold_21"); } }
+		public long promotion_gold_21 { get { return _infoLong("promotion_gold_21"); } }
+		public long reward_gold_21 { get { return _infoLong("reward_gold_21"); } }
+		public long buy_gold_14 { get { return _infoLong("buy_gold_14"); } }
+		public long promotion_gold_14 { get { return _infoLong("promotion_gold_14"); } }
+		public long reward_gold_14 { get { return _infoLong("reward_gold_14"); } }
+		public long buy_gold_7 { get { return _infoLong("buy_gold_7"); } }
+		public long promotion_gold_7 { get { return _infoLong("promotion_gold_7"); } }
+		public long reward_gold_7 { get { return _infoLong("reward_gold_7"); } }
+		public long freeze_cash { get { return _infoLong("freeze_cash"); } }
+		public long share_freeze_cash { get { return _infoLong("share_freeze_cash"); } }
+		public long FB_Soul { get { return _infoLong("FB_Soul"); } }
+		public long FB_time { get { return _infoLong("FB_time"); } }
+		public long AlarmDeco_com_loginType_Time { get { return _infoLong("AlarmDeco_com_loginType_Time"); } }
+		public long getting_tire_time { get { return _infoLong("getting_tire_time"); } }
+		public long getting_three_bag_to_tire_time { get { return _infoLong("getting_three_bag_to_tire_time"); } }
+		public long use_three_bag_to_tire_time { get { return _infoLong("use_three_bag_to_tire_time"); } }
+		public long continue_login { get { return _infoLong("continue_login"); } }
+		public long continue_login_time { get { return _infoLong("continue_login_time"); } }
+		public long boast_time { get { return _infoLong("boast_time"); } }
+		public long boast_tire_time { get { return _infoLong("boast_tire_time"); } }
+		public long loginType_magnet { get { return _infoLong("loginType_magnet"); } }
+		public long giftTire_time { get { return _infoLong("giftTire_time"); } }
+		public int inviteReward_count { get { return _infoInt("inviteReward_count"); } }
+		public int invite_max_count { get { return _infoInt("invite_max_count"); } }
+		public bool isCostomUserName { get { return _infoBool("isCostomUserName"); } }
+		public bool displayTutorial { get { return _infoBool("displayTutorial"); } }
+		public bool rouletteMsgFlag { get { return _infoBool("rouletteMsgFlag"); } }
+		public bool AlarmDeco_com_contiLogin3_Flag { get { return _infoBool("AlarmDeco_com_contiLogin3_Flag"); } }
+		public bool AlarmDeco_com_contiLogin120Over_Flag { get { return _infoBool("AlarmDeco_com_contiLogin120Over_Flag"); } }
+		public bool AlarmDeco_TimeOut_12Over_Flag { get { return _infoBool("AlarmDeco_TimeOut_12Over_Flag"); } }
+		public string invite_code { get { return _infoString("invite_code"); } }
+		public string boast_code { get { return _infoString("boast_code"); } }
+		public string boast_message { get { return _infoString("boast_message"); } }
 	}
 }

@@ -22,5 +22,6 @@ namespace NetRecive {
 			}
 		}
 				
+		public bool isJoinUser { get { return isWhiteList; } }
 	} //end class
 } //end namespace

@@ -122,5 +122,12 @@ namespace NetRecive
 			
 			return true;
 		}
+		public int consumeSocks { get { return usePoint; } }
+		public int curSocks { get { return currentPoint; } }
+		public string startDate { get { return startDatetime; } }
+		public string endDate { get { return endDatetime; } }
+		public int GetItemCount(int index) { return presentQty(index); }
+		public string GetPresentType(int index) { return presentType(index); }
+		public int GetItemNo(int index) { return itemNo(index); }
 	}
 }

@@ -70,5 +70,8 @@ namespace NetRecive
 			}
 		}		
 		
+		public int itemCount { get { return presentQty; } }
+		public int sliceNo { get { return sectionNo; } }
+		public int wheelId { get { return remainTrophyCnt; } }
 	}
 }

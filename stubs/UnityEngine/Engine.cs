@@ -6,7 +6,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 
 namespace UnityEngine
 {
@@ -149,7 +148,7 @@ namespace UnityEngine
 						f.SetValue(component, added);
 					}
 				}
-				else if (!typeof(Object).IsAssignableFrom(t) && t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null)
+				else if (!typeof(Object).IsAssignableFrom(t) && t.IsClass && IsSerializable(t) && t.GetConstructor(Type.EmptyTypes) != null)
 					f.SetValue(component, Activator.CreateInstance(t));
 			}
 		}
@@ -158,7 +157,7 @@ namespace UnityEngine
 		{
 			for (Type t = type; t != null && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0)
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false))
 						yield return f;
 		}
 
@@ -187,13 +186,10 @@ namespace UnityEngine
 
 		internal static void ActiveChanged(GameObject go, bool nowActive)
 		{
-			foreach (Transform t in go.transform.SelfAndDescendants().ToArray())
-			{
-				if (t.gameObject != go && !t.gameObject.m_Active) continue;
-				if (nowActive && !t.gameObject.live) continue;
-				foreach (Component c in t.gameObject.components.ToArray())
-					if (!c.destroyed) { if (nowActive) Enable(c); else Disable(c); }
-			}
+			foreach (Component c in go.components.ToArray())
+				if (!c.destroyed) { if (nowActive) Enable(c); else Disable(c); }
+			foreach (Transform child in go.transform.children.ToArray())
+				if (child.gameObject.m_Active) ActiveChanged(child.gameObject, nowActive);
 		}
 
 		internal static void EnabledChanged(Behaviour b)
@@ -209,11 +205,8 @@ namespace UnityEngine
 			{
 				var go = (GameObject)obj;
 				if (go.live) ActiveChanged(go, false);
-				foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
-				foreach (Component c in go.components.ToArray()) DestroyComponent(c);
+				DestroyTree(go);
 				if (go.transform.m_Parent != null) go.transform.m_Parent.children.Remove(go.transform);
-				objects.Remove(go);
-				go.destroyed = true;
 			}
 			else if (obj is Component)
 			{
@@ -224,6 +217,14 @@ namespace UnityEngine
 				c.gameObject.components.Remove(c);
 			}
 			else obj.destroyed = true;
+		}
+
+		static void DestroyTree(GameObject go)
+		{
+			foreach (Transform child in go.transform.children.ToArray()) DestroyTree(child.gameObject);
+			foreach (Component c in go.components.ToArray()) DestroyComponent(c);
+			objects.Remove(go);
+			go.destroyed = true;
 		}
 
 		static void DestroyComponent(Component c)
@@ -415,7 +416,6 @@ namespace UnityEngine
 			}
 			foreach (GameObject go in objects.Where(o => o.transform.parent == null && !o.dontDestroy).ToArray()) DestroyNow(go);
 			Application.loadedLevelName = name;
-			Application.loadedLevel = scenes.Keys.ToList().IndexOf(name);
 			Build(build);
 		}
 
@@ -456,11 +456,15 @@ namespace UnityEngine
 			return go;
 		}
 
+		/// <summary>What Unity's serializer keeps: primitives, enums, strings, structs, engine objects, [Serializable]
+		/// classes of the program, and arrays or lists of these.</summary>
 		static bool IsSerializable(Type t)
 		{
 			if (t.IsArray) return IsSerializable(t.GetElementType());
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializable(t.GetGenericArguments()[0]);
-			return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsDefined(typeof(SerializableAttribute), false);
+			if (t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+			if (typeof(Delegate).IsAssignableFrom(t) || t.Assembly == typeof(object).Assembly || t.IsAbstract || t.IsGenericType) return false;
+			return t.IsDefined(typeof(SerializableAttribute), false);
 		}
 
 		static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
@@ -487,7 +491,7 @@ namespace UnityEngine
 			object copy = Activator.CreateInstance(v.GetType(), true);
 			for (Type t = v.GetType(); t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && IsSerializable(f.FieldType))
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && IsSerializable(f.FieldType))
 						f.SetValue(copy, CopyValue(f.GetValue(v), map, depth + 1));
 			return copy;
 		}
@@ -541,7 +545,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float timeScale = 1;
 		public static float realtimeSinceStartup { get; private set; }
-		public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
 		public static int frameCount { get { return Engine.frameCount; } }
 
 		internal static void Advance(float step)
@@ -564,7 +567,6 @@ namespace UnityEngine
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
 		public static string loadedLevelName { get; internal set; } = "";
-		public static int loadedLevel { get; internal set; }
 		public static string dataPath { get { return Path.Combine(persistentDataPath, "Data"); } }
 		public static string persistentDataPath
 		{
@@ -595,9 +597,7 @@ namespace UnityEngine
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogException(Exception e) { Engine.Report(e); }
 		public static void Break() { }
 		public static void DebugBreak() { }
-		public static bool isDebugBuild { get { return true; } }
 	}
 }

@@ -9,20 +9,16 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1, pitch = 1;
-		public bool loop, mute, playOnAwake = true;
+		public float volume = 1;
 		public bool isPlaying { get { return false; } }
 		public void Play() { }
 		public void Stop() { }
-		public void Pause() { }
-		public void PlayOneShot(AudioClip clip) { }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 	}
 
 	public class AudioListener : Behaviour
 	{
 		public static float volume = 1;
-		public static bool pause;
 	}
 
 	public class ParticleSystem : Component
@@ -40,7 +36,7 @@ namespace UnityEngine
 
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true, enabled = true;
+		public bool enabled = true;
 		public float minEmission, maxEmission, minSize, maxSize;
 		public Vector3 localVelocity;
 	}
@@ -58,7 +54,7 @@ namespace UnityEngine
 	{
 		public AnimationClip clip;
 		public string name;
-		public float speed = 1, time, normalizedTime, weight;
+		public float speed = 1;
 		public WrapMode wrapMode;
 		public float length { get { return clip == null ? 0 : clip.length; } }
 	}
@@ -91,7 +87,6 @@ namespace UnityEngine
 		public void Stop(string name) { }
 		public void Rewind() { }
 		public void Rewind(string name) { }
-		public void Sample() { }
 	}
 
 	public class Animator : Behaviour { }
@@ -107,7 +102,6 @@ namespace UnityEngine
 	public class AnimationCurve
 	{
 		public Keyframe[] keys;
-		public WrapMode preWrapMode, postWrapMode;
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
 		public AnimationCurve() : this(new Keyframe[0]) { }
 		public int length { get { return keys.Length; } }
@@ -139,8 +133,6 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public bool LoadImage(byte[] data) { return true; }
-		public void Apply() { }
 	}
 
 	public class Material : Object
@@ -148,7 +140,7 @@ namespace UnityEngine
 		public Shader shader;
 		public Texture mainTexture;
 		public Color color = Color.white;
-		public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
+		public Vector2 mainTextureOffset;
 		public Material() { }
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; color = source.color; }
@@ -181,9 +173,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public Color backgroundColor;
-		public float depth, fieldOfView = 60, orthographicSize = 5;
-		public bool orthographic;
 		public int cullingMask = -1;
 		public static Camera main
 		{
@@ -200,12 +189,11 @@ namespace UnityEngine
 		public static Camera mainCamera { get { return main; } }
 		public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
 		public Vector3 WorldToViewportPoint(Vector3 position) { return position; }
-		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
 	}
 
 	public class Collider : Component
 	{
-		public bool enabled = true, isTrigger;
+		public bool enabled = true;
 		internal virtual Vector3 Size { get { return Vector3.one; } }
 		internal virtual Vector3 Center { get { return Vector3.zero; } }
 		public Bounds bounds { get { return new Bounds(transform.TransformPoint(Center), Vector3.Scale(Size, transform.lossyScale)); } }
@@ -221,17 +209,13 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 1280, height = 720;
-		public static bool fullScreen;
-		public static int sleepTimeout;
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
-		public float deltaTime;
 		public TouchPhase phase;
 	}
 
@@ -245,9 +229,6 @@ namespace UnityEngine
 		public static int touchCount { get { return 0; } }
 		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
 	}
 
 	public static class Gizmos
