@@ -43,6 +43,7 @@ public static class Program
 				Engine.Run(int.Parse(w[1]));
 				break;
 			case "show":
+				Console.WriteLine("scene: " + Application.loadedLevelName);
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)).Cast<UILabel>())
 					if (label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.text))
 						Console.WriteLine(label.name + ": " + label.text);

@@ -1,5 +1,7 @@
 // The scene table that the engine stand-in builds scenes from: each scene's root objects and the
 // components the game's code names on them (the scenes themselves are not written).
+using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -7,9 +9,10 @@ public static class Scenes
 {
 	public static void Register()
 	{
-		Engine.AddScene("Title", Title);
-		Engine.AddScene("Lobby", Lobby);
-		Engine.AddScene("Game", Game);
+		Assembly.Load("Game");
+		Engine.AddScene("Title", Scene(Title));
+		Engine.AddScene("Lobby", Scene(Lobby));
+		Engine.AddScene("Game", Scene(Game));
 	}
 
 	static void Title()
@@ -19,7 +22,10 @@ public static class Scenes
 		Component logo = Add(ui, "Logo", "Logo");
 		Set(logo, "isShowWhenStart", true);
 		Set(logo, "nextObject", title);
-		Roots(ui, "Logo_Character", "TitleAnimSequence", "SubTitle", "ContentsGauge", "SocialButton", "Terms", "VersionLabel", "TouchTheScreen");
+		Component character = Add(ui, "Logo_Character", "Logo_Character");
+		Set(character, "Anim_PlayTime", new int[] { 0 });
+		Set(logo, "logo_Character", character);
+		Roots(ui, "TitleAnimSequence", "SubTitle", "ContentsGauge", "SocialButton", "Terms", "VersionLabel", "TouchTheScreen");
 	}
 
 	static void Lobby()
@@ -70,6 +76,21 @@ public static class Scenes
 			Add(parent, type, type);
 	}
 
+	// Each root's serialized references that the scene leaves empty are wired once the scene's
+	// own references are set.
+	static readonly List<Component> roots = new List<Component>();
+
+	static Action Scene(Action build)
+	{
+		return () =>
+		{
+			build();
+			foreach (Component c in roots)
+				Engine.Wire(c);
+			roots.Clear();
+		};
+	}
+
 	static Component Add(Transform parent, string name, string type)
 	{
 		GameObject go = new GameObject(name);
@@ -80,7 +101,9 @@ public static class Scenes
 			Debug.LogWarning("Scene root " + type + " is not in the build");
 			return null;
 		}
-		return Engine.Wire(go.AddComponent(type));
+		Component c = go.AddComponent(type);
+		roots.Add(c);
+		return c;
 	}
 
 	static void Set(Component c, string field, object value)

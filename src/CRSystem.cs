@@ -1470,6 +1470,7 @@ public class CRSystem
 			driverIndex = data.currentDriverIndex;
 		else
 			driverIndex = data.trialDriver - 1;
+		InitDriver();
 		SelectDriver(driverIndex);
 
 		if (isOpenBox)

@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts the server stand-in on a free loopback port and the game from its start, as the host does.
+public sealed class GameRun : IDisposable
+{
+	public readonly GameServer.Server server = new GameServer.Server();
+
+	public GameRun()
+	{
+		Engine.Reset();
+		Application.persistentDataPath = Directory.CreateTempSubdirectory("game-test").FullName;
+		PlayerPrefs.DeleteAll();
+		var probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		server.Start(port);
+		string address = "http://127.0.0.1:" + port;
+		Glocalization.instance.server.m_HttpServerIP = address;
+		Glocalization.instance.address.m_AssetCatalogueURL = address + "/cdn/catalogue";
+		Glocalization.instance.address.m_AssetPatchURL = address + "/cdn/";
+		Scenes.Register();
+		Application.LoadLevel("Title");
+	}
+
+	public void Frames(int n) { Engine.Run(n); }
+
+	public bool Until(Func<bool> condition, int maxFrames = 3000) { return Engine.RunUntil(condition, maxFrames); }
+
+	public void Send(string target, string method, object arg = null)
+	{
+		GameObject go = GameObject.Find(target);
+		Assert.True(go != null, "no active object " + target);
+		go.SendMessage(method, arg, SendMessageOptions.DontRequireReceiver);
+	}
+
+	// From the title through a guest login to the lobby.
+	public void ToLobby()
+	{
+		Assert.True(Until(() => GameObject.Find("Title") != null && Generic_Title_Ready()), "title screen");
+		Send("Title", "OnClickGuestPlay");
+		Frames(5);
+		Send("Title", "OnSkipIntro");
+		Assert.True(Until(() => Application.loadedLevelName == "Lobby", 6000), "lobby: " + string.Join("\n", Engine.Exceptions.Select(e => e.ToString().Substring(0, Math.Min(600, e.ToString().Length))).Take(4)));
+	}
+
+	static bool Generic_Title_Ready() { return AssetBundleManager.instance.isCompletePatchResource; }
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		server.Stop();
+	}
+}
