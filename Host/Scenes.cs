@@ -42,6 +42,32 @@ public static class Scenes
 			"LobbyRankingButton", "MoneyInfo", "OfflineSignal");
 		Add(ui, "EndTimerGroup", "UILabel");
 		Add(null, "LobbyCamera", "TurnOffCameraAfterFirstRender");
+		// The arrays the code indexes, and the roots' references to each other.
+		Component Root(string type) { return roots.Find(c => c != null && c.GetType().Name == type); }
+		void Blanks(string type, string field, int n)
+		{
+			Component c = Root(type);
+			Type elem = c.GetType().GetField(field).FieldType.GetElementType();
+			Array a = Array.CreateInstance(elem, n);
+			for (int i = 0; i < n; i++)
+			{
+				GameObject go = new GameObject(field + i);
+				go.transform.parent = c.transform;
+				a.SetValue(elem == typeof(GameObject) ? go : elem == typeof(Transform) ? go.transform : (object)go.AddComponent(elem), i);
+			}
+			Set(c, field, a);
+		}
+		Blanks("LobbyMain", "m_TabSelectObj", pages.Length);
+		Blanks("LobbyRankingButton", "m_HomeButton", 2);
+		Blanks("MoneyInfo", "label", 2);
+		Blanks("MoneyInfo", "sprite", 2);
+		Blanks("MoneyInfo", "eventGO", 2);
+		Blanks("LobbyGameReadyButton", "tbNameLabel", 2);
+		Blanks("ViewPortCar", "viewPortPos", 4);
+		foreach (Component c in roots.ToArray())
+			foreach (FieldInfo f in c.GetType().GetFields())
+				if (f.GetValue(c) == null && Root(f.FieldType.Name) != null)
+					f.SetValue(c, Root(f.FieldType.Name));
 	}
 
 	// The lobby's tab pages, in the order of CRSystem.eLobbyTabPage.

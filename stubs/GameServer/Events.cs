@@ -28,7 +28,7 @@ public partial class Server
 			{
 				["attend_ivalue"] = x.i + 1, ["attend_reward_type"] = int.Parse(x.w.type), ["attend_reward_cnt"] = x.w.qty,
 			}),
-			["startDate"] = Today(0), ["endDate"] = Today(7), ["startDateTime"] = Today(0), ["endDateTime"] = Today(7),
+			["startDate"] = Day(0), ["endDate"] = Day(7), ["startDateTime"] = Day(0), ["endDateTime"] = Day(7),
 		});
 		On("/event/letter/info/", (a, r) => new JsonObject
 		{
@@ -162,6 +162,8 @@ public partial class Server
 	}
 
 	static string Today(int days) => DateTime.UtcNow.Date.AddDays(days).ToString("yyyy-MM-dd HH:mm:ss");
+	// The attend event's dates are read as "MM-dd" before a '.'.
+	static string Day(int days) => DateTime.UtcNow.Date.AddDays(days).ToString("MM-dd.HH:mm");
 
 	static JsonNode WheelJson((int section, string type, long qty, int item) w) => new JsonObject
 	{
