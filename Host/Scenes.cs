@@ -64,6 +64,7 @@ public static class Scenes
 		Blanks("MoneyInfo", "eventGO", 2);
 		Blanks("LobbyGameReadyButton", "tbNameLabel", 2);
 		Blanks("ViewPortCar", "viewPortPos", 4);
+		Root("ViewPortCar").gameObject.AddComponent<AudioSource>();
 		foreach (Component c in roots.ToArray())
 			foreach (FieldInfo f in c.GetType().GetFields())
 				if (f.GetValue(c) == null && Root(f.FieldType.Name) != null)

@@ -3058,7 +3058,7 @@ public class CRSystem
 	public int efj;
 	public bool isGuest;
 	public bool AreYouGuest;
-	public bool m_IsGuestLogin;
+	public bool m_IsGuestLogin { get { return isGuest; } set { isGuest = value; } }
 	public bool isNotLoggedIn;
 	public bool isAuthLogin;
 	public bool isAutenticationUser;

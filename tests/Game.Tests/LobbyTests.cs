@@ -2,22 +2,36 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
+// Lobby and car house jobs, driven from the start as a new guest.
 public class LobbyTests
 {
-	readonly ITestOutputHelper output;
-	public LobbyTests(ITestOutputHelper output) { this.output = output; }
+	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
 
+	static LobbyMain Lobby() { return (LobbyMain)UnityEngine.Object.FindObjectOfType(typeof(LobbyMain)); }
+
+	// J4: the tab buttons switch the lobby's page; the invite tab is refused for a guest.
 	[Fact]
-	public void LobbyRunsClean()
+	public void TabsSwitchAndInviteIsRefusedForAGuest()
 	{
 		using (var run = new GameRun())
 		{
 			run.ToLobby();
-			run.Frames(300);
-			foreach (var e in Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(15)) output.WriteLine(e.Substring(0, Math.Min(900, e.Length)) + "\n---");
-			Assert.Empty(Engine.Exceptions);
+			run.Frames(60);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			foreach (var tab in new[] { ("OnShopTab", CRSystem.eLobbyTabPage.ShopPage), ("OnMyCarHouseTab", CRSystem.eLobbyTabPage.MyCarHousePage),
+				("OnRankTab", CRSystem.eLobbyTabPage.RankPage) })
+			{
+				run.Send("LobbyTabButtonContents", tab.Item1);
+				run.Frames(10);
+				Assert.Equal(tab.Item2, Lobby().currentMenu);
+				Assert.Equal(tab.Item2, CRSystem.instance.lastLobbyTabPage);
+			}
+			run.Send("LobbyTabButtonContents", "OnMailBoxAndInviteTab");
+			run.Frames(5);
+			Assert.Equal(CRSystem.eLobbyTabPage.RankPage, Lobby().currentMenu);
+			Assert.Equal("GuestLogin_UnusableFunction", PopUp.GetCurrentPopUp().key);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
 }
