@@ -34,4 +34,56 @@ public class LobbyTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	const string Page = "LobbyMyCarHousePage(Clone)";
+
+	static LobbyMyCarHouseMainPage CarHouse() { return GameObject.Find(Page).GetComponent<LobbyMyCarHouseMainPage>(); }
+
+	// Opens the car shop and moves right until the shown car is the named one.
+	static CarDynamicData ShowShopCar(GameRun run, string carName)
+	{
+		run.Frames(60);
+		run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
+		run.Frames(30);
+		run.Send(Page, "OnDontHaveCarList");
+		run.Frames(30);
+		for (int i = 0; i < 8 && CarHouse().m_TabSelectedCarData[0].carName != carName; i++)
+		{
+			run.Send(Page, "OnRightArrow");
+			run.Frames(60);
+		}
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+		Assert.Equal(carName, CarHouse().m_TabSelectedCarData[0].carName);
+		return CarHouse().m_TabSelectedCarData[0];
+	}
+
+	// J7: a car bought with gold is owned, and the gold shown and held is the old gold less its CostGold; short of gold, "GoldEmpty".
+	[Fact]
+	public void BuyACarWithGold()
+	{
+		using (var run = new GameRun())
+		{
+			run.ToLobby();
+			GameServer.Account account = run.server.Accounts.Values.Single();
+			long gold = PlayerDataBase.instance.Gold;
+			CarDynamicData pony = ShowShopCar(run, "Pony");
+			run.Send(Page, "OnBuyOrUnLock");
+			run.Frames(5);
+			Assert.Equal("BuyCarMent", PopUp.GetCurrentPopUp().key);
+			run.Send("popup(Clone)", "OnOkClick");
+			Assert.True(run.Until(() => CarInfoManager.instance.GetCarDataByName("Pony").isHaveCar, 600), Errors());
+			run.Frames(10);
+			Assert.Equal(gold - pony.costGold, PlayerDataBase.instance.Gold);
+			Assert.Equal(gold - pony.costGold, account.Gold);
+			Assert.Contains(account.Cars, c => c.CarNo == pony.index + 1);
+			Assert.Equal((gold - pony.costGold).ToString(), GameObject.Find("MoneyInfo").GetComponent<MoneyInfo>().label[0].text);
+
+			ShowShopCar(run, "Hummer");
+			run.Send(Page, "OnBuyOrUnLock");
+			run.Frames(5);
+			Assert.Equal("GoldEmpty", PopUp.GetCurrentPopUp().key);
+			Assert.False(CarInfoManager.instance.GetCarDataByName("Hummer").isHaveCar);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
