@@ -21,7 +21,7 @@ public partial class Server
 		On("/user/car/tune/", (a, r) =>
 		{
 			OwnedCar car = OwnCar(a, (long)r["carSeq"]);
-			int type = (int)r["tuneType"];
+			int type = (int)r["tuneType"] - 1; // the request counts from 1 (accel)
 			int level = type == 0 ? car.Accel : type == 1 ? car.Speed : car.Oil;
 			if (level >= MaxTune) throw new ServerError("SVC_3006");
 			Spend(ref a.Gold, TuneCost(car.Class, type, level), "SVC_5002");

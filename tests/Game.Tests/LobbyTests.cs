@@ -86,4 +86,45 @@ public class LobbyTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// J9: each tune pays TurningCostDB's price and raises the level; at level 3 the button is ignored; short of gold, "GoldEmpty".
+	[Fact]
+	public void TuneACar()
+	{
+		using (var run = new GameRun())
+		{
+			run.ToLobby();
+			run.Frames(60);
+			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
+			run.Frames(30);
+			GameServer.Account account = run.server.Accounts.Values.Single();
+			CarDynamicData car = CarHouse().m_TabSelectedCarData[1];
+			long gold = PlayerDataBase.instance.Gold;
+			run.Send(Page, "OnUpgrade");
+			run.Frames(30);
+			for (int i = 0; i < 4; i++)
+			{
+				gold -= i < 3 ? CarData.CarDataBase.instance.turningCostDB.GetTurningCost(car.userCarClassType, CRSystem.eTurningType.Accel, i) : 0;
+				run.Send(Page, "OnTuneAccelButton");
+				run.Frames(60);
+				Assert.Equal(Math.Min(i + 1, 3), car.accelLevel);
+				Assert.Equal(gold, PlayerDataBase.instance.Gold);
+			}
+			Assert.Equal(gold, account.Gold);
+			Assert.Equal(3, account.Cars.Single(c => c.Seq == car.carSeq).Accel);
+			Assert.Equal(gold.ToString(), GameObject.Find("MoneyInfo").GetComponent<MoneyInfo>().label[0].text);
+
+			while (PlayerDataBase.instance.Gold >= CarData.CarDataBase.instance.turningCostDB.GetTurningCost(car.userCarClassType, CRSystem.eTurningType.Speed, car.speedLevel))
+			{
+				run.Send(Page, "OnTuneSpeedButton");
+				run.Frames(60);
+			}
+			int speed = car.speedLevel;
+			run.Send(Page, "OnTuneSpeedButton");
+			run.Frames(30);
+			Assert.Equal("GoldEmpty", PopUp.GetCurrentPopUp().key);
+			Assert.Equal(speed, car.speedLevel);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
