@@ -127,4 +127,36 @@ public class LobbyTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// J6: the car shown in the owned list when the car house closes is the selected car, on the server too.
+	[Fact]
+	public void SelectACar()
+	{
+		using (var run = new GameRun())
+		{
+			run.ToLobby();
+			GameServer.Account account = run.server.Accounts.Values.Single();
+			ShowShopCar(run, "Pony");
+			run.Send(Page, "OnBuyOrUnLock");
+			run.Frames(5);
+			run.Send("popup(Clone)", "OnOkClick");
+			Assert.True(run.Until(() => CarInfoManager.instance.GetCarDataByName("Pony").isHaveCar, 600), Errors());
+			run.Frames(60);
+			foreach (string name in new[] { "Pony", "AVEO" })
+			{
+				for (int i = 0; i < 4 && CarHouse().m_TabSelectedCarData[1].carName != name; i++)
+				{
+					run.Send(Page, "OnRightArrow");
+					run.Frames(60);
+				}
+				run.Send("LobbyTabButtonContents", "OnRankTab");
+				run.Frames(30);
+				Assert.Equal(name, CRSystem.instance.carName);
+				Assert.Equal(CarInfoManager.instance.GetCarDataByName(name).carSeq, account.SelectedCarSeq);
+				run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
+				run.Frames(30);
+			}
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
