@@ -6,6 +6,9 @@ using Xunit;
 // Lobby and car house jobs, driven from the start as a new guest.
 public class LobbyTests
 {
+	// Each test starts as a fresh start of the game would: no car table kept from an earlier test.
+	public LobbyTests() { CarInfoManager.instance = null; }
+
 	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
 
 	static LobbyMain Lobby() { return (LobbyMain)UnityEngine.Object.FindObjectOfType(typeof(LobbyMain)); }
@@ -47,9 +50,9 @@ public class LobbyTests
 		run.Frames(30);
 		run.Send(Page, "OnDontHaveCarList");
 		run.Frames(30);
-		for (int i = 0; i < 8 && CarHouse().m_TabSelectedCarData[0].carName != carName; i++)
+		for (int i = 0; i < 16 && CarHouse().m_TabSelectedCarData[0].carName != carName; i++)
 		{
-			run.Send(Page, "OnRightArrow");
+			run.Send(Page, i < 8 ? "OnRightArrow" : "OnLeftArrow");
 			run.Frames(60);
 		}
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
@@ -156,6 +159,36 @@ public class LobbyTests
 				run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
 				run.Frames(30);
 			}
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	// J8: a premium car is unlocked with trophies (UnlockTrophy, or the event sale price); short of trophies, "TrophyEmpty".
+	[Fact]
+	public void UnlockAPremiumCar()
+	{
+		using (var run = new GameRun())
+		{
+			run.ToLobby();
+			GameServer.Account account = run.server.Accounts.Values.Single();
+			long trophy = PlayerDataBase.instance.Trophy;
+			CarDynamicData choper = ShowShopCar(run, "Choper");
+			Assert.True(choper.unlockTrophy > trophy);
+			run.Send(Page, "OnBuyOrUnLock");
+			run.Frames(5);
+			Assert.Equal("TrophyEmpty", PopUp.GetCurrentPopUp().key);
+
+			CarDynamicData gtr = ShowShopCar(run, "GTR");
+			Assert.True(gtr.unlockTrophy <= trophy);
+			run.Send(Page, "OnBuyOrUnLock");
+			run.Frames(5);
+			Assert.Equal("BuyTrialCarMent", PopUp.GetCurrentPopUp().key);
+			run.Send("popup(Clone)", "OnOkClick");
+			Assert.True(run.Until(() => CarInfoManager.instance.GetCarDataByName("GTR").isHaveCar, 600), Errors());
+			run.Frames(10);
+			Assert.Equal(trophy - gtr.unlockTrophy, PlayerDataBase.instance.Trophy);
+			Assert.Equal(trophy - gtr.unlockTrophy, account.Trophy);
+			Assert.Contains(account.Cars, c => c.CarNo == gtr.index + 1);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
