@@ -392,7 +392,7 @@ public class PlayerDataBase
 	public int rivalWinCount;
 	public int sendTireDay;
 	public long rubyClanCoin;
-	public long logicalCarGauge;
+	public long logicalCarGauge { get { return Gold; } set { Gold = value; } }
 	public long m_Supply;
 	public long accountSeq;
 	public long serverSeq;

@@ -1,0 +1,93 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static CRSystem;
+
+public class ShopTests
+{
+	const string Page = "LobbyShopPage(Clone)", Popup = "popup(Clone)";
+
+	static string Errors()
+	{
+		return string.Join("\n", Engine.Exceptions.Select(e => e.ToString().Substring(0, Math.Min(600, e.ToString().Length))).Take(6));
+	}
+
+	static GameServer.Account ToShop(GameRun run)
+	{
+		run.ToLobby();
+		run.Frames(60);
+		Engine.Exceptions.Clear();
+		run.Send("LobbyTabButtonContents", "OnShopTab");
+		run.Frames(60);
+		Assert.True(GameObject.Find(Page) != null && Engine.Exceptions.Count == 0, "shop page: " + Errors());
+		return run.server.Accounts.Values.Single();
+	}
+
+	static string PopupKey()
+	{
+		PopUp popup = (PopUp)UnityEngine.Object.FindObjectOfType(typeof(PopUp));
+		return popup == null ? null : popup.key;
+	}
+
+	// J26: a race item costs its price in gold and adds one to the game's and the server's count;
+	// when the gold is short the code's own "GoldEmpty" popup comes and nothing is bought.
+	[Fact]
+	public void BuyARaceItem()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToShop(run);
+			long gold = account.Gold;
+			run.Send(Page, "OnNos");
+			run.Send(Page, "OnBuyItem");
+			run.Frames(60);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			Assert.Equal(gold - 800, account.Gold);
+			Assert.Equal(account.Gold, PlayerDataBase.instance.gold_f);
+			Assert.Equal(1, account.Items[(int)eItemCode.Nos]);
+			Assert.Equal(1, UserItemData.itemInfo.GetItemCount(eItemCode.Nos));
+
+			run.Send(Page, "OnEmergency");
+			while (account.Gold >= 1500)
+			{
+				run.Send(Page, "OnBuyItem");
+				run.Frames(60);
+			}
+			long left = account.Gold;
+			int count = account.Items[(int)eItemCode.Emergency];
+			Assert.Equal(count, UserItemData.itemInfo.GetItemCount(eItemCode.Emergency));
+			run.Send(Page, "OnBuyItem");
+			run.Frames(60);
+			Assert.Equal("GoldEmpty", PopupKey());
+			Assert.Equal(left, account.Gold);
+			Assert.Equal(left, PlayerDataBase.instance.gold_f);
+			Assert.Equal(count, UserItemData.itemInfo.GetItemCount(eItemCode.Emergency));
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	// J28: trophies buy gold through the gold shop; the game and the server show the same sums.
+	[Fact]
+	public void TrophiesBuyGold()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToShop(run);
+			long gold = account.Gold, trophies = account.Trophy;
+			run.Send(Page, "OnGold");
+			run.Frames(30);
+			run.Send("ShopGoldMain(Clone)", "OnBuyGold_1");
+			run.Frames(5);
+			Assert.Equal("BuyGoldExp", PopupKey());
+			run.Send(Popup, "OnOkClick");
+			run.Frames(60);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			Assert.Equal("BuyCompleteGold", PopupKey());
+			Assert.Equal(gold + 2500, account.Gold);
+			Assert.Equal(trophies - 5, account.Trophy);
+			Assert.Equal(account.Gold, PlayerDataBase.instance.gold_f);
+			Assert.Equal(account.Trophy, PlayerDataBase.instance.trophySelectCar);
+		}
+	}
+}
