@@ -90,4 +90,30 @@ public class ShopTests
 			Assert.Equal(account.Trophy, PlayerDataBase.instance.trophySelectCar);
 		}
 	}
+
+	// J30: trophies bought with money go through the billing chain to the store, which answers unpaid:
+	// the code's own "FailPurchase" popup comes and no trophy is added.
+	[Fact]
+	public void BuyTrophiesWithMoneyFailsUnpaid()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToShop(run);
+			long trophies = account.Trophy;
+			run.Send(Page, "OnTrophy");
+			run.Frames(30);
+			run.Send("ShopTrophyMain(Clone)", "OnTrophy0");
+			run.Frames(5);
+			Assert.Equal("TrophyPopupMent", PopupKey());
+			run.Send(Popup, "OnOkClick");
+			Assert.True(run.Until(() => PopupKey() == "FailPurchase", 300), "fail popup: " + PopupKey() + "\n" + Errors());
+			Assert.Equal("R_2000", ((PopUp)UnityEngine.Object.FindObjectOfType(typeof(PopUp))).list[0]);
+			run.Send(Popup, "OnOkClick");
+			run.Frames(30);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			Assert.Null(GameObject.Find("ShopTrophyMain(Clone)"));
+			Assert.Equal(trophies, account.Trophy);
+			Assert.Equal(trophies, PlayerDataBase.instance.trophy);
+		}
+	}
 }
