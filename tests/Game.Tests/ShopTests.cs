@@ -49,13 +49,14 @@ public class ShopTests
 			Assert.Equal(1, UserItemData.itemInfo.GetItemCount(eItemCode.Nos));
 
 			run.Send(Page, "OnEmergency");
-			while (account.Gold >= 1500)
+			for (int i = 0; i < 5 && account.Gold >= 1500; i++)
 			{
 				run.Send(Page, "OnBuyItem");
 				run.Frames(60);
 			}
 			long left = account.Gold;
 			int count = account.Items[(int)eItemCode.Emergency];
+			Assert.True(count > 0 && left < 1500);
 			Assert.Equal(count, UserItemData.itemInfo.GetItemCount(eItemCode.Emergency));
 			run.Send(Page, "OnBuyItem");
 			run.Frames(60);
