@@ -19,6 +19,14 @@ public static class Scenes
 	{
 		Transform ui = UIRoot();
 		Component title = Add(ui, "Title", "Generic_Title");
+		// The login buttons stay hidden until the title offers them.
+		foreach (string button in new[] { "m_GuestPlayButton", "m_SocialPlayButton", "m_SocialLoginButton" })
+		{
+			GameObject go = new GameObject(button);
+			go.transform.parent = title.transform;
+			Set(title, button, go.AddComponent<UIButton>());
+			go.SetActive(false);
+		}
 		Component logo = Add(ui, "Logo", "Logo");
 		Set(logo, "isShowWhenStart", true);
 		Set(logo, "nextObject", title);

@@ -16,4 +16,41 @@ public class TitleTests
 			Assert.Equal(account.Gold, PlayerDataBase.instance.Gold);
 		}
 	}
+
+	// J2 offline: without a connection both login buttons give the offline popup and nothing logs in.
+	[Fact]
+	public void OfflineLoginButtonsGiveTheOfflinePopup()
+	{
+		using (var run = new GameRun())
+		{
+			Generic_Title title = GameObject.Find("Title").GetComponent<Generic_Title>();
+			Assert.True(run.Until(() => title.m_SocialPlayButton.gameObject.activeInHierarchy), "login buttons");
+			Application.internetReachability = NetworkReachability.NotReachable;
+			foreach (string button in new[] { "OnClickGuestPlay", "OnClickSocialPlay" })
+			{
+				PopUp.ReleaseObject();
+				run.Send("Title", button);
+				run.Frames(60);
+				Assert.Equal("OfflineCoutionPopup", PopUp.GetCurrentPopUp()?.key);
+			}
+			Assert.Empty(run.server.Accounts);
+			Assert.NotEqual("Lobby", Application.loadedLevelName);
+		}
+	}
+
+	// J1 with the server down: the title stops at the reconnect popup and offers no login.
+	[Fact]
+	public void ServerDownGivesTheReconnectPopup()
+	{
+		using (var run = new GameRun())
+		{
+			run.server.Stop();
+			Assert.True(run.Until(() => PopUp.GetCurrentPopUp() != null, 600), "no popup");
+			run.Frames(60);
+			Assert.Matches("retry|Restarting", PopUp.GetCurrentPopUp().key);
+			Assert.False(AssetBundleManager.instance.isCompletePatchResource);
+			Generic_Title title = GameObject.Find("Title").GetComponent<Generic_Title>();
+			Assert.False(title.m_GuestPlayButton.gameObject.activeInHierarchy || title.m_SocialPlayButton.gameObject.activeInHierarchy);
+		}
+	}
 }
