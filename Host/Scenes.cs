@@ -65,6 +65,42 @@ public static class Scenes
 			"NewYearEvent", "PauseMenu", "ReturnMenu", "Tutorial_InGame", "Score", "Meter", "OilGauge", "BossTimer", "RivalTimer",
 			"TimeAttackTimer", "ActiveItemButton", "BoosterItemButton", "CenterItemButton");
 		Add(ui, "Anchor_Bottom", "UIWidget");
+		// The countdown's steps, each a sprite under an object with its sound; the last starts the race.
+		Component countDown = Add(ui, "CountDown", "CountDown");
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject step = new GameObject("Step" + i);
+			step.transform.parent = countDown.transform;
+			step.AddComponent<AudioSource>();
+			GameObject sprite = new GameObject(i.ToString());
+			sprite.transform.parent = step.transform;
+			sprite.AddComponent<UISprite>();
+		}
+		Component tutorial = GameObject.Find("Tutorial_InGame").GetComponent("Tutorial_InGame");
+		Set(countDown, "m_TutorialObj", tutorial);
+		Set(tutorial, "m_Chapters", Children(tutorial, "Chapter", 7, null));
+		foreach (string timer in new[] { "BossTimer", "RivalTimer" })
+			Set(GameObject.Find(timer).GetComponent(timer), "Time_Tex", Children(GameObject.Find(timer).transform, "Time", 3, "UISprite"));
+		// Each item button's sprite is its button's tween target.
+		foreach (string name in new[] { "ActiveItemButton", "BoosterItemButton", "CenterItemButton" })
+		{
+			GameObject button = Children(GameObject.Find(name).transform, "Button", 1, "UIButton")[0];
+			button.AddComponent<UISprite>();
+			button.GetComponent<UIButton>().tweenTarget = button;
+		}
+	}
+
+	static GameObject[] Children(Component parent, string name, int count, string type)
+	{
+		GameObject[] children = new GameObject[count];
+		for (int i = 0; i < count; i++)
+		{
+			children[i] = new GameObject(name + i);
+			children[i].transform.parent = parent.transform;
+			if (type != null)
+				children[i].AddComponent(type);
+		}
+		return children;
 	}
 
 	static Transform UIRoot()

@@ -53,4 +53,19 @@ public class TitleTests
 			Assert.False(title.m_GuestPlayButton.gameObject.activeInHierarchy || title.m_SocialPlayButton.gameObject.activeInHierarchy);
 		}
 	}
+
+	// J3: the guest quick race from the title (the guest-play popup's OK) opens the Game scene with AVEO.
+	[Fact]
+	public void GuestQuickRaceOpensTheGameWithAveo()
+	{
+		using (var run = new GameRun())
+		{
+			Generic_Title title = GameObject.Find("Title").GetComponent<Generic_Title>();
+			Assert.True(run.Until(() => title.m_SocialPlayButton.gameObject.activeInHierarchy), "login buttons");
+			run.Send("Title", "OnGuestPlayOk");
+			Assert.True(run.Until(() => Application.loadedLevelName == "Game", 300), "game scene");
+			Assert.Equal("AVEO", Player.instance.carName);
+			Assert.Equal(1, GamePrefs.instance.guestPlayCount);
+		}
+	}
 }
