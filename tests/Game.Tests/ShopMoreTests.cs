@@ -1,0 +1,85 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static CRSystem;
+
+public class ShopMoreTests
+{
+	const string Page = "LobbyShopPage(Clone)", Popup = "popup(Clone)";
+
+	static string Errors()
+	{
+		return string.Join("\n", Engine.Exceptions.Select(e => e.ToString().Substring(0, Math.Min(600, e.ToString().Length))).Take(6));
+	}
+
+	static GameServer.Account ToShop(GameRun run, Action<GameServer.Account> before = null)
+	{
+		run.ToLobby();
+		run.Frames(60);
+		GameServer.Account account = run.server.Accounts.Values.Single();
+		if (before != null) before(account);
+		Engine.Exceptions.Clear();
+		run.Send("LobbyTabButtonContents", "OnShopTab");
+		run.Frames(60);
+		Assert.True(GameObject.Find(Page) != null && Engine.Exceptions.Count == 0, "shop page: " + Errors());
+		return account;
+	}
+
+	static string PopupKey()
+	{
+		PopUp popup = (PopUp)UnityEngine.Object.FindObjectOfType(typeof(PopUp));
+		return popup == null ? null : popup.key;
+	}
+
+	// J26: at 99 of an item the code's own "SVC_5003" popup comes and nothing is bought.
+	[Fact]
+	public void RaceItemStopsAt99()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToShop(run, a => a.Items[(int)eItemCode.Nos] = 99);
+			long gold = account.Gold;
+			Assert.Equal(99, UserItemData.itemInfo.GetItemCount(eItemCode.Nos));
+			run.Send(Page, "OnNos");
+			run.Send(Page, "OnBuyItem");
+			run.Frames(30);
+			Assert.Equal("SVC_5003", PopupKey());
+			Assert.Equal(gold, account.Gold);
+			Assert.Equal(gold, PlayerDataBase.instance.gold_f);
+			Assert.Equal(99, account.Items[(int)eItemCode.Nos]);
+			Assert.Equal(99, UserItemData.itemInfo.GetItemCount(eItemCode.Nos));
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	// J26 offline: with no network the item is bought locally (one more, gold less its price) and the
+	// purchase is saved as an offline record; a tool box needs the server: the code's offline popup.
+	[Fact]
+	public void RaceItemBoughtOffline()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToShop(run);
+			long gold = account.Gold;
+			Application.internetReachability = NetworkReachability.NotReachable;
+			run.Send(Page, "OnNos");
+			run.Send(Page, "OnBuyItem");
+			run.Frames(30);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			Assert.Equal(1, UserItemData.itemInfo.GetItemCount(eItemCode.Nos));
+			Assert.Equal(gold - 800, PlayerDataBase.instance.gold_f);
+			Assert.Equal(1, PlayerPrefs.GetInt("OfflineSaveCount", 0));
+			string record = new Aes(HTTP.instance.cryptoKey, HTTP.instance.initialVector).Decrypt(PlayerPrefs.GetString("OfflineQueryData_0"));
+			Assert.EndsWith("_0", record);
+			Assert.Equal(gold, account.Gold);
+			Assert.False(account.Items.ContainsKey((int)eItemCode.Nos));
+
+			run.Send(Page, "OnBox");
+			run.Send(Page, "OnBuyItem");
+			run.Frames(30);
+			Assert.Equal("OfflineCoutionPopup", PopupKey());
+			Assert.Equal(1, PlayerPrefs.GetInt("OfflineSaveCount", 0));
+		}
+	}
+}
