@@ -32,6 +32,11 @@ public class ShopMoreTests
 		return popup == null ? null : popup.key;
 	}
 
+	static string RebuyLabel(int i)
+	{
+		return GameObject.Find("ToolBoxBoughtInfoPopup(Clone)").GetComponent<UIToolBoxInfo>().m_popupLabel[i].text;
+	}
+
 	// J26: at 99 of an item the code's own "SVC_5003" popup comes and nothing is bought.
 	[Fact]
 	public void RaceItemStopsAt99()
@@ -80,6 +85,56 @@ public class ShopMoreTests
 			run.Frames(30);
 			Assert.Equal("OfflineCoutionPopup", PopupKey());
 			Assert.Equal(1, PlayerPrefs.GetInt("OfflineSaveCount", 0));
+		}
+	}
+
+	// J27: a tool box draws two tool-box items; the re-roll draws again for the re-roll price, which
+	// the server raises; with too little gold for it the code's own "GoldEmpty" popup comes.
+	[Fact]
+	public void ToolBoxReRoll()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToShop(run);
+			long gold = account.Gold;
+			run.Send(Page, "OnBox");
+			run.Send(Page, "OnBuyItem");
+			run.Frames(60);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			Assert.NotNull(GameObject.Find("ToolBoxBoughtInfoPopup(Clone)"));
+			Assert.Equal(gold - 600, account.Gold);
+			Assert.Equal(account.Gold, PlayerDataBase.instance.gold_f);
+			Assert.Equal(1, account.Items[(int)eItemCode.ToolBox]);
+			LobbyShopPage page = GameObject.Find(Page).GetComponent<LobbyShopPage>();
+			Assert.Equal(300, page.toolboxReBuyGold);
+			Assert.Equal("300", RebuyLabel(1));
+			Assert.NotEqual("", RebuyLabel(0));
+
+			long before = account.Gold;
+			run.Send("ToolBoxBoughtInfoPopup(Clone)", "OnRebuy");
+			run.Frames(60);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			Assert.Equal(before - 300, account.Gold);
+			Assert.Equal(account.Gold, PlayerDataBase.instance.gold_f);
+			Assert.Equal(1, account.ToolBoxRetry);
+			Assert.Equal(400, page.toolboxReBuyGold);
+			Assert.Equal("400", RebuyLabel(1));
+			Assert.Equal(1, account.Items[(int)eItemCode.ToolBox]);
+
+			while (account.Gold >= page.toolboxReBuyGold)
+			{
+				run.Send("ToolBoxBoughtInfoPopup(Clone)", "OnRebuy");
+				run.Frames(60);
+			}
+			long left = account.Gold;
+			int retries = account.ToolBoxRetry;
+			run.Send("ToolBoxBoughtInfoPopup(Clone)", "OnRebuy");
+			run.Frames(30);
+			Assert.Equal("GoldEmpty", PopupKey());
+			Assert.Equal(retries, account.ToolBoxRetry);
+			Assert.Equal(left, account.Gold);
+			Assert.Equal(left, PlayerDataBase.instance.gold_f);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
 }
