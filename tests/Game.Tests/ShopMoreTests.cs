@@ -137,4 +137,40 @@ public class ShopMoreTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// J29: trophies buy tires from the top bar's tire board; the game and the server show the same
+	// sums; a pack dearer than the trophies held gives the code's own "ShortTrophy" popup.
+	[Fact]
+	public void TrophiesBuyTires()
+	{
+		using (var run = new GameRun())
+		{
+			run.ToLobby();
+			run.Frames(60);
+			GameServer.Account account = run.server.Accounts.Values.Single();
+			long tires = account.Tires, trophies = account.Trophy;
+			Engine.Exceptions.Clear();
+			run.Send("m_TireBoard", "OnBuyTire");
+			run.Frames(30);
+			run.Send("ShopTireMain(Clone)", "OnBuyTire_2");
+			run.Frames(5);
+			Assert.Equal("BuyTireExp", PopupKey());
+			run.Send(Popup, "OnOkClick");
+			run.Frames(60);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			Assert.Equal("BuyCompleteTire", PopupKey());
+			Assert.Equal(tires + 12, account.Tires);
+			Assert.Equal(trophies - 10, account.Trophy);
+			Assert.Equal(account.Tires, PlayerDataBase.instance.tireCount);
+			Assert.Equal(account.Trophy, PlayerDataBase.instance.trophySelectCar);
+			run.Send(Popup, "OnOkClick");
+			run.Frames(5);
+
+			run.Send("ShopTireMain(Clone)", "OnBuyTire_6");
+			run.Frames(5);
+			Assert.Equal("ShortTrophy", PopupKey());
+			Assert.Equal(trophies - 10, account.Trophy);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
