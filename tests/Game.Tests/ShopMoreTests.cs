@@ -173,4 +173,37 @@ public class ShopMoreTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// J30 paid: the Raven setting picks the Raven-style processor (BillingProcessorForGlobal), which
+	// registers the purchase, pays through the store (made to pay by this test's own call) and confirms
+	// it; the server adds the product's trophies once and the game shows them.
+	[Fact]
+	public void BuyTrophiesWhenTheStorePays()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToShop(run);
+			long trophies = account.Trophy;
+			run.Send(Page, "OnTrophy");
+			run.Frames(30);
+			run.Send("ShopTrophyMain(Clone)", "OnTrophy0");
+			run.Frames(5);
+			Assert.Equal("TrophyPopupMent", PopupKey());
+			Device.storePays = true;
+			try
+			{
+				run.Send(Popup, "OnOkClick");
+				run.Frames(1);
+				GameObject processor = GameObject.Find("BillingProcessor");
+				Assert.True(processor != null && processor.GetComponent<BillingProcessorForGlobal>() != null, "processor");
+				Assert.True(run.Until(() => PopupKey() == "BuyCompleteTrophy", 300), "complete popup: " + PopupKey() + "\n" + Errors());
+			}
+			finally { Device.storePays = false; }
+			Assert.Equal("10", ((PopUp)UnityEngine.Object.FindObjectOfType(typeof(PopUp))).list[0]);
+			Assert.Single(account.Confirmed);
+			Assert.Equal(trophies + 10, account.Trophy);
+			Assert.Equal(account.Trophy, PlayerDataBase.instance.trophy);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
