@@ -100,8 +100,12 @@ namespace UnityEngine
 				case "Initialize": Post(reciver, "SuccessInitialize", string.Empty); break;
 				case "GetStoreType": return "googleplay";
 				case "ChangeStore": Post(reciver, "SucceedChangeStore", string.Empty); break;
-				// No purchase is left pending on this device.
-				case "GetRemainTransaction": Post(reciver, "FailTransaction", string.Empty); break;
+				// A paid purchase stays pending on the store until the game consumes it.
+				case "GetRemainTransaction":
+					if (unconsumed.Count == 0) Post(reciver, "FailTransaction", string.Empty);
+					else Post(reciver, "SucceedTransaction", "{\"data\":[" + string.Join(",", unconsumed) + "]}");
+					break;
+				case "ConsumeItems": unconsumed.Clear(); break;
 				case "Purchase":
 					if (!storePays) { Post(reciver, "FailPurchase", cancel); break; }
 					if (!raven) { Post(reciver, "SuccessPurchase", Json(new Dictionary<string, string> { { "ItemID", args[0] as string } })); break; }
@@ -113,6 +117,7 @@ namespace UnityEngine
 						{ "marketTID", "device." + Convert.ToString(args[0]) },
 					};
 					Post(reciver, "SuccessPurchase", "{\"data\":[" + Json(receipt) + "]}");
+					unconsumed.Add(Json(receipt));
 					break;
 				case "PurchaseSendPresent":
 					if (!storePays) { Post(reciver, "FailPurchaseSendPresent", cancel); break; }
@@ -154,6 +159,8 @@ namespace UnityEngine
 
 		// Answers reach the receiver object by SendMessage on a later frame, as the plug-in's UnitySendMessage does.
 		static readonly List<KeyValuePair<int, string[]>> pending = new List<KeyValuePair<int, string[]>>();
+		// The store's receipts of paid purchases that the game has not consumed yet.
+		static readonly List<string> unconsumed = new List<string>();
 		static DevicePump pump;
 
 		static void Post(string objectName, string method, string arg)
@@ -162,6 +169,7 @@ namespace UnityEngine
 			{
 				// A new engine run: what was posted to the old one is dropped.
 				pending.Clear();
+				unconsumed.Clear();
 				GameObject go = new GameObject("Device");
 				Object.DontDestroyOnLoad(go);
 				pump = go.AddComponent<DevicePump>();

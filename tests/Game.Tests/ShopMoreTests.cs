@@ -206,4 +206,47 @@ public class ShopMoreTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// J30 pending: the store paid (this test's own call) but the game left the lobby before confirming;
+	// the next shop open finds the store's unconsumed purchase, confirms it and shows the trophies added.
+	[Fact]
+	public void PendingPurchaseIsConfirmedOnShopOpen()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToShop(run);
+			long trophies = account.Trophy;
+			run.Send(Page, "OnTrophy");
+			run.Frames(30);
+			run.Send("ShopTrophyMain(Clone)", "OnTrophy0");
+			run.Frames(5);
+			Device.storePays = true;
+			try
+			{
+				run.Send(Popup, "OnOkClick");
+				Assert.True(run.Until(() => BillingPlatform.instance.currentRequestCommand == BillingPlatform.eCurrnetRequestCommand.Command_Purchase, 300), "store");
+				Application.LoadLevel("Lobby");
+				run.Frames(120);
+			}
+			finally { Device.storePays = false; }
+			Assert.Equal(trophies, account.Trophy);
+			Engine.Exceptions.Clear();
+			run.Send("LobbyTabButtonContents", "OnShopTab");
+			run.Frames(60);
+			run.Send(Page, "OnTrophy");
+			Assert.True(run.Until(() => PopupKey() == "BuyTransactionTrophy", 300), "transaction popup: " + PopupKey() + "\n" + Errors());
+			Assert.Equal("10", ((PopUp)UnityEngine.Object.FindObjectOfType(typeof(PopUp))).list[0]);
+			Assert.Equal(trophies + 10, account.Trophy);
+			Assert.Equal(account.Trophy, PlayerDataBase.instance.trophy);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+
+			run.Send(Popup, "OnOkClick");
+			run.Send("ShopTrophyMain(Clone)", "OnExit");
+			run.Frames(30);
+			run.Send(Page, "OnTrophy");
+			run.Frames(60);
+			Assert.Null(PopupKey());
+			Assert.Equal(trophies + 10, account.Trophy);
+		}
+	}
 }
