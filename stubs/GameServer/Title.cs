@@ -57,7 +57,7 @@ public partial class Server
 			a.PictureUrl = (string)r["pictureUrl"] ?? a.PictureUrl;
 			return new JsonObject();
 		});
-		On("/user/info/profile/display/agree/", (a, r) => { a.Privacy = (bool?)r["agreement"] ?? a.Privacy; return new JsonObject(); });
+		On("/user/info/profile/display/agree/", (a, r) => { a.Privacy = (string)r["agreement"] == "Y"; return new JsonObject(); });
 		On("/user/boast/set/", (a, r) => { a.BoastReject = (bool?)r["boastReject"] ?? a.BoastReject; return new JsonObject(); });
 		On("/setting/present/allow/", (a, r) => { a.CanPresent = (bool?)r["allow"] ?? a.CanPresent; return new JsonObject(); });
 		OnOpen("/setting/control/", (a, r) => new JsonObject

@@ -57,7 +57,8 @@ namespace UnityEngine
 			{
 				case "SystemInfo": Post(reciver, "SucceedSystemInfo", SystemInfo()); break;
 				case "ShowNotice": Post(reciver, "OnOkShowNotice", string.Empty); break;
-				case "Webview": Post(reciver, "OnCloseWebview", string.Empty); break;
+				// The phone's web view opens the service page of that type; here it opens it as "webview:<type>".
+				case "Webview": Application.OpenURL("webview:" + args[0]); Post(reciver, "OnCloseWebview", string.Empty); break;
 				case "Review": Post(reciver, "SuccessReview", string.Empty); break;
 				// This machine has no game center and no FaceBook app.
 				case "ConnectGameCenter": Post(reciver, "FailedGameCenteConnect", "NotSupported"); break;

@@ -1,0 +1,94 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Tutorial, options and offline mode, driven from the start as a new guest.
+public class OptionTests
+{
+	public OptionTests() { CarInfoManager.instance = null; }
+
+	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
+
+	const string Option = "OptionMain(Clone)";
+
+	// J52: the options' switches; the server-backed ones flip only after the server's success and are refused offline.
+	[Fact]
+	public void OptionsSwitchAndDeleteTheAccount()
+	{
+		using (var run = new GameRun())
+		{
+			run.ToLobby();
+			run.Frames(60);
+			GameServer.Account account = run.server.Accounts.Values.Single();
+			run.Send("LobbyMain", "OnClickOption");
+			run.Frames(5);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			int bgm = CRSystem.instance.bgmFlag;
+			run.Send(Option, "OnSoundFlag");
+			Assert.Equal(bgm == 0 ? 1f : 0f, AudioListener.volume);
+			bool low = CRSystem.instance.IsQuality(PlayOption.eQuality.Low);
+			run.Send(Option, "OnQualityFlag");
+			Assert.Equal(!low, CRSystem.instance.IsQuality(PlayOption.eQuality.Low));
+
+			bool present = PlayerDataBase.instance.IsReceiveBoast, refuse = CRSystem.instance.RefuseBoastMessageFlag, privacy = account.Privacy;
+			run.Send(Option, "OnTireFlag");
+			run.Send(Option, "OnFacebookFlag");
+			run.Send(Option, "OnPrivacy");
+			run.Frames(60);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			Assert.Equal(!present, PlayerDataBase.instance.IsReceiveBoast);
+			Assert.Equal(!present, account.CanPresent);
+			Assert.Equal(!refuse, CRSystem.instance.RefuseBoastMessageFlag);
+			Assert.Equal(!refuse, account.BoastReject);
+			Assert.Equal(!privacy, account.Privacy);
+
+			Application.internetReachability = NetworkReachability.NotReachable;
+			run.Send(Option, "OnTireFlag");
+			run.Frames(5);
+			Assert.Equal("disconnectNetwork", PopUp.GetCurrentPopUp().key);
+			Assert.Equal(!present, PlayerDataBase.instance.IsReceiveBoast);
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			PopUp.ReleaseObject();
+
+			run.Send(Option, "OnService");
+			Assert.Equal(Glocalization.instance.address.gamePolicy, Engine.LastOpenedURL);
+			run.Send(Option, "OnCustomer");
+			run.Send("CustomerOptionPopup(Clone)", "OnFAQ");
+			Assert.Equal("webview:" + (int)CRSystem.eWebViewType.FAQ, Engine.LastOpenedURL);
+			run.Send("CustomerOptionPopup(Clone)", "OnExit");
+
+			run.Send(Option, "OnLanguageOption");
+			run.Frames(2);
+			GameObject french = GameObject.Find("LanguageOption/Lang_2");
+			Application.internetReachability = NetworkReachability.NotReachable;
+			run.Send("LanguageOption", "OnCheck", french);
+			run.Send("popup(Clone)", "OnOkClick");
+			run.Frames(5);
+			Assert.Equal("OfflineCoutionPopup", PopUp.GetCurrentPopUp().key);
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			PopUp.ReleaseObject();
+			run.Send("LanguageOption", "OnCheck", french);
+			run.Send("popup(Clone)", "OnOkClick");
+			Assert.True(run.Until(() => Application.loadedLevelName == "Title", 600), Errors());
+			Assert.Equal(CRSystem.eLanguageType.fr, CRSystem.instance.langTyp);
+			Assert.Equal(2, PlayerPrefs.GetInt("GSPLanguageType", -1));
+			run.Frames(300);
+			run.Send("Title", "OnSkipIntro");
+			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 6000), Errors());
+			run.Frames(60);
+			run.Send("LobbyMain", "OnClickOption");
+			run.Frames(5);
+
+			run.Send(Option, "OnWithOut");
+			run.Frames(5);
+			Assert.Equal("WithOutNotice", PopUp.GetCurrentPopUp().key);
+			run.Send("popup(Clone)", "OnOkClick");
+			run.Frames(5);
+			Assert.Equal("WithOutMsg", PopUp.GetCurrentPopUp().key);
+			run.Send("popup(Clone)", "OnOkClick");
+			Assert.True(run.Until(() => account.Withdrawn, 600), Errors());
+			Assert.True(run.Until(() => Application.loadedLevelName == "Title", 600), Errors());
+		}
+	}
+}
