@@ -79,7 +79,6 @@ public class OptionTests
 			run.Frames(60);
 			run.Send("LobbyMain", "OnClickOption");
 			run.Frames(5);
-
 			run.Send(Option, "OnWithOut");
 			run.Frames(5);
 			Assert.Equal("WithOutNotice", PopUp.GetCurrentPopUp().key);
@@ -89,6 +88,30 @@ public class OptionTests
 			run.Send("popup(Clone)", "OnOkClick");
 			Assert.True(run.Until(() => account.Withdrawn, 600), Errors());
 			Assert.True(run.Until(() => Application.loadedLevelName == "Title", 600), Errors());
+		}
+	}
+
+	// J52 log out: refused offline; confirmed, the game reboots to the title, which offers the login again.
+	[Fact]
+	public void LogOutRebootsToTheLogin()
+	{
+		using (var run = new GameRun())
+		{
+			run.ToLobby();
+			run.Frames(60);
+			run.Send("LobbyMain", "OnClickOption");
+			run.Frames(5);
+			Application.internetReachability = NetworkReachability.NotReachable;
+			run.Send(Option, "OnLogOut");
+			Assert.Equal("disconnectNetwork", PopUp.GetCurrentPopUp().key);
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			PopUp.ReleaseObject();
+			run.Send(Option, "OnLogOut");
+			Assert.Equal("Social_ConfirmLogout", PopUp.GetCurrentPopUp().key);
+			run.Send("popup(Clone)", "OnOkClick");
+			Assert.True(run.Until(() => Application.loadedLevelName == "Title", 600), Errors());
+			Generic_Title title = GameObject.Find("Title").GetComponent<Generic_Title>();
+			Assert.True(run.Until(() => title.m_GuestPlayButton.gameObject.activeInHierarchy, 600), Errors());
 		}
 	}
 }
