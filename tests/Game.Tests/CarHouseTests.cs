@@ -8,7 +8,8 @@ public class CarHouseTests
 {
 	const string Page = "LobbyMyCarHousePage(Clone)", Popup = "popup(Clone)";
 
-	public CarHouseTests() { CarInfoManager.instance = null; }
+	// Each test starts as a fresh start of the game would: no car table nor game state kept from an earlier test.
+	public CarHouseTests() { CarInfoManager.instance = null; CRSystem.Instance = null; }
 
 	static string Errors()
 	{
@@ -31,6 +32,28 @@ public class CarHouseTests
 		run.Frames(30);
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
 		return run.server.Accounts.Values.Single();
+	}
+
+	// Opens the car shop and moves right until the shown car is the named one.
+	static CarDynamicData ShowShopCar(GameRun run, string carName)
+	{
+		run.Send(Page, "OnDontHaveCarList");
+		run.Frames(30);
+		for (int i = 0; i < 8 && CarHouse().m_TabSelectedCarData[0].carName != carName; i++)
+		{
+			run.Send(Page, "OnRightArrow");
+			run.Frames(60);
+		}
+		Assert.Equal(carName, CarHouse().m_TabSelectedCarData[0].carName);
+		return CarHouse().m_TabSelectedCarData[0];
+	}
+
+	// Runs until the Game scene opens; the race itself is not looked at: no exception up to its opening.
+	static void UntilGame(GameRun run)
+	{
+		int before = 0;
+		Assert.True(run.Until(() => { if (Application.loadedLevelName == "Game") return true; before = Engine.Exceptions.Count; return false; }, 3000), Errors());
+		Assert.True(before == 0, Errors());
 	}
 
 	// J10: with the car tuned to the top, its class goes up for UpgradeCostDB's trophy price (no class mission done);
@@ -75,6 +98,43 @@ public class CarHouseTests
 			Assert.Equal(trophy - cost, account.Trophy);
 			Assert.Equal("B", account.Cars.Single(c => c.Seq == car.carSeq).Class);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	// J16: the start button offers the modes; the drive mode pays a tire on the server and the Game scene opens.
+	[Fact]
+	public void StartARaceChoosingTheMode()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToCarHouse(run);
+			long tires = PlayerDataBase.instance.tireCount;
+			run.Send(Page, "OnGameStart");
+			run.Frames(5);
+			Assert.True(GameObject.Find("DriveModeInfo(Clone)") != null, tires + " " + PopupKey() + " " + CRSystem.instance.playLevel+ Errors());
+			run.Send("DriveModeInfo(Clone)", "OnDriveMode");
+			UntilGame(run);
+			Assert.Equal(CRSystem.ePlayLevel.Normal, CRSystem.instance.playLevel);
+			Assert.Equal(tires - 1, PlayerDataBase.instance.tireCount);
+			Assert.Equal(tires - 1, account.Tires);
+		}
+	}
+
+	// J12: the trial popup starts a free test drive of a car not owned: the Game scene opens with that car.
+	[Fact]
+	public void TestDriveACar()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToCarHouse(run);
+			long tires = PlayerDataBase.instance.tireCount;
+			CarDynamicData car = ShowShopCar(run, "Choper");
+			run.Send(Page, "OnTrial");
+			run.Frames(5);
+			run.Send("ExperiencePopup(Clone)", "OnGameStart");
+			UntilGame(run);
+			Assert.Equal(car.carName, CRSystem.instance.carName);
+			Assert.Equal(tires, account.Tires);
 		}
 	}
 }
