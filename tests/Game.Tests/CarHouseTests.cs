@@ -1,0 +1,140 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Car house jobs J5, J10–J16, driven from the start as a new guest.
+public class CarHouseTests
+{
+	const string Page = "LobbyMyCarHousePage(Clone)", Popup = "popup(Clone)";
+
+	// Each test starts as a fresh start of the game would: no car table nor game state kept from an earlier test.
+	public CarHouseTests() { CarInfoManager.instance = null; CRSystem.Instance = null; }
+
+	static string Errors()
+	{
+		return string.Join("\n", Engine.Exceptions.Select(e => e.ToString().Substring(0, Math.Min(900, e.ToString().Length))).Distinct().Take(5));
+	}
+
+	static string PopupKey()
+	{
+		PopUp popup = (PopUp)UnityEngine.Object.FindObjectOfType(typeof(PopUp));
+		return popup == null ? null : popup.key;
+	}
+
+	static LobbyMyCarHouseMainPage CarHouse() { return GameObject.Find(Page).GetComponent<LobbyMyCarHouseMainPage>(); }
+
+	static GameServer.Account ToCarHouse(GameRun run)
+	{
+		run.ToLobby();
+		run.Frames(60);
+		run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
+		run.Frames(30);
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+		return run.server.Accounts.Values.Single();
+	}
+
+	// Opens the car shop and moves right until the shown car is the named one.
+	static CarDynamicData ShowShopCar(GameRun run, string carName)
+	{
+		run.Send(Page, "OnDontHaveCarList");
+		run.Frames(30);
+		for (int i = 0; i < 8 && CarHouse().m_TabSelectedCarData[0].carName != carName; i++)
+		{
+			run.Send(Page, "OnRightArrow");
+			run.Frames(60);
+		}
+		Assert.Equal(carName, CarHouse().m_TabSelectedCarData[0].carName);
+		return CarHouse().m_TabSelectedCarData[0];
+	}
+
+	// Runs until the Game scene opens; the race itself is not looked at: no exception up to its opening.
+	static void UntilGame(GameRun run)
+	{
+		int before = 0;
+		Assert.True(run.Until(() => { if (Application.loadedLevelName == "Game") return true; before = Engine.Exceptions.Count; return false; }, 3000), Errors());
+		Assert.True(before == 0, Errors());
+	}
+
+	// J10: with the car tuned to the top, its class goes up for UpgradeCostDB's trophy price (no class mission done);
+	// short of trophies, "TrophyEmpty".
+	[Fact]
+	public void UpgradeTheCarClass()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToCarHouse(run);
+			run.Send("LobbyTabButtonContents", "OnShopTab");
+			run.Frames(30);
+			run.Send("LobbyShopPage(Clone)", "OnGold");
+			run.Frames(30);
+			run.Send("ShopGoldMain(Clone)", "OnBuyGold_3");
+			run.Frames(5);
+			run.Send(Popup, "OnOkClick");
+			run.Frames(60);
+			run.Send(Popup, "OnOkClick");
+			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
+			run.Frames(30);
+			CarDynamicData car = CarHouse().m_TabSelectedCarData[1];
+			run.Send(Page, "OnUpgrade");
+			run.Frames(30);
+			foreach (string tune in new[] { "OnTuneAccelButton", "OnTuneSpeedButton", "OnTuneOilButton" })
+				for (int i = 0; i < 3; i++)
+				{
+					run.Send(Page, tune);
+					run.Frames(60);
+				}
+			Assert.True(car.IsMaxTuneup(), Errors());
+			run.Frames(60);
+			long trophy = PlayerDataBase.instance.Trophy;
+			int cost = CarData.CarDataBase.instance.upgradeCostDB.GetUpgradeCost(CRSystem.eCarClassType.B, false);
+			run.Send(Page, "OnUpgrade");
+			run.Frames(5);
+			Assert.Equal("TrophyUnlock", PopupKey());
+			run.Send(Popup, "OnOkClick");
+			Assert.True(run.Until(() => car.userCarClassType == CRSystem.eCarClassType.B, 600), Errors());
+			run.Frames(30);
+			Assert.Equal(trophy - cost, PlayerDataBase.instance.Trophy);
+			Assert.Equal(trophy - cost, account.Trophy);
+			Assert.Equal("B", account.Cars.Single(c => c.Seq == car.carSeq).Class);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	// J16: the start button offers the modes; the drive mode pays a tire on the server and the Game scene opens.
+	[Fact]
+	public void StartARaceChoosingTheMode()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToCarHouse(run);
+			long tires = PlayerDataBase.instance.tireCount;
+			run.Send(Page, "OnGameStart");
+			run.Frames(5);
+			Assert.True(GameObject.Find("DriveModeInfo(Clone)") != null, tires + " " + PopupKey() + " " + CRSystem.instance.playLevel+ Errors());
+			run.Send("DriveModeInfo(Clone)", "OnDriveMode");
+			UntilGame(run);
+			Assert.Equal(CRSystem.ePlayLevel.Normal, CRSystem.instance.playLevel);
+			Assert.Equal(tires - 1, PlayerDataBase.instance.tireCount);
+			Assert.Equal(tires - 1, account.Tires);
+		}
+	}
+
+	// J12: the trial popup starts a free test drive of a car not owned: the Game scene opens with that car.
+	[Fact]
+	public void TestDriveACar()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToCarHouse(run);
+			long tires = PlayerDataBase.instance.tireCount;
+			CarDynamicData car = ShowShopCar(run, "Choper");
+			run.Send(Page, "OnTrial");
+			run.Frames(5);
+			run.Send("ExperiencePopup(Clone)", "OnGameStart");
+			UntilGame(run);
+			Assert.Equal(car.carName, CRSystem.instance.carName);
+			Assert.Equal(tires, account.Tires);
+		}
+	}
+}
