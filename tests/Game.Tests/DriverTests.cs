@@ -1,0 +1,69 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Driver and equipment jobs, driven from the start as a new guest.
+public class DriverTests
+{
+	public DriverTests() { CarInfoManager.instance = null; }
+
+	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
+
+	static string Popup() { return PopUp.GetCurrentPopUp()?.key; }
+
+	static GameServer.Account DriverTab(GameRun run)
+	{
+		run.ToLobby();
+		run.Frames(60);
+		run.Send("LobbyTabButtonContents", "OnDriverTab");
+		run.Frames(30);
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+		return run.server.Accounts.Values.Single();
+	}
+
+	// J18: a driver is bought for its cost in trophies, and equipped; short of trophies, "ShortTrophy".
+	// J17: an owned driver is selected on the server; offline, the choice is kept in PlayerPrefs.
+	[Fact]
+	public void BuyAndSelectADriver()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = DriverTab(run);
+			long trophy = PlayerDataBase.instance.trophy;
+			Assert.True(DriverDataBase.inst.GetDriverDataFromServerIndex(2).cost > trophy);
+			run.Send("ChoiceDriver_2", "OnClick");
+			run.Frames(5);
+			Assert.Equal("ShortTrophy", Popup());
+			run.Send("popup(Clone)", "OnCancelClick");
+			run.Frames(5);
+
+			long cost = DriverDataBase.inst.GetDriverDataFromServerIndex(1).cost;
+			run.Send("ChoiceDriver_1", "OnClick");
+			run.Frames(5);
+			Assert.Equal("BuyChar", Popup());
+			run.Send("popup(Clone)", "OnOkClick");
+			Assert.True(run.Until(() => CRSystem.instance.drivers[1].haveDriver, 600), Errors());
+			run.Frames(30);
+			Assert.Equal(trophy - cost, PlayerDataBase.instance.trophy);
+			Assert.Equal(trophy - cost, account.Trophy);
+			Assert.Contains(1, account.Drivers);
+			Assert.Equal(1, CRSystem.instance.selectedDriver);
+
+			run.Send("ChoiceDriver_0", "OnClick");
+			run.Frames(60);
+			Assert.Equal(0, CRSystem.instance.selectedDriver);
+			Assert.Equal(0, account.SelectedDriver);
+			Assert.Equal(0, Player.instance.driverType);
+
+			Application.internetReachability = NetworkReachability.NotReachable;
+			run.Send("ChoiceDriver_1", "OnClick");
+			run.Frames(60);
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Assert.Equal(1, CRSystem.instance.selectedDriver);
+			Assert.Equal(1, PlayerPrefs.GetInt("GSPSelectDriver", -1));
+			Assert.Equal(0, account.SelectedDriver);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+}
