@@ -66,4 +66,47 @@ public class DriverTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// J19: a random driver is drawn for gold, drawn again for the rebuy price, and equipped; short of gold, "GoldEmpty".
+	[Fact]
+	public void DrawARandomDriver()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = DriverTab(run);
+			long gold = PlayerDataBase.instance.gold;
+			run.Send("RandomDriverButton", "OnClick");
+			run.Frames(5);
+			Assert.Equal("QuestionRandomDriverBuy", Popup());
+			run.Send("popup(Clone)", "OnOkClick");
+			Assert.True(run.Until(() => DriverDataBase.inst.randomDriverdata.isHave, 600), Errors());
+			run.Frames(30);
+			gold -= DriverDataBase.inst.randomFirstBuyGold;
+			Assert.Equal(gold, PlayerDataBase.instance.gold);
+			Assert.Equal(account.RandomDriver, DriverDataBase.inst.randomDriverdata.driverData.serverIndex);
+
+			UILabel price = GameObject.Find("Price").GetComponent<UILabel>();
+			long rebuy = long.Parse(price.text);
+			run.Send("RandomDriverUI", "OnRebuyCharacter");
+			run.Frames(60);
+			gold -= rebuy;
+			Assert.Equal(gold, PlayerDataBase.instance.gold);
+			Assert.Equal(gold, account.Gold);
+			Assert.Equal(account.RandomDriver, DriverDataBase.inst.randomDriverdata.driverData.serverIndex);
+			Assert.True(gold < rebuy);
+			run.Send("RandomDriverUI", "OnRebuyCharacter");
+			run.Frames(5);
+			Assert.Equal("GoldEmpty", Popup());
+			run.Send("popup(Clone)", "OnCancelClick");
+			run.Frames(5);
+
+			run.Send("RandomDriverUI", "OnDecisionCharacter");
+			run.Frames(60);
+			Assert.True(DriverDataBase.inst.randomDriverdata.isAttached);
+			Assert.True(account.RandomSelected);
+			Assert.Equal(account.RandomDriver, CRSystem.instance.selectedDriver);
+			Assert.Equal(DriverDataBase.inst.randomDriverdata.driverData.clientIndex, Player.instance.driverType);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
