@@ -255,6 +255,7 @@ public class PlayerDataBase
 		BoastContents = userInfo.boast_message;
 		Level = (int)userInfo.level;
 		Exp =(int)userInfo.exp;
+		bCanPresetn = userInfo.canPresent;
  	}
 	
 	/// <summary>

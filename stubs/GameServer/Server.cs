@@ -198,7 +198,7 @@ public partial class Server
 		return Encoding.UTF8.GetString(aes.CreateDecryptor().TransformFinalBlock(cipher, 0, cipher.Length));
 	}
 
-	// The catalogue lists every data table as a DataBase bundle and each car's art as a Car bundle; a bundle is the table's text encrypted with the login key.
+	// The catalogue lists every data table as a DataBase bundle each car's art as a Car bundle and the car icons as an Atlas bundle; a bundle is the table's text encrypted with the login key.
 	byte[] Bundle(string name)
 	{
 		if (name == "catalogue")
@@ -208,11 +208,14 @@ public partial class Server
 				assets.Add(new JsonObject { ["name"] = table, ["ver"] = 1, ["type"] = "DataBase" });
 			foreach (string car in CarNames())
 				assets.Add(new JsonObject { ["name"] = car, ["ver"] = 1, ["type"] = "Car" });
+			assets.Add(new JsonObject { ["name"] = CarIconAtlas, ["ver"] = 1, ["type"] = "Atlas" });
 			return Encoding.UTF8.GetBytes(new JsonObject { ["cdnVersion"] = 1, ["assets"] = assets }.ToJsonString());
 		}
-		if (CarNames().Contains(name)) return new byte[0];
+		if (CarNames().Contains(name) || name == CarIconAtlas) return new byte[0];
 		return m_Data.TryGetValue(name, out var data) ? Encoding.UTF8.GetBytes(Encrypt(data.ToJsonString())) : null;
 	}
+
+	const string CarIconAtlas = "Atlas_CarIcon";
 
 	// A car's art bundle is missing art: an empty bundle, whose models load as blank placeholders.
 	IEnumerable<string> CarNames() => Data("CarDataBase")["CarDataBase"]["CarInfoDB"]["CarDataArray"].AsArray().Select(c => (string)c["CarName"]);
