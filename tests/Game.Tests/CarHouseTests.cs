@@ -31,7 +31,7 @@ public class CarHouseTests
 		run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
 		run.Frames(30);
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
-		return run.server.Accounts.Values.Single();
+		return run.Player;
 	}
 
 	// Opens the car shop and moves right until the shown car is the named one.

@@ -19,7 +19,7 @@ public class DriverTests
 		run.Send("LobbyTabButtonContents", "OnDriverTab");
 		run.Frames(30);
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
-		return run.server.Accounts.Values.Single();
+		return run.Player;
 	}
 
 	// J18: a driver is bought for its cost in trophies, and equipped; short of trophies, "ShortTrophy".

@@ -26,7 +26,7 @@ public class EventTests
 		{
 			run.ToLobby();
 			Assert.True(run.Until(() => GameObject.Find("SevenDayAttendRewardPop(Clone)") != null, 600), Errors());
-			GameServer.Account account = run.server.Accounts.Values.Single();
+			GameServer.Account account = run.Player;
 			var pop = Find<SevenDayAttendEventPop>("SevenDayAttendEventPop(Clone)");
 			Assert.Equal(new[] { "x500", "x2", "x1000", "x2", "x1500", "x5", "x5" }, pop.m_AttendUnit.Select(u => u.m_ItemNumberLabel.text));
 			Assert.Equal(new[] { true, false, false, false, false, false, false }, pop.m_AttendUnit.Select(u => u.m_Stamp.activeSelf));

@@ -12,6 +12,8 @@ using Xunit;
 public sealed class GameRun : IDisposable
 {
 	public readonly GameServer.Server server = new GameServer.Server();
+	// The player's record: the first made, before the friends that requests name.
+	public GameServer.Account Player => server.Accounts.Values.OrderBy(a => a.Seq).First();
 
 	public GameRun()
 	{

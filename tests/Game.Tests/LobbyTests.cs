@@ -67,7 +67,7 @@ public class LobbyTests
 		using (var run = new GameRun())
 		{
 			run.ToLobby();
-			GameServer.Account account = run.server.Accounts.Values.Single();
+			GameServer.Account account = run.Player;
 			long gold = PlayerDataBase.instance.Gold;
 			CarDynamicData pony = ShowShopCar(run, "Pony");
 			run.Send(Page, "OnBuyOrUnLock");
@@ -100,7 +100,7 @@ public class LobbyTests
 			run.Frames(60);
 			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
 			run.Frames(30);
-			GameServer.Account account = run.server.Accounts.Values.Single();
+			GameServer.Account account = run.Player;
 			CarDynamicData car = CarHouse().m_TabSelectedCarData[1];
 			long gold = PlayerDataBase.instance.Gold;
 			run.Send(Page, "OnUpgrade");
@@ -138,7 +138,7 @@ public class LobbyTests
 		using (var run = new GameRun())
 		{
 			run.ToLobby();
-			GameServer.Account account = run.server.Accounts.Values.Single();
+			GameServer.Account account = run.Player;
 			ShowShopCar(run, "Pony");
 			run.Send(Page, "OnBuyOrUnLock");
 			run.Frames(5);
@@ -170,7 +170,7 @@ public class LobbyTests
 		using (var run = new GameRun())
 		{
 			run.ToLobby();
-			GameServer.Account account = run.server.Accounts.Values.Single();
+			GameServer.Account account = run.Player;
 			long trophy = PlayerDataBase.instance.Trophy;
 			CarDynamicData choper = ShowShopCar(run, "Choper");
 			Assert.True(choper.unlockTrophy > trophy);

@@ -20,7 +20,7 @@ public class OptionTests
 		{
 			run.ToLobby();
 			run.Frames(60);
-			GameServer.Account account = run.server.Accounts.Values.Single();
+			GameServer.Account account = run.Player;
 			run.Send("LobbyMain", "OnClickOption");
 			run.Frames(5);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());

@@ -55,7 +55,7 @@ public class RequestTests
 		using (var run = new GameRun())
 		{
 			run.ToLobby();
-			GameServer.Account account = run.server.Accounts.Values.Single();
+			GameServer.Account account = run.Player;
 			Assert.Equal(run.server.CryptoKey, HTTP.instance.cryptoKey);
 			account.Tires = 3;
 			var query = new NetQuery.CheckTire();

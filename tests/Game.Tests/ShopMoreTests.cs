@@ -17,7 +17,7 @@ public class ShopMoreTests
 	{
 		run.ToLobby();
 		run.Frames(60);
-		GameServer.Account account = run.server.Accounts.Values.Single();
+		GameServer.Account account = run.Player;
 		if (before != null) before(account);
 		Engine.Exceptions.Clear();
 		run.Send("LobbyTabButtonContents", "OnShopTab");
@@ -147,7 +147,7 @@ public class ShopMoreTests
 		{
 			run.ToLobby();
 			run.Frames(60);
-			GameServer.Account account = run.server.Accounts.Values.Single();
+			GameServer.Account account = run.Player;
 			long tires = account.Tires, trophies = account.Trophy;
 			Engine.Exceptions.Clear();
 			run.Send("m_TireBoard", "OnBuyTire");

@@ -21,7 +21,7 @@ public class ShopTests
 		run.Send("LobbyTabButtonContents", "OnShopTab");
 		run.Frames(60);
 		Assert.True(GameObject.Find(Page) != null && Engine.Exceptions.Count == 0, "shop page: " + Errors());
-		return run.server.Accounts.Values.Single();
+		return run.Player;
 	}
 
 	static string PopupKey()

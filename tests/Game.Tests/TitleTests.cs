@@ -12,7 +12,7 @@ public class TitleTests
 		{
 			run.ToLobby();
 			Assert.NotNull(CarData.CarDataBase.instance.infoDB.GetCarData("AVEO"));
-			GameServer.Account account = run.server.Accounts.Values.Single();
+			GameServer.Account account = run.Player;
 			Assert.Equal(account.Gold, PlayerDataBase.instance.Gold);
 		}
 	}
