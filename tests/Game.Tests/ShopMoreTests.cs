@@ -249,4 +249,43 @@ public class ShopMoreTests
 			Assert.Equal(trophies + 10, account.Trophy);
 		}
 	}
+
+	// J30 first-purchase offer: with the server's FirstApproval switch on, a player who has not bought
+	// and has five races this session (set here in place of the races) meets the offer on entering the
+	// lobby; its purchase goes through the billing chain: unpaid gives the code's own "FailPurchase",
+	// paid (this test's own call) adds the offer's 20 trophies on the server and in the game.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void FirstPurchaseOffer(bool pays)
+	{
+		using (var run = new GameRun())
+		{
+			NotifyPopupManager.instance = null; // a new process: no popup queue kept from an earlier test
+			run.server.Features["FirstApproval"] = true;
+			Player.instance.playCount = 5;
+			run.ToLobby();
+			Assert.True(run.Until(() => GameObject.Find("NoneBuyUser(Clone)") != null, 600), "offer: " + Errors());
+			GameServer.Account account = run.server.Accounts.Values.Single();
+			long trophies = account.Trophy;
+			Device.storePays = pays;
+			try
+			{
+				run.Send("NoneBuyUser(Clone)", "BuyOk");
+				run.Until(() => PopupKey() == "FailPurchase" || GameObject.Find("NoneBuyUser(Clone)") == null, 300);
+			}
+			finally { Device.storePays = false; }
+			if (!pays)
+			{
+				Assert.Equal("FailPurchase", PopupKey());
+				Assert.Equal("R_2000", ((PopUp)UnityEngine.Object.FindObjectOfType(typeof(PopUp))).list[0]);
+				run.Send(Popup, "OnOkClick");
+				run.Frames(30);
+			}
+			Assert.Null(GameObject.Find("NoneBuyUser(Clone)"));
+			Assert.Equal(pays ? trophies + 20 : trophies, account.Trophy);
+			Assert.Equal(account.Trophy, PlayerDataBase.instance.trophy);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
