@@ -49,6 +49,8 @@ public static class Scenes
 		Roots(ui, "Startup_Lobby", "ViewPortCar", "LobbyTopBarContents", "LobbyTabButtonContents", "LobbyGameReadyButton",
 			"LobbyRankingButton", "MoneyInfo", "OfflineSignal");
 		Add(ui, "EndTimerGroup", "UILabel");
+		// The popups' parent under the UI root, found by its tag.
+		new GameObject("Popup") { tag = "Popup" }.transform.parent = ui;
 		Add(null, "LobbyCamera", "TurnOffCameraAfterFirstRender");
 		// The arrays the code indexes, and the roots' references to each other.
 		Component Root(string type) { return roots.Find(c => c != null && c.GetType().Name == type); }

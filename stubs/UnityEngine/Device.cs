@@ -44,7 +44,8 @@ namespace UnityEngine
 				case "GetAppVersion": return appVersion;
 				case "GetSystemSecretKey": return SHA256.HashData(Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName));
 				case "CheckHack": return string.Empty;
-				case "CreateWebView": Debug.Log("WebView: " + args[4]); break;
+				// The web view opens its page the way this machine opens a URL.
+				case "CreateWebView": Application.OpenURL(args[4] as string); break;
 				case "SystemAlertDialog": Debug.Log("AlertDialog: " + args[0] + " " + args[1]); break;
 			}
 			return null;

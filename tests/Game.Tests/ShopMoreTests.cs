@@ -18,8 +18,14 @@ public class ShopMoreTests
 		run.ToLobby();
 		run.Frames(60);
 		GameServer.Account account = run.server.Accounts.Values.Single();
-		if (before != null) before(account);
 		Engine.Exceptions.Clear();
+		if (before != null)
+		{
+			// The lobby may open on the shop tab kept from an earlier run: the shop is entered afresh.
+			before(account);
+			run.Send("LobbyTabButtonContents", "OnRankTab");
+			run.Frames(60);
+		}
 		run.Send("LobbyTabButtonContents", "OnShopTab");
 		run.Frames(60);
 		Assert.True(GameObject.Find(Page) != null && Engine.Exceptions.Count == 0, "shop page: " + Errors());
@@ -285,6 +291,42 @@ public class ShopMoreTests
 			Assert.Null(GameObject.Find("NoneBuyUser(Clone)"));
 			Assert.Equal(pays ? trophies + 20 : trophies, account.Trophy);
 			Assert.Equal(account.Trophy, PlayerDataBase.instance.trophy);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	// J31: the shop's coupon button opens the coupon page for the player, its request sealed with the
+	// session's key; the free-trophy button opens the notice page; the trophy shop's coupon button
+	// opens the coupon page and closes the shop.
+	[Fact]
+	public void CouponAndNoticePages()
+	{
+		using (var run = new GameRun())
+		{
+			ToShop(run);
+			run.Send(Page, "OnCoupon");
+			run.Frames(5);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			const string coupon = "http://coupon-webview.example/coupon/form?couponReq=/";
+			Assert.StartsWith(coupon, Engine.LastOpenedURL);
+			string request = new Aes(HTTP.instance.cryptoKey, HTTP.instance.initialVector).Decrypt(Engine.LastOpenedURL.Substring(coupon.Length));
+			Assert.Contains("\"channelId\":\"" + SocialPlatformDataBase.instance.userData.gameServerUserID + "\"", request);
+			Assert.NotNull(GameObject.Find("WebView(Clone)"));
+			run.Send("WebView(Clone)", "OnWebViewExit");
+			run.Frames(5);
+			Assert.Null(GameObject.Find("WebView(Clone)"));
+
+			run.Send(Page, "OntrophyFreeCharge");
+			run.Frames(5);
+			Assert.Equal("http://notice.example/mobilenotice/game/", Engine.LastOpenedURL);
+			run.Send("WebView(Clone)", "OnWebViewExit");
+
+			run.Send(Page, "OnTrophy");
+			run.Frames(30);
+			run.Send("ShopTrophyMain(Clone)", "OnCoupon");
+			run.Frames(5);
+			Assert.StartsWith(coupon, Engine.LastOpenedURL);
+			Assert.Null(GameObject.Find("ShopTrophyMain(Clone)"));
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
