@@ -91,6 +91,12 @@ public class ShopMoreTests
 			run.Frames(30);
 			Assert.Equal("OfflineCoutionPopup", PopupKey());
 			Assert.Equal(1, PlayerPrefs.GetInt("OfflineSaveCount", 0));
+			run.Send(Popup, "OnOkClick");
+			run.Frames(5);
+			run.Send(Page, "OnTrophy");
+			run.Frames(5);
+			Assert.Equal("OfflineCoutionPopup", PopupKey());
+			Assert.Null(GameObject.Find("ShopTrophyMain(Clone)"));
 		}
 	}
 
