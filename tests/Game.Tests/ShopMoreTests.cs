@@ -18,8 +18,14 @@ public class ShopMoreTests
 		run.ToLobby();
 		run.Frames(60);
 		GameServer.Account account = run.Player;
-		if (before != null) before(account);
 		Engine.Exceptions.Clear();
+		if (before != null)
+		{
+			// The lobby may open on the shop tab kept from an earlier run: the shop is entered afresh.
+			before(account);
+			run.Send("LobbyTabButtonContents", "OnRankTab");
+			run.Frames(60);
+		}
 		run.Send("LobbyTabButtonContents", "OnShopTab");
 		run.Frames(60);
 		Assert.True(GameObject.Find(Page) != null && Engine.Exceptions.Count == 0, "shop page: " + Errors());
@@ -85,6 +91,12 @@ public class ShopMoreTests
 			run.Frames(30);
 			Assert.Equal("OfflineCoutionPopup", PopupKey());
 			Assert.Equal(1, PlayerPrefs.GetInt("OfflineSaveCount", 0));
+			run.Send(Popup, "OnOkClick");
+			run.Frames(5);
+			run.Send(Page, "OnTrophy");
+			run.Frames(5);
+			Assert.Equal("OfflineCoutionPopup", PopupKey());
+			Assert.Null(GameObject.Find("ShopTrophyMain(Clone)"));
 		}
 	}
 
@@ -247,6 +259,81 @@ public class ShopMoreTests
 			run.Frames(60);
 			Assert.Null(PopupKey());
 			Assert.Equal(trophies + 10, account.Trophy);
+		}
+	}
+
+	// J30 first-purchase offer: with the server's FirstApproval switch on, a player who has not bought
+	// and has five races this session (set here in place of the races) meets the offer on entering the
+	// lobby; its purchase goes through the billing chain: unpaid gives the code's own "FailPurchase",
+	// paid (this test's own call) adds the offer's 20 trophies on the server and in the game.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void FirstPurchaseOffer(bool pays)
+	{
+		using (var run = new GameRun())
+		{
+			NotifyPopupManager.instance = null; // a new process: no popup queue kept from an earlier test
+			run.server.Features["FirstApproval"] = true;
+			Player.instance.playCount = 5;
+			run.ToLobby();
+			Assert.True(run.Until(() => GameObject.Find("NoneBuyUser(Clone)") != null, 600), "offer: " + Errors());
+			GameServer.Account account = run.Player;
+			long trophies = account.Trophy;
+			Device.storePays = pays;
+			try
+			{
+				run.Send("NoneBuyUser(Clone)", "BuyOk");
+				run.Until(() => PopupKey() == "FailPurchase" || GameObject.Find("NoneBuyUser(Clone)") == null, 300);
+			}
+			finally { Device.storePays = false; }
+			if (!pays)
+			{
+				Assert.Equal("FailPurchase", PopupKey());
+				Assert.Equal("R_2000", ((PopUp)UnityEngine.Object.FindObjectOfType(typeof(PopUp))).list[0]);
+				run.Send(Popup, "OnOkClick");
+				run.Frames(30);
+			}
+			Assert.Null(GameObject.Find("NoneBuyUser(Clone)"));
+			Assert.Equal(pays ? trophies + 20 : trophies, account.Trophy);
+			Assert.Equal(account.Trophy, PlayerDataBase.instance.trophy);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	// J31: the shop's coupon button opens the coupon page for the player, its request sealed with the
+	// session's key; the free-trophy button opens the notice page; the trophy shop's coupon button
+	// opens the coupon page and closes the shop.
+	[Fact]
+	public void CouponAndNoticePages()
+	{
+		using (var run = new GameRun())
+		{
+			ToShop(run);
+			run.Send(Page, "OnCoupon");
+			run.Frames(5);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			const string coupon = "http://coupon-webview.example/coupon/form?couponReq=/";
+			Assert.StartsWith(coupon, Engine.LastOpenedURL);
+			string request = new Aes(HTTP.instance.cryptoKey, HTTP.instance.initialVector).Decrypt(Engine.LastOpenedURL.Substring(coupon.Length));
+			Assert.Contains("\"channelId\":\"" + SocialPlatformDataBase.instance.userData.gameServerUserID + "\"", request);
+			Assert.NotNull(GameObject.Find("WebView(Clone)"));
+			run.Send("WebView(Clone)", "OnWebViewExit");
+			run.Frames(5);
+			Assert.Null(GameObject.Find("WebView(Clone)"));
+
+			run.Send(Page, "OntrophyFreeCharge");
+			run.Frames(5);
+			Assert.Equal("http://notice.example/mobilenotice/game/", Engine.LastOpenedURL);
+			run.Send("WebView(Clone)", "OnWebViewExit");
+
+			run.Send(Page, "OnTrophy");
+			run.Frames(30);
+			run.Send("ShopTrophyMain(Clone)", "OnCoupon");
+			run.Frames(5);
+			Assert.StartsWith(coupon, Engine.LastOpenedURL);
+			Assert.Null(GameObject.Find("ShopTrophyMain(Clone)"));
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
 }
