@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
@@ -18,6 +19,7 @@ public sealed class GameRun : IDisposable
 	public GameRun()
 	{
 		Engine.Reset();
+		DropSingletons();
 		Application.persistentDataPath = Directory.CreateTempSubdirectory("game-test").FullName;
 		PlayerPrefs.DeleteAll();
 		var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -52,6 +54,17 @@ public sealed class GameRun : IDisposable
 		Frames(5);
 		Send("Title", "OnSkipIntro");
 		Assert.True(Until(() => Application.loadedLevelName == "Lobby", 6000), "lobby: " + string.Join("\n", Engine.Exceptions.Select(e => e.ToString().Substring(0, Math.Min(600, e.ToString().Length))).Take(4)));
+	}
+
+	// As in a new process, the game's singletons that start empty (a static field of a class holding that class,
+	// null before the game runs) are dropped; those made with their class stay.
+	static FieldInfo[] singletons;
+	static void DropSingletons()
+	{
+		singletons ??= typeof(CRSystem).Assembly.GetTypes().Where(t => t.IsClass && !t.ContainsGenericParameters)
+			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+				.Where(f => !f.IsInitOnly && f.FieldType == t && f.GetValue(null) == null)).ToArray();
+		foreach (FieldInfo f in singletons) f.SetValue(null, null);
 	}
 
 	static bool Generic_Title_Ready() { return AssetBundleManager.instance.isCompletePatchResource; }
