@@ -113,7 +113,8 @@ public partial class Server
 		a.TireTime = a.TireTime.AddSeconds(steps * TireSeconds);
 	}
 
-	static int TireRemain(Account a) => a.Tires >= MaxTires ? 0 : TireSeconds - (int)(DateTime.UtcNow - a.TireTime).TotalSeconds % TireSeconds;
+	// At the top count the next tire is a whole period away: the period starts with the first tire spent.
+	static int TireRemain(Account a) => a.Tires >= MaxTires ? TireSeconds : TireSeconds - (int)(DateTime.UtcNow - a.TireTime).TotalSeconds % TireSeconds;
 
 	OwnedCar SelectedCar(Account a) => a.Cars.FirstOrDefault(c => c.Seq == a.SelectedCarSeq) ?? a.Cars[0];
 

@@ -34,6 +34,44 @@ public class CarHouseTests
 		return run.server.Accounts.Values.Single();
 	}
 
+	// From the title through a guest login to the lobby, with the new account's record set as the server keeps it
+	// (e.g. tires spent in earlier play) before the game reads it.
+	static GameServer.Account ToLobby(GameRun run, Action<GameServer.Account> record)
+	{
+		Assert.True(run.Until(() => GameObject.Find("Title") != null && AssetBundleManager.instance.isCompletePatchResource), "title screen");
+		run.Send("Title", "OnClickGuestPlay");
+		Assert.True(run.Until(() => run.server.Accounts.Count == 1, 600), "login");
+		GameServer.Account account = run.server.Accounts.Values.Single();
+		record(account);
+		run.Frames(5);
+		run.Send("Title", "OnSkipIntro");
+		Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 6000), Errors());
+		run.Frames(60);
+		return account;
+	}
+
+	// J5: below the top count the lobby's timer asks the server for the tires when its time is up (here on the app's
+	// resume, after ten minutes of the server's clock); offline, each period adds one tire.
+	[Fact]
+	public void TiresRecover()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToLobby(run, a => a.Tires = 3);
+			Assert.Equal(3, PlayerDataBase.instance.tireCount);
+			account.TireTime -= TimeSpan.FromSeconds(GameServer.Server.TireSeconds);
+			run.Send("_Timer", "OnApplicationPause", false);
+			Assert.True(run.Until(() => PlayerDataBase.instance.tireCount == 4, 300), Errors());
+			Assert.Equal(4, account.Tires);
+
+			Application.internetReachability = NetworkReachability.NotReachable;
+			float period = Glocalization.instance.spec.tireRecoverySecondTime;
+			Assert.True(run.Until(() => PlayerDataBase.instance.tireCount == 5, (int)(period * 40)), Errors());
+			Assert.Equal(4, account.Tires);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
 	// Opens the car shop and moves right until the shown car is the named one.
 	static CarDynamicData ShowShopCar(GameRun run, string carName)
 	{
@@ -101,22 +139,59 @@ public class CarHouseTests
 		}
 	}
 
-	// J16: the start button offers the modes; the drive mode pays a tire on the server and the Game scene opens.
+	// J16: with no tires the start button gives "ShortTire", whose Yes opens the tire shop; with tires bought there the
+	// start button offers the modes, the drive mode pays a tire on the server and the Game scene opens.
 	[Fact]
 	public void StartARaceChoosingTheMode()
 	{
 		using (var run = new GameRun())
 		{
-			GameServer.Account account = ToCarHouse(run);
-			long tires = PlayerDataBase.instance.tireCount;
+			GameServer.Account account = ToLobby(run, a => a.Tires = 0);
+			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
+			run.Frames(30);
 			run.Send(Page, "OnGameStart");
 			run.Frames(5);
-			Assert.True(GameObject.Find("DriveModeInfo(Clone)") != null, tires + " " + PopupKey() + " " + CRSystem.instance.playLevel+ Errors());
+			Assert.Equal("ShortTire", PopupKey());
+			run.Send(Popup, "OnOkClick");
+			run.Frames(30);
+			run.Send("ShopTireMain(Clone)", "OnBuyTire_1");
+			run.Frames(5);
+			run.Send(Popup, "OnOkClick");
+			Assert.True(run.Until(() => PlayerDataBase.instance.tireCount > 0, 300), Errors());
+			run.Frames(30);
+			Assert.Equal("BuyCompleteTire", PopupKey());
+			run.Send(Popup, "OnOkClick");
+			run.Send("ShopTireMain(Clone)", "OnExitButton");
+			run.Frames(30);
+			long tires = account.Tires;
+			Assert.Equal(tires, PlayerDataBase.instance.tireCount);
+			run.Send(Page, "OnGameStart");
+			run.Frames(5);
 			run.Send("DriveModeInfo(Clone)", "OnDriveMode");
 			UntilGame(run);
 			Assert.Equal(CRSystem.ePlayLevel.Normal, CRSystem.instance.playLevel);
 			Assert.Equal(tires - 1, PlayerDataBase.instance.tireCount);
 			Assert.Equal(tires - 1, account.Tires);
+		}
+	}
+
+	// J16 offline: the start takes the tire locally and saves the start record for the server (sent when online).
+	[Fact]
+	public void StartARaceOffline()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToCarHouse(run);
+			long tires = account.Tires;
+			Application.internetReachability = NetworkReachability.NotReachable;
+			run.Send(Page, "OnGameStart");
+			run.Frames(5);
+			run.Send("DriveModeInfo(Clone)", "OnTimeAttackMode");
+			UntilGame(run);
+			Assert.Equal(CRSystem.ePlayLevel.TimeAttack, CRSystem.instance.playLevel);
+			Assert.Equal(tires - 1, PlayerDataBase.instance.tireCount);
+			Assert.Equal(1, PlayerPrefs.GetInt("OfflineSaveCount", 0));
+			Assert.Equal(tires, account.Tires);
 		}
 	}
 
