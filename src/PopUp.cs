@@ -106,9 +106,9 @@ public class PopUp : PhaseComponent
 	public override void Init()
 	{
 		// The localized text is a format string, so braces in it must match the arguments in list
-		// or string.Format throws.
+		// or string.Format throws. Error popups pass no arguments (null).
 		string comment = Localization.instance.Get(key);
-		comment = string.Format( comment, list );
+		comment = string.Format( comment, list ?? new object[0] );
 		
 		sysFontMentLabel.Text = comment;
 		

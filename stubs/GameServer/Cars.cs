@@ -55,7 +55,7 @@ public partial class Server
 			OwnedCar car = AddCar(a, (int)r["carNo"], (string)row["StartCarClassType"]);
 			return Missions(new JsonObject { ["remainTrophyCnt"] = a.Trophy, ["carSeq"] = car.Seq, ["skillNo"] = (int)row["OriginalSkill"], ["curPoint"] = 0, ["bossType"] = 0 });
 		});
-		// The draw gives the event car in a random class; a retry draws the class again, refused once it is S.
+		// The draw gives the event car in a random class (with no item or gold beside it); a retry draws the class again, refused once it is S.
 		On("/shop/car/gacha/", (a, r) =>
 		{
 			int carNo = (int)r["carNo"];
@@ -69,7 +69,7 @@ public partial class Server
 			Spend(ref a.Trophy, (long)row[retry ? "GotyaRetryCost" : "GotyaCost"], "SVC_5015");
 			string cls = Classes[1 + m_Random.Next(4)];
 			if (car == null) car = AddCar(a, carNo, cls); else car.Class = cls;
-			return Missions(new JsonObject { ["remainTrophyCnt"] = a.Trophy, ["carSeq"] = car.Seq, ["carClass"] = cls, ["itemNo"] = 0, ["goldAmt"] = a.Gold });
+			return Missions(new JsonObject { ["remainTrophyCnt"] = a.Trophy, ["carSeq"] = car.Seq, ["carClass"] = cls, ["itemNo"] = 0, ["goldAmt"] = 0 });
 		});
 		On("/user/car/compensate/", (a, r) => new JsonObject
 		{

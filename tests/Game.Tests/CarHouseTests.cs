@@ -212,4 +212,45 @@ public class CarHouseTests
 			Assert.Equal(tires, account.Tires);
 		}
 	}
+
+	// J13: the event car's draw pays GotyaCost and gives the car in a drawn class; each retry pays GotyaRetryCost and
+	// draws again; once the class is S a retry is refused ("SVC_5008") and costs nothing.
+	[Fact]
+	public void CarGachaAndItsRetry()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToLobby(run, a => a.Trophy = 500);
+			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
+			run.Frames(30);
+			CarDynamicData gtr = ShowShopCar(run, "GTR");
+			long trophy = PlayerDataBase.instance.Trophy;
+			run.Send(Page, "OnStartGotYaEventCar");
+			Assert.True(run.Until(() => GameObject.Find("GotYaResult(Clone)") != null, 300), Errors());
+			trophy -= gtr.gotyaCost;
+			for (int i = 0; i < 48 && gtr.userCarClassType != CRSystem.eCarClassType.S; i++)
+			{
+				Assert.Equal(trophy, PlayerDataBase.instance.Trophy);
+				run.Send("GotYaResult(Clone)", "OnRetry");
+				run.Frames(30);
+				trophy -= gtr.gotyaRetryCost;
+			}
+			Assert.Equal(CRSystem.eCarClassType.S, gtr.userCarClassType);
+			run.Send("GotYaResult(Clone)", "OnRetry");
+			run.Frames(30);
+			Assert.Equal("SVC_5008", PopupKey());
+			run.Send(Popup, "OnOkClick");
+			run.Send("GotYaResult(Clone)", "OnClose");
+			run.Frames(5);
+			Assert.Equal("GotYaClose", PopupKey());
+			run.Send(Popup, "OnOkClick");
+			run.Frames(30);
+			Assert.Null(GameObject.Find("GotYaResult(Clone)"));
+			Assert.True(gtr.isHaveCar);
+			Assert.Equal(trophy, PlayerDataBase.instance.Trophy);
+			Assert.Equal(trophy, account.Trophy);
+			Assert.Equal("S", account.Cars.Single(c => c.CarNo == gtr.index + 1).Class);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
