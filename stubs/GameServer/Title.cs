@@ -66,6 +66,7 @@ public partial class Server
 			["isRewardStart"] = false, ["isPointUseStart"] = false, ["chanceFirstTrophy"] = 0, ["chanceRetryTrophy"] = 0,
 			["AddCarViewFlag"] = false, ["pushTime"] = 3, ["goldPlusEvent"] = 0,
 			["isDiscountTrophy"] = false, ["isDiscountGold"] = false, ["isDiscountTire"] = false,
+			["isTradeCarEvent"] = true,
 		});
 		OnOpen("/service/resource/messagelist/", (a, r) => new JsonObject { ["messages"] = new JsonArray() });
 		On("/user/tire/check/", (a, r) =>

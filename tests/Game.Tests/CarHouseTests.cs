@@ -253,4 +253,51 @@ public class CarHouseTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// J14: a car is traded for another in class S at the trade price less TradeCarValueDB's value of the car given
+	// (floor 0); with no car to give, "TradeCarNoting_Sell".
+	[Fact]
+	public void TradeACar()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToLobby(run, a => a.Trophy = 200);
+			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
+			run.Frames(30);
+			run.Send(Page, "OnTradeCar");
+			run.Frames(5);
+			Assert.Equal("TradeCarNoting_Sell", PopupKey());
+			run.Send(Popup, "OnOkClick");
+			Assert.Null(GameObject.Find("TradeCarPop(Clone)"));
+
+			CarDynamicData gtr = ShowShopCar(run, "GTR");
+			run.Send(Page, "OnBuyOrUnLock");
+			run.Frames(5);
+			run.Send(Popup, "OnOkClick");
+			Assert.True(run.Until(() => gtr.isHaveCar, 600), Errors());
+			run.Frames(30);
+			long trophy = PlayerDataBase.instance.Trophy;
+			run.Send(Page, "OnTradeCar");
+			run.Frames(30);
+			int price = GameObject.Find("TradeCarPop(Clone)").GetComponent<TradeCarPop>().originPrice;
+			int cost = Math.Max(0, price - TradeCarValueDB.instance.GetDiscountTrophy(gtr));
+			Assert.True(cost > 0 && cost < price);
+			var cars = CarInfoManager.instance.carInfoArrayContainer.Cast<CarDynamicData>().ToList();
+			var owned = cars.Where(c => c.isHaveCar).ToList();
+			run.Send("TradeCarPop(Clone)", "OnBuyTradeCar");
+			run.Frames(5);
+			Assert.Equal("BuyTradeCar", PopupKey());
+			run.Send(Popup, "OnOkClick");
+			Assert.True(run.Until(() => !gtr.isHaveCar, 600), Errors());
+			run.Frames(30);
+			CarDynamicData bought = cars.Single(c => c.isHaveCar && !owned.Contains(c));
+			Assert.Equal(CRSystem.eCarClassType.S, bought.userCarClassType);
+			Assert.False(gtr.isHaveCar);
+			Assert.Equal(trophy - cost, PlayerDataBase.instance.Trophy);
+			Assert.Equal(trophy - cost, account.Trophy);
+			Assert.DoesNotContain(account.Cars, c => c.CarNo == gtr.index + 1);
+			Assert.Equal("S", account.Cars.Single(c => c.CarNo == bought.index + 1).Class);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
