@@ -87,6 +87,8 @@ public class EventSale : PopupBase
 			NetRecive.EventBuyClass packet	= netResult.GetReciveData<NetRecive.EventBuyClass>();
 			CompleteBuyClassServer(packet);
 		}
+		else if(netResult.isSystemError == false)
+			FailBuyPackageServer(netResult.errorCode);
 		
 		Loading.ReleaseObject();
 	}
@@ -116,6 +118,8 @@ public class EventSale : PopupBase
 			NetRecive.BuyPackage resultPacket = dispatcherResult.GetReciveData<NetRecive.BuyPackage>();
 			CompleteBuyPackageServer(resultPacket);
 		}
+		else if(dispatcherResult.isSystemError == false)
+			FailBuyPackageServer(dispatcherResult.errorCode);
 		
 		Loading.ReleaseObject();
 	}

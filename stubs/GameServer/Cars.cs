@@ -94,14 +94,15 @@ public partial class Server
 			OwnedCar car = AddCar(a, (int)r["carNo"], (string)r["compensateClass"] ?? (string)row["StartCarClassType"]);
 			return Missions(new JsonObject { ["remainTrophyCnt"] = a.Trophy, ["carSeq"] = car.Seq });
 		});
+		// The event's class package gives the car in that class for the class's gold price (UpgradeCostDB).
 		On("/shop/car/buyClass/", (a, r) =>
 		{
 			int carNo = (int)r["carNo"];
 			string cls = (string)r["carClass"];
-			Spend(ref a.Trophy, (long)Data("CarDataBase")["CarDataBase"]["UpgradeTrophyDB"][cls == "C" ? "B" : cls], "SVC_5015");
+			Spend(ref a.Gold, (long)Data("CarDataBase")["CarDataBase"]["UpgradeCostDB"][cls == "C" ? "B" : cls], "SVC_5002");
 			OwnedCar car = a.Cars.FirstOrDefault(c => c.CarNo == carNo) ?? AddCar(a, carNo, cls);
 			car.Class = cls;
-			return Missions(new JsonObject { ["remainTrophyCnt"] = a.Trophy, ["carSeq"] = car.Seq });
+			return Missions(new JsonObject { ["remainGoldAmt"] = a.Gold, ["remainTrophyCnt"] = a.Trophy, ["carSeq"] = car.Seq });
 		});
 
 		On("/skill/get/list/", (a, r) => new JsonObject { ["skillList"] = Rows(a.Skills, SkillJson) });

@@ -300,4 +300,45 @@ public class CarHouseTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// J15: the event sale's class package gives the car in class S for the class's gold price; short of gold, the
+	// package is refused with the code's popup.
+	[Fact]
+	public void EventSalePackages()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToLobby(run, a => a.Gold = 45000);
+			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
+			run.Frames(30);
+			long gold = PlayerDataBase.instance.Gold;
+			int cost = CarData.CarDataBase.instance.upgradeCostDB.GetUpgradeCost(CRSystem.eCarClassType.S, true);
+			CarDynamicData gtr = CarInfoManager.instance.GetCarDataByName("GTR");
+			run.Send(Page, "OnEventCarList");
+			run.Frames(30);
+			GameObject sale = GameObject.Find("EventSale(Clone)");
+			run.Send("EventSale(Clone)", "OnSelectPackage", sale.transform.Find("Package14").gameObject);
+			run.Frames(5);
+			Assert.Equal("Package14", PopupKey());
+			run.Send(Popup, "OnOkClick");
+			Assert.True(run.Until(() => gtr.isHaveCar, 600), Errors());
+			run.Frames(30);
+			Assert.Equal(CRSystem.eCarClassType.S, gtr.userCarClassType);
+			Assert.Equal(gold - cost, PlayerDataBase.instance.Gold);
+			Assert.Equal(gold - cost, account.Gold);
+			Assert.Equal("S", account.Cars.Single(c => c.CarNo == gtr.index + 1).Class);
+
+			run.Send(Popup, "OnOkClick");
+			run.Send(Page, "OnEventCarList");
+			run.Frames(30);
+			sale = GameObject.Find("EventSale(Clone)");
+			run.Send("EventSale(Clone)", "OnSelectPackage", sale.transform.Find("Package15").gameObject);
+			run.Frames(5);
+			run.Send(Popup, "OnOkClick");
+			run.Frames(60);
+			Assert.Equal("GoldEmpty", PopupKey());
+			Assert.False(CarInfoManager.instance.GetCarDataByName("Hummer").isHaveCar);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
