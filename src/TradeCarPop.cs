@@ -63,6 +63,7 @@ public class TradeCarPop : PopupBase {
 		ms_Instance = new TradeCarPop();
 		GameObject obj = ms_Instance.SetPopup("UI/Prefabs/TradeCarPop");
 		ms_Instance = obj.GetComponent<TradeCarPop>();
+		ms_Instance.m_ResultHandle = resultHandle;
 		ms_Instance.Build();
 		
 		return ms_Instance;

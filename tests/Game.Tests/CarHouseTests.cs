@@ -341,4 +341,79 @@ public class CarHouseTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// The skill row of the car's skill popup for the skill with this index.
+	static XClassSkillUnit SkillRow(int index)
+	{
+		return UnityEngine.Object.FindObjectsOfType(typeof(XClassSkillUnit)).Cast<XClassSkillUnit>().Single(u => u.gameObject.activeInHierarchy
+			&& (u.GetType().GetField("m_HaveSkillData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(u) is SkillDynamicData have
+				? have.staticData.index : ((Skill.SkillData)u.GetType().GetField("m_DontHaveSkillData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(u)).index) == index);
+	}
+
+	// J11: an R-class car (traded for) opens the skill popup: a skill bought for its gold BuyCost, upgraded for its
+	// UpgradeCost and equipped; a skill not owned cannot be equipped ("CantEquipSkill").
+	[Fact]
+	public void BuyUpgradeAndEquipCarSkills()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToLobby(run, a => a.Trophy = 300);
+			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
+			run.Frames(30);
+			CarDynamicData gtr = ShowShopCar(run, "GTR");
+			run.Send(Page, "OnBuyOrUnLock");
+			run.Frames(5);
+			run.Send(Popup, "OnOkClick");
+			Assert.True(run.Until(() => gtr.isHaveCar, 600), Errors());
+			run.Frames(30);
+			run.Send(Page, "OnTradeCar");
+			run.Frames(30);
+			run.Send("TradeCarPop(Clone)", "OnBuyLeftBtn");
+			Assert.Equal(260, GameObject.Find("TradeCarPop(Clone)").GetComponent<TradeCarPop>().originPrice);
+			run.Send("TradeCarPop(Clone)", "OnBuyTradeCar");
+			run.Frames(5);
+			run.Send(Popup, "OnOkClick");
+			Assert.True(run.Until(() => !gtr.isHaveCar, 600), Errors());
+			run.Frames(60);
+			CarDynamicData car = CarHouse().m_TabSelectedCarData[1];
+			Assert.Equal(CRSystem.eCarClassType.R, car.userCarClassType);
+
+			run.Send(Page, "OnUpgrade");
+			run.Frames(30);
+			Assert.True(GameObject.Find("XClassPopup(Clone)") != null, Errors());
+			Skill.SkillData oil = Skill.SkillDataBase.instance.GetSkillDataByIndex(11);
+			long gold = PlayerDataBase.instance.Gold;
+			SkillRow(11).SendMessage("OnDBClickUnit");
+			run.Frames(5);
+			Assert.Equal("CantEquipSkill", PopupKey());
+			run.Send(Popup, "OnOkClick");
+			SkillRow(11).SendMessage("OnBuySkill");
+			run.Frames(5);
+			Assert.Equal("BuySkill", PopupKey());
+			run.Send(Popup, "OnOkClick");
+			Assert.True(run.Until(() => car.skillData.GetInventorySkillData(11) != null, 300), Errors());
+			run.Frames(30);
+			gold -= oil.buyCost;
+			Assert.Equal(gold, PlayerDataBase.instance.Gold);
+
+			SkillRow(11).SendMessage("OnSkillUpgrade");
+			run.Frames(5);
+			run.Send(Popup, "OnOkClick");
+			SkillDynamicData owned = car.skillData.GetInventorySkillData(11);
+			gold -= oil.GetUpgradeCost(2);
+			Assert.True(run.Until(() => owned.level == 2, 300), Errors());
+			run.Frames(30);
+			Assert.Equal(gold, PlayerDataBase.instance.Gold);
+
+			SkillRow(11).SendMessage("OnDBClickUnit");
+			Assert.True(run.Until(() => owned.isEquipSkill, 300), Errors());
+			run.Frames(30);
+			GameServer.OwnedSkill record = account.Skills.Single(sk => sk.SkillNo == 11);
+			Assert.Equal(car.index + 1, record.CarNo);
+			Assert.Equal(2, record.Level);
+			Assert.True(record.Equipped);
+			Assert.Equal(gold, account.Gold);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
