@@ -94,8 +94,8 @@ public class CarHouseTests
 		Assert.True(before == 0, Errors());
 	}
 
-	// J10: with the car tuned to the top, its class goes up for UpgradeCostDB's trophy price (no class mission done);
-	// short of trophies, "TrophyEmpty".
+	// J10: with the car tuned to the top (gold from the trophy exchange), its class goes up for UpgradeCostDB's trophy
+	// price (no class mission done).
 	[Fact]
 	public void UpgradeTheCarClass()
 	{
