@@ -66,6 +66,7 @@ public partial class Server
 			["isRewardStart"] = false, ["isPointUseStart"] = false, ["chanceFirstTrophy"] = 0, ["chanceRetryTrophy"] = 0,
 			["AddCarViewFlag"] = false, ["pushTime"] = 3, ["goldPlusEvent"] = 0,
 			["isDiscountTrophy"] = false, ["isDiscountGold"] = false, ["isDiscountTire"] = false,
+			["isTradeCarEvent"] = true,
 		});
 		OnOpen("/service/resource/messagelist/", (a, r) => new JsonObject { ["messages"] = new JsonArray() });
 		On("/user/tire/check/", (a, r) =>
@@ -113,7 +114,8 @@ public partial class Server
 		a.TireTime = a.TireTime.AddSeconds(steps * TireSeconds);
 	}
 
-	static int TireRemain(Account a) => a.Tires >= MaxTires ? 0 : TireSeconds - (int)(DateTime.UtcNow - a.TireTime).TotalSeconds % TireSeconds;
+	// At the top count the next tire is a whole period away: the period starts with the first tire spent.
+	static int TireRemain(Account a) => a.Tires >= MaxTires ? TireSeconds : TireSeconds - (int)(DateTime.UtcNow - a.TireTime).TotalSeconds % TireSeconds;
 
 	OwnedCar SelectedCar(Account a) => a.Cars.FirstOrDefault(c => c.Seq == a.SelectedCarSeq) ?? a.Cars[0];
 
