@@ -41,7 +41,7 @@ public class CarHouseTests
 		Assert.True(run.Until(() => GameObject.Find("Title") != null && AssetBundleManager.instance.isCompletePatchResource), "title screen");
 		run.Send("Title", "OnClickGuestPlay");
 		Assert.True(run.Until(() => run.server.Accounts.Count == 1, 600), "login");
-		GameServer.Account account = run.server.Accounts.Values.Single();
+		GameServer.Account account = run.Player;
 		record(account);
 		run.Frames(5);
 		run.Send("Title", "OnSkipIntro");
