@@ -99,7 +99,7 @@ public class LobbyDriverPage : NNTabDialogPage
 
 	void PopEndReceiver(PopupResult Result)
 	{
-		if(Result.resultType == PopupResult.eResultType.Done)
+		if(Result.resultType == PopupResult.eResultType.Ok)
 		{
 			// Only a completed trade refreshes the main UI.
 			m_MainUI.UpdateTradeUI();

@@ -36,6 +36,8 @@ public partial class Server
 			if (a.Drivers.Contains(driver) || (bool)row["random"]) throw new ServerError("SVC_4002");
 			Spend(ref a.Trophy, (long)row["DriverCost"], "SVC_5015");
 			a.Drivers.Add(driver);
+			// The game equips a driver it has bought without asking to select it.
+			a.SelectedDriver = driver;
 			return new JsonObject { ["remainTrophyCnt"] = a.Trophy, ["missions"] = new JsonArray() };
 		});
 		On("/shop/character/random/buy/", (a, r) =>
@@ -59,13 +61,13 @@ public partial class Server
 				["sell_reward_trophy_cnt"] = 0, ["reward_sell_trophy_cnt"] = 0, ["cur_trophy_cnt"] = a.Trophy,
 			}),
 		});
-		// A driver is traded for another: the new one costs its tradeCost less what the old one is worth.
+		// A driver is traded for another: the new one costs its price less what the old one is worth (its tradeCost), at least 0.
 		On("/shop/Character/Buy/CharacterRewardBuy/", (a, r) =>
 		{
 			int sell = (int)r["sellDriverNo"] - 1, buy = (int)r["buyDriverNo"] - 1;
 			if (a.Drivers.Count < 2 || !a.Drivers.Contains(sell) || a.Drivers.Contains(buy)) throw new ServerError("SVC_4003");
 			JsonObject row = DriverRow(buy);
-			Spend(ref a.Trophy, Math.Max(0, (long)row["tradeCost"] - (long)DriverRow(sell)["tradeCost"]), "SVC_5015");
+			Spend(ref a.Trophy, Math.Max(0, (long)row["DriverCost"] - (long)DriverRow(sell)["tradeCost"]), "SVC_5015");
 			a.Drivers.Remove(sell);
 			a.Drivers.Add(buy);
 			if (a.SelectedDriver == sell) a.SelectedDriver = buy;

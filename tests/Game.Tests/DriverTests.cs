@@ -49,6 +49,7 @@ public class DriverTests
 			Assert.Equal(trophy - cost, account.Trophy);
 			Assert.Contains(1, account.Drivers);
 			Assert.Equal(1, CRSystem.instance.selectedDriver);
+			Assert.Equal(1, account.SelectedDriver);
 
 			run.Send("ChoiceDriver_0", "OnClick");
 			run.Frames(60);
@@ -106,6 +107,72 @@ public class DriverTests
 			Assert.True(account.RandomSelected);
 			Assert.Equal(account.RandomDriver, CRSystem.instance.selectedDriver);
 			Assert.Equal(DriverDataBase.inst.randomDriverdata.driverData.clientIndex, Player.instance.driverType);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	const string DriverPage = "LobbyDriverPage(Clone)";
+
+	// J21: with one driver the trade is refused ("DontTryTradeCharacter"); with two, an owned driver is traded for one not owned,
+	// paying its price less the old one's trade value in trophies; short of trophies, "ShortTrophy".
+	[Fact]
+	public void TradeADriver()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = DriverTab(run);
+			Assert.True(GameObject.Find("CharTradeButton") != null);
+			run.Send(DriverPage, "OnDriverTradePop");
+			run.Frames(5);
+			Assert.Equal("DontTryTradeCharacter", Popup());
+			run.Send("popup(Clone)", "OnOkClick");
+			run.Send("ChoiceDriver_1", "OnClick");
+			run.Frames(5);
+			run.Send("popup(Clone)", "OnOkClick");
+			Assert.True(run.Until(() => CRSystem.instance.drivers[1].haveDriver, 600), Errors());
+			run.Frames(30);
+
+			run.Send(DriverPage, "OnDriverTradePop");
+			run.Frames(5);
+			Assert.Equal("Driver01", DriverDataBase.inst.GetDriverDataFromServerIndex(1).driverName);
+			long cost = DriverDataBase.inst.GetDriverDataFromServerIndex(2).cost - DriverDataBase.inst.GetDriverDataFromServerIndex(1).tradeCost;
+			Assert.Equal(cost.ToString(), GameObject.Find("TradePrice").GetComponent<UILabel>().text);
+			run.Send("TradeCharacterEvent", "OnBuyTradeChar");
+			run.Frames(5);
+			Assert.Equal("TradeChar_Confirm", Popup());
+			run.Send("popup(Clone)", "OnOkClick");
+			run.Frames(5);
+			Assert.Equal("ShortTrophy", Popup());
+
+			// Yes opens the trophy shop; the test's own call makes the store pay.
+			run.Send("popup(Clone)", "OnOkClick");
+			run.Frames(30);
+			UnityEngine.Device.storePays = true;
+			try
+			{
+				run.Send("ShopTrophyMain(Clone)", "OnTrophy2");
+				run.Frames(5);
+				run.Send("popup(Clone)", "OnOkClick");
+				Assert.True(run.Until(() => Popup() == "BuyCompleteTrophy", 600), Popup() + Errors());
+			}
+			finally { UnityEngine.Device.storePays = false; }
+			run.Send("popup(Clone)", "OnOkClick");
+			run.Frames(30);
+			long trophy = PlayerDataBase.instance.trophy;
+			Assert.True(trophy >= cost);
+			run.Send("TradeCharacterEvent", "OnBuyTradeChar");
+			run.Frames(5);
+			run.Send("popup(Clone)", "OnOkClick");
+			Assert.True(run.Until(() => Popup() == "TradeChar_TradeSuccess", 600), Popup() + Errors());
+			run.Send("popup(Clone)", "OnOkClick");
+			run.Frames(30);
+			Assert.Equal(trophy - cost, PlayerDataBase.instance.trophy);
+			Assert.Equal(trophy - cost, account.Trophy);
+			Assert.Equal(new[] { 0, 2 }, account.Drivers.OrderBy(d => d));
+			Assert.False(CRSystem.instance.drivers[1].haveDriver);
+			Assert.True(CRSystem.instance.drivers[2].haveDriver);
+			Assert.Equal(2, CRSystem.instance.selectedDriver);
+			Assert.Equal(2, account.SelectedDriver);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
