@@ -63,7 +63,7 @@ public class EquipItemGotchaSuccessPopup : PopupBase
         // Clears the stored draw type before closing.
         m_gotchatype = EquipItemDefines.eGotchaType.MAX_COUNT;
 
-        SendResult(PopupResult.eResultType.Ok, null);
+        SendResult(PopupResult.eResultType.Done, null);
         ReleaseObject();
     }
 

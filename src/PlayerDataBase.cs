@@ -344,8 +344,8 @@ public class PlayerDataBase
 	public long myCredit { get { return Gold; } set { Gold = value; } }
 	public long gameMoney { get { return Gold; } set { Gold = value; } }
 	public long m_Money { get { return Gold; } set { Gold = value; } }
-	public long dmGold { get { return Gold; } set { Gold = value; } }
 	public long trophy { get { return Trophy; } set { Trophy = value; } }
+	public long dmGold { get { return Trophy; } set { Trophy = value; } }
 	public long edm { get { return Trophy; } set { Trophy = value; } }
 	public long myTrophy { get { return Trophy; } set { Trophy = value; } }
 	public long trophySelectCar { get { return Trophy; } set { Trophy = value; } }

@@ -23,6 +23,6 @@ namespace NetRecive {
 		}
 		public int count { get { return invetorySpaceCnt; } }
 		public int inventorycount { get { return invetorySpaceCnt; } }
-		public long gold { get { return jsonData.GetLong("remainGoldAmt"); } }
+		public long gold { get { return remainTrophyCnt; } }
 	}
 }

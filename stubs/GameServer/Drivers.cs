@@ -87,14 +87,14 @@ public partial class Server
 			a.OpenSlots.Add(slot);
 			return new JsonObject { ["remainTrophyCnt"] = a.Trophy };
 		});
-		On("/user/character/inventory/info/", (a, r) => new JsonObject { ["inventorySpaceCnt"] = a.InventorySpace, ["equipItemCnt"] = a.Equips.Count });
+		On("/user/character/inventory/info/", (a, r) => new JsonObject { ["inventorySpaceCnt"] = a.InventorySpace, ["equipItemCnt"] = Inventory(a).Count() });
 		On("/user/character/inventory/buy/", (a, r) =>
 		{
 			Spend(ref a.Trophy, (long)EquipCost("ExtendInven"), "SVC_5015");
 			a.InventorySpace += 5;
 			return new JsonObject { ["invetorySpaceCnt"] = a.InventorySpace, ["remainTrophyCnt"] = a.Trophy };
 		});
-		On("/user/character/equip/info/", (a, r) => new JsonObject { ["equips"] = Rows(a.Equips, e => EquipJson(e, "equipItemNokey")) });
+		On("/user/character/equip/info/", (a, r) => new JsonObject { ["equips"] = Rows(Inventory(a), e => EquipJson(e, "equipItemNokey")) });
 		On("/user/character/equip/", (a, r) =>
 		{
 			int driver = (int)r["driverNo"] - 1, slot = (int)r["slotNo"] - 1;
@@ -115,7 +115,7 @@ public partial class Server
 		// type 1 draws for gold, type 2 for trophies; the item and its options come at random from data/EquipItemDataBase.
 		On("/user/character/equip/gatya/", (a, r) =>
 		{
-			if (a.Equips.Count >= a.InventorySpace) throw new ServerError("SVC_5003");
+			if (Inventory(a).Count() >= a.InventorySpace) throw new ServerError("SVC_5003");
 			if ((int)r["type"] == 2) Spend(ref a.Trophy, (long)EquipCost("GotchaTrophy"), "SVC_5015");
 			else Spend(ref a.Gold, (long)EquipCost("GotchaGold"), "SVC_5002");
 			var rows = Data("EquipItemDataBase")["EquipItemDataArray"].AsArray();
@@ -154,6 +154,9 @@ public partial class Server
 	IEnumerable<JsonObject> DriverRows() => Data("DriverDataBase")["DriverDataBase"]["DriverDataArray"].AsArray().Select(d => d.AsObject());
 
 	JsonNode EquipCost(string key) => Data("EquipItemDataBase")["EquipItemCost"][key];
+
+	// The inventory holds the items that no driver wears.
+	static IEnumerable<Equip> Inventory(Account a) => a.Equips.Where(e => e.Driver < 0);
 
 	static string SlotKey(int driver, int slot) => driver + ":" + slot;
 

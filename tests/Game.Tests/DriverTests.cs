@@ -176,4 +176,99 @@ public class DriverTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	const string EquipPage = "LobbyEquipmentPage(Clone)";
+
+	static GameServer.Account EquipmentPage(GameRun run)
+	{
+		GameServer.Account account = DriverTab(run);
+		run.Send(DriverPage, "OnShowEquipment");
+		run.Frames(60);
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+		return account;
+	}
+
+	// Trophies bought in the shop with money; the test's own call makes the store pay.
+	static void BuyTrophies(GameRun run, string product)
+	{
+		run.Send("LobbyTabButtonContents", "OnShopTab");
+		run.Frames(30);
+		run.Send("LobbyShopPage(Clone)", "OnTrophy");
+		run.Frames(30);
+		UnityEngine.Device.storePays = true;
+		try
+		{
+			run.Send("ShopTrophyMain(Clone)", product);
+			run.Frames(5);
+			run.Send("popup(Clone)", "OnOkClick");
+			Assert.True(run.Until(() => Popup() == "BuyCompleteTrophy", 600), Popup() + Errors());
+		}
+		finally { UnityEngine.Device.storePays = false; }
+		run.Send("popup(Clone)", "OnOkClick");
+		run.Frames(30);
+	}
+
+	// Draws an item for trophies from the equipment page.
+	static void DrawForTrophies(GameRun run)
+	{
+		run.Send(EquipPage, "OnEquipmentGotchaPop");
+		run.Frames(5);
+		run.Send("EquipItemGotchaPopup(Clone)", "OnPremiumGotcha");
+		Assert.True(run.Until(() => GameObject.Find("EquipItemGotchaSuccessPopup(Clone)") != null, 60), Popup() + Errors());
+		run.Frames(90);
+		run.Send("EquipItemGotchaSuccessPopup(Clone)", "OnOK");
+		run.Frames(30);
+	}
+
+	static GameServer.Account EquipmentPageWithTrophies(GameRun run, string product)
+	{
+		GameServer.Account account = DriverTab(run);
+		BuyTrophies(run, product);
+		run.Send("LobbyTabButtonContents", "OnDriverTab");
+		run.Frames(30);
+		run.Send(DriverPage, "OnShowEquipment");
+		run.Frames(60);
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+		return account;
+	}
+
+	static EquipItemScroll Row(int i) { return GameObject.Find(string.Format("{0:D4}_EquipItem", i))?.GetComponent<EquipItemScroll>(); }
+
+	// J22: the inventory lists the drawn items; one is equipped in the first slot, another sold for SellCostDB's price of its grade.
+	[Fact]
+	public void EquipAndSellItems()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = EquipmentPageWithTrophies(run, "OnTrophy2");
+			DrawForTrophies(run);
+			DrawForTrophies(run);
+			Assert.Equal(2, CRSystem.instance.equipItemInven.GetEquipItemCount());
+			Assert.NotNull(Row(1));
+
+			string equipped = Row(0).SID;
+			run.Send(Row(0).name, "OnEquip");
+			run.Frames(60);
+			Assert.Equal(equipped, PlayerDataBase.instance.GetEquipItemBySlot(EquipSlotDefines.eSlotType.Slot_sub1).SID);
+			GameServer.Equip onServer = account.Equips.Single(e => e.Key == equipped);
+			Assert.Equal((0, 0), (onServer.Driver, onServer.Slot));
+			Assert.Equal(1, CRSystem.instance.equipItemInven.GetEquipItemCount());
+
+			EquipItemScroll row = Row(0);
+			string sold = row.SID;
+			EquipItemDynamicData item = CRSystem.instance.equipItemInven.GetItembyIdx(sold);
+			long gold = PlayerDataBase.instance.gold + EquipItem.EquipItemDataBase.instance.m_SellCostDB.m_SellCost[(int)item.itemGrade];
+			run.Send(row.name, "OnSell");
+			run.Frames(5);
+			Assert.Equal("Equip_sell", Popup());
+			run.Send("popup(Clone)", "OnOkClick");
+			run.Frames(60);
+			Assert.Equal(gold, PlayerDataBase.instance.gold);
+			Assert.Equal(gold, account.Gold);
+			Assert.DoesNotContain(account.Equips, e => e.Key == sold);
+			Assert.Equal(0, CRSystem.instance.equipItemInven.GetEquipItemCount());
+			Assert.Null(Row(0));
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
