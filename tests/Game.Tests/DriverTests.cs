@@ -271,4 +271,52 @@ public class DriverTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// J23: the inventory grows by the server's step for ExtendInvenTrophy; the second slot opens for ExtendSlotTrophy; short of trophies, "ShortTrophy".
+	[Fact]
+	public void ExpandTheInventoryAndUnlockTheSecondSlot()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = EquipmentPage(run);
+			EquipItem.EquipItemCost cost = EquipItem.EquipItemDataBase.instance.m_EquipItemCost;
+			long trophy = PlayerDataBase.instance.trophy;
+			int space = CRSystem.instance.equipItemInven.inventorycount;
+			run.Send(EquipPage, "OnBuyInvenLimit");
+			run.Frames(5);
+			Assert.Equal("BuyInvenLimit", Popup());
+			run.Send("popup(Clone)", "OnOkClick");
+			run.Frames(60);
+			trophy -= cost.ExtendInvenTrophy;
+			Assert.Equal(trophy, PlayerDataBase.instance.trophy);
+			Assert.Equal(trophy, account.Trophy);
+			Assert.Equal(account.InventorySpace, CRSystem.instance.equipItemInven.inventorycount);
+			Assert.True(CRSystem.instance.equipItemInven.inventorycount > space);
+
+			Assert.True(trophy < cost.ExtendSlotTrophy);
+			run.Send("EquipSlot", "OnClickUnlock");
+			run.Frames(5);
+			Assert.Equal("ShortTrophy", Popup());
+			run.Send("popup(Clone)", "OnCancelClick");
+			Assert.Equal(EquipSlotDefines.eSlotState.Lock, PlayerDataBase.instance.GetSlotState(EquipSlotDefines.eSlotType.Slot_sub2));
+
+			BuyTrophies(run, "OnTrophy0");
+			run.Send("LobbyTabButtonContents", "OnDriverTab");
+			run.Frames(30);
+			run.Send(DriverPage, "OnShowEquipment");
+			run.Frames(60);
+			trophy = PlayerDataBase.instance.trophy;
+			run.Send("EquipSlot", "OnClickUnlock");
+			run.Frames(5);
+			Assert.Equal("UnlockSlot", Popup());
+			run.Send("popup(Clone)", "OnOkClick");
+			run.Frames(60);
+			Assert.Equal(EquipSlotDefines.eSlotState.UnLock, PlayerDataBase.instance.GetSlotState(EquipSlotDefines.eSlotType.Slot_sub2));
+			Assert.Equal(trophy - cost.ExtendSlotTrophy, PlayerDataBase.instance.trophy);
+			Assert.Equal(trophy - cost.ExtendSlotTrophy, account.Trophy);
+			Assert.Contains("0:1", account.OpenSlots);
+			Assert.True(GameObject.Find("UnlockSlot2") != null && GameObject.Find("LockSlot2") == null);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
