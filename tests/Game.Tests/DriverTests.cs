@@ -319,4 +319,44 @@ public class DriverTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// J24: each draw for trophies adds the server's item to the inventory for GotchaTrophy; a gold draw needs more gold than
+	// GotchaGold ("GoldEmpty"); with the inventory full, "EquipItemInvenFull".
+	[Fact]
+	public void DrawEquipment()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = EquipmentPageWithTrophies(run, "OnTrophy4");
+			EquipItem.EquipItemCost cost = EquipItem.EquipItemDataBase.instance.m_EquipItemCost;
+			Assert.True(PlayerDataBase.instance.gold <= cost.GotchaGold);
+			run.Send(EquipPage, "OnEquipmentGotchaPop");
+			run.Frames(5);
+			run.Send("EquipItemGotchaPopup(Clone)", "OnGoldGotcha");
+			run.Frames(5);
+			Assert.Equal("GoldEmpty", Popup());
+			run.Send("popup(Clone)", "OnCancelClick");
+			run.Send("EquipItemGotchaPopup(Clone)", "OnExit");
+			run.Frames(10);
+
+			long trophy = PlayerDataBase.instance.trophy;
+			int space = CRSystem.instance.equipItemInven.inventorycount;
+			for (int i = 0; i < space; i++)
+				DrawForTrophies(run);
+			trophy -= space * cost.GotchaTrophy;
+			Assert.Equal(trophy, PlayerDataBase.instance.trophy);
+			Assert.Equal(trophy, account.Trophy);
+			Assert.Equal(space, account.Equips.Count);
+			foreach (GameServer.Equip e in account.Equips)
+				Assert.Equal(e.ItemNo, CRSystem.instance.equipItemInven.GetItembyIdx(e.Key).index);
+			Assert.NotNull(Row(space - 1));
+
+			run.Send(EquipPage, "OnEquipmentGotchaPop");
+			run.Frames(5);
+			Assert.Equal("EquipItemInvenFull", Popup());
+			Assert.Null(GameObject.Find("EquipItemGotchaPopup(Clone)"));
+			Assert.Equal(space, account.Equips.Count);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
