@@ -128,6 +128,7 @@ public partial class Server
 			return answer;
 		});
 		// stepCd 1 asks the rate and cost; any other step reinforces with the material item, which is used up.
+		// optionNo1 is a sub-option that a reinforce adds; this server adds none.
 		On("/user/character/equip/reinforce/", (a, r) =>
 		{
 			Equip item = OwnEquip(a, (string)r["baseItemNoKey"]);
@@ -146,7 +147,7 @@ public partial class Server
 			return new JsonObject
 			{
 				["reinforcePercent"] = percent, ["reinforceCost"] = cost, ["reinforceFlag"] = success,
-				["reinforceLevel"] = item.Reinforce, ["remainGoldAmt"] = a.Gold, ["optionNo1"] = item.Option1,
+				["reinforceLevel"] = item.Reinforce, ["remainGoldAmt"] = a.Gold, ["optionNo1"] = 0,
 			};
 		});
 	}

@@ -359,4 +359,47 @@ public class DriverTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	static EquipItemScroll RowOf(string sid)
+	{
+		return UnityEngine.Object.FindObjectsOfType(typeof(EquipItemScroll)).Cast<EquipItemScroll>().Single(r => r.SID == sid && r.gameObject.activeInHierarchy);
+	}
+
+	// J25: a base and a material item registered on the reinforce tab bring the server's rate and cost; reinforcing pays the cost,
+	// uses up the material and sets the base item's level from the server.
+	[Fact]
+	public void ReinforceAnItem()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = EquipmentPageWithTrophies(run, "OnTrophy2");
+			DrawForTrophies(run);
+			DrawForTrophies(run);
+			var items = account.Equips.OrderBy(e => CRSystem.instance.equipItemInven.GetItembyIdx(e.Key).itemGrade).ToList();
+			string baseItem = items[0].Key, material = items[1].Key;
+			run.Send(EquipPage, "OnItemReinforceTab");
+			run.Frames(10);
+			run.Send(RowOf(baseItem).name, "OnRegister");
+			run.Frames(10);
+			run.Send(RowOf(material).name, "OnRegister");
+			run.Frames(60);
+			EquipmentReinforceInfoUI info = GameObject.Find("ReinforceInfo").GetComponent<EquipmentReinforceInfoUI>();
+			Assert.True(info.reinforceBtn.isEnabled, Errors());
+			Assert.Equal(500, int.Parse(info.reinforceCost.text));
+			long gold = PlayerDataBase.instance.gold - 500;
+
+			run.Send("ReinforceInfo", "OnReinforce");
+			Assert.True(run.Until(() => GameObject.Find("ReinforceResultPopup(Clone)") != null, 30), Errors());
+			run.Frames(120);
+			run.Send("ReinforceResultPopup(Clone)", "OnExit");
+			run.Frames(60);
+			Assert.Equal(gold, PlayerDataBase.instance.gold);
+			Assert.Equal(gold, account.Gold);
+			Assert.DoesNotContain(account.Equips, e => e.Key == material);
+			Assert.Null(CRSystem.instance.equipItemInven.GetItembyIdx(material));
+			Assert.Equal(account.Equips.Single(e => e.Key == baseItem).Reinforce, CRSystem.instance.equipItemInven.GetItembyIdx(baseItem).reinforceLV);
+			Assert.Equal(1, account.Equips.Single(e => e.Key == baseItem).Reinforce);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
