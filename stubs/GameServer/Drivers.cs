@@ -135,7 +135,7 @@ public partial class Server
 			Equip material = OwnEquip(a, (string)r["meterialItemNoKey"]);
 			if (item == material) throw new ServerError("SVC_8105");
 			if (item.Reinforce >= MaxReinforce) throw new ServerError("SVC_8101");
-			int percent = Math.Max(20, 100 - 20 * item.Reinforce), cost = 500 * (item.Reinforce + 1);
+			int percent = 100 - 5 * item.Reinforce, cost = 100 * (item.Reinforce + 1);
 			bool success = false;
 			if ((int)r["stepCd"] != 1)
 			{

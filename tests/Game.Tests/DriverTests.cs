@@ -385,8 +385,8 @@ public class DriverTests
 			run.Frames(60);
 			EquipmentReinforceInfoUI info = GameObject.Find("ReinforceInfo").GetComponent<EquipmentReinforceInfoUI>();
 			Assert.True(info.reinforceBtn.isEnabled, Errors());
-			Assert.Equal(500, int.Parse(info.reinforceCost.text));
-			long gold = PlayerDataBase.instance.gold - 500;
+			Assert.Equal(100, int.Parse(info.reinforceCost.text));
+			long gold = PlayerDataBase.instance.gold - 100;
 
 			run.Send("ReinforceInfo", "OnReinforce");
 			Assert.True(run.Until(() => GameObject.Find("ReinforceResultPopup(Clone)") != null, 30), Errors());
@@ -399,6 +399,51 @@ public class DriverTests
 			Assert.Null(CRSystem.instance.equipItemInven.GetItembyIdx(material));
 			Assert.Equal(account.Equips.Single(e => e.Key == baseItem).Reinforce, CRSystem.instance.equipItemInven.GetItembyIdx(baseItem).reinforceLV);
 			Assert.Equal(1, account.Equips.Single(e => e.Key == baseItem).Reinforce);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	// J25, its mistake: an item at the highest reinforce level is refused as the base ("EquipItemMaxLV").
+	[Fact]
+	public void AnItemAtMaxLevelIsRefused()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = EquipmentPageWithTrophies(run, "OnTrophy4");
+			run.Send(EquipPage, "OnBuyInvenLimit");
+			run.Frames(5);
+			run.Send("popup(Clone)", "OnOkClick");
+			run.Frames(60);
+			while (PlayerDataBase.instance.trophy > EquipItem.EquipItemDataBase.instance.m_EquipItemCost.GotchaTrophy
+				&& CRSystem.instance.equipItemInven.GetEquipItemCount() < CRSystem.instance.equipItemInven.inventorycount)
+				DrawForTrophies(run);
+			Func<string, EquipItemDefines.eItemGrade> grade = key => CRSystem.instance.equipItemInven.GetItembyIdx(key).itemGrade;
+			string baseItem = account.Equips.OrderBy(e => grade(e.Key)).First().Key;
+			run.Send(EquipPage, "OnItemReinforceTab");
+			run.Frames(10);
+			run.Send(RowOf(baseItem).name, "OnRegister");
+			run.Frames(10);
+			GameServer.Equip onServer = account.Equips.Single(e => e.Key == baseItem);
+			while (onServer.Reinforce < GameServer.Server.MaxReinforce)
+			{
+				string material = account.Equips.First(e => e.Key != baseItem && grade(e.Key) >= grade(baseItem)).Key;
+				run.Send(RowOf(material).name, "OnRegister");
+				run.Frames(60);
+				run.Send("ReinforceInfo", "OnReinforce");
+				Assert.True(run.Until(() => GameObject.Find("ReinforceResultPopup(Clone)") != null, 30), Errors());
+				run.Frames(120);
+				run.Send("ReinforceResultPopup(Clone)", "OnExit");
+				run.Frames(60);
+				Assert.True(Engine.Exceptions.Count == 0, Errors());
+			}
+			Assert.Equal(GameServer.Server.MaxReinforce, CRSystem.instance.equipItemInven.GetItembyIdx(baseItem).reinforceLV);
+			run.Send("ReinforceInfo", "OnBaseSlot");
+			run.Frames(10);
+			run.Send(RowOf(baseItem).name, "OnRegister");
+			run.Frames(5);
+			Assert.Equal("EquipItemMaxLV", Popup());
+			EquipmentReinforceInfoUI info = GameObject.Find("ReinforceInfo").GetComponent<EquipmentReinforceInfoUI>();
+			Assert.Null(info.GetItemBySlot(EquipmentReinforceInfoUI.eSelectSlot.eBaseItem));
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
