@@ -22,10 +22,20 @@ public class DriverTests
 		return run.server.Accounts.Values.Single();
 	}
 
+	// Buys Driver01 with the new account's trophies: ChoiceDriver_1's button, then the confirm popup.
+	static void BuyDriver1(GameRun run)
+	{
+		run.Send("ChoiceDriver_1", "OnClick");
+		run.Frames(5);
+		Assert.Equal("BuyChar", Popup());
+		run.Send("popup(Clone)", "OnOkClick");
+		Assert.True(run.Until(() => CRSystem.instance.drivers[1].haveDriver, 600), Errors());
+		run.Frames(30);
+	}
+
 	// J18: a driver is bought for its cost in trophies, and equipped; short of trophies, "ShortTrophy".
-	// J17: an owned driver is selected on the server; offline, the choice is kept in PlayerPrefs.
 	[Fact]
-	public void BuyAndSelectADriver()
+	public void BuyADriver()
 	{
 		using (var run = new GameRun())
 		{
@@ -39,18 +49,25 @@ public class DriverTests
 			run.Frames(5);
 
 			long cost = DriverDataBase.inst.GetDriverDataFromServerIndex(1).cost;
-			run.Send("ChoiceDriver_1", "OnClick");
-			run.Frames(5);
-			Assert.Equal("BuyChar", Popup());
-			run.Send("popup(Clone)", "OnOkClick");
-			Assert.True(run.Until(() => CRSystem.instance.drivers[1].haveDriver, 600), Errors());
-			run.Frames(30);
+			BuyDriver1(run);
 			Assert.Equal(trophy - cost, PlayerDataBase.instance.trophy);
 			Assert.Equal(trophy - cost, account.Trophy);
 			Assert.Contains(1, account.Drivers);
 			Assert.Equal(1, CRSystem.instance.selectedDriver);
 			Assert.Equal(1, account.SelectedDriver);
+			Assert.False(CRSystem.instance.drivers[2].haveDriver);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 
+	// J17: an owned driver is selected on the server; offline, the choice is kept in PlayerPrefs.
+	[Fact]
+	public void SelectADriver()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = DriverTab(run);
+			BuyDriver1(run);
 			run.Send("ChoiceDriver_0", "OnClick");
 			run.Frames(60);
 			Assert.Equal(0, CRSystem.instance.selectedDriver);
@@ -126,11 +143,7 @@ public class DriverTests
 			run.Frames(5);
 			Assert.Equal("DontTryTradeCharacter", Popup());
 			run.Send("popup(Clone)", "OnOkClick");
-			run.Send("ChoiceDriver_1", "OnClick");
-			run.Frames(5);
-			run.Send("popup(Clone)", "OnOkClick");
-			Assert.True(run.Until(() => CRSystem.instance.drivers[1].haveDriver, 600), Errors());
-			run.Frames(30);
+			BuyDriver1(run);
 
 			run.Send(DriverPage, "OnDriverTradePop");
 			run.Frames(5);
