@@ -36,6 +36,8 @@ public partial class Server
 			if (a.Drivers.Contains(driver) || (bool)row["random"]) throw new ServerError("SVC_4002");
 			Spend(ref a.Trophy, (long)row["DriverCost"], "SVC_5015");
 			a.Drivers.Add(driver);
+			// The game equips a driver it has bought without asking to select it.
+			a.SelectedDriver = driver;
 			return new JsonObject { ["remainTrophyCnt"] = a.Trophy, ["missions"] = new JsonArray() };
 		});
 		On("/shop/character/random/buy/", (a, r) =>
@@ -59,13 +61,13 @@ public partial class Server
 				["sell_reward_trophy_cnt"] = 0, ["reward_sell_trophy_cnt"] = 0, ["cur_trophy_cnt"] = a.Trophy,
 			}),
 		});
-		// A driver is traded for another: the new one costs its tradeCost less what the old one is worth.
+		// A driver is traded for another: the new one costs its price less what the old one is worth (its tradeCost), at least 0.
 		On("/shop/Character/Buy/CharacterRewardBuy/", (a, r) =>
 		{
 			int sell = (int)r["sellDriverNo"] - 1, buy = (int)r["buyDriverNo"] - 1;
 			if (a.Drivers.Count < 2 || !a.Drivers.Contains(sell) || a.Drivers.Contains(buy)) throw new ServerError("SVC_4003");
 			JsonObject row = DriverRow(buy);
-			Spend(ref a.Trophy, Math.Max(0, (long)row["tradeCost"] - (long)DriverRow(sell)["tradeCost"]), "SVC_5015");
+			Spend(ref a.Trophy, Math.Max(0, (long)row["DriverCost"] - (long)DriverRow(sell)["tradeCost"]), "SVC_5015");
 			a.Drivers.Remove(sell);
 			a.Drivers.Add(buy);
 			if (a.SelectedDriver == sell) a.SelectedDriver = buy;
@@ -85,14 +87,14 @@ public partial class Server
 			a.OpenSlots.Add(slot);
 			return new JsonObject { ["remainTrophyCnt"] = a.Trophy };
 		});
-		On("/user/character/inventory/info/", (a, r) => new JsonObject { ["inventorySpaceCnt"] = a.InventorySpace, ["equipItemCnt"] = a.Equips.Count });
+		On("/user/character/inventory/info/", (a, r) => new JsonObject { ["inventorySpaceCnt"] = a.InventorySpace, ["equipItemCnt"] = Inventory(a).Count() });
 		On("/user/character/inventory/buy/", (a, r) =>
 		{
 			Spend(ref a.Trophy, (long)EquipCost("ExtendInven"), "SVC_5015");
 			a.InventorySpace += 5;
 			return new JsonObject { ["invetorySpaceCnt"] = a.InventorySpace, ["remainTrophyCnt"] = a.Trophy };
 		});
-		On("/user/character/equip/info/", (a, r) => new JsonObject { ["equips"] = Rows(a.Equips, e => EquipJson(e, "equipItemNokey")) });
+		On("/user/character/equip/info/", (a, r) => new JsonObject { ["equips"] = Rows(Inventory(a), e => EquipJson(e, "equipItemNokey")) });
 		On("/user/character/equip/", (a, r) =>
 		{
 			int driver = (int)r["driverNo"] - 1, slot = (int)r["slotNo"] - 1;
@@ -113,7 +115,7 @@ public partial class Server
 		// type 1 draws for gold, type 2 for trophies; the item and its options come at random from data/EquipItemDataBase.
 		On("/user/character/equip/gatya/", (a, r) =>
 		{
-			if (a.Equips.Count >= a.InventorySpace) throw new ServerError("SVC_5003");
+			if (Inventory(a).Count() >= a.InventorySpace) throw new ServerError("SVC_5003");
 			if ((int)r["type"] == 2) Spend(ref a.Trophy, (long)EquipCost("GotchaTrophy"), "SVC_5015");
 			else Spend(ref a.Gold, (long)EquipCost("GotchaGold"), "SVC_5002");
 			var rows = Data("EquipItemDataBase")["EquipItemDataArray"].AsArray();
@@ -126,13 +128,14 @@ public partial class Server
 			return answer;
 		});
 		// stepCd 1 asks the rate and cost; any other step reinforces with the material item, which is used up.
+		// optionNo1 is a sub-option that a reinforce adds; this server adds none.
 		On("/user/character/equip/reinforce/", (a, r) =>
 		{
 			Equip item = OwnEquip(a, (string)r["baseItemNoKey"]);
 			Equip material = OwnEquip(a, (string)r["meterialItemNoKey"]);
 			if (item == material) throw new ServerError("SVC_8105");
 			if (item.Reinforce >= MaxReinforce) throw new ServerError("SVC_8101");
-			int percent = Math.Max(20, 100 - 20 * item.Reinforce), cost = 500 * (item.Reinforce + 1);
+			int percent = 100 - 5 * item.Reinforce, cost = 100 * (item.Reinforce + 1);
 			bool success = false;
 			if ((int)r["stepCd"] != 1)
 			{
@@ -144,7 +147,7 @@ public partial class Server
 			return new JsonObject
 			{
 				["reinforcePercent"] = percent, ["reinforceCost"] = cost, ["reinforceFlag"] = success,
-				["reinforceLevel"] = item.Reinforce, ["remainGoldAmt"] = a.Gold, ["optionNo1"] = item.Option1,
+				["reinforceLevel"] = item.Reinforce, ["remainGoldAmt"] = a.Gold, ["optionNo1"] = 0,
 			};
 		});
 	}
@@ -152,6 +155,9 @@ public partial class Server
 	IEnumerable<JsonObject> DriverRows() => Data("DriverDataBase")["DriverDataBase"]["DriverDataArray"].AsArray().Select(d => d.AsObject());
 
 	JsonNode EquipCost(string key) => Data("EquipItemDataBase")["EquipItemCost"][key];
+
+	// The inventory holds the items that no driver wears.
+	static IEnumerable<Equip> Inventory(Account a) => a.Equips.Where(e => e.Driver < 0);
 
 	static string SlotKey(int driver, int slot) => driver + ":" + slot;
 
