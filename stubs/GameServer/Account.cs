@@ -59,7 +59,7 @@ public class Account
 	public int AttendDay, XmasPoint = 5, RouletteCount, LadderPoint = 100;
 	public List<int> Letters = new List<int>();
 	public Dictionary<int, int> BossPoints = new Dictionary<int, int>();
-	public HashSet<int> ClaimedAchievements = new HashSet<int>();
+	public HashSet<int> ClaimedAchievements = new HashSet<int>(), RetriedAchievements = new HashSet<int>();
 	public int ToolBoxRetry, RaceSeq, HiddenBossPoint;
 	public System.Text.Json.Nodes.JsonObject LastFinish;
 	public bool LadderRewarded;

@@ -5,15 +5,17 @@ namespace GameServer;
 
 public partial class Server
 {
-	public const int XmasUsePoint = 1, RouletteRetryTrophy = 3, TutorialGold = 1000;
+	public const int XmasUsePoint = 1, RouletteRetryTrophy = 3, TutorialGold = 1000, AchievementRetryTrophy = 40;
 	// The seven attendance days: gold, then tires, then a race item.
 	static readonly (string type, long qty, int item)[] AttendRewards = { ("003", 500, 0), ("001", 2, 0), ("003", 1000, 0), ("004", 2, 1), ("003", 1500, 0), ("001", 5, 0), ("002", 5, 0) };
 	static readonly (int section, string type, long qty, int item)[] Wheel =
 		{ (1, "003", 100, 0), (2, "001", 1, 0), (3, "003", 300, 0), (4, "004", 1, 2), (5, "003", 500, 0), (6, "001", 2, 0), (7, "002", 1, 0), (8, "003", 1000, 0) };
-	// Achievements: seq, type, target and reward, with the current value read from the record.
+	// Achievements: seq, type, target and reward, with the current value read from the record; the timed one (004) has expired when it is not met.
 	static readonly (int seq, string type, int target, string reward, long qty, Func<Account, long> value)[] Achievements =
 	{
 		(1, "001", 1, "003", 500, a => a.PlayCount), (2, "001", 2, "002", 5, a => a.Cars.Count), (3, "002", 2, "003", 1000, a => a.Drivers.Count),
+		(4, "002", 1, "002", 20, a => a.Cars.Count), (5, "002", 1, "003", 300, a => a.Drivers.Count), (6, "002", 1, "003", 200, a => a.LastAttend == DateTime.UtcNow.Date ? 1 : 0),
+		(7, "004", 1, "003", 2000, a => a.PlayCount),
 	};
 
 	void AddEvents()
@@ -115,12 +117,12 @@ public partial class Server
 		});
 		On("/achievement/list", (a, r) => new JsonObject
 		{
-			["gameMissions"] = Rows(Achievements.Where(m => r["missionType"] == null || m.type == r["missionType"].ToString().PadLeft(3, '0')), m => new JsonObject
+			["gameMissions"] = Rows(Achievements.Where(m => r["missionType"] == null || r["missionType"].ToString().Trim('0') == "" || m.type == r["missionType"].ToString().PadLeft(3, '0')), m => new JsonObject
 			{
 				["missionSeq"] = m.seq, ["missionType"] = m.type, ["cdnNo"] = m.seq, ["missionNo"] = m.seq, ["missionLevel"] = 1,
 				["rewardType"] = m.reward, ["rewardItemNo"] = 0, ["rewardQty"] = m.qty, ["currentValue"] = Math.Min(m.value(a), m.target),
-				["targetValue"] = m.target, ["isReward"] = a.ClaimedAchievements.Contains(m.seq), ["retryGoodsType"] = "002", ["retryGoodQty"] = 5,
-				["startDatetime"] = Today(0), ["endDatetime"] = Today(7),
+				["targetValue"] = m.target, ["isReward"] = a.ClaimedAchievements.Contains(m.seq), ["retryGoodsType"] = "002", ["retryGoodQty"] = AchievementRetryTrophy,
+				["startDatetime"] = Today(0), ["endDatetime"] = m.type == "004" && !a.RetriedAchievements.Contains(m.seq) ? Today(-1) : Today(7),
 			}),
 		});
 		On("/achievement/reward/accept", (a, r) =>
@@ -144,7 +146,8 @@ public partial class Server
 		});
 		On("/achievement/burst/retry", (a, r) =>
 		{
-			Spend(ref a.Trophy, 5, "SVC_5015");
+			Spend(ref a.Trophy, AchievementRetryTrophy, "SVC_5015");
+			a.RetriedAchievements.Add((int)r["missionSeq"]);
 			return new JsonObject { ["startDatetime"] = Today(0), ["endDatetime"] = Today(7), ["remainTrophyCnt"] = a.Trophy };
 		});
 	}

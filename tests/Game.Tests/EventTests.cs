@@ -41,4 +41,74 @@ public class EventTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// Opens the lobby with the seven-day popup closed.
+	static void Lobby(GameRun run)
+	{
+		run.ToLobby();
+		Assert.True(run.Until(() => GameObject.Find("SevenDayAttendRewardPop(Clone)") != null, 600), Errors());
+		run.Send("SevenDayAttendEventPop(Clone)", "OnExit");
+		run.Frames(30);
+	}
+
+	static AchievementScrollUnit Mission(int seq)
+	{
+		return GameObject.Find("AchievementPopup(Clone)").GetComponentsInChildren<AchievementScrollUnit>().FirstOrDefault(u => u.SID == seq);
+	}
+
+	// J44: the daily missions done are claimed one and then all, their rewards counted; the expired timed mission's retry
+	// asks for RetryGoodQty trophies: short of them, "ShortTrophy"; with them, the mission runs again and the trophies are paid.
+	[Fact]
+	public void AchievementsClaimOneClaimAllAndRetry()
+	{
+		using (var run = new GameRun())
+		{
+			Lobby(run);
+			GameServer.Account account = run.server.Accounts.Values.Single();
+			run.Send("LobbyMain", "OnAchievementPopup");
+			Assert.True(run.Until(() => Mission(4) != null, 300), Errors());
+			Assert.True(Mission(4).RewardGO.activeSelf);
+			Assert.False(Mission(3).RewardGO.activeSelf);
+
+			run.Send("AchievementPopup(Clone)", "OnSelectEvent");
+			Assert.True(run.Until(() => Mission(7) != null, 300), Errors());
+			Assert.True(Mission(7).FailGO.activeSelf);
+			Mission(7).gameObject.SendMessage("OnRetry");
+			run.Frames(5);
+			Assert.Equal("ShortTrophy", PopUp.GetCurrentPopUp().key);
+			run.Send("popup(Clone)", "OnCancelClick");
+			run.Frames(5);
+
+			long trophy = PlayerDataBase.instance.Trophy, gold = PlayerDataBase.instance.Gold;
+			run.Send("AchievementPopup(Clone)", "OnSelectDaily");
+			run.Frames(30);
+			Mission(4).gameObject.SendMessage("OnGetReward");
+			Assert.True(run.Until(() => AchievementManager.GetAchievementData(4).isReward, 300), Errors());
+			Assert.Equal(trophy + 20, PlayerDataBase.instance.Trophy);
+			Assert.Equal(trophy + 20, account.Trophy);
+			run.Frames(30);
+			run.Send("AchievementPopup(Clone)", "OnAcceptAll");
+			Assert.True(run.Until(() => AchievementManager.GetAchievementData(6).isReward, 300), Errors());
+			Assert.True(AchievementManager.GetAchievementData(5).isReward);
+			Assert.False(AchievementManager.GetAchievementData(3).isReward);
+			Assert.Equal(gold + 500, PlayerDataBase.instance.Gold);
+			Assert.Equal(gold + 500, account.Gold);
+			Assert.Equal(new[] { 4, 5, 6 }, account.ClaimedAchievements.OrderBy(x => x));
+			run.Frames(30);
+
+			run.Send("AchievementPopup(Clone)", "OnSelectEvent");
+			run.Frames(30);
+			Mission(7).gameObject.SendMessage("OnRetry");
+			run.Frames(5);
+			Assert.Equal("mission_RetryMessage", PopUp.GetCurrentPopUp().key);
+			run.Send("popup(Clone)", "OnOkClick");
+			Assert.True(run.Until(() => PlayerDataBase.instance.Trophy == trophy + 20 - GameServer.Server.AchievementRetryTrophy, 300), Errors());
+			Assert.Equal(trophy + 20 - GameServer.Server.AchievementRetryTrophy, account.Trophy);
+			Assert.Contains(7, account.RetriedAchievements);
+			run.Frames(30);
+			Assert.False(Mission(7).FailGO.activeSelf);
+			Assert.True(Mission(7).UnExceptedMissionGO.activeSelf);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
