@@ -332,7 +332,7 @@ public class XmasDailyWheelEventPopup : PopupBase
     //リスタートボタン
     private void OnRestartBtn()
     {
-        InitWheel();
+        Init();
     }
 
     //最後のOKボタン

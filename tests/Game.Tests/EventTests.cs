@@ -26,7 +26,7 @@ public class EventTests
 		{
 			run.ToLobby();
 			Assert.True(run.Until(() => GameObject.Find("SevenDayAttendRewardPop(Clone)") != null, 600), Errors());
-			GameServer.Account account = run.server.Accounts.Values.Single();
+			GameServer.Account account = run.server.Accounts[HTTP.instance.accountSeq];
 			var pop = Find<SevenDayAttendEventPop>("SevenDayAttendEventPop(Clone)");
 			Assert.Equal(new[] { "x500", "x2", "x1000", "x2", "x1500", "x5", "x5" }, pop.m_AttendUnit.Select(u => u.m_ItemNumberLabel.text));
 			Assert.Equal(new[] { true, false, false, false, false, false, false }, pop.m_AttendUnit.Select(u => u.m_Stamp.activeSelf));
@@ -64,7 +64,7 @@ public class EventTests
 		using (var run = new GameRun())
 		{
 			Lobby(run);
-			GameServer.Account account = run.server.Accounts.Values.Single();
+			GameServer.Account account = run.server.Accounts[HTTP.instance.accountSeq];
 			run.Send("LobbyMain", "OnAchievementPopup");
 			Assert.True(run.Until(() => Mission(4) != null, 300), Errors());
 			Assert.True(Mission(4).RewardGO.activeSelf);
@@ -108,6 +108,77 @@ public class EventTests
 			run.Frames(30);
 			Assert.False(Mission(7).FailGO.activeSelf);
 			Assert.True(Mission(7).UnExceptedMissionGO.activeSelf);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	static long Wealth(GameServer.Account a) { return a.Gold + a.Tires + a.Trophy + a.Items.Values.Sum(); }
+
+	// The slot a wheel's code stopped on: its label shows the count the server gave.
+	static string StoppedSlot<T>(T wheel, UILabel[] labels)
+	{
+		var unit = typeof(T).GetField("m_CurUnit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		return labels[(int)unit.GetValue(wheel)].text;
+	}
+
+	// Opens the friend ranking page with the wheels switched on in the server's event control.
+	static GameServer.Account RankPage(GameRun run)
+	{
+		run.server.Features["Lottery"] = true;
+		run.server.Features["LotteryPointEvent"] = true;
+		Lobby(run);
+		run.Send("LobbyTabButtonContents", "OnRankTab");
+		run.Frames(60);
+		// The friend ranking list's own rows (J32, another area) may fault on their missing car icon atlas; only what follows is checked.
+		Engine.Exceptions.Clear();
+		return run.server.Accounts[HTTP.instance.accountSeq];
+	}
+
+	// J41: the free daily turn and each Christmas turn stop on the slot the server chose (its count is the one given);
+	// a turn costs a sock, and with none left, "SocksEmptyDesc" and no request.
+	[Fact]
+	public void WheelsStopOnTheServersSlot()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = RankPage(run);
+			var page = Find<LobbyRank_FriendRankPage>("LobbyRank_FriendRankPage(Clone)");
+			Assert.True(page.m_DailyWheelButton.activeSelf && page.m_XmasWheelButton.activeSelf);
+			long wealth = Wealth(account);
+			run.Send("LobbyRank_FriendRankPage(Clone)", "OnDailyWheelPop");
+			run.Frames(30);
+			var wheel = Find<DailyWheelEventPopup>("DailyWheelEventPopup(Clone)");
+			Assert.True(wheel.m_IsFreeWheel);
+			run.Send("DailyWheelEventPopup(Clone)", "OnStopBtn");
+			Assert.True(run.Until(() => wheel.m_Buttons[2].activeSelf, 900), Errors());
+			Assert.Equal(wheel.m_SelectGiftCountLabel.text, StoppedSlot(wheel, wheel.m_WheelGiftLabel));
+			Assert.Equal(wealth + long.Parse(wheel.m_SelectGiftCountLabel.text), Wealth(account));
+			Assert.Equal(1, account.RouletteCount);
+			run.Send("DailyWheelEventPopup(Clone)", "OnExit");
+			run.Frames(5);
+
+			run.Send("LobbyRank_FriendRankPage(Clone)", "OnXmasWheelPop");
+			run.Frames(30);
+			var xmas = Find<XmasDailyWheelEventPopup>("XmasDailyWheelEventPopup(Clone)");
+			int socks = account.XmasPoint;
+			Assert.Equal(socks.ToString(), xmas.m_WheelInfoData[1].text);
+			for (int turn = 1; turn <= socks; turn++)
+			{
+				wealth = Wealth(account);
+				run.Send("XmasDailyWheelEventPopup(Clone)", "OnStopBtn");
+				Assert.True(run.Until(() => !CRSystem.instance.isRouletteBusy, 900), Errors());
+				Assert.Equal(xmas.m_SelectGiftCountLabel.text, StoppedSlot(xmas, xmas.m_WheelGiftLabel));
+				Assert.Equal(wealth + long.Parse(xmas.m_SelectGiftCountLabel.text), Wealth(account));
+				Assert.Equal((socks - turn).ToString(), xmas.m_WheelInfoData[1].text);
+				run.Send("XmasDailyWheelEventPopup(Clone)", "OnRestartBtn");
+				run.Frames(5);
+			}
+			Assert.Equal(0, account.XmasPoint);
+			wealth = Wealth(account);
+			run.Send("XmasDailyWheelEventPopup(Clone)", "OnStopBtn");
+			run.Frames(30);
+			Assert.Equal("SocksEmptyDesc", PopUp.GetCurrentPopUp().key);
+			Assert.Equal(wealth, Wealth(account));
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
