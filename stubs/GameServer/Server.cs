@@ -208,14 +208,17 @@ public partial class Server
 				assets.Add(new JsonObject { ["name"] = table, ["ver"] = 1, ["type"] = "DataBase" });
 			foreach (string car in CarNames())
 				assets.Add(new JsonObject { ["name"] = car, ["ver"] = 1, ["type"] = "Car" });
+			foreach (string atlas in CarIconAtlases())
+				assets.Add(new JsonObject { ["name"] = atlas, ["ver"] = 1, ["type"] = "Atlas" });
 			return Encoding.UTF8.GetBytes(new JsonObject { ["cdnVersion"] = 1, ["assets"] = assets }.ToJsonString());
 		}
-		if (CarNames().Contains(name)) return new byte[0];
+		if (CarNames().Contains(name) || CarIconAtlases().Contains(name)) return new byte[0];
 		return m_Data.TryGetValue(name, out var data) ? Encoding.UTF8.GetBytes(Encrypt(data.ToJsonString())) : null;
 	}
 
-	// A car's art bundle is missing art: an empty bundle, whose models load as blank placeholders.
+	// A car's art bundle and the car icon atlases are missing art: an empty bundle, whose models and atlases load as blank placeholders.
 	IEnumerable<string> CarNames() => Data("CarDataBase")["CarDataBase"]["CarInfoDB"]["CarDataArray"].AsArray().Select(c => (string)c["CarName"]);
+	IEnumerable<string> CarIconAtlases() => Data("CarDataBase")["CarDataBase"]["CarInfoDB"]["CarDataArray"].AsArray().Select(c => (string)c["CarIconAtlas"]).Distinct();
 
 	Account NewAccount(string cn)
 	{

@@ -8,7 +8,13 @@ using Xunit.Abstractions;
 public class EventTests
 {
 	readonly ITestOutputHelper output;
-	public EventTests(ITestOutputHelper output) { this.output = output; CarInfoManager.instance = null; }
+	// Each test starts as a fresh start of the game would: no car table or lobby popup stages kept from an earlier test.
+	public EventTests(ITestOutputHelper output)
+	{
+		this.output = output;
+		CarInfoManager.instance = null;
+		NotifyPopupManager.instance = null;
+	}
 
 	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
 
@@ -129,8 +135,6 @@ public class EventTests
 		Lobby(run);
 		run.Send("LobbyTabButtonContents", "OnRankTab");
 		run.Frames(60);
-		// The friend ranking list's own rows (J32, another area) may fault on their missing car icon atlas; only what follows is checked.
-		Engine.Exceptions.Clear();
 		return run.server.Accounts[HTTP.instance.accountSeq];
 	}
 
