@@ -3083,7 +3083,7 @@ public class CRSystem
 	public bool m_ReceiveUserInfo;
 	public bool m_IsGuide;
 	public bool IsPromotion;
-	public bool isGatheringAlphabet;
+	public bool isGatheringAlphabet { get { return AlphabetEventDataBase.instance.m_IsEventUse; } set { AlphabetEventDataBase.instance.m_IsEventUse = value; } }
 	public bool isCheckPointPlay;
 	public bool isPlayRaceEvent;
 	public bool isPomaAccess;

@@ -56,7 +56,7 @@ public class Account
 	public long BestScore, BossScore, TimeAttackScore, PrevScore, PrevTimeAttackScore, TotalDistance, PlayCount;
 	public long LastSyncKey;
 	public DateTime LastAttend;
-	public int AttendDay, XmasPoint = 5, RouletteCount, LadderPoint = 100;
+	public int AttendDay, XmasPoint = 5, RouletteCount, LadderPoint = 100, LetterAlbums;
 	public List<int> Letters = new List<int>();
 	public Dictionary<int, int> BossPoints = new Dictionary<int, int>();
 	public HashSet<int> ClaimedAchievements = new HashSet<int>(), RetriedAchievements = new HashSet<int>();

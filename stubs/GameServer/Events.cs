@@ -5,7 +5,7 @@ namespace GameServer;
 
 public partial class Server
 {
-	public const int XmasUsePoint = 1, RouletteRetryTrophy = 3, TutorialGold = 1000, AchievementRetryTrophy = 40;
+	public const int XmasUsePoint = 1, RouletteRetryTrophy = 3, TutorialGold = 1000, AchievementRetryTrophy = 40, LetterAlbumSize = 17, LetterAlbumGold = 1000;
 	// The seven attendance days: gold, then tires, then a race item.
 	static readonly (string type, long qty, int item)[] AttendRewards = { ("003", 500, 0), ("001", 2, 0), ("003", 1000, 0), ("004", 2, 1), ("003", 1500, 0), ("001", 5, 0), ("002", 5, 0) };
 	static readonly (int section, string type, long qty, int item)[] Wheel =
@@ -34,19 +34,23 @@ public partial class Server
 		});
 		On("/event/letter/info/", (a, r) => new JsonObject
 		{
-			["eventSeq"] = 1, ["isEventUse"] = Features.GetValueOrDefault("LetterEvent"), ["completeValue"] = a.Letters.Count,
+			["eventSeq"] = 1, ["isEventUse"] = Features.GetValueOrDefault("LetterEvent"), ["completeValue"] = a.LetterAlbums,
 			["letterList"] = string.Join(",", a.Letters),
-			["rewardList"] = Rows(new[] { 3, 5, 7 }, s => new JsonObject { ["step"] = s, ["isReward"] = a.Letters.Count >= s, ["presentCd"] = "003", ["presentQty"] = 1000 * s }),
+			["rewardList"] = Rows(Enumerable.Range(1, 5), s => new JsonObject { ["step"] = s, ["isReward"] = a.LetterAlbums >= s, ["presentCd"] = "003", ["presentQty"] = LetterAlbumGold * s }),
 			["startDatetime"] = Today(0), ["endDatetime"] = Today(7),
 		});
-		// The letters found in races are added; each step of 3, 5 and 7 letters sends its gold to the mailbox.
+		// The letters found in races are added; each album of all the letters, once full, counts one completion
+		// and sends its gold (by the completions' step, 1 to 5) to the mailbox.
 		On("/event/letter/join/", (a, r) =>
 		{
-			int before = a.Letters.Count;
 			foreach (string s in ((string)r["letterList"] ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
 				if (int.TryParse(s, out int letter) && !a.Letters.Contains(letter)) a.Letters.Add(letter);
-			foreach (int step in new[] { 3, 5, 7 })
-				if (before < step && a.Letters.Count >= step) Give(a, "003", 1000 * step);
+			if (a.Letters.Count >= LetterAlbumSize)
+			{
+				a.Letters.Clear();
+				a.LetterAlbums++;
+				Give(a, "003", LetterAlbumGold * Math.Min(a.LetterAlbums, 5));
+			}
 			return new JsonObject { ["newCarFlag"] = false };
 		});
 		On("/event/roulette/info", (a, r) => new JsonObject

@@ -207,4 +207,26 @@ public class EventTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// J42: the letter event's state read at login shows on the ranking page's button and in the letter popup: the reward of each completion step.
+	[Fact]
+	public void LetterCollectionShowsTheServersSteps()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = RankPage(run);
+			Assert.True(Find<LobbyRank_FriendRankPage>("LobbyRank_FriendRankPage(Clone)").m_GatheringAlphabetButton.activeSelf);
+			run.Send("LobbyRank_FriendRankPage(Clone)", "OnGatheringAlphabet");
+			run.Frames(10);
+			var pop = Find<GatheringAlphabetEventPopup>("GatheringAlphabetEventPopup(Clone)");
+			Assert.Equal(Enumerable.Range(1, 5).Select(s => (s * GameServer.Server.LetterAlbumGold).ToString()), pop.m_RewardLabel.Select(l => l.text));
+			Assert.All(pop.m_RewardItemLabel, l => Assert.Equal("RecvType_003", l.text));
+			Assert.Equal(account.LetterAlbums.ToString(), pop.m_CompleteLabel.text);
+			Assert.DoesNotContain(pop.m_AlphabetSprite, s => s.gameObject.activeSelf);
+			run.Send("GatheringAlphabetEventPopup(Clone)", "OnExit");
+			run.Frames(5);
+			Assert.Null(GameObject.Find("GatheringAlphabetEventPopup(Clone)"));
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
