@@ -41,9 +41,20 @@ public class EventTests
 			Assert.Equal("AttendGainExplain_MailBox", Find<SevenDayAttendRewardPop>("SevenDayAttendRewardPop(Clone)").m_GainExplain.text);
 			Assert.Equal(1, account.AttendDay);
 			Assert.Contains(account.Gifts, g => g.Type == "003" && g.Qty == 500);
+			run.Send("SevenDayAttendRewardPop(Clone)", "OnExit");
 			run.Send("SevenDayAttendEventPop(Clone)", "OnExit");
 			run.Frames(5);
 			Assert.Null(GameObject.Find("SevenDayAttendEventPop(Clone)"));
+
+			// Reopened from the ranking page's attendance button: day 1 stays stamped, with no stamp animation nor reward popup.
+			run.Send("LobbyTabButtonContents", "OnRankTab");
+			run.Frames(60);
+			run.Send("LobbyRank_FriendRankPage(Clone)", "OnAttendEvent");
+			run.Frames(90);
+			pop = Find<SevenDayAttendEventPop>("SevenDayAttendEventPop(Clone)");
+			Assert.Equal(new[] { true, false, false, false, false, false, false }, pop.m_AttendUnit.Select(u => u.m_Stamp.activeSelf));
+			Assert.Null(GameObject.Find("SevenDayAttendRewardPop(Clone)"));
+			Assert.Single(account.Gifts, g => g.Type == "003" && g.Qty == 500);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
