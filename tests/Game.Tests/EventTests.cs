@@ -240,4 +240,23 @@ public class EventTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// J43 (tire-sending event): the popup shows the days of tires sent and checks a tier box for each tier reached (none for a new player).
+	[Fact]
+	public void TireSendingEventShowsTheTiersReached()
+	{
+		using (var run = new GameRun())
+		{
+			RankPage(run);
+			run.Send("LobbyRank_FriendRankPage(Clone)", "OnSendTireEventScore");
+			run.Frames(10);
+			var pop = Find<SendTireEvent>("SendTireEventPop(Clone)");
+			Assert.Equal("0", pop.scoreLabel.text);
+			Assert.DoesNotContain(pop.sendTireCheckBox, b => b.isChecked);
+			run.Send("SendTireEventPop(Clone)", "OnExit");
+			run.Frames(5);
+			Assert.Null(GameObject.Find("SendTireEventPop(Clone)"));
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
