@@ -2,16 +2,13 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 // Event and achievement jobs, driven from the start as a new guest.
 public class EventTests
 {
-	readonly ITestOutputHelper output;
 	// Each test starts as a fresh start of the game would: no car table or lobby popup stages kept from an earlier test.
-	public EventTests(ITestOutputHelper output)
+	public EventTests()
 	{
-		this.output = output;
 		CarInfoManager.instance = null;
 		NotifyPopupManager.instance = null;
 	}
