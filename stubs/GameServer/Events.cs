@@ -5,15 +5,17 @@ namespace GameServer;
 
 public partial class Server
 {
-	public const int XmasUsePoint = 1, RouletteRetryTrophy = 3, TutorialGold = 1000;
+	public const int XmasUsePoint = 1, RouletteRetryTrophy = 3, TutorialGold = 1000, AchievementRetryTrophy = 40, LetterAlbumSize = 17, LetterAlbumGold = 1000;
 	// The seven attendance days: gold, then tires, then a race item.
 	static readonly (string type, long qty, int item)[] AttendRewards = { ("003", 500, 0), ("001", 2, 0), ("003", 1000, 0), ("004", 2, 1), ("003", 1500, 0), ("001", 5, 0), ("002", 5, 0) };
 	static readonly (int section, string type, long qty, int item)[] Wheel =
 		{ (1, "003", 100, 0), (2, "001", 1, 0), (3, "003", 300, 0), (4, "004", 1, 2), (5, "003", 500, 0), (6, "001", 2, 0), (7, "002", 1, 0), (8, "003", 1000, 0) };
-	// Achievements: seq, type, target and reward, with the current value read from the record.
+	// Achievements: seq, type, target and reward, with the current value read from the record; the timed one (004) has expired when it is not met.
 	static readonly (int seq, string type, int target, string reward, long qty, Func<Account, long> value)[] Achievements =
 	{
 		(1, "001", 1, "003", 500, a => a.PlayCount), (2, "001", 2, "002", 5, a => a.Cars.Count), (3, "002", 2, "003", 1000, a => a.Drivers.Count),
+		(4, "002", 1, "002", 20, a => a.Cars.Count), (5, "002", 1, "003", 300, a => a.Drivers.Count), (6, "002", 1, "003", 200, a => a.LastAttend == DateTime.UtcNow.Date ? 1 : 0),
+		(7, "004", 1, "003", 2000, a => a.PlayCount),
 	};
 
 	void AddEvents()
@@ -32,19 +34,23 @@ public partial class Server
 		});
 		On("/event/letter/info/", (a, r) => new JsonObject
 		{
-			["eventSeq"] = 1, ["isEventUse"] = Features.GetValueOrDefault("LetterEvent"), ["completeValue"] = a.Letters.Count,
+			["eventSeq"] = 1, ["isEventUse"] = Features.GetValueOrDefault("LetterEvent"), ["completeValue"] = a.LetterAlbums,
 			["letterList"] = string.Join(",", a.Letters),
-			["rewardList"] = Rows(new[] { 3, 5, 7 }, s => new JsonObject { ["step"] = s, ["isReward"] = a.Letters.Count >= s, ["presentCd"] = "003", ["presentQty"] = 1000 * s }),
+			["rewardList"] = Rows(Enumerable.Range(1, 5), s => new JsonObject { ["step"] = s, ["isReward"] = a.LetterAlbums >= s, ["presentCd"] = "003", ["presentQty"] = LetterAlbumGold * s }),
 			["startDatetime"] = Today(0), ["endDatetime"] = Today(7),
 		});
-		// The letters found in races are added; each step of 3, 5 and 7 letters sends its gold to the mailbox.
+		// The letters found in races are added; each album of all the letters, once full, counts one completion
+		// and sends its gold (by the completions' step, 1 to 5) to the mailbox.
 		On("/event/letter/join/", (a, r) =>
 		{
-			int before = a.Letters.Count;
 			foreach (string s in ((string)r["letterList"] ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
 				if (int.TryParse(s, out int letter) && !a.Letters.Contains(letter)) a.Letters.Add(letter);
-			foreach (int step in new[] { 3, 5, 7 })
-				if (before < step && a.Letters.Count >= step) Give(a, "003", 1000 * step);
+			if (a.Letters.Count >= LetterAlbumSize)
+			{
+				a.Letters.Clear();
+				a.LetterAlbums++;
+				Give(a, "003", LetterAlbumGold * Math.Min(a.LetterAlbums, 5));
+			}
 			return new JsonObject { ["newCarFlag"] = false };
 		});
 		On("/event/roulette/info", (a, r) => new JsonObject
@@ -115,12 +121,12 @@ public partial class Server
 		});
 		On("/achievement/list", (a, r) => new JsonObject
 		{
-			["gameMissions"] = Rows(Achievements.Where(m => r["missionType"] == null || m.type == r["missionType"].ToString().PadLeft(3, '0')), m => new JsonObject
+			["gameMissions"] = Rows(Achievements.Where(m => r["missionType"] == null || r["missionType"].ToString().Trim('0') == "" || m.type == r["missionType"].ToString().PadLeft(3, '0')), m => new JsonObject
 			{
 				["missionSeq"] = m.seq, ["missionType"] = m.type, ["cdnNo"] = m.seq, ["missionNo"] = m.seq, ["missionLevel"] = 1,
 				["rewardType"] = m.reward, ["rewardItemNo"] = 0, ["rewardQty"] = m.qty, ["currentValue"] = Math.Min(m.value(a), m.target),
-				["targetValue"] = m.target, ["isReward"] = a.ClaimedAchievements.Contains(m.seq), ["retryGoodsType"] = "002", ["retryGoodQty"] = 5,
-				["startDatetime"] = Today(0), ["endDatetime"] = Today(7),
+				["targetValue"] = m.target, ["isReward"] = a.ClaimedAchievements.Contains(m.seq), ["retryGoodsType"] = "002", ["retryGoodQty"] = AchievementRetryTrophy,
+				["startDatetime"] = Today(0), ["endDatetime"] = m.type == "004" && !a.RetriedAchievements.Contains(m.seq) ? Today(-1) : Today(7),
 			}),
 		});
 		On("/achievement/reward/accept", (a, r) =>
@@ -144,7 +150,8 @@ public partial class Server
 		});
 		On("/achievement/burst/retry", (a, r) =>
 		{
-			Spend(ref a.Trophy, 5, "SVC_5015");
+			Spend(ref a.Trophy, AchievementRetryTrophy, "SVC_5015");
+			a.RetriedAchievements.Add((int)r["missionSeq"]);
 			return new JsonObject { ["startDatetime"] = Today(0), ["endDatetime"] = Today(7), ["remainTrophyCnt"] = a.Trophy };
 		});
 	}
