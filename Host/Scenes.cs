@@ -2,6 +2,7 @@
 // components the game's code names on them (the scenes themselves are not written).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -88,24 +89,58 @@ public static class Scenes
 		Transform ui = UIRoot();
 		Roots(null, "GameManager", "Player", "ItemGroup", "HurdleGroup", "Background", "BackgroundHandler", "TimeAttackManager",
 			"TimeAttackItemManager", "TimeAttackPlayerManager", "TimeAttackEnemyManager", "TimeAttackBackgroundManager");
-		Roots(ui, "TimeAttackUIManager", "ResultManager", "ModeResult", "TotalResult", "NewRecordControl", "ChangeRankControl", "BoastControl",
-			"NewYearEvent", "PauseMenu", "ReturnMenu", "Tutorial_InGame", "Score", "Meter", "OilGauge", "BossTimer", "RivalTimer",
+		Roots(ui, "TimeAttackUIManager", "PauseMenu", "ReturnMenu", "Tutorial_InGame", "OilGauge", "BossTimer", "RivalTimer",
 			"TimeAttackTimer", "ActiveItemButton", "BoosterItemButton", "CenterItemButton");
+		Add(ui, "Score", "Score", "UILabel");
+		Add(ui, "Meter", "Meter", "UILabel");
+		// The time-attack map waits unused outside time attack.
+		Set(GameObject.Find("TimeAttackBackgroundManager").GetComponent("TimeAttackBackgroundManager"), "m_Background", Inactive(null, "TimeAttackBackground"));
+		Set(GameObject.Find("TimeAttackTimer").GetComponent("TimeAttackTimer"), "m_Numeric_Timer", Numeric(GameObject.Find("TimeAttackTimer").transform, 10));
+		// The result screens, the panels in ResultManager.eObjType order, hidden until the race ends; each new-record
+		// effect waits hidden until its score list shows it.
+		Component results = Add(ui, "ResultManager", "ResultManager");
+		string[] panels = { "BackgroundControl", "BoastControl", "ChangeRankControl", "ModeResult", "TotalResult", "NewYearEvent" };
+		GameObject[] objects = new GameObject[panels.Length];
+		for (int i = 0; i < panels.Length; i++)
+			objects[i] = Add(results.transform, panels[i], panels[i]).gameObject;
+		Set(results, "m_Objects", objects);
+		Component modeList = Add(objects[3].transform, "ModeScoreList", "ModeScoreList", "UIGrid", "AudioSource");
+		Set(objects[3].GetComponent("ModeResult"), "m_ScoreList", modeList);
+		Set(modeList, "m_DriveModeUnitScoreType", new[] { ScoreUnit.eScoreType.RecordDistance, ScoreUnit.eScoreType.Coin, ScoreUnit.eScoreType.RaceScore });
+		Set(modeList, "m_NewRecord", NewRecord(modeList.transform));
+		Component totalList = Add(objects[4].transform, "TotalScoreList", "TotalScoreList", "UIGrid", "AudioSource");
+		Set(objects[4].GetComponent("TotalResult"), "m_TotalScoreList", totalList);
+		Set(totalList, "m_NewRecord", NewRecord(totalList.transform));
+		foreach (GameObject panel in objects)
+			panel.SetActive(false);
 		Add(ui, "Anchor_Bottom", "UIWidget");
 		// The countdown's steps, each a sprite under an object with its sound; the last starts the race.
-		Component countDown = Add(ui, "CountDown", "CountDown");
+		GameObject countDownObject = new GameObject("CountDown");
+		countDownObject.transform.parent = ui;
 		for (int i = 0; i < 4; i++)
 		{
 			GameObject step = new GameObject("Step" + i);
-			step.transform.parent = countDown.transform;
+			step.transform.parent = countDownObject.transform;
 			step.AddComponent<AudioSource>();
 			GameObject sprite = new GameObject(i.ToString());
 			sprite.transform.parent = step.transform;
 			sprite.AddComponent<UISprite>();
+			// Each step's tween, played by the countdown, calls it on for the next step.
+			UITweener tween = (UITweener)sprite.AddComponent("TweenScale");
+			tween.enabled = false;
+			tween.eventReceiver = countDownObject;
+			tween.callWhenFinished = "NextCount";
 		}
+		Component countDown = countDownObject.AddComponent("CountDown");
+		roots.Add(countDown);
 		Component tutorial = GameObject.Find("Tutorial_InGame").GetComponent("Tutorial_InGame");
 		Set(countDown, "m_TutorialObj", tutorial);
 		Set(tutorial, "m_Chapters", Children(tutorial, "Chapter", 7, null));
+		Set(tutorial, "m_CharacterExpressionSprite", Children(tutorial, "Expression", 2, "UISprite").Select(e => e.GetComponent<UISprite>()).ToArray());
+		Component chapter42 = Add(tutorial.transform, "Chapter4_2", "Tutorial_InGame_Chapter4_2");
+		Set(chapter42, "m_sortNumericSprite", Numeric(chapter42.transform, 3));
+		Set(tutorial, "m_Chapter_4_2", chapter42);
+		chapter42.gameObject.SetActive(false);
 		foreach (string timer in new[] { "BossTimer", "RivalTimer" })
 			Set(GameObject.Find(timer).GetComponent(timer), "Time_Tex", Children(GameObject.Find(timer).transform, "Time", 3, "UISprite"));
 		// Each item button's sprite is its button's tween target.
@@ -115,6 +150,58 @@ public static class Scenes
 			button.AddComponent<UISprite>();
 			button.GetComponent<UIButton>().tweenTarget = button;
 		}
+		// Blank parts that would run with nothing in them wait hidden; the roots' references to each other.
+		Set(countDown, "fade", Inactive(countDown.transform, "FadeEffect"));
+		Component player = roots.Find(r => r != null && r.GetType().Name == "Player");
+		Set(player, "baseData", Inactive(player.transform, "BaseData"));
+		Set(GameObject.Find("TimeAttackItemManager").GetComponent("TimeAttackItemManager"), "m_GoalLine", Inactive(null, "Item"));
+		foreach (Component c in roots.ToArray())
+			foreach (FieldInfo f in c.GetType().GetFields())
+			{
+				Component root = roots.Find(r => r != null && r.GetType() == f.FieldType);
+				if (f.GetValue(c) == null && root != null && root != c)
+					f.SetValue(c, root);
+			}
+	}
+
+	// A component on a hidden child object (not started until shown).
+	static Component Inactive(Transform parent, string type)
+	{
+		GameObject go = new GameObject(type);
+		go.transform.parent = parent;
+		go.SetActive(false);
+		return go.AddComponent(type);
+	}
+
+	// A number shown in digit sprites: the sprites are there when SortNumericSprite wakes.
+	static Component Numeric(Transform parent, int digits)
+	{
+		GameObject go = new GameObject("Numeric");
+		go.transform.parent = parent;
+		for (int i = 0; i < digits; i++)
+		{
+			GameObject digit = new GameObject("Digit" + i);
+			digit.transform.parent = go.transform;
+			digit.AddComponent<UISprite>();
+		}
+		return go.AddComponent("SortNumericSprite");
+	}
+
+	// The new-record effect with its digits and its two fireworks.
+	static Component NewRecord(Transform parent)
+	{
+		Component record = Add(parent, "NewRecord", "NewRecordControl", "AudioSource", "BoxCollider");
+		Set(record, "m_NumericGroup", Numeric(record.transform, 10));
+		foreach (string fireworks in new[] { "m_FireworksParticleS", "m_FireworksParticleB" })
+		{
+			GameObject particle = new GameObject(fireworks);
+			particle.transform.parent = record.transform;
+			particle.AddComponent<ParticleEmitter>();
+			particle.SetActive(false);
+			Set(record, fireworks, particle);
+		}
+		record.gameObject.SetActive(false);
+		return record;
 	}
 
 	static GameObject[] Children(Component parent, string name, int count, string type)
@@ -162,11 +249,13 @@ public static class Scenes
 		};
 	}
 
-	static Component Add(Transform parent, string name, string type)
+	static Component Add(Transform parent, string name, string type, params string[] before)
 	{
 		GameObject go = new GameObject(name);
 		if (parent != null)
 			go.transform.parent = parent;
+		foreach (string component in before)
+			go.AddComponent(component);
 		if (Engine.FindType(type) == null)
 		{
 			Debug.LogWarning("Scene root " + type + " is not in the build");

@@ -2979,7 +2979,7 @@ public class CRSystem
 	public eLanguageType langTyp { get { return m_eLanguageType; } set { m_eLanguageType = value; } }
 	public eLanguageType m_LanguageType { get { return m_eLanguageType; } set { m_eLanguageType = value; } }
 	public eLanguageType curLanguage { get { return m_eLanguageType; } set { m_eLanguageType = value; } }
-	public eLanguageType m_nationalType { get { return m_eLanguageType; } set { m_eLanguageType = value; } }
+	public string m_nationalType { get { return m_currentCarName; } }
 	public eMode m_Mode { get { return m_eMode; } set { m_eMode = value; } }
 	public eMode playMode { get { return m_eMode; } set { m_eMode = value; } }
 	public eMode mode { get { return m_eMode; } set { m_eMode = value; } }

@@ -123,6 +123,7 @@ public class Player : Obf_Player
 
 	ChangeCamera.eType m_CameraType;
 	GameObject m_Model;
+	Background m_Background;
 	int m_BumperCount;
 	float m_MagnetTime;
 	float m_ClashDelay;
@@ -241,6 +242,8 @@ public class Player : Obf_Player
 
 		ResultManager result = FindObjectOfType(typeof(ResultManager)) as ResultManager;
 		m_ResultManager = (result != null) ? result.gameObject : null;
+		tutorial_InGame = FindObjectOfType(typeof(Tutorial_InGame)) as Tutorial_InGame;
+		m_Background = FindObjectOfType(typeof(Background)) as Background;
 		m_TimeAttackManager = FindObjectOfType(typeof(TimeAttackManager)) as TimeAttackManager;
 		if (m_TimeAttackManager != null && CRSystem.instance.m_PlayLevel == ePlayLevel.TimeAttack)
 			m_TimeAttackManager.InitManager();
@@ -358,6 +361,8 @@ public class Player : Obf_Player
 
 		moveLength = CalcSpeedToLength(speed);
 		m_Distance += moveLength;
+		if (m_Background != null)
+			m_Background.SetScroll(moveLength, speed);
 		m_MaxSpeed = Mathf.Max(m_MaxSpeed, speed);
 
 		Vector3 pos = mTrans.localPosition;

@@ -139,6 +139,8 @@ namespace UnityEngine
 		public Object Load(string name, Type type)
 		{
 			if (type == typeof(TextAsset) || type == typeof(Object)) return new TextAsset(data) { name = name };
+			// A model (e.g. Player_AVEO_C) is the blank model of its kind, Resources/AssetBundle/<kind>, unless it has its own descriptor.
+			if (type == typeof(GameObject) && !Resources.Has(name)) return Resources.Load("AssetBundle/" + name.Split('_')[0], type);
 			return Resources.Load(name, type);
 		}
 		public void Unload(bool unloadAllLoadedObjects) { }
