@@ -87,12 +87,13 @@ public static class Scenes
 	static void Game()
 	{
 		Transform ui = UIRoot();
-		Roots(null, "GameManager", "Player", "ItemGroup", "HurdleGroup", "Background", "BackgroundHandler", "TimeAttackManager",
+		Roots(null, "GameManager", "Player", "ItemGroup", "HurdleGroup", "BackgroundHandler", "TimeAttackManager",
 			"TimeAttackItemManager", "TimeAttackPlayerManager", "TimeAttackEnemyManager", "TimeAttackBackgroundManager");
-		Roots(ui, "TimeAttackUIManager", "PauseMenu", "ReturnMenu", "Tutorial_InGame", "OilGauge", "BossTimer", "RivalTimer",
+		Roots(ui, "TimeAttackUIManager", "PauseMenu", "ReturnMenu", "Tutorial_InGame", "BossTimer", "RivalTimer",
 			"TimeAttackTimer", "ActiveItemButton", "BoosterItemButton", "CenterItemButton");
 		Add(ui, "Score", "Score", "UILabel");
 		Add(ui, "Meter", "Meter", "UILabel");
+		Add(ui, "OilGauge", "OilGauge", "AudioSource");
 		// The time-attack map waits unused outside time attack.
 		Set(GameObject.Find("TimeAttackBackgroundManager").GetComponent("TimeAttackBackgroundManager"), "m_Background", Inactive(null, "TimeAttackBackground"));
 		Set(GameObject.Find("TimeAttackTimer").GetComponent("TimeAttackTimer"), "m_Numeric_Timer", Numeric(GameObject.Find("TimeAttackTimer").transform, 10));
@@ -104,6 +105,7 @@ public static class Scenes
 		for (int i = 0; i < panels.Length; i++)
 			objects[i] = Add(results.transform, panels[i], panels[i]).gameObject;
 		Set(results, "m_Objects", objects);
+		Set(objects[0].GetComponent("BackgroundControl"), "m_Labels", Children(objects[0].GetComponent("BackgroundControl"), "Label", 2, "UILabel").Select(l => l.GetComponent<UILabel>()).ToArray());
 		Component modeList = Add(objects[3].transform, "ModeScoreList", "ModeScoreList", "UIGrid", "AudioSource");
 		Set(objects[3].GetComponent("ModeResult"), "m_ScoreList", modeList);
 		Set(modeList, "m_DriveModeUnitScoreType", new[] { ScoreUnit.eScoreType.RecordDistance, ScoreUnit.eScoreType.Coin, ScoreUnit.eScoreType.RaceScore });
@@ -154,6 +156,15 @@ public static class Scenes
 		Set(countDown, "fade", Inactive(countDown.transform, "FadeEffect"));
 		Component player = roots.Find(r => r != null && r.GetType().Name == "Player");
 		Set(player, "baseData", Inactive(player.transform, "BaseData"));
+		// The points shown over a passed car are clones of a hidden unit.
+		Component numeric = Add(player.transform, "numeric", "InGameNumeric");
+		Set(numeric, "inGameNemericUnit", Inactive(numeric.transform, "InGameNumericUnit").gameObject);
+		Set(player, "numeric", numeric);
+		// The oil gauge's slider and its bar.
+		Component oilGauge = roots.Find(r => r != null && r.GetType().Name == "OilGauge");
+		UISlider slider = (UISlider)Add(oilGauge.transform, "gauge2", "UISlider");
+		slider.foreground = Children(slider, "Foreground", 1, "UISprite")[0].transform;
+		Set(oilGauge, "gauge2", slider);
 		Set(GameObject.Find("TimeAttackItemManager").GetComponent("TimeAttackItemManager"), "m_GoalLine", Inactive(null, "Item"));
 		foreach (Component c in roots.ToArray())
 			foreach (FieldInfo f in c.GetType().GetFields())
@@ -170,7 +181,9 @@ public static class Scenes
 		GameObject go = new GameObject(type);
 		go.transform.parent = parent;
 		go.SetActive(false);
-		return go.AddComponent(type);
+		Component c = go.AddComponent(type);
+		roots.Add(c);
+		return c;
 	}
 
 	// A number shown in digit sprites: the sprites are there when SortNumericSprite wakes.

@@ -419,7 +419,8 @@ public class Player : Obf_Player
 	}
 
 	/// <summary>
-	/// Burns oil by distance: the tank of Car.defaultOil lasts defaultOil * mileage / 100 km.
+	/// Burns oil by distance: a full tank lasts defaultOil * mileage * 0.75 (1200 for a mileage of 40,
+	/// past the first checkpoints but short of the longer gaps of later stages).
 	/// When it runs dry the emergency oil is offered for a few seconds, then the race ends.
 	/// </summary>
 	void UseOil()
@@ -431,7 +432,7 @@ public class Player : Obf_Player
 			mileage = 10.0f;
 		if (oil_Value > 0.0f)
 		{
-			oil_Value = Mathf.Max(0.0f, oil_Value - moveLength * 0.2f / mileage * Mathf.Max(0.0f, 1.0f - Ability.m_OilConsumeFactor));
+			oil_Value = Mathf.Max(0.0f, oil_Value - moveLength / (mileage * 0.75f) * Mathf.Max(0.0f, 1.0f - Ability.m_OilConsumeFactor));
 			if (oil_Value > 0.0f)
 				return;
 			m_EmergencyTime = ms_EmergencyWait;
