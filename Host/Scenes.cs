@@ -110,9 +110,13 @@ public static class Scenes
 		Set(objects[3].GetComponent("ModeResult"), "m_ScoreList", modeList);
 		Set(modeList, "m_DriveModeUnitScoreType", new[] { ScoreUnit.eScoreType.RecordDistance, ScoreUnit.eScoreType.Coin, ScoreUnit.eScoreType.RaceScore });
 		Set(modeList, "m_NewRecord", NewRecord(modeList.transform));
+		Set(modeList, "m_ScoreUnit", Resources.Load("UI/Prefabs/Result/ScoreUnit"));
+		Set(objects[3].GetComponent("ModeResult"), "m_ButtonGroup", Children(objects[3].GetComponent("ModeResult"), "Button", 5, "UIButton").Select(b => b.GetComponent<UIButton>()).ToArray());
 		Component totalList = Add(objects[4].transform, "TotalScoreList", "TotalScoreList", "UIGrid", "AudioSource");
 		Set(objects[4].GetComponent("TotalResult"), "m_TotalScoreList", totalList);
 		Set(totalList, "m_NewRecord", NewRecord(totalList.transform));
+		Set(totalList, "m_ScoreUnit", Resources.Load("UI/Prefabs/Result/ScoreUnit"));
+		Set(totalList, "m_TotalScoreUnitType", new[] { ScoreUnit.eScoreType.DriveResultScore, ScoreUnit.eScoreType.BossResultScore, ScoreUnit.eScoreType.CurrentTotalScore });
 		foreach (GameObject panel in objects)
 			panel.SetActive(false);
 		Add(ui, "Anchor_Bottom", "UIWidget");

@@ -50,4 +50,30 @@ public class RaceTests
 			Assert.True(run.Until(() => GameObject.Find("ModeResult") != null, 300), Errors());
 		}
 	}
+
+	// J50: at the race's end the mode result lists the race score (less the combo points), its OK the
+	// total result with the gold held, whose car-house button returns to the lobby on the car-house tab.
+	[Fact]
+	public void ModeResultShowsTheScoreAndReturnsToTheLobby()
+	{
+		using (var run = new GameRun())
+		{
+			Player player = StartRace(run);
+			Assert.True(run.Until(() => player.resultReady && GameObject.Find("ModeResult") != null, 20000), "race end: " + Errors());
+			run.Frames(60);
+			ScoreUnit[] units = GameObject.Find("ModeResult").GetComponentsInChildren<ScoreUnit>();
+			Assert.Equal(3, units.Length);
+			UILabel score = units[2].transform.Find("ScoreRightValue").GetComponent<UILabel>();
+			Assert.Equal((player.m_Score - player.m_ComboScore).ToString(), score.text);
+			run.Send("ModeResult", "OnOk");
+			run.Frames(30);
+			TotalResult total = GameObject.Find("TotalResult").GetComponent<TotalResult>();
+			Assert.Equal(3, total.GetComponentsInChildren<ScoreUnit>().Length);
+			Assert.Equal(PlayerDataBase.instance.Gold.ToString(), total.m_HaveGold.text);
+			run.Send("TotalResult", "OnReturnMyCarHouse", total.gameObject);
+			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
+			run.Frames(60);
+			Assert.Equal(CRSystem.eLobbyTabPage.MyCarHousePage, ((LobbyMain)UnityEngine.Object.FindObjectOfType(typeof(LobbyMain))).currentMenu);
+		}
+	}
 }
