@@ -90,7 +90,7 @@ public static class Scenes
 		Roots(null, "GameManager", "Player", "ItemGroup", "HurdleGroup", "BackgroundHandler", "TimeAttackManager",
 			"TimeAttackItemManager", "TimeAttackPlayerManager", "TimeAttackEnemyManager", "TimeAttackBackgroundManager");
 		Roots(ui, "TimeAttackUIManager", "PauseMenu", "ReturnMenu", "Tutorial_InGame", "BossTimer", "RivalTimer",
-			"TimeAttackTimer", "ActiveItemButton", "BoosterItemButton", "CenterItemButton");
+			"TimeAttackTimer", "ActiveItemButton", "BoosterItemButton", "CenterItemButton", "ChangeCamera");
 		Add(ui, "Score", "Score", "UILabel");
 		Add(ui, "Meter", "Meter", "UILabel");
 		Add(ui, "OilGauge", "OilGauge", "AudioSource");

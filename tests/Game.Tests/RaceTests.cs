@@ -11,10 +11,11 @@ public class RaceTests
 	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
 
 	// From the lobby's car house: the start button, then the in-game tutorial skipped; the countdown starts the race.
-	static Player StartRace(GameRun run)
+	static Player StartRace(GameRun run, Action inLobby = null)
 	{
 		run.ToLobby();
 		run.Frames(60);
+		inLobby?.Invoke();
 		run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
 		run.Frames(30);
 		run.Send("LobbyMyCarHousePage(Clone)", "OnGameStart");
@@ -74,6 +75,63 @@ public class RaceTests
 			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
 			run.Frames(60);
 			Assert.Equal(CRSystem.eLobbyTabPage.MyCarHousePage, ((LobbyMain)UnityEngine.Object.FindObjectOfType(typeof(LobbyMain))).currentMenu);
+		}
+	}
+
+	static bool Enabled(string itemButton) { return GameObject.Find(itemButton + "/Button0").GetComponent<UIButton>().isEnabled; }
+
+	// J49: the item buttons work only with the item in stock (a nitro and a booster bought in the shop
+	// before): each press uses one, on the server too; the camera button switches the camera; pause
+	// stops the car and continue drives on; quitting returns to the lobby with no finish reported.
+	[Fact]
+	public void ItemsPauseCameraAndQuit()
+	{
+		using (var run = new GameRun())
+		{
+			Player player = StartRace(run, () =>
+			{
+				run.Send("LobbyTabButtonContents", "OnShopTab");
+				run.Frames(60);
+				foreach (string item in new[] { "OnNos", "OnTurbo" })
+				{
+					run.Send("LobbyShopPage(Clone)", item);
+					run.Send("LobbyShopPage(Clone)", "OnBuyItem");
+					run.Frames(60);
+				}
+			});
+			GameServer.Account account = run.server.Accounts.Values.Single();
+			Assert.Equal(1, account.Items[(int)CRSystem.eItemCode.Nos]);
+			Assert.Equal(1, player.carBooster);
+			run.Frames(2);
+			Assert.True(Enabled("CenterItemButton") && Enabled("BoosterItemButton"), Errors());
+			run.Send("CenterItemButton", "OnPressed", GameObject.Find("CenterItemButton/Button0"));
+			run.Send("BoosterItemButton", "OnPressed", GameObject.Find("BoosterItemButton/Button0"));
+			run.Frames(30);
+			Assert.True(player.IsNitroState());
+			Assert.Equal(0, player.carBooster);
+			Assert.False(Enabled("CenterItemButton") || Enabled("BoosterItemButton"));
+			Assert.Equal(0, account.Items[(int)CRSystem.eItemCode.Nos]);
+			Assert.Equal(0, account.Items[(int)CRSystem.eItemCode.Turbo]);
+
+			int camera = PlayerPrefs.GetInt("CameraType", 0);
+			run.Send("ChangeCamera", "OnPressCamera");
+			Assert.Equal(camera + 1, PlayerPrefs.GetInt("CameraType"));
+
+			run.Send("PauseMenu", "OnPressedPauseButton", GameObject.Find("PauseMenu"));
+			float distance = player.distance;
+			run.Frames(30);
+			Assert.Equal(distance, player.distance);
+			run.Send("PauseMenu", "OnPressedContinuePlayButton", GameObject.Find("PauseMenu"));
+			run.Frames(30);
+			Assert.True(player.distance > distance);
+
+			run.Send("PauseMenu", "OnPressedPauseButton", GameObject.Find("PauseMenu"));
+			run.Send("ReturnMenu", "OnReturnMyCarRoom", GameObject.Find("ReturnMenu"));
+			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
+			run.Frames(60);
+			Assert.Equal(CRSystem.eLobbyTabPage.MyCarHousePage, ((LobbyMain)UnityEngine.Object.FindObjectOfType(typeof(LobbyMain))).currentMenu);
+			Assert.Equal(0, account.PlayCount);
+			Assert.False(player.isGameStart);
 		}
 	}
 }
