@@ -112,6 +112,9 @@ public static class Scenes
 		Set(modeList, "m_NewRecord", NewRecord(modeList.transform));
 		Set(modeList, "m_ScoreUnit", Resources.Load("UI/Prefabs/Result/ScoreUnit"));
 		Set(objects[3].GetComponent("ModeResult"), "m_ButtonGroup", Children(objects[3].GetComponent("ModeResult"), "Button", 5, "UIButton").Select(b => b.GetComponent<UIButton>()).ToArray());
+		Component timeAttackScore = Inactive(objects[3].transform, "TimeAttackScore");
+		Set(timeAttackScore, "m_NewRecord", NewRecord(timeAttackScore.transform));
+		Set(objects[3].GetComponent("ModeResult"), "m_TimeAttackScore", timeAttackScore);
 		Component totalList = Add(objects[4].transform, "TotalScoreList", "TotalScoreList", "UIGrid", "AudioSource");
 		Set(objects[4].GetComponent("TotalResult"), "m_TotalScoreList", totalList);
 		Set(totalList, "m_NewRecord", NewRecord(totalList.transform));
