@@ -31,8 +31,8 @@ public class RaceTests
 		return Player.instance;
 	}
 
-	// J45: with no input the car drives, passes cars and takes items until the oil runs out; the score
-	// reaches the finish report on the server and the mode result opens.
+	// J45: with no input the car drives among the traffic and takes items until the oil runs out; the
+	// score and the gold taken reach the finish report on the server and the mode result opens.
 	[Fact]
 	public void NormalRaceRunsUntilTheOilRunsOutAndReportsTheFinish()
 	{
@@ -41,6 +41,7 @@ public class RaceTests
 			Player player = StartRace(run);
 			run.Frames(300);
 			Assert.True(player.distance > 0 && player.m_Score > 0, "distance " + player.distance + " score " + player.m_Score);
+			Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType(typeof(Enemy)));
 			Assert.True(run.Until(() => player.resultReady, 20000), "race end: " + Errors());
 			Assert.Equal(0f, player.oil);
 			GameServer.Account account = run.server.Accounts.Values.Single();
@@ -48,6 +49,8 @@ public class RaceTests
 			Assert.Equal(1, account.PlayCount);
 			Assert.Equal(player.m_Score, (long)account.LastFinish["lo"]);
 			Assert.Equal(player.m_TotalScore, (long)account.LastFinish["os"]);
+			Assert.True(player.m_Coin > 0);
+			Assert.Equal(player.m_Coin, (long)account.LastFinish["yy"]);
 			Assert.True(run.Until(() => GameObject.Find("ModeResult") != null, 300), Errors());
 		}
 	}
