@@ -123,6 +123,7 @@ public class Player : Obf_Player
 
 	ChangeCamera.eType m_CameraType;
 	GameObject m_Model;
+	Background m_Background;
 	int m_BumperCount;
 	float m_MagnetTime;
 	float m_ClashDelay;
@@ -241,6 +242,8 @@ public class Player : Obf_Player
 
 		ResultManager result = FindObjectOfType(typeof(ResultManager)) as ResultManager;
 		m_ResultManager = (result != null) ? result.gameObject : null;
+		tutorial_InGame = FindObjectOfType(typeof(Tutorial_InGame)) as Tutorial_InGame;
+		m_Background = FindObjectOfType(typeof(Background)) as Background;
 		m_TimeAttackManager = FindObjectOfType(typeof(TimeAttackManager)) as TimeAttackManager;
 		if (m_TimeAttackManager != null && CRSystem.instance.m_PlayLevel == ePlayLevel.TimeAttack)
 			m_TimeAttackManager.InitManager();
@@ -358,6 +361,8 @@ public class Player : Obf_Player
 
 		moveLength = CalcSpeedToLength(speed);
 		m_Distance += moveLength;
+		if (m_Background != null)
+			m_Background.SetScroll(moveLength, speed);
 		m_MaxSpeed = Mathf.Max(m_MaxSpeed, speed);
 
 		Vector3 pos = mTrans.localPosition;
@@ -414,7 +419,8 @@ public class Player : Obf_Player
 	}
 
 	/// <summary>
-	/// Burns oil by distance: the tank of Car.defaultOil lasts defaultOil * mileage / 100 km.
+	/// Burns oil by distance: a full tank lasts defaultOil * mileage * 0.75 (1200 for a mileage of 40,
+	/// past the first checkpoints but short of the longer gaps of later stages).
 	/// When it runs dry the emergency oil is offered for a few seconds, then the race ends.
 	/// </summary>
 	void UseOil()
@@ -426,7 +432,7 @@ public class Player : Obf_Player
 			mileage = 10.0f;
 		if (oil_Value > 0.0f)
 		{
-			oil_Value = Mathf.Max(0.0f, oil_Value - moveLength * 0.2f / mileage * Mathf.Max(0.0f, 1.0f - Ability.m_OilConsumeFactor));
+			oil_Value = Mathf.Max(0.0f, oil_Value - moveLength / (mileage * 0.75f) * Mathf.Max(0.0f, 1.0f - Ability.m_OilConsumeFactor));
 			if (oil_Value > 0.0f)
 				return;
 			m_EmergencyTime = ms_EmergencyWait;
