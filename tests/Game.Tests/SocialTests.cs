@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static CRSystem;
 
 // Rankings, mailbox, invitations and friends (issue 14), driven from the start as a new player
 // signed in through the social platform, whose friends are ChaConfiguration's edit-mode ids.
@@ -30,6 +31,11 @@ public class SocialTests
 	{
 		return UnityEngine.Object.FindObjectsOfType(typeof(FriendRankScrollUnit)).Cast<FriendRankScrollUnit>()
 			.Single(u => u.gameObject.activeInHierarchy && u.rankData?.nickname == nickname);
+	}
+
+	static void Send(Component target, string method)
+	{
+		target.gameObject.SendMessage(method, null, SendMessageOptions.DontRequireReceiver);
 	}
 
 	static void Ok(GameRun run, string key)
@@ -84,6 +90,70 @@ public class SocialTests
 			Ok(run, "RecvTire");
 			Assert.True(PlayerDataBase.instance.bCanPresetn);
 			Assert.True(me.CanPresent);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	static MailBoxScrollList Inbox() { return (MailBoxScrollList)UnityEngine.Object.FindObjectOfType(typeof(MailBoxScrollList)); }
+
+	static MailBoxScrollUnit Mail(string type)
+	{
+		return UnityEngine.Object.FindObjectsOfType(typeof(MailBoxScrollUnit)).Cast<MailBoxScrollUnit>()
+			.First(u => u.gameObject.activeInHierarchy && u.data.presentType == type);
+	}
+
+	// J36: the mailbox lists the gifts; a tire, gold and an item are received one by one (held as the server's new totals), then
+	// the rest all at once; a tire with the tire stock full gives "OverSendTire".
+	[Fact]
+	public void MailboxReceivesGifts()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account me = ToLobby(run);
+			void Give(string type, long qty, int itemNo = 0) { me.Gifts.Add(new GameServer.Gift { Seq = me.NextGiftSeq++, Type = type, Qty = qty, ItemNo = itemNo }); }
+			me.Gifts.Clear();
+			Give("001", 1);
+			Give("003", 500);
+			Give("004", 2, (int)eItemCode.Nos);
+			Give("003", 300);
+			Give("001", 2);
+			long tires = me.Tires, gold = me.Gold;
+			run.Send("LobbyMain", "OnClickInbox");
+			run.Frames(60);
+			Assert.Equal(5, Inbox().mailBoxCount);
+
+			Send(Mail("001"), "OnGetGift");
+			run.Frames(60);
+			Ok(run, "RecvComplete_001");
+			Assert.Equal(tires + 1, me.Tires);
+			Assert.Equal(me.Tires, PlayerDataBase.instance.Tire);
+			Send(Mail("003"), "OnGetGift");
+			run.Frames(60);
+			Ok(run, "RecvComplete_003");
+			Assert.Equal(gold + 500, me.Gold);
+			Assert.Equal(me.Gold, PlayerDataBase.instance.Gold);
+			Send(Mail("004"), "OnGetGift");
+			run.Frames(60);
+			run.Send("popup(Clone)", "OnOkClick");
+			run.Frames(30);
+			Assert.Equal(2, me.Items[(int)eItemCode.Nos]);
+			Assert.Equal(2, UserItemData.itemInfo.GetItemCount(eItemCode.Nos));
+			Assert.Equal(2, Inbox().mailBoxCount);
+
+			me.Tires = GameServer.Server.MaxTireStock;
+			Send(Mail("001"), "OnGetGift");
+			run.Frames(60);
+			Ok(run, "OverSendTire");
+			Assert.Equal(2, me.Gifts.Count);
+			me.Tires = tires;
+
+			Send(Inbox(), "OnAllRecvGift");
+			run.Frames(120);
+			Ok(run, "RecvAllGiftComplete");
+			Assert.Empty(me.Gifts);
+			Assert.Equal(gold + 800, PlayerDataBase.instance.Gold);
+			Assert.Equal(tires + 2, PlayerDataBase.instance.Tire);
+			Assert.Equal(0, Inbox().mailBoxCount);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
