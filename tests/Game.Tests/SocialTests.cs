@@ -157,4 +157,41 @@ public class SocialTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	static IngameScrollUnit[] Rows<T>() where T : Component
+	{
+		return ((T)UnityEngine.Object.FindObjectOfType(typeof(T))).GetComponentsInChildren<IngameScrollUnit>().Where(u => u.gameObject.activeInHierarchy).ToArray();
+	}
+
+	// J38: the in-game friend page lists the recommended players (the friends met in the ranking); a request reaches the
+	// player's record and leaves the list; with the network lost, the list gives the disconnect popup.
+	[Fact]
+	public void IngameFriendRequest()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account me = ToLobby(run);
+			run.Send("LobbyTabButtonContents", "OnMailBoxAndInviteTab");
+			run.Frames(60);
+			Assert.Equal(CRSystem.eLobbyTabPage.InvitePage, ((LobbyMain)UnityEngine.Object.FindObjectOfType(typeof(LobbyMain))).currentMenu);
+			Assert.Empty(Rows<IngameFriendScrollList>());
+			Application.internetReachability = NetworkReachability.NotReachable;
+			run.Send("LobbyInvite_IngamePage(Clone)", "OnInviteList");
+			run.Frames(30);
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Ok(run, "disconnectNetwork");
+			Assert.Empty(Rows<IngameInviteScrollList>());
+
+			run.Send("LobbyInvite_IngamePage(Clone)", "OnFriendList");
+			run.Send("LobbyInvite_IngamePage(Clone)", "OnInviteList");
+			run.Frames(60);
+			var friends = new[] { "editmode_user_1", "editmode_user_2", "editmode_user_3" }.Select(run.server.FindAccount).ToArray();
+			Assert.Equal(friends.Select(f => f.Seq), Rows<IngameInviteScrollList>().Select(u => u.accountSeq).OrderBy(x => x));
+			Send(Rows<IngameInviteScrollList>()[0], "OnRequestFriend");
+			run.Frames(60);
+			Assert.Equal(new[] { me.Seq }, friends[0].FriendRequests);
+			Assert.Equal(friends.Skip(1).Select(f => f.Seq), Rows<IngameInviteScrollList>().Select(u => u.accountSeq).OrderBy(x => x));
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
