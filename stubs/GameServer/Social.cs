@@ -198,7 +198,8 @@ public partial class Server
 	{
 		["rankRewardQty"] = 0, ["winFriendsRewardQty"] = 0,
 		["rankRewardInfo"] = Rows(new[] { (1, 1000L), (2, 500L), (3, 300L) }, x => new JsonObject { ["rewardType"] = "003", ["rewardQty"] = x.Item2, ["maxGoalValue"] = x.Item1 }),
-		["winRewardInfo"] = Rows(new[] { (1, 2, 1L), (3, 5, 2L), (6, 99, 3L) }, x => new JsonObject { ["rewardType"] = "001", ["rewardQty"] = x.Item3, ["minGoalValue"] = x.Item1, ["maxGoalValue"] = x.Item2 }),
+		// Friends overtaken, in brackets of five up to thirty and more (the reward table's seven rows): a tire more per bracket.
+		["winRewardInfo"] = Rows(Enumerable.Range(0, 7), i => new JsonObject { ["rewardType"] = "001", ["rewardQty"] = i + 1, ["minGoalValue"] = 5 * i, ["maxGoalValue"] = i < 6 ? 5 * i + 4 : 99 }),
 	};
 
 	JsonObject FriendRows(IEnumerable<Account> accounts) => new JsonObject

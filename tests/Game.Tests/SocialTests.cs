@@ -194,4 +194,30 @@ public class SocialTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// J35: the weekly reward table shows the server's rank rewards and marks the bracket of friends overtaken (first of seven,
+	// six overtaken: the second bracket); offline, the lobby's button gives the offline popup.
+	[Fact]
+	public void WeeklyRewardTable()
+	{
+		using (var run = new GameRun())
+		{
+			ToLobby(run, 9000);
+			Application.internetReachability = NetworkReachability.NotReachable;
+			run.Send("LobbyMain", "OnClickWeeklyRank");
+			run.Frames(5);
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Ok(run, "OfflineCoutionPopup");
+			Assert.True(GameObject.Find("WeeklyRankPopup(Clone)") == null);
+
+			run.Send("LobbyMain", "OnClickWeeklyRank");
+			run.Frames(60);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			var popup = GameObject.Find("WeeklyRankPopup(Clone)").GetComponent<WeeklyRankPopup>();
+			Assert.Equal(new long[] { 1000, 500, 300 }, WeeklyRankDataBase.instance.m_RankRewardInfoList.Select(r => (long)r.rewardQty));
+			Assert.Equal(7, WeeklyRankDataBase.instance.m_WeeklyRankDataList.Count);
+			Assert.Equal(new[] { 1 }, Enumerable.Range(0, 7).Where(i => popup.SelectBoxes[i].gameObject.activeSelf));
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
