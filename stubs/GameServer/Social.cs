@@ -12,7 +12,7 @@ public partial class Server
 		On("/ranking/current/list/", (a, r) => RankRows(a, r, x => x.BestScore, x => x.BossScore));
 		On("/ranking/previous/list/", (a, r) => RankRows(a, r, x => x.PrevScore, x => 0));
 		On("/ranking/current/reward/expect", (a, r) => RankReward(a));
-		On("/ranking/previous/reward/", (a, r) => RankReward(a));
+		On("/ranking/previous/reward/", (a, r) => PrevRankReward(a, r));
 		On("/TimeAttack/current/list/", (a, r) => new JsonObject { ["friends"] = Rows(Circle(a, r), x => TimeAttackRow(x, x.TimeAttackScore)) });
 		On("/TimeAttack/previous/list/", (a, r) => new JsonObject { ["friends"] = Rows(Circle(a, r), x => TimeAttackRow(x, x.PrevTimeAttackScore)) });
 		OnOpen("/user/dummy/list/get/", (a, r) => new JsonObject
@@ -194,10 +194,33 @@ public partial class Server
 		["accountSeq"] = x.Seq, ["score"] = score, ["carNo"] = SelectedCar(x).CarNo, ["carClass"] = SelectedCar(x).Class,
 	};
 
+	// A new ranking week has begun since the last login: the login says so, and last week's rewards are paid.
+	public bool NewWeek { get; set; }
+
+	static readonly long[] RankGold = { 1000, 500, 300 };
+	readonly HashSet<long> m_PrevRewarded = new HashSet<long>();
+
+	// Last week's place among the player and the friends, and the friends overtaken; the rewards go to the mailbox once.
+	JsonObject PrevRankReward(Account a, JsonObject r)
+	{
+		var circle = Circle(a, r).ToList();
+		int rank = 1 + circle.Count(x => x.PrevScore > a.PrevScore), overtaken = circle.Count(x => x.PrevScore < a.PrevScore);
+		long rankGold = a.PrevScore > 0 && rank <= RankGold.Length ? RankGold[rank - 1] : 0, tires = a.PrevScore > 0 ? Math.Min(overtaken / 5, 6) + 1 : 0;
+		if (NewWeek && m_PrevRewarded.Add(a.Seq))
+		{
+			if (rankGold > 0) Give(a, "003", rankGold);
+			if (tires > 0) Give(a, "001", tires);
+		}
+		JsonObject answer = RankReward(a);
+		answer["rankRewardQty"] = rankGold;
+		answer["winFriendsRewardQty"] = tires;
+		return answer;
+	}
+
 	static JsonObject RankReward(Account a) => new JsonObject
 	{
 		["rankRewardQty"] = 0, ["winFriendsRewardQty"] = 0,
-		["rankRewardInfo"] = Rows(new[] { (1, 1000L), (2, 500L), (3, 300L) }, x => new JsonObject { ["rewardType"] = "003", ["rewardQty"] = x.Item2, ["maxGoalValue"] = x.Item1 }),
+		["rankRewardInfo"] = Rows(RankGold.Select((gold, i) => (i + 1, gold)), x => new JsonObject { ["rewardType"] = "003", ["rewardQty"] = x.Item2, ["maxGoalValue"] = x.Item1 }),
 		// Friends overtaken, in brackets of five up to thirty and more (the reward table's seven rows): a tire more per bracket.
 		["winRewardInfo"] = Rows(Enumerable.Range(0, 7), i => new JsonObject { ["rewardType"] = "001", ["rewardQty"] = i + 1, ["minGoalValue"] = 5 * i, ["maxGoalValue"] = i < 6 ? 5 * i + 4 : 99 }),
 	};

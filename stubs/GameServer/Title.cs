@@ -33,7 +33,7 @@ public partial class Server
 				["blockExpire"] = "", ["attend_resultCode"] = attend, ["attend_ivalue"] = account.AttendDay,
 				["result"] = new JsonObject
 				{
-					["accountSeq"] = account.Seq, ["registered"] = registered, ["takeTrophy"] = false, ["newWeek"] = false,
+					["accountSeq"] = account.Seq, ["registered"] = registered, ["takeTrophy"] = false, ["newWeek"] = NewWeek,
 					["newWeekStart"] = "6", ["newPresent"] = account.Gifts.Count > 0, ["purchased"] = account.Confirmed.Count > 0, ["awardYN"] = false,
 				},
 			};

@@ -12,8 +12,8 @@ public class SocialTests
 
 	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
 
-	// From the title through the social login to the lobby; the new account's best score is set as soon as the server has made it.
-	static GameServer.Account ToLobby(GameRun run, long bestScore = 0)
+	// From the title through the social login to the lobby; the new account's record is set up as soon as the server has made it.
+	static GameServer.Account ToLobby(GameRun run, Action<GameServer.Account> setUp = null)
 	{
 		Generic_Title title = GameObject.Find("Title").GetComponent<Generic_Title>();
 		Assert.True(run.Until(() => title.m_SocialPlayButton.gameObject.activeInHierarchy), "login buttons");
@@ -21,7 +21,7 @@ public class SocialTests
 		run.Frames(5);
 		run.Send("Title", "OnSkipIntro");
 		Assert.True(run.Until(() => run.server.FindAccount("editmode_user_0") != null), Errors());
-		run.server.FindAccount("editmode_user_0").BestScore = bestScore;
+		setUp?.Invoke(run.server.FindAccount("editmode_user_0"));
 		Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 6000), Errors());
 		run.Frames(60);
 		return run.server.FindAccount("editmode_user_0");
@@ -52,7 +52,7 @@ public class SocialTests
 	{
 		using (var run = new GameRun())
 		{
-			GameServer.Account me = ToLobby(run, 9000);
+			GameServer.Account me = ToLobby(run, a => a.BestScore = 9000);
 			var ranks = CRSystem.instance.GetCurrentRankDataList();
 			Assert.Equal(new[] { "editmode_user_0", "editmode_user_1", "editmode_user_2", "editmode_user_3" }, ranks.Where(r => !r.isDummy).Select(r => r.userId).OrderBy(x => x));
 			Assert.True(1 == ranks.Single(r => r.isMe).rank, string.Join("\n", ranks.Select(r => $"{r.rank} {r.userId} {r.score} {r.gameMode} {CRSystem.instance.rankType}")));
@@ -202,7 +202,7 @@ public class SocialTests
 	{
 		using (var run = new GameRun())
 		{
-			ToLobby(run, 9000);
+			ToLobby(run, a => a.BestScore = 9000);
 			Application.internetReachability = NetworkReachability.NotReachable;
 			run.Send("LobbyMain", "OnClickWeeklyRank");
 			run.Frames(5);
@@ -218,6 +218,32 @@ public class SocialTests
 			Assert.Equal(7, WeeklyRankDataBase.instance.m_WeeklyRankDataList.Count);
 			Assert.Equal(new[] { 1 }, Enumerable.Range(0, 7).Where(i => popup.SelectBoxes[i].gameObject.activeSelf));
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	// J35: in a new week the lobby shows last week's rank and its rewards, paid to the mailbox (first of the friends: the first
+	// rank's gold and the first bracket's tire); closed, it is marked seen for the week.
+	[Fact]
+	public void LastWeekRankReward()
+	{
+		using (var run = new GameRun())
+		{
+			run.server.NewWeek = true;
+			GameServer.Account me = ToLobby(run, a => { a.PrevScore = 5000; a.Gifts.Clear(); });
+			Assert.True(run.Until(() => GameObject.Find("LastWeekRankBG(Clone)") != null, 600), Errors());
+			run.Frames(60);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			var popup = GameObject.Find("LastWeekRankBG(Clone)").GetComponent<LastWeekRankBG>();
+			Assert.True(CRSystem.instance.GetPrevRankDataList().First().isMe);
+			Assert.True(popup.RewardObject[(int)LastWeekRankBG.RewardExist.exist_rank].activeSelf);
+			Assert.True(popup.RewardObject[(int)LastWeekRankBG.RewardExist.exist_overtaken].activeSelf);
+			Assert.StartsWith("1,000", popup.Reward_label[0].text);
+			Assert.StartsWith("1", popup.Reward_label[1].text);
+			Assert.Equal(new[] { ("003", 1000L), ("001", 1L) }, me.Gifts.Select(g => (g.Type, g.Qty)));
+			run.Send("LastWeekRankBG(Clone)", "OnExit");
+			run.Frames(30);
+			Assert.True(GameObject.Find("LastWeekRankBG(Clone)") == null);
+			Assert.Equal(1, PlayerPrefs.GetInt("OpenedNewWeekPop"));
 		}
 	}
 }
