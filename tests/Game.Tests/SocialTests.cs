@@ -246,4 +246,29 @@ public class SocialTests
 			Assert.Equal(1, PlayerPrefs.GetInt("OpenedNewWeekPop"));
 		}
 	}
+
+	// J33: the time-attack ranking lists the player and the friends, the fastest time first and no time last, ranked 1..n;
+	// the fortune button's check is answered (its web view is empty in the code).
+	[Fact]
+	public void TimeAttackRankingAndFortune()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account me = ToLobby(run, a => a.TimeAttackScore = 4000);
+			run.server.FindAccount("editmode_user_2").TimeAttackScore = 3000;
+			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 2);
+			run.Frames(120);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			var users = TimeAttackRankingDataBase.instance.GetUserList();
+			Assert.Equal(new[] { 1, 2, 3, 4 }, users.Select(u => u.m_rankData.rank));
+			Assert.Equal(new[] { run.server.FindAccount("editmode_user_2").Seq, me.Seq }, users.Take(2).Select(u => u.m_rankData.accountSeq));
+			Assert.All(users.Skip(2), u => Assert.Equal(0, u.m_rankData.score));
+			var rows = UnityEngine.Object.FindObjectsOfType(typeof(TimeAttackRankScrollUnit)).Cast<TimeAttackRankScrollUnit>();
+			Assert.Equal(4, rows.Count());
+
+			run.Send("TimeAttackRank", "OnFortune");
+			run.Frames(60);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
