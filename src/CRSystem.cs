@@ -3061,7 +3061,7 @@ public class CRSystem
 	public bool m_IsGuestLogin { get { return isGuest; } set { isGuest = value; } }
 	public bool isNotLoggedIn;
 	public bool isAuthLogin;
-	public bool isAutenticationUser;
+	public bool isAutenticationUser { get { return HTTP.instance.isLogin; } set { HTTP.instance.isLogin = value; } }
 	public bool isBillingInitialized;
 	public bool isTouchBlock;
 	public bool isRouletteBusy;

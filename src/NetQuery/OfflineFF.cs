@@ -191,7 +191,7 @@ namespace NetQuery
                 _distMax, _notDamaged, _gradeAdd, _isTraining, _itemUses, _survivalRank);
         }
 
-        public string m_SendGameMode;
+        public string m_SendGameMode { get { return _OfflinePostDataString; } set { _OfflinePostDataString = value; } }
     }
 }
 

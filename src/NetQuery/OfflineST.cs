@@ -63,7 +63,7 @@ namespace NetQuery
         {
             this.writeData(startMode);
         }
-        public string m_SendGameMode;
+        public string m_SendGameMode { get { return _OfflinePostDataString; } set { _OfflinePostDataString = value; } }
     }
 }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.Linq;
 using UnityEngine;
@@ -112,6 +113,79 @@ public class OptionTests
 			Assert.True(run.Until(() => Application.loadedLevelName == "Title", 600), Errors());
 			Generic_Title title = GameObject.Find("Title").GetComponent<Generic_Title>();
 			Assert.True(run.Until(() => title.m_GuestPlayButton.gameObject.activeInHierarchy, 600), Errors());
+		}
+	}
+}
+
+public class OfflineTests
+{
+	public OfflineTests() { CarInfoManager.instance = null; }
+
+	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
+
+	// The phone's app closed and opened again: the engine starts over, the saved PlayerPrefs and the server stay.
+	static void Relaunch(GameRun run)
+	{
+		Engine.Reset();
+		string address = "http://127.0.0.1:" + run.server.Port;
+		Glocalization.instance.server.m_HttpServerIP = address;
+		Glocalization.instance.address.m_AssetCatalogueURL = address + "/cdn/catalogue";
+		Glocalization.instance.address.m_AssetPatchURL = address + "/cdn/";
+		Scenes.Register();
+		Application.LoadLevel("Title");
+	}
+
+	// J53: offline, an item bought and a race started are kept encrypted and synced once reachable again,
+	// the purchase in the lobby and the race start at the title; what needs the server is refused.
+	[Fact]
+	public void OfflineRecordsSyncInTheLobbyAndAtTheTitle()
+	{
+		using (var run = new GameRun())
+		{
+			run.ToLobby();
+			run.Frames(60);
+			GameServer.Account account = run.server.Accounts.Values.Single();
+			long gold = account.Gold, tires = account.Tires;
+			Application.internetReachability = NetworkReachability.NotReachable;
+			run.Send("LobbyMain", "OnClickInbox");
+			Assert.Equal("OfflineCoutionPopup", PopUp.GetCurrentPopUp().key);
+			PopUp.ReleaseObject();
+
+			run.Send("LobbyTabButtonContents", "OnShopTab");
+			run.Frames(30);
+			run.Send("LobbyShopPage(Clone)", "OnNos");
+			run.Send("LobbyShopPage(Clone)", "OnBuyItem");
+			run.Frames(30);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			Assert.Equal(1, CRSystem.UserItemData.itemInfo.GetItemCount(CRSystem.eItemCode.Nos));
+			Assert.Equal(gold - 800, PlayerDataBase.instance.gold_f);
+			Assert.Equal(1, PlayerPrefs.GetInt("OfflineSaveCount"));
+			Assert.DoesNotContain("item", PlayerPrefs.GetString("OfflineQueryData_0"));
+			Assert.Equal(gold, account.Gold);
+
+			run.Send("LobbyTabButtonContents", "OnRankTab");
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Assert.True(run.Until(() => account.Items.GetValueOrDefault((int)CRSystem.eItemCode.Nos) == 1, 900), Errors());
+			Assert.Equal(gold - 800, account.Gold);
+			run.Frames(30);
+			Assert.Equal(0, PlayerPrefs.GetInt("OfflineSaveCount"));
+
+			Application.internetReachability = NetworkReachability.NotReachable;
+			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
+			run.Frames(30);
+			run.Send("LobbyMyCarHousePage(Clone)", "OnGameStart");
+			run.Frames(5);
+			run.Send("DriveModeInfo(Clone)", "OnDriveMode");
+			Assert.True(run.Until(() => Application.loadedLevelName == "Game", 900), Errors());
+			Assert.Equal(tires - 1, PlayerDataBase.instance.tireCount);
+			Assert.Equal(1, PlayerPrefs.GetInt("OfflineSaveCount"));
+
+			Relaunch(run);
+			Generic_Title title = GameObject.Find("Title").GetComponent<Generic_Title>();
+			Assert.True(run.Until(() => title.m_GuestPlayButton.gameObject.activeInHierarchy || account.Tires == tires - 1, 3000), Errors());
+			if (title.m_GuestPlayButton.gameObject.activeInHierarchy) run.Send("Title", "OnClickGuestPlay");
+			Assert.True(run.Until(() => account.Tires == tires - 1, 3000), Errors());
+			Assert.True(run.Until(() => PlayerPrefs.GetInt("OfflineSaveCount") == 0, 300));
 		}
 	}
 }
