@@ -106,6 +106,10 @@ public static class Scenes
 		Component tutorial = GameObject.Find("Tutorial_InGame").GetComponent("Tutorial_InGame");
 		Set(countDown, "m_TutorialObj", tutorial);
 		Set(tutorial, "m_Chapters", Children(tutorial, "Chapter", 7, null));
+		Set(tutorial, "m_CharacterExpressionSprite", Array.ConvertAll(Children(tutorial, "Expression", 2, "UISprite"), e => e.GetComponent<UISprite>()));
+		Component chapter1 = Add(tutorial.transform, "Chapter1Tips", "Tutorial_InGame_Chapter1");
+		Set(chapter1, "m_ToolTips", Children(chapter1, "ToolTip", 5, null));
+		Set(tutorial, "m_Chapter_1", chapter1);
 		foreach (string timer in new[] { "BossTimer", "RivalTimer" })
 			Set(GameObject.Find(timer).GetComponent(timer), "Time_Tex", Children(GameObject.Find(timer).transform, "Time", 3, "UISprite"));
 		// Each item button's sprite is its button's tween target.

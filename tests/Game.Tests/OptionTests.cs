@@ -124,9 +124,10 @@ public class OfflineTests
 	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
 
 	// The phone's app closed and opened again: the engine starts over, the saved PlayerPrefs and the server stay.
-	static void Relaunch(GameRun run)
+	internal static void Relaunch(GameRun run)
 	{
 		Engine.Reset();
+		NotifyPopupManager.instance = null;
 		string address = "http://127.0.0.1:" + run.server.Port;
 		Glocalization.instance.server.m_HttpServerIP = address;
 		Glocalization.instance.address.m_AssetCatalogueURL = address + "/cdn/catalogue";
@@ -186,6 +187,109 @@ public class OfflineTests
 			if (title.m_GuestPlayButton.gameObject.activeInHierarchy) run.Send("Title", "OnClickGuestPlay");
 			Assert.True(run.Until(() => account.Tires == tires - 1, 3000), Errors());
 			Assert.True(run.Until(() => PlayerPrefs.GetInt("OfflineSaveCount") == 0, 300));
+		}
+	}
+}
+
+public class TutorialTests
+{
+	public TutorialTests() { CarInfoManager.instance = null; NotifyPopupManager.instance = null; }
+
+	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
+
+	// A new user's lobby: past the attendance popup, the tutorial's start popup with the server's reward.
+	static GameServer.Account ToTutorial(GameRun run)
+	{
+		run.ToLobby();
+		return ToTutorialPopup(run);
+	}
+
+	static GameServer.Account ToTutorialPopup(GameRun run)
+	{
+		Assert.True(run.Until(() => GameObject.Find("SevenDayAttendEventPop(Clone)") != null || Tutorial_Reward.ms_Instance != null, 600), Errors());
+		if (Tutorial_Reward.ms_Instance == null) run.Send("SevenDayAttendEventPop(Clone)", "OnExit");
+		Assert.True(run.Until(() => Tutorial_Reward.ms_Instance != null, 600), Errors());
+		run.Frames(30);
+		Assert.Equal(GameServer.Server.TutorialGold.ToString(), Tutorial_Reward.ms_Instance.m_ItemCountLabels[0].text);
+		run.Send("Tutorial_Reward(Clone)", "OnOkBtn");
+		run.Frames(30);
+		return run.server.Accounts.Values.Single();
+	}
+
+	// J51: offline the tutorial's start meets the code's "disconnectNetwork"; on the next start, skipped, the server records it without the reward.
+	[Fact]
+	public void TutorialOfferedAndSkipped()
+	{
+		using (var run = new GameRun())
+		{
+			run.ToLobby();
+			Assert.True(run.Until(() => GameObject.Find("SevenDayAttendEventPop(Clone)") != null, 600), Errors());
+			Application.internetReachability = NetworkReachability.NotReachable;
+			run.Send("SevenDayAttendEventPop(Clone)", "OnExit");
+			Assert.True(run.Until(() => PopUp.GetCurrentPopUp()?.key == "disconnectNetwork", 900), Errors());
+			Assert.Null(Tutorial_Reward.ms_Instance);
+			OfflineTests.Relaunch(run);
+			Generic_Title title = GameObject.Find("Title").GetComponent<Generic_Title>();
+			Assert.True(run.Until(() => title.m_GuestPlayButton.gameObject.activeInHierarchy, 3000), Errors());
+			run.Send("Title", "OnClickGuestPlay");
+			run.Frames(5);
+			run.Send("Title", "OnSkipIntro");
+			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 6000), Errors());
+
+			GameServer.Account account = ToTutorialPopup(run);
+			long gold = account.Gold;
+			run.Send("Tutorial_Intro_Lobby(Clone)", "OnSkipButton");
+			run.Frames(5);
+			Assert.Equal(CRSystem.eTutorialState.SkipPop, CRSystem.instance.m_TutorialState);
+			run.Send("Tutorial_Reward(Clone)", "OnOkBtn");
+			Assert.True(run.Until(() => account.TutorialDone, 300), Errors());
+			Assert.Equal(gold, account.Gold);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	// J51 page guides: the shop's guide shows its tips one at a time and its ready button leads to the car house.
+	[Fact]
+	public void PageGuideLeadsToTheCarHouse()
+	{
+		using (var run = new GameRun())
+		{
+			run.ToLobby();
+			run.Frames(60);
+			run.Send("LobbyTabButtonContents", "OnShopTab");
+			run.Frames(30);
+			run.Send("LobbyShopPage(Clone)", "OnShopTutorial");
+			Tutorial_Page_Shop guide = GameObject.Find("Tutorial_Page_Shop(Clone)").GetComponent<Tutorial_Page_Shop>();
+			Assert.Equal(1, guide.m_TutorialToolTip.Count(t => t.activeSelf));
+			for (int i = 0; i < 4; i++) run.Send("Tutorial_Page_Shop(Clone)", "OnNextObj");
+			Assert.Equal(4, guide.m_TutorialToolTip.Count(t => t.activeSelf));
+			run.Send("Tutorial_Page_Shop(Clone)", "OnReadyButton");
+			run.Frames(10);
+			Assert.Equal(CRSystem.eLobbyTabPage.MyCarHousePage, ((LobbyMain)UnityEngine.Object.FindObjectOfType(typeof(LobbyMain))).currentMenu);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	// J51 in game: from the intro, the car house's tutorial starts the race, whose tutorial runs its chapters to the end.
+	[Fact]
+	public void InGameTutorialRunsItsChapters()
+	{
+		using (var run = new GameRun())
+		{
+			ToTutorial(run);
+			run.Send("Tutorial_Intro_Lobby(Clone)", "OnReadyButton");
+			Assert.True(run.Until(() => GameObject.Find("Tutorial_Intro_MyCarHouse(Clone)") != null, 300), Errors());
+			run.Send("Tutorial_Intro_MyCarHouse(Clone)", "OnGameStartButton");
+			run.Frames(5);
+			run.Send("DriveModeInfo(Clone)", "OnDriveMode");
+			Assert.True(run.Until(() => Application.loadedLevelName == "Game", 900), Errors());
+			Tutorial_InGame tutorial = (Tutorial_InGame)UnityEngine.Object.FindObjectOfType(typeof(Tutorial_InGame));
+			Assert.True(run.Until(() => tutorial.m_Chapters[0].activeSelf, 900), Errors());
+			run.Frames(120);
+			Engine.Exceptions.Clear();
+			for (int i = 0; i < 8 && tutorial.gameObject.activeSelf; i++) { run.Send("Tutorial_InGame", "OnNextChapter"); run.Frames(1); }
+			Assert.True(CRSystem.instance.isInGameTutorialDone, Errors());
+			Assert.False(tutorial.gameObject.activeSelf);
 		}
 	}
 }
