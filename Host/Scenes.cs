@@ -152,6 +152,9 @@ public static class Scenes
 		Set(chapter42, "m_sortNumericSprite", Numeric(chapter42.transform, 3));
 		Set(tutorial, "m_Chapter_4_2", chapter42);
 		chapter42.gameObject.SetActive(false);
+		Component chapter1 = Add(tutorial.transform, "Chapter1Tips", "Tutorial_InGame_Chapter1");
+		Set(chapter1, "m_ToolTips", Children(chapter1, "ToolTip", 5, null));
+		Set(tutorial, "m_Chapter_1", chapter1);
 		foreach (string timer in new[] { "BossTimer", "RivalTimer" })
 			Set(GameObject.Find(timer).GetComponent(timer), "Time_Tex", Children(GameObject.Find(timer).transform, "Time", 3, "UISprite"));
 		// Each item button's sprite is its button's tween target.

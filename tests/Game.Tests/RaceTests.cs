@@ -44,7 +44,7 @@ public class RaceTests
 			Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType(typeof(Enemy)));
 			Assert.True(run.Until(() => player.resultReady, 20000), "race end: " + Errors());
 			Assert.Equal(0f, player.oil);
-			GameServer.Account account = run.server.Accounts.Values.Single();
+			GameServer.Account account = run.Player;
 			Assert.True(run.Until(() => account.LastFinish != null, 300), Errors());
 			Assert.Equal(1, account.PlayCount);
 			Assert.Equal(player.m_Score, (long)account.LastFinish["lo"]);
@@ -102,7 +102,7 @@ public class RaceTests
 					run.Frames(60);
 				}
 			});
-			GameServer.Account account = run.server.Accounts.Values.Single();
+			GameServer.Account account = run.Player;
 			Assert.Equal(1, account.Items[(int)CRSystem.eItemCode.Nos]);
 			Assert.Equal(1, player.carBooster);
 			run.Frames(2);
