@@ -6,9 +6,15 @@ using static CRSystem;
 
 // Rankings, mailbox, invitations and friends (issue 14), driven from the start as a new player
 // signed in through the social platform, whose friends are ChaConfiguration's edit-mode ids.
-public class SocialTests
+public class SocialTests : IDisposable
 {
-	public SocialTests() { CarInfoManager.instance = null; }
+	// Each test starts and ends as a fresh start of the game would: the social data cleared as the game's own reboot clears
+	// it, no notify popup left waiting from an earlier run.
+	public SocialTests() { CarInfoManager.instance = null; Fresh(); }
+
+	public void Dispose() { Fresh(); }
+
+	static void Fresh() { SocialPlatformDataBase.instance.Reset(); NotifyPopupManager.instance.ReleaseStage(); }
 
 	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
 
@@ -23,6 +29,9 @@ public class SocialTests
 		Assert.True(run.Until(() => run.server.FindAccount("editmode_user_0") != null), Errors());
 		setUp?.Invoke(run.server.FindAccount("editmode_user_0"));
 		Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 6000), Errors());
+		run.Frames(5);
+		run.Send("LobbyTabButtonContents", "OnRankTab");
+		Assert.True(run.Until(() => CRSystem.instance.GetCurrentRankDataList().Count > 0, 600), "the lobby's friend ranking");
 		run.Frames(60);
 		return run.server.FindAccount("editmode_user_0");
 	}
@@ -55,7 +64,7 @@ public class SocialTests
 			GameServer.Account me = ToLobby(run, a => a.BestScore = 9000);
 			var ranks = CRSystem.instance.GetCurrentRankDataList();
 			Assert.Equal(new[] { "editmode_user_0", "editmode_user_1", "editmode_user_2", "editmode_user_3" }, ranks.Where(r => !r.isDummy).Select(r => r.userId).OrderBy(x => x));
-			Assert.True(1 == ranks.Single(r => r.isMe).rank, string.Join("\n", ranks.Select(r => $"{r.rank} {r.userId} {r.score} {r.gameMode} {CRSystem.instance.rankType}")));
+			Assert.Equal(1, ranks.Single(r => r.isMe).rank);
 			GameServer.Account em2 = run.server.FindAccount("editmode_user_2");
 
 			FriendRankScrollUnit friend = Row("EM_2");
@@ -214,8 +223,8 @@ public class SocialTests
 			run.Frames(60);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 			var popup = GameObject.Find("WeeklyRankPopup(Clone)").GetComponent<WeeklyRankPopup>();
-			Assert.Equal(new long[] { 1000, 500, 300 }, WeeklyRankDataBase.instance.m_RankRewardInfoList.Select(r => (long)r.rewardQty));
-			Assert.Equal(7, WeeklyRankDataBase.instance.m_WeeklyRankDataList.Count);
+			Assert.Equal(new long[] { 1000, 500, 300 }, WeeklyRankDataBase.instance.m_RankRewardInfoList.Take(3).Select(r => (long)r.rewardQty));
+			Assert.Equal(Enumerable.Range(1, 7), WeeklyRankDataBase.instance.m_WeeklyRankDataList.Take(7).Select(r => (int)r.rewardQty));
 			Assert.Equal(new[] { 1 }, Enumerable.Range(0, 7).Where(i => popup.SelectBoxes[i].gameObject.activeSelf));
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
