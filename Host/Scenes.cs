@@ -86,12 +86,27 @@ public static class Scenes
 	static void Game()
 	{
 		Transform ui = UIRoot();
-		Roots(null, "GameManager", "Player", "ItemGroup", "HurdleGroup", "Background", "BackgroundHandler", "TimeAttackManager",
-			"TimeAttackItemManager", "TimeAttackPlayerManager", "TimeAttackEnemyManager", "TimeAttackBackgroundManager");
-		Roots(ui, "TimeAttackUIManager", "ResultManager", "ModeResult", "TotalResult", "NewRecordControl", "ChangeRankControl", "BoastControl",
+		Roots(null, "GameManager", "Player", "ItemGroup", "HurdleGroup", "Background", "BackgroundHandler");
+		// The time attack's managers sit under their manager, which finds them among its children.
+		Roots(Add(null, "TimeAttackManager", "TimeAttackManager").transform, "TimeAttackItemManager", "TimeAttackPlayerManager",
+			"TimeAttackEnemyManager", "TimeAttackBackgroundManager", "TimeAttackUIManager");
+		Roots(ui, "ResultManager", "ModeResult", "TotalResult", "NewRecordControl", "ChangeRankControl", "BoastControl",
 			"NewYearEvent", "PauseMenu", "ReturnMenu", "Tutorial_InGame", "Score", "Meter", "OilGauge", "BossTimer", "RivalTimer",
 			"TimeAttackTimer", "ActiveItemButton", "BoosterItemButton", "CenterItemButton");
 		Add(ui, "Anchor_Bottom", "UIWidget");
+		// The result screen's panels, in the order of ResultManager.eObjType.
+		Component result = GameObject.Find("ResultManager").GetComponent("ResultManager");
+		Component titles = Add(result.transform, "BackgroundPanel", "BackgroundControl");
+		Set(titles, "m_Labels", Array.ConvertAll(Children(titles, "Label", 2, "UILabel"), g => g.GetComponent<UILabel>()));
+		Set(result, "m_Objects", new[] { titles.gameObject, GameObject.Find("BoastControl"),
+			GameObject.Find("ChangeRankControl"), GameObject.Find("ModeResult"), GameObject.Find("TotalResult"), GameObject.Find("NewYearEvent") });
+		Component mode = GameObject.Find("ModeResult").GetComponent("ModeResult");
+		Set(mode, "m_ResultManager", result);
+		Set(mode, "m_ButtonGroup", Array.ConvertAll(Children(mode, "Button", 5, "UIButton"), g => g.GetComponent<UIButton>()));
+		// The time attack's result: one object per grade, in the order of its eGrade (F, C, B, A, S, SS).
+		Component timeAttackScore = Add(mode.transform, "TimeAttackScore", "TimeAttackScore");
+		Set(timeAttackScore, "gradeObjs", Children(timeAttackScore, "Grade", 6, null));
+		Set(mode, "m_TimeAttackScore", timeAttackScore);
 		// The countdown's steps, each a sprite under an object with its sound; the last starts the race.
 		Component countDown = Add(ui, "CountDown", "CountDown");
 		for (int i = 0; i < 4; i++)

@@ -701,6 +701,7 @@ public partial class AssetBundleManager : MonoBehaviour
 		isCompleteLoading = false;
 		UnloadAssetResourceAll();
 		yield return StartCoroutine( LoadCarResource() );
+		yield return StartCoroutine( LoadMapResource( map ) );
 
 		isCompleteLoading = true;
 	}

@@ -259,6 +259,8 @@ public class Player : Obf_Player
 		if (m_Model == null)
 		{
 			GameObject asset = AssetBundleManager.instance.GetResourceGameObject(carName, string.Format("Player_{0}_{1}", carName, carClass));
+			if (asset == null)
+				asset = Resources.Load("Car/Player") as GameObject;
 			m_Model = Instantiate(asset) as GameObject;
 			m_Model.transform.parent = mTrans;
 			m_Model.transform.localPosition = Vector3.zero;

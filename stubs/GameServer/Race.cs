@@ -43,7 +43,9 @@ public partial class Server
 			a.PlayCount++;
 			a.TotalDistance += (long?)r["distance"] ?? 0;
 			a.Gold += (long?)r["gold"] ?? 0;
-			a.TimeAttackScore = Math.Max(a.TimeAttackScore, (long?)r["score"] ?? 0);
+			// The score is the time in ms: the best is the shortest.
+			long time = (long?)r["score"] ?? 0;
+			if (time > 0 && (a.TimeAttackScore == 0 || time < a.TimeAttackScore)) a.TimeAttackScore = time;
 			a.LastFinish = r.DeepClone().AsObject();
 			return new JsonObject { ["remainGoldAmt"] = a.Gold, ["remainTireCnt"] = a.Tires, ["rewardCarNo"] = 0 };
 		});

@@ -208,14 +208,20 @@ public partial class Server
 				assets.Add(new JsonObject { ["name"] = table, ["ver"] = 1, ["type"] = "DataBase" });
 			foreach (string car in CarNames())
 				assets.Add(new JsonObject { ["name"] = car, ["ver"] = 1, ["type"] = "Car" });
+			foreach (string map in MapNames())
+				assets.Add(new JsonObject { ["name"] = map, ["ver"] = 1, ["type"] = "Map" });
 			return Encoding.UTF8.GetBytes(new JsonObject { ["cdnVersion"] = 1, ["assets"] = assets }.ToJsonString());
 		}
-		if (CarNames().Contains(name)) return new byte[0];
+		if (CarNames().Contains(name) || MapNames().Contains(name)) return new byte[0];
 		return m_Data.TryGetValue(name, out var data) ? Encoding.UTF8.GetBytes(Encrypt(data.ToJsonString())) : null;
 	}
 
 	// A car's art bundle is missing art: an empty bundle, whose models load as blank placeholders.
 	IEnumerable<string> CarNames() => Data("CarDataBase")["CarDataBase"]["CarInfoDB"]["CarDataArray"].AsArray().Select(c => (string)c["CarName"]);
+
+	// The maps' art bundles (the shared background and each theme and tunnel of data/MapDB) are missing art too.
+	IEnumerable<string> MapNames() => Data("MapDB").Select(t => t.Value).SelectMany(t => t["ThemeList"].AsArray().Select(m => (string)m["ThemeName"])
+		.Concat(t["TunnelList"].AsArray().Select(n => (string)n))).Prepend("Background");
 
 	Account NewAccount(string cn)
 	{
