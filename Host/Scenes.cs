@@ -117,10 +117,16 @@ public static class Scenes
 			GameObject sprite = new GameObject(i.ToString());
 			sprite.transform.parent = step.transform;
 			sprite.AddComponent<UISprite>();
+			// Each step's tween, played by the countdown, calls its next step when it ends.
+			TweenAlpha tween = sprite.AddComponent<TweenAlpha>();
+			tween.enabled = false;
+			tween.eventReceiver = countDown.gameObject;
+			tween.callWhenFinished = "NextCount";
 		}
 		Component tutorial = GameObject.Find("Tutorial_InGame").GetComponent("Tutorial_InGame");
 		Set(countDown, "m_TutorialObj", tutorial);
 		Set(tutorial, "m_Chapters", Children(tutorial, "Chapter", 7, null));
+		GameObject.Find("BossTimer").tag = "Timer";
 		foreach (string timer in new[] { "BossTimer", "RivalTimer" })
 			Set(GameObject.Find(timer).GetComponent(timer), "Time_Tex", Children(GameObject.Find(timer).transform, "Time", 3, "UISprite"));
 		// Each item button's sprite is its button's tween target.
