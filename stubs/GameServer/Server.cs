@@ -208,11 +208,13 @@ public partial class Server
 				assets.Add(new JsonObject { ["name"] = table, ["ver"] = 1, ["type"] = "DataBase" });
 			foreach (string car in CarNames())
 				assets.Add(new JsonObject { ["name"] = car, ["ver"] = 1, ["type"] = "Car" });
+			foreach (string boss in BossNames())
+				assets.Add(new JsonObject { ["name"] = boss, ["ver"] = 1, ["type"] = "Boss" });
 			foreach (string map in MapNames())
 				assets.Add(new JsonObject { ["name"] = map, ["ver"] = 1, ["type"] = "Map" });
 			return Encoding.UTF8.GetBytes(new JsonObject { ["cdnVersion"] = 1, ["assets"] = assets }.ToJsonString());
 		}
-		if (CarNames().Contains(name) || MapNames().Contains(name)) return new byte[0];
+		if (CarNames().Contains(name) || MapNames().Contains(name) || BossNames().Contains(name)) return new byte[0];
 		return m_Data.TryGetValue(name, out var data) ? Encoding.UTF8.GetBytes(Encrypt(data.ToJsonString())) : null;
 	}
 
@@ -222,6 +224,8 @@ public partial class Server
 	// The maps' art bundles (the shared background and each theme and tunnel of data/MapDB) are missing art too.
 	IEnumerable<string> MapNames() => Data("MapDB").Select(t => t.Value).SelectMany(t => t["ThemeList"].AsArray().Select(m => (string)m["ThemeName"])
 		.Concat(t["TunnelList"].AsArray().Select(n => (string)n))).Prepend("Background");
+
+	IEnumerable<string> BossNames() => Data("BossDataBase")["BossDataBase"]["BossDB"]["BossInfo"].AsArray().Select(b => (string)b["BossName"]);
 
 	Account NewAccount(string cn)
 	{
