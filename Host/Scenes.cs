@@ -127,6 +127,14 @@ public static class Scenes
 		Set(countDown, "m_TutorialObj", tutorial);
 		Set(tutorial, "m_Chapters", Children(tutorial, "Chapter", 7, null));
 		GameObject.Find("BossTimer").tag = "Timer";
+		// The boss timer's digits: each a number of sprites under its SortNumericSprite.
+		foreach (string digits in new[] { "sec1_Numeric", "sec2_Numeric", "pointNum1_Numeric", "pointNum2_Numeric" })
+		{
+			GameObject numeric = new GameObject(digits);
+			Children(numeric.transform, "Digit", 2, "UISprite");
+			Set(GameObject.Find("BossTimer").GetComponent("BossTimer"), digits, numeric.AddComponent("SortNumericSprite"));
+			numeric.transform.parent = GameObject.Find("BossTimer").transform;
+		}
 		foreach (string timer in new[] { "BossTimer", "RivalTimer" })
 			Set(GameObject.Find(timer).GetComponent(timer), "Time_Tex", Children(GameObject.Find(timer).transform, "Time", 3, "UISprite"));
 		// Each item button's sprite is its button's tween target.
