@@ -89,9 +89,11 @@ public static class Scenes
 	static void Game()
 	{
 		Transform ui = UIRoot();
-		Roots(null, "GameManager", "Player", "ItemGroup", "HurdleGroup", "BackgroundHandler", "TimeAttackManager",
-			"TimeAttackItemManager", "TimeAttackPlayerManager", "TimeAttackEnemyManager", "TimeAttackBackgroundManager");
-		Roots(ui, "TimeAttackUIManager", "PauseMenu", "ReturnMenu", "Tutorial_InGame", "BossTimer", "RivalTimer",
+		Roots(null, "GameManager", "Player", "ItemGroup", "HurdleGroup", "BackgroundHandler");
+		// The time attack's managers sit under their manager, which finds them among its children.
+		Roots(Add(null, "TimeAttackManager", "TimeAttackManager").transform, "TimeAttackItemManager", "TimeAttackPlayerManager",
+			"TimeAttackEnemyManager", "TimeAttackBackgroundManager", "TimeAttackUIManager");
+		Roots(ui, "PauseMenu", "ReturnMenu", "Tutorial_InGame", "BossTimer", "RivalTimer",
 			"TimeAttackTimer", "ActiveItemButton", "BoosterItemButton", "CenterItemButton", "ChangeCamera");
 		Add(ui, "Score", "Score", "UILabel");
 		Add(ui, "Meter", "Meter", "UILabel");
@@ -116,7 +118,10 @@ public static class Scenes
 		Set(objects[3].GetComponent("ModeResult"), "m_ButtonGroup", Children(objects[3].GetComponent("ModeResult"), "Button", 5, "UIButton").Select(b => b.GetComponent<UIButton>()).ToArray());
 		Component timeAttackScore = Inactive(objects[3].transform, "TimeAttackScore");
 		Set(timeAttackScore, "m_NewRecord", NewRecord(timeAttackScore.transform));
+		// The time attack's result: one object per grade, in the order of its eGrade (F, C, B, A, S, SS).
+		Set(timeAttackScore, "gradeObjs", Children(timeAttackScore, "Grade", 6, null));
 		Set(objects[3].GetComponent("ModeResult"), "m_TimeAttackScore", timeAttackScore);
+		Set(objects[3].GetComponent("ModeResult"), "m_ResultManager", results);
 		Component totalList = Add(objects[4].transform, "TotalScoreList", "TotalScoreList", "UIGrid", "AudioSource");
 		Set(objects[4].GetComponent("TotalResult"), "m_TotalScoreList", totalList);
 		Set(totalList, "m_NewRecord", NewRecord(totalList.transform));
@@ -155,6 +160,15 @@ public static class Scenes
 		Component chapter1 = Add(tutorial.transform, "Chapter1Tips", "Tutorial_InGame_Chapter1");
 		Set(chapter1, "m_ToolTips", Children(chapter1, "ToolTip", 5, null));
 		Set(tutorial, "m_Chapter_1", chapter1);
+		GameObject.Find("BossTimer").tag = "Timer";
+		// The boss timer's digits: each a number of sprites under its SortNumericSprite.
+		foreach (string digits in new[] { "sec1_Numeric", "sec2_Numeric", "pointNum1_Numeric", "pointNum2_Numeric" })
+		{
+			GameObject digitGroup = new GameObject(digits);
+			Children(digitGroup.transform, "Digit", 2, "UISprite");
+			Set(GameObject.Find("BossTimer").GetComponent("BossTimer"), digits, digitGroup.AddComponent("SortNumericSprite"));
+			digitGroup.transform.parent = GameObject.Find("BossTimer").transform;
+		}
 		foreach (string timer in new[] { "BossTimer", "RivalTimer" })
 			Set(GameObject.Find(timer).GetComponent(timer), "Time_Tex", Children(GameObject.Find(timer).transform, "Time", 3, "UISprite"));
 		// Each item button's sprite is its button's tween target.

@@ -210,15 +210,25 @@ public partial class Server
 				assets.Add(new JsonObject { ["name"] = car, ["ver"] = 1, ["type"] = "Car" });
 			foreach (string atlas in CarIconAtlases())
 				assets.Add(new JsonObject { ["name"] = atlas, ["ver"] = 1, ["type"] = "Atlas" });
+			foreach (string boss in BossNames())
+				assets.Add(new JsonObject { ["name"] = boss, ["ver"] = 1, ["type"] = "Boss" });
+			foreach (string map in MapNames())
+				assets.Add(new JsonObject { ["name"] = map, ["ver"] = 1, ["type"] = "Map" });
 			return Encoding.UTF8.GetBytes(new JsonObject { ["cdnVersion"] = 1, ["assets"] = assets }.ToJsonString());
 		}
-		if (CarNames().Contains(name) || CarIconAtlases().Contains(name)) return new byte[0];
+		if (CarNames().Contains(name) || CarIconAtlases().Contains(name) || MapNames().Contains(name) || BossNames().Contains(name)) return new byte[0];
 		return m_Data.TryGetValue(name, out var data) ? Encoding.UTF8.GetBytes(Encrypt(data.ToJsonString())) : null;
 	}
 
 	// A car's art bundle and the car icon atlases are missing art: an empty bundle, whose models and atlases load as blank placeholders.
 	IEnumerable<string> CarNames() => Data("CarDataBase")["CarDataBase"]["CarInfoDB"]["CarDataArray"].AsArray().Select(c => (string)c["CarName"]);
 	IEnumerable<string> CarIconAtlases() => Data("CarDataBase")["CarDataBase"]["CarInfoDB"]["CarDataArray"].AsArray().Select(c => (string)c["CarIconAtlas"]).Distinct();
+
+	// The maps' art bundles (the shared background and each theme and tunnel of data/MapDB) are missing art too.
+	IEnumerable<string> MapNames() => Data("MapDB").Select(t => t.Value).SelectMany(t => t["ThemeList"].AsArray().Select(m => (string)m["ThemeName"])
+		.Concat(t["TunnelList"].AsArray().Select(n => (string)n))).Prepend("Background");
+
+	IEnumerable<string> BossNames() => Data("BossDataBase")["BossDataBase"]["BossDB"]["BossInfo"].AsArray().Select(b => (string)b["BossName"]);
 
 	Account NewAccount(string cn)
 	{
