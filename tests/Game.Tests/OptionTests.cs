@@ -271,8 +271,7 @@ public class TutorialTests
 	}
 
 	// J51 in game: from the intro, the car house's tutorial starts the race, whose tutorial runs its chapters to the end.
-	// Passes alone; in the whole suite the Game scene's race (ItemGroup/BaseData, another job's) at times never ends a frame.
-	[Fact(Skip = "the Game scene's race hangs a frame at times in the whole suite; run alone with --filter")]
+	[Fact]
 	public void InGameTutorialRunsItsChapters()
 	{
 		using (var run = new GameRun())
