@@ -10,5 +10,7 @@ public class OSPlatformProcessInvoker
 	{
 		DraveLioervice.InitDraveLioervice();
 		SocialPlatformDataBase.instance.Reset();
+		HTTP.instance.isLogin = false;
+		LoginManager.instance.isCompletedLogin = false;
 	}
 }

@@ -75,6 +75,8 @@ public class OptionTests
 			Assert.Equal(CRSystem.eLanguageType.fr, CRSystem.instance.langTyp);
 			Assert.Equal(2, PlayerPrefs.GetInt("GSPLanguageType", -1));
 			run.Frames(300);
+			run.Send("Title", "OnClickGuestPlay");
+			run.Frames(5);
 			run.Send("Title", "OnSkipIntro");
 			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 6000), Errors());
 			run.Frames(60);

@@ -1,0 +1,56 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Rankings and friends (issue 14), more jobs: log out and in again, in-game friend removal, last week's time attack, the ladder.
+public class SocialMoreTests : IDisposable
+{
+	public SocialMoreTests() { CarInfoManager.instance = null; Fresh(); }
+
+	public void Dispose() { Fresh(); }
+
+	static void Fresh() { SocialPlatformDataBase.instance.Reset(); NotifyPopupManager.instance.ReleaseStage(); }
+
+	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
+
+	// From the title through the social login to the lobby.
+	static GameServer.Account Login(GameRun run)
+	{
+		Generic_Title title = GameObject.Find("Title").GetComponent<Generic_Title>();
+		Assert.True(run.Until(() => title.m_SocialPlayButton.gameObject.activeInHierarchy), "login buttons");
+		run.Send("Title", "OnClickSocialPlay");
+		run.Frames(5);
+		run.Send("Title", "OnSkipIntro");
+		Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 6000), Errors());
+		run.Frames(60);
+		return run.server.FindAccount("editmode_user_0");
+	}
+
+	static void LogOut(GameRun run)
+	{
+		run.Send("LobbyMain", "OnClickOption");
+		run.Frames(5);
+		run.Send("OptionMain(Clone)", "OnLogOut");
+		Assert.Equal("Social_ConfirmLogout", PopUp.GetCurrentPopUp().key);
+		run.Send("popup(Clone)", "OnOkClick");
+		Assert.True(run.Until(() => Application.loadedLevelName == "Title", 600), Errors());
+	}
+
+	// J52/J38: logged out, the player logs in again and reaches the lobby with the same account, its record loaded anew.
+	[Fact]
+	public void LogOutAndLogInAgain()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account me = Login(run);
+			LogOut(run);
+			Assert.False(HTTP.instance.isLogin);
+			me.Gold = 12345;
+			Assert.Same(me, Login(run));
+			Assert.True(HTTP.instance.isLogin);
+			Assert.Equal(12345, PlayerDataBase.instance.Gold);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+}
