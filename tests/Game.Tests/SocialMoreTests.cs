@@ -53,4 +53,51 @@ public class SocialMoreTests : IDisposable
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	static IngameScrollUnit[] FriendRows()
+	{
+		var list = (IngameFriendScrollList)UnityEngine.Object.FindObjectOfType(typeof(IngameFriendScrollList));
+		return list.GetComponentsInChildren<IngameScrollUnit>().Where(u => u.gameObject.activeInHierarchy).ToArray();
+	}
+
+	// J38 remove: a friend (the other player accepted while the player was away) comes with the next login and stands in the
+	// in-game friend list; offline the removal gives the offline popup, then it leaves both records.
+	[Fact]
+	public void IngameFriendRemove()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account me = Login(run);
+			GameServer.Account friend = run.server.FindAccount("editmode_user_1");
+			LogOut(run);
+			me.Friends.Add(friend.Seq);
+			friend.Friends.Add(me.Seq);
+			Login(run);
+			Assert.Equal(new[] { friend.Seq }, CRSystem.UserData.ingameFriendList.Select(f => f.accountSeq));
+			run.Send("LobbyTabButtonContents", "OnMailBoxAndInviteTab");
+			run.Frames(30);
+			run.Send("LobbyInvite_IngamePage(Clone)", "OnFriendList");
+			run.Frames(30);
+			IngameScrollUnit row = FriendRows().Single();
+			Assert.Equal(friend.Seq, row.accountSeq);
+			Assert.Equal(friend.NickName, row.nameLabel.text);
+
+			Application.internetReachability = NetworkReachability.NotReachable;
+			row.gameObject.SendMessage("OnBreakFriend");
+			run.Frames(30);
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Assert.Equal("OfflineCoutionPopup", PopUp.GetCurrentPopUp()?.key);
+			run.Send("popup(Clone)", "OnOkClick");
+			run.Frames(30);
+			Assert.Single(me.Friends);
+
+			row.gameObject.SendMessage("OnBreakFriend");
+			run.Frames(60);
+			Assert.Empty(me.Friends);
+			Assert.Empty(friend.Friends);
+			Assert.Empty(CRSystem.UserData.ingameFriendList);
+			Assert.Empty(FriendRows());
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
