@@ -256,6 +256,7 @@ public class PlayerDataBase
 		Level = (int)userInfo.level;
 		Exp =(int)userInfo.exp;
 		bCanPresetn = userInfo.canPresent;
+		m_bUpdateGroupList = isExistGlobalRankingGroup = userInfo.isExistGroup;
  	}
 	
 	/// <summary>

@@ -100,4 +100,26 @@ public class SocialMoreTests : IDisposable
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// J34 as far as the code goes: the server's group flag (UserInfo isExistGroup) lets the ladder tab ask for the player's
+	// standing, which it holds; the group's rows stop at GlobalRankingList's own placeholder key (not Base-64), which stays.
+	[Fact]
+	public void LadderRankingStanding()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account me = Login(run);
+			me.LadderPoint = 700;
+			Assert.True(PlayerDataBase.instance.m_bUpdateGroupList);
+			run.Send("LobbyTabButtonContents", "OnRankTab");
+			run.Frames(60);
+			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 1);
+			run.Frames(120);
+			GlobalRankingCommonData standing = GlobalRankingDataBase.instance.GetCommonData();
+			Assert.Equal(700, standing.m_MyCurrentPoint);
+			Assert.Equal(1, standing.m_GroupNum);
+			Assert.Contains(Engine.Exceptions, e => e is FormatException && e.StackTrace.Contains("NetRecive.GlobalRankingList.Get"));
+			Assert.Empty(GlobalRankingDataBase.instance.GetUserDataList());
+		}
+	}
 }
