@@ -120,6 +120,12 @@ public class SocialMoreTests : IDisposable
 			Assert.Equal(1, standing.m_GroupNum);
 			Assert.Contains(Engine.Exceptions, e => e is FormatException && e.StackTrace.Contains("NetRecive.GlobalRankingList.Get"));
 			Assert.Empty(GlobalRankingDataBase.instance.GetUserDataList());
+
+			// The roulette is closed while the server's point use is off: the code's own notice.
+			var common = (UIGlobalRankCommon)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankCommon));
+			common.gameObject.SendMessage("OnPointGotya");
+			Assert.Equal("GlobalRanking_Gotya_Closed", PopUp.GetCurrentPopUp()?.key);
+			Assert.True(GameObject.Find("GlobalRankingGotyaPopup(Clone)") == null);
 		}
 	}
 }
