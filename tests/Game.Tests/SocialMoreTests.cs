@@ -1,0 +1,131 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Rankings and friends (issue 14), more jobs: log out and in again, in-game friend removal, last week's time attack, the ladder.
+public class SocialMoreTests : IDisposable
+{
+	public SocialMoreTests() { CarInfoManager.instance = null; Fresh(); }
+
+	public void Dispose() { Fresh(); }
+
+	static void Fresh() { SocialPlatformDataBase.instance.Reset(); NotifyPopupManager.instance.ReleaseStage(); }
+
+	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
+
+	// From the title through the social login to the lobby.
+	static GameServer.Account Login(GameRun run)
+	{
+		Generic_Title title = GameObject.Find("Title").GetComponent<Generic_Title>();
+		Assert.True(run.Until(() => title.m_SocialPlayButton.gameObject.activeInHierarchy), "login buttons");
+		run.Send("Title", "OnClickSocialPlay");
+		run.Frames(5);
+		run.Send("Title", "OnSkipIntro");
+		Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 6000), Errors());
+		run.Frames(60);
+		return run.server.FindAccount("editmode_user_0");
+	}
+
+	static void LogOut(GameRun run)
+	{
+		run.Send("LobbyMain", "OnClickOption");
+		run.Frames(5);
+		run.Send("OptionMain(Clone)", "OnLogOut");
+		Assert.Equal("Social_ConfirmLogout", PopUp.GetCurrentPopUp().key);
+		run.Send("popup(Clone)", "OnOkClick");
+		Assert.True(run.Until(() => Application.loadedLevelName == "Title", 600), Errors());
+	}
+
+	// J52/J38: logged out, the player logs in again and reaches the lobby with the same account, its record loaded anew.
+	[Fact]
+	public void LogOutAndLogInAgain()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account me = Login(run);
+			LogOut(run);
+			Assert.False(HTTP.instance.isLogin);
+			me.Gold = 12345;
+			Assert.Same(me, Login(run));
+			Assert.True(HTTP.instance.isLogin);
+			Assert.Equal(12345, PlayerDataBase.instance.Gold);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	static IngameScrollUnit[] FriendRows()
+	{
+		var list = (IngameFriendScrollList)UnityEngine.Object.FindObjectOfType(typeof(IngameFriendScrollList));
+		return list.GetComponentsInChildren<IngameScrollUnit>().Where(u => u.gameObject.activeInHierarchy).ToArray();
+	}
+
+	// J38 remove: a friend (the other player accepted while the player was away) comes with the next login and stands in the
+	// in-game friend list; offline the removal gives the offline popup, then it leaves both records.
+	[Fact]
+	public void IngameFriendRemove()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account me = Login(run);
+			GameServer.Account friend = run.server.FindAccount("editmode_user_1");
+			LogOut(run);
+			me.Friends.Add(friend.Seq);
+			friend.Friends.Add(me.Seq);
+			Login(run);
+			Assert.Equal(new[] { friend.Seq }, CRSystem.UserData.ingameFriendList.Select(f => f.accountSeq));
+			run.Send("LobbyTabButtonContents", "OnMailBoxAndInviteTab");
+			run.Frames(30);
+			run.Send("LobbyInvite_IngamePage(Clone)", "OnFriendList");
+			run.Frames(30);
+			IngameScrollUnit row = FriendRows().Single();
+			Assert.Equal(friend.Seq, row.accountSeq);
+			Assert.Equal(friend.NickName, row.nameLabel.text);
+
+			Application.internetReachability = NetworkReachability.NotReachable;
+			row.gameObject.SendMessage("OnBreakFriend");
+			run.Frames(30);
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Assert.Equal("OfflineCoutionPopup", PopUp.GetCurrentPopUp()?.key);
+			run.Send("popup(Clone)", "OnOkClick");
+			run.Frames(30);
+			Assert.Single(me.Friends);
+
+			row.gameObject.SendMessage("OnBreakFriend");
+			run.Frames(60);
+			Assert.Empty(me.Friends);
+			Assert.Empty(friend.Friends);
+			Assert.Empty(CRSystem.UserData.ingameFriendList);
+			Assert.Empty(FriendRows());
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	// J34 as far as the code goes: the server's group flag (UserInfo isExistGroup) lets the ladder tab ask for the player's
+	// standing, which it holds; the group's rows stop at GlobalRankingList's own placeholder key (not Base-64), which stays.
+	[Fact]
+	public void LadderRankingStanding()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account me = Login(run);
+			me.LadderPoint = 700;
+			Assert.True(PlayerDataBase.instance.m_bUpdateGroupList);
+			run.Send("LobbyTabButtonContents", "OnRankTab");
+			run.Frames(60);
+			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 1);
+			run.Frames(120);
+			GlobalRankingCommonData standing = GlobalRankingDataBase.instance.GetCommonData();
+			Assert.Equal(700, standing.m_MyCurrentPoint);
+			Assert.Equal(1, standing.m_GroupNum);
+			Assert.Contains(Engine.Exceptions, e => e is FormatException && e.StackTrace.Contains("NetRecive.GlobalRankingList.Get"));
+			Assert.Empty(GlobalRankingDataBase.instance.GetUserDataList());
+
+			// The roulette is closed while the server's point use is off: the code's own notice.
+			var common = (UIGlobalRankCommon)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankCommon));
+			common.gameObject.SendMessage("OnPointGotya");
+			Assert.Equal("GlobalRanking_Gotya_Closed", PopUp.GetCurrentPopUp()?.key);
+			Assert.True(GameObject.Find("GlobalRankingGotyaPopup(Clone)") == null);
+		}
+	}
+}
