@@ -3003,7 +3003,7 @@ public class CRSystem
 	public bool isInGameTutorialDone { get { return isTutorialCompleteInGame; } set { isTutorialCompleteInGame = value; } }
 	public bool isTutorial;
 	public bool isTutorialStarted;
-	public bool isIntroTutorialDone;
+	public bool isIntroTutorialDone { get { return isTutorialStarted; } set { isTutorialStarted = value; } }
 
 	public ItemInventory equipItemInven { get { return m_Iteminventory; } }
 	public ItemInventory equipItemContainer { get { return m_Iteminventory; } }
