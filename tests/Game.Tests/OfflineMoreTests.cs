@@ -9,10 +9,24 @@ public class OfflineMoreTests
 
 	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
 
+	const string Page = "LobbyMyCarHousePage(Clone)";
+
+	// Moves the car house's list (0 the shop, 1 the cars owned) right until it shows the named car.
+	static void ShowCar(GameRun run, int list, string carName)
+	{
+		LobbyMyCarHouseMainPage page = GameObject.Find(Page).GetComponent<LobbyMyCarHouseMainPage>();
+		for (int i = 0; i < 16 && page.m_TabSelectedCarData[list].carName != carName; i++)
+		{
+			run.Send(Page, "OnRightArrow");
+			run.Frames(60);
+		}
+		Assert.Equal(carName, page.m_TabSelectedCarData[list].carName);
+	}
+
 	// J53: a race run offline to its end saves its finish (after its start) encrypted; back in the lobby, still
-	// offline, a driver's purchase is refused and the driver chosen is kept; once reachable the lobby syncs the start and the finish, then the choice.
+	// offline, a driver's purchase is refused and the car and driver chosen are kept; once reachable the lobby syncs the start and the finish, then the choice.
 	[Fact]
-	public void OfflineRaceFinishAndDriverSyncInTheLobby()
+	public void OfflineRaceFinishAndChoicesSyncInTheLobby()
 	{
 		using (var run = new GameRun())
 		{
@@ -20,6 +34,17 @@ public class OfflineMoreTests
 			run.Frames(60);
 			GameServer.Account account = run.Player;
 			long tires = account.Tires;
+			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
+			run.Frames(30);
+			run.Send(Page, "OnDontHaveCarList");
+			run.Frames(30);
+			ShowCar(run, 0, "Pony");
+			run.Send(Page, "OnBuyOrUnLock");
+			run.Frames(5);
+			run.Send("popup(Clone)", "OnOkClick");
+			Assert.True(run.Until(() => CarInfoManager.instance.GetCarDataByName("Pony").isHaveCar, 600), Errors());
+			run.Frames(60);
+			ShowCar(run, 1, "Pony");
 			run.Send("LobbyTabButtonContents", "OnDriverTab");
 			run.Frames(30);
 			run.Send("ChoiceDriver_1", "OnClick");
@@ -31,7 +56,7 @@ public class OfflineMoreTests
 			Application.internetReachability = NetworkReachability.NotReachable;
 			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
 			run.Frames(30);
-			run.Send("LobbyMyCarHousePage(Clone)", "OnGameStart");
+			run.Send(Page, "OnGameStart");
 			run.Frames(5);
 			run.Send("DriveModeInfo(Clone)", "OnDriveMode");
 			Assert.True(run.Until(() => Application.loadedLevelName == "Game", 900), Errors());
@@ -54,6 +79,7 @@ public class OfflineMoreTests
 			run.Send("TotalResult", "OnReturnMyCarHouse", GameObject.Find("TotalResult"));
 			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
 			run.Frames(60);
+			ShowCar(run, 1, "AVEO");
 			run.Send("LobbyTabButtonContents", "OnDriverTab");
 			run.Frames(30);
 			run.Send("ChoiceDriver_2", "OnClick");
@@ -62,8 +88,9 @@ public class OfflineMoreTests
 			run.Send("ChoiceDriver_0", "OnClick");
 			run.Frames(30);
 			Assert.Equal(0, PlayerPrefs.GetInt("GSPSelectDriver", -1));
-			Assert.Equal(CarInfoManager.instance.GetCarDataByName(CRSystem.instance.carName).index, PlayerPrefs.GetInt("GSPSelectCar", -1));
+			Assert.Equal(CarInfoManager.instance.GetCarDataByName("AVEO").index, PlayerPrefs.GetInt("GSPSelectCar", -1));
 			Assert.Equal(1, account.SelectedDriver);
+			Assert.Equal(CarInfoManager.instance.GetCarDataByName("Pony").carSeq, account.SelectedCarSeq);
 
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Assert.True(run.Until(() => PlayerPrefs.GetInt("OfflineSaveCount") == 0, 1800), Errors());
@@ -73,7 +100,7 @@ public class OfflineMoreTests
 			Assert.Equal(player.m_Coin, (long)account.LastFinish["dd"]);
 			Assert.Equal(player.m_Score, (long)account.LastFinish["pp"]);
 			Assert.Equal(player.m_TotalScore, (long)account.LastFinish["hh"]);
-			Assert.Equal(CarInfoManager.instance.GetCarDataByName(CRSystem.instance.carName).carSeq, account.SelectedCarSeq);
+			Assert.Equal(CarInfoManager.instance.GetCarDataByName("AVEO").carSeq, account.SelectedCarSeq);
 		}
 	}
 
