@@ -107,6 +107,19 @@ public static class Scenes
 		for (int i = 0; i < panels.Length; i++)
 			objects[i] = Add(results.transform, panels[i], panels[i]).gameObject;
 		Set(results, "m_Objects", objects);
+		// The rank change's animated centre and its sound; the boast list's rows (BoastScrollList.MaxScrollCount).
+		objects[2].AddComponent<AudioSource>();
+		Set(objects[2].GetComponent("ChangeRankControl"), "m_AnchorCenter", Add(objects[2].transform, "AnchorCenter", "Animation").gameObject);
+		Component boastList = Add(objects[1].transform, "BoastScrollList", "BoastScrollList");
+		Set(objects[1].GetComponent("BoastControl"), "m_BoastScrollList", boastList);
+		BoastScrollUnit[] boastUnits = new BoastScrollUnit[8];
+		for (int i = 0; i < boastUnits.Length; i++)
+		{
+			boastUnits[i] = (BoastScrollUnit)Add(boastList.transform, "BoastScrollUnit" + i, "BoastScrollUnit");
+			Set(boastUnits[i], "RankNum_Numeric", Numeric(boastUnits[i].transform, 10));
+			Set(boastUnits[i], "Score_Numeric", Numeric(boastUnits[i].transform, 10));
+		}
+		Set(boastList, "scrollList", boastUnits);
 		Set(objects[0].GetComponent("BackgroundControl"), "m_Labels", Children(objects[0].GetComponent("BackgroundControl"), "Label", 2, "UILabel").Select(l => l.GetComponent<UILabel>()).ToArray());
 		Component modeList = Add(objects[3].transform, "ModeScoreList", "ModeScoreList", "UIGrid", "AudioSource");
 		Set(objects[3].GetComponent("ModeResult"), "m_ScoreList", modeList);

@@ -3097,7 +3097,7 @@ public class CRSystem
 	public int m_PrivacyInfo;
 	public int m_ReciveEventCarNo;
 	public int myPrevTimeAttackRank;
-	public int myRank;
+	public int myRank { get { RankData me = GetMyInfo(eRankType.Total); return me != null ? me.rank : 0; } }
 	public int gatherAlphabetCount;
 	public int gatherCompleteCount;
 	public int save_DropCount;
