@@ -374,6 +374,9 @@ public class Player : Obf_Player
 
 		if (CRSystem.instance.m_PlayLevel != ePlayLevel.TimeAttack)
 			UseOil();
+		// An empty tank ends the race in UseOil; nothing is taken after the finish is reported.
+		if (m_IsFinish)
+			return;
 		UpdateMagnet(dt);
 		UpdateClash();
 
