@@ -169,6 +169,10 @@ public static class Scenes
 			Set(GameObject.Find("BossTimer").GetComponent("BossTimer"), digits, digitGroup.AddComponent("SortNumericSprite"));
 			digitGroup.transform.parent = GameObject.Find("BossTimer").transform;
 		}
+		// The boss's result cut-in plays a success and a fail sound.
+		Component cutin = Add(GameObject.Find("BossTimer").transform, "BossResultCutin", "BossResultCutin");
+		Set(cutin, "soundList", Children(cutin, "Sound", 2, "AudioSource").Select(g => g.GetComponent<AudioSource>()).ToArray());
+		Set(GameObject.Find("BossTimer").GetComponent("BossTimer"), "resultCutin", cutin);
 		foreach (string timer in new[] { "BossTimer", "RivalTimer" })
 			Set(GameObject.Find(timer).GetComponent(timer), "Time_Tex", Children(GameObject.Find(timer).transform, "Time", 3, "UISprite"));
 		// Each item button's sprite is its button's tween target.

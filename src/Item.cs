@@ -42,6 +42,9 @@ public class Item : Car
 	public GameObject getEffectPrefab;
 	public bool isDestroy = true;
 	public bool isSelfMove = true;
+	// A scattered reward falls to the road in an arc; placed items keep their height.
+	float m_FallSpeed;
+	bool m_IsFalling;
 
 	// Items placed by index stand in a row ahead of the player, one gap apart.
 	const float ms_StartZ = 80.0f;
@@ -69,6 +72,7 @@ public class Item : Car
 	{
 		position.x = Mathf.Clamp(line, -2, 2) * Background.lineSpace;
 		InitScatter(line, position);
+		m_IsFalling = false;
 	}
 
 	/// <summary>
@@ -84,6 +88,8 @@ public class Item : Car
 		mTrans.localPosition = position;
 		isDestroy = false;
 		isSelfMove = true;
+		m_IsFalling = true;
+		m_FallSpeed = parabolaSpeed;
 		if (!carList.Contains(this))
 			carList.Add(this);
 	}
@@ -106,6 +112,11 @@ public class Item : Car
 			return;
 
 		pos.z -= player.moveLength;
+		if (m_IsFalling && pos.y > 0.0f)
+		{
+			m_FallSpeed -= gravity * Time.deltaTime;
+			pos.y = Mathf.Max(0.0f, pos.y + m_FallSpeed * Time.deltaTime);
+		}
 		mTrans.localPosition = pos;
 	}
 

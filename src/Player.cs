@@ -102,7 +102,7 @@ public class Player : Obf_Player
 	public bool isAfterBoss;
 	public bool isFirstBossBattle = true;
 	public bool isGetHiddenBoss;
-	public bool isBossContinue;
+	public bool isBossContinue = true;
 	public bool isHideClone;
 	public bool isCleanupBossEffect;
 	public bool crossFadeBoss;
@@ -224,7 +224,7 @@ public class Player : Obf_Player
 		isGameStart = isPause = isTutorial = m_IsFinish = false;
 		isBossBattle = isPlayerBossEnding = isAfterBoss = isHideClone = isCleanupBossEffect = crossFadeBoss = false;
 		isRivalMode = isRivalCreated = TimeAttackFinishMode = m_TimeAttack_PassPinishLine = m_DontDestroyObj = false;
-		isFirstBossBattle = !isBossContinue;
+		isFirstBossBattle = isBossContinue;
 		carList.Clear();
 
 		if (Ability == null)
@@ -759,11 +759,12 @@ public class Player : Obf_Player
 		isCleanupBossEffect = true;
 		isHideClone = true;
 		isAfterBoss = true;
-		isBossContinue = !isSuccess;
+		isBossContinue = isSuccess;
 		savedBossHP = isSuccess ? 0.0f : bossHP;
 		if (isSuccess)
 		{
 			++bossWinCount;
+			BossDataBase.instance.SetBossUnlockPoint(bossIndex, level);
 			int point = (level + 1) * 1000;
 			m_BossScore += point;
 			m_Score += point;

@@ -77,4 +77,41 @@ public class RaceModeTests
 			Assert.True(score.gradeObjs["FCBAS".IndexOf(grade)].activeSelf);
 		}
 	}
+
+	// J46: in the boss fight the driver steers onto the weapons and the falling star and otherwise
+	// follows the boss; the beaten boss gives its unlock point and the star a parts reward, both
+	// sent in BossResult from the total result.
+	[Fact]
+	public void BossBeatenGivesItsReward()
+	{
+		using (var run = new GameRun())
+		{
+			StartMode(run, "OnBossMode");
+			Assert.True(run.Until(() => Player.instance.isBossBattle, 20000), "boss: " + Errors("Boss"));
+			int frame = 0;
+			Assert.True(run.Until(() =>
+			{
+				Player p = Player.instance;
+				Item pickup = UnityEngine.Object.FindObjectsOfType(typeof(Item)).Cast<Item>().FirstOrDefault(i => i.gameObject.activeInHierarchy
+					&& (i.itemType == Item.eItemType.Weapon || i.itemType == Item.eItemType.Star) && i.mTrans.localPosition.z > p.mTrans.localPosition.z);
+				int lane = pickup != null ? Mathf.RoundToInt(pickup.mTrans.localPosition.x / Background.lineSpace) : BossEnemyManager.bossEnemy.currentLine;
+				if (++frame % 5 == 0 && lane != p.targetLine)
+					p.gameObject.SendMessage(lane < p.currentLine ? "OnMoveLeft" : "OnMoveRight");
+				return p.resultReady && GameObject.Find("ModeResult") != null;
+			}, 20000), "boss result: " + Errors("Boss"));
+			Player player = Player.instance;
+			Assert.Equal(1, player.bossWinCount);
+			Assert.Equal(1, player.starCount);
+			int boss = player.curBossIndex;
+			run.Frames(60);
+			run.Send("ModeResult", "OnOk");
+			TotalResult total = (TotalResult)UnityEngine.Object.FindObjectOfType(typeof(TotalResult));
+			Assert.True(run.Until(() => total.m_PartsRewardPop.rewardIcon.spriteName == "PTAddIcon_1", 300), "parts reward: " + Errors(""));
+			Assert.True(total.m_PartsRewardPop.PartsRewardPanel.activeSelf);
+			GameServer.Account account = run.Player;
+			Assert.Equal(BossDataBase.instance.GetBossData(boss).prefs, account.BossPoints[boss + 1]);
+			Assert.True(account.BossPoints[boss + 1] > 0);
+			Assert.Equal(1, account.BossScore);
+		}
+	}
 }
