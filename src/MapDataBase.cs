@@ -43,6 +43,7 @@ public class MapDataBase : MonoBehaviour
 		BackgroundType1,
 		BackgroundType2,
 		BackgroundType3,
+		BackgroundType4,
 		MaxMapType,
 	}
 	

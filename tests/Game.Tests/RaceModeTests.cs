@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -112,6 +113,37 @@ public class RaceModeTests
 			Assert.Equal(BossDataBase.instance.GetBossData(boss).prefs, account.BossPoints[boss + 1]);
 			Assert.True(account.BossPoints[boss + 1] > 0);
 			Assert.Equal(1, account.BossScore);
+		}
+	}
+
+	// J48: the hurdle group places each section of the hurdle table (distance 100, two loops) one
+	// after another, then rewinds to section index 1: the first section's cones come twice only,
+	// the later sections' hurdles keep coming; the race's finish is reported as a hurdle race.
+	[Fact]
+	public void HurdleSectionsLoopAndRewind()
+	{
+		using (var run = new GameRun())
+		{
+			StartMode(run, "OnHudleMode");
+			Transform group = GameObject.Find("HurdleGroup").transform;
+			var placed = new List<KeyValuePair<string, float>>();
+			var active = new HashSet<string>();
+			Assert.True(run.Until(() =>
+			{
+				foreach (Transform t in group.GetComponentsInChildren<Transform>(true).Where(t => t.parent == group))
+					if (!t.gameObject.activeSelf)
+						active.Remove(t.name);
+					else if (active.Add(t.name))
+						placed.Add(new KeyValuePair<string, float>(t.name.Split('_')[1], Player.instance.moveSeq));
+				return Player.instance.resultReady;
+			}, 30000), "hurdle race: " + Errors("Hurdle"));
+			Assert.True(Player.instance.moveSeq > 1000);
+			Assert.Equal(2, placed.Count(p => p.Key == "Cone"));
+			Assert.All(placed.Where(p => p.Key == "Cone" || p.Key == "SmallWall"), p => Assert.True(p.Value < 200));
+			Assert.Contains(placed, p => p.Key == "ParkingCar" && p.Value > 600);
+			Assert.Contains(placed, p => p.Key == "DangerMark" && p.Value > 600);
+			run.Frames(120);
+			Assert.Equal("H", (string)run.Player.LastFinish["mg"]);
 		}
 	}
 }
