@@ -217,6 +217,7 @@ public class Player : Obf_Player
 		m_Score = m_TotalScore = m_DisplayScore = m_dispScore = m_ComboScore = m_BossScore = 0;
 		m_combo = m_ChaChaCount = m_ChaChaComboCount = m_SuccessRival = edf = 0;
 		starCount = hiddenBossPoint = bossWinCount = collectNum = shineCollectNum = stageLevel = 0;
+		BossDataBase.instance.ClearGainUnlockPoint();
 		m_BumperCount = m_CrashCount = m_BoostCount = 0;
 		m_ItemUses = new int[8];
 		m_MagnetTime = m_ClashDelay = m_ChaChaTime = m_EmergencyTime = m_MaxSpeed = 0.0f;
