@@ -102,7 +102,7 @@ public class Player : Obf_Player
 	public bool isAfterBoss;
 	public bool isFirstBossBattle = true;
 	public bool isGetHiddenBoss;
-	public bool isBossContinue;
+	public bool isBossContinue = true;
 	public bool isHideClone;
 	public bool isCleanupBossEffect;
 	public bool crossFadeBoss;
@@ -217,6 +217,7 @@ public class Player : Obf_Player
 		m_Score = m_TotalScore = m_DisplayScore = m_dispScore = m_ComboScore = m_BossScore = 0;
 		m_combo = m_ChaChaCount = m_ChaChaComboCount = m_SuccessRival = edf = 0;
 		starCount = hiddenBossPoint = bossWinCount = collectNum = shineCollectNum = stageLevel = 0;
+		BossDataBase.instance.ClearGainUnlockPoint();
 		m_BumperCount = m_CrashCount = m_BoostCount = 0;
 		m_ItemUses = new int[8];
 		m_MagnetTime = m_ClashDelay = m_ChaChaTime = m_EmergencyTime = m_MaxSpeed = 0.0f;
@@ -224,7 +225,7 @@ public class Player : Obf_Player
 		isGameStart = isPause = isTutorial = m_IsFinish = false;
 		isBossBattle = isPlayerBossEnding = isAfterBoss = isHideClone = isCleanupBossEffect = crossFadeBoss = false;
 		isRivalMode = isRivalCreated = TimeAttackFinishMode = m_TimeAttack_PassPinishLine = m_DontDestroyObj = false;
-		isFirstBossBattle = !isBossContinue;
+		isFirstBossBattle = isBossContinue;
 		carList.Clear();
 
 		if (Ability == null)
@@ -762,11 +763,12 @@ public class Player : Obf_Player
 		isCleanupBossEffect = true;
 		isHideClone = true;
 		isAfterBoss = true;
-		isBossContinue = !isSuccess;
+		isBossContinue = isSuccess;
 		savedBossHP = isSuccess ? 0.0f : bossHP;
 		if (isSuccess)
 		{
 			++bossWinCount;
+			BossDataBase.instance.SetBossUnlockPoint(bossIndex, level);
 			int point = (level + 1) * 1000;
 			m_BossScore += point;
 			m_Score += point;
