@@ -397,6 +397,7 @@ public class CRSystem
 	public void UpdateServerData(NetRecive.GameStart data, CarDynamicData carDynamicData)
 	{
 		raceValue = data.raceValue;
+		isPlayRaceEvent = data.isLetterEventOn;
 
 		RemoveItemList();
 
@@ -1451,12 +1452,12 @@ public class CRSystem
 	}
 
 	/// <summary>
-	/// A dormancy ticket counts as completing the tutorial. The car data is refreshed only when
+	/// A dormancy ticket, like the tutorial the server records as done, counts as completing the tutorial. The car data is refreshed only when
 	/// isOpenBox is true.
 	/// </summary>
 	public void SetUserInfo(NetRecive.UserInfo data, bool isOpenBox)
 	{
-		if (data.dormancyTicket)
+		if (data.dormancyTicket || data.isCompleteTutorial)
 		{
 			SetTutorialComplete();
 		}
@@ -3098,7 +3099,7 @@ public class CRSystem
 	public int m_ReciveEventCarNo;
 	public int myPrevTimeAttackRank;
 	public int myRank { get { RankData me = GetMyInfo(eRankType.Total); return me != null ? me.rank : 0; } }
-	public int gatherAlphabetCount;
+	public int gatherAlphabetCount { get { return DROP_ALPHABET_COUNT; } }
 	public int gatherCompleteCount;
 	public int save_DropCount;
 	public int save_DropGold;
