@@ -26,11 +26,12 @@ public partial class Server
 				["isLetterEventOn"] = Features.GetValueOrDefault("LetterEvent"),
 			};
 		});
-		// The finish report: the record keeps it whole, with the distance (ht) added up.
+		// The finish report: the record keeps it whole, with the distance (ht) added up and the gold taken (yy) credited.
 		On("/play/ff/", (a, r) =>
 		{
 			a.PlayCount++;
 			a.TotalDistance += (long?)r["ht"] ?? 0;
+			a.Gold += (long?)r["yy"] ?? 0;
 			a.LastFinish = r.DeepClone().AsObject();
 			return new JsonObject
 			{
@@ -102,7 +103,9 @@ public partial class Server
 		{
 			if (Synced(a, r["rr"])) return new JsonObject();
 			a.PlayCount++;
-			a.TotalDistance += (long?)r["dd"] ?? 0;
+			// The offline record carries the gold taken under dd and the distance under aa.
+			a.TotalDistance += (long?)r["aa"] ?? 0;
+			a.Gold += (long?)r["dd"] ?? 0;
 			a.LastFinish = r.DeepClone().AsObject();
 			return new JsonObject();
 		});

@@ -39,6 +39,7 @@ public class RaceTests
 		using (var run = new GameRun())
 		{
 			Player player = StartRace(run);
+			long gold = run.Player.Gold;
 			run.Frames(300);
 			Assert.True(player.distance > 0 && player.m_Score > 0, "distance " + player.distance + " score " + player.m_Score);
 			Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType(typeof(Enemy)));
@@ -51,6 +52,7 @@ public class RaceTests
 			Assert.Equal(player.m_TotalScore, (long)account.LastFinish["os"]);
 			Assert.True(player.m_Coin > 0);
 			Assert.Equal(player.m_Coin, (long)account.LastFinish["yy"]);
+			Assert.Equal(gold + player.m_Coin, account.Gold);
 			Assert.True(run.Until(() => GameObject.Find("ModeResult") != null, 300), Errors());
 		}
 	}
