@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 // Car house jobs J5, J10–J16, driven from the start as a new guest.
 public class CarHouseTests
@@ -10,17 +11,6 @@ public class CarHouseTests
 
 	// Each test starts as a fresh start of the game would: no car table nor game state kept from an earlier test.
 	public CarHouseTests() { CarInfoManager.instance = null; CRSystem.Instance = null; }
-
-	static string Errors()
-	{
-		return string.Join("\n", Engine.Exceptions.Select(e => e.ToString().Substring(0, Math.Min(900, e.ToString().Length))).Distinct().Take(5));
-	}
-
-	static string PopupKey()
-	{
-		PopUp popup = (PopUp)UnityEngine.Object.FindObjectOfType(typeof(PopUp));
-		return popup == null ? null : popup.key;
-	}
 
 	static LobbyMyCarHouseMainPage CarHouse() { return GameObject.Find(Page).GetComponent<LobbyMyCarHouseMainPage>(); }
 
@@ -34,20 +24,12 @@ public class CarHouseTests
 		return run.Player;
 	}
 
-	// From the title through a guest login to the lobby, with the new account's record set as the server keeps it
-	// (e.g. tires spent in earlier play) before the game reads it.
+	// From the title through a guest login to the lobby, with the new account's record set up first.
 	static GameServer.Account ToLobby(GameRun run, Action<GameServer.Account> record)
 	{
-		Assert.True(run.Until(() => GameObject.Find("Title") != null && AssetBundleManager.instance.isCompletePatchResource), "title screen");
-		run.Send("Title", "OnClickGuestPlay");
-		Assert.True(run.Until(() => run.server.Accounts.Count == 1, 600), "login");
-		GameServer.Account account = run.Player;
-		record(account);
-		run.Frames(5);
-		run.Send("Title", "OnSkipIntro");
-		Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 6000), Errors());
+		run.ToLobby(record);
 		run.Frames(60);
-		return account;
+		return run.Player;
 	}
 
 	// J5: below the top count the lobby's timer asks the server for the tires when its time is up (here on the app's

@@ -2,13 +2,12 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 // Driver and equipment jobs, driven from the start as a new guest.
 public class DriverTests
 {
 	public DriverTests() { CarInfoManager.instance = null; }
-
-	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
 
 	static string Popup() { return PopUp.GetCurrentPopUp()?.key; }
 

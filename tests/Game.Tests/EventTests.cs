@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 // Event and achievement jobs, driven from the start as a new guest.
 public class EventTests
@@ -12,8 +13,6 @@ public class EventTests
 		CarInfoManager.instance = null;
 		NotifyPopupManager.instance = null;
 	}
-
-	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
 
 	static T Find<T>(string name) where T : Component
 	{

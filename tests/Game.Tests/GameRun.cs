@@ -35,6 +35,16 @@ public sealed class GameRun : IDisposable
 		Application.LoadLevel("Title");
 	}
 
+	// The first distinct exceptions the game's code threw, for a failed step's message.
+	public static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
+
+	// The key of the popup on screen, or null.
+	public static string PopupKey()
+	{
+		PopUp popup = (PopUp)UnityEngine.Object.FindObjectOfType(typeof(PopUp));
+		return popup == null ? null : popup.key;
+	}
+
 	public void Frames(int n) { Engine.Run(n); }
 
 	public bool Until(Func<bool> condition, int maxFrames = 3000) { return Engine.RunUntil(condition, maxFrames); }
@@ -46,14 +56,20 @@ public sealed class GameRun : IDisposable
 		go.SendMessage(method, arg, SendMessageOptions.DontRequireReceiver);
 	}
 
-	// From the title through a guest login to the lobby.
-	public void ToLobby()
+	// From the title through a guest login to the lobby; a record given is set up on the new account as soon as
+	// the server has made it (e.g. tires spent in earlier play), before the game reads it.
+	public void ToLobby(Action<GameServer.Account> record = null)
 	{
 		Assert.True(Until(() => GameObject.Find("Title") != null && Generic_Title_Ready()), "title screen");
 		Send("Title", "OnClickGuestPlay");
+		if (record != null)
+		{
+			Assert.True(Until(() => server.Accounts.Count == 1, 600), "login");
+			record(Player);
+		}
 		Frames(5);
 		Send("Title", "OnSkipIntro");
-		Assert.True(Until(() => Application.loadedLevelName == "Lobby", 6000), "lobby: " + string.Join("\n", Engine.Exceptions.Select(e => e.ToString().Substring(0, Math.Min(600, e.ToString().Length))).Take(4)));
+		Assert.True(Until(() => Application.loadedLevelName == "Lobby", 6000), "lobby: " + Errors());
 	}
 
 	// As in a new process, the game's singletons that start empty (a static field of a class holding that class,

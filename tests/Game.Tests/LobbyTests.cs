@@ -2,14 +2,13 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 // Lobby and car house jobs, driven from the start as a new guest.
 public class LobbyTests
 {
 	// Each test starts as a fresh start of the game would: no car table kept from an earlier test.
 	public LobbyTests() { CarInfoManager.instance = null; }
-
-	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
 
 	static LobbyMain Lobby() { return (LobbyMain)UnityEngine.Object.FindObjectOfType(typeof(LobbyMain)); }
 

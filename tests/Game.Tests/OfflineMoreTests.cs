@@ -1,13 +1,12 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 // Offline mode to a race's end, and the tutorial's end, driven from the start as a new guest.
 public class OfflineMoreTests
 {
 	public OfflineMoreTests() { CarInfoManager.instance = null; NotifyPopupManager.instance = null; }
-
-	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
 
 	const string Page = "LobbyMyCarHousePage(Clone)";
 

@@ -3,13 +3,12 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 // Tutorial, options and offline mode, driven from the start as a new guest.
 public class OptionTests
 {
 	public OptionTests() { CarInfoManager.instance = null; }
-
-	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
 
 	const string Option = "OptionMain(Clone)";
 
@@ -123,8 +122,6 @@ public class OfflineTests
 {
 	public OfflineTests() { CarInfoManager.instance = null; }
 
-	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
-
 	// The phone's app closed and opened again: the engine starts over, the saved PlayerPrefs and the server stay.
 	internal static void Relaunch(GameRun run)
 	{
@@ -196,8 +193,6 @@ public class OfflineTests
 public class TutorialTests
 {
 	public TutorialTests() { CarInfoManager.instance = null; NotifyPopupManager.instance = null; }
-
-	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
 
 	// A new user's lobby: past the attendance popup, the tutorial's start popup with the server's reward.
 	static GameServer.Account ToTutorial(GameRun run)

@@ -2,20 +2,16 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 // Race jobs driven from the start as a new guest: the normal race, in-race items, pause and quit, the results.
 public class RaceTests
 {
 	public RaceTests() { CarInfoManager.instance = null; }
 
-	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
-
-	// From the lobby's car house: the start button, then the in-game tutorial skipped; the countdown starts the race.
-	static Player StartRace(GameRun run, Action inLobby = null)
+	// From the lobby's car house: the start button and the normal mode, to the Game scene.
+	internal static void ToRace(GameRun run)
 	{
-		run.ToLobby();
-		run.Frames(60);
-		inLobby?.Invoke();
 		run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
 		run.Frames(30);
 		run.Send("LobbyMyCarHousePage(Clone)", "OnGameStart");
@@ -24,6 +20,15 @@ public class RaceTests
 			run.Send("DriveModeInfo(Clone)", "OnDriveMode");
 		Assert.True(run.Until(() => Application.loadedLevelName == "Game", 1200), Errors());
 		run.Frames(30);
+	}
+
+	// From the start to the race, then the in-game tutorial skipped; the countdown starts the race.
+	internal static Player StartRace(GameRun run, Action inLobby = null)
+	{
+		run.ToLobby();
+		run.Frames(60);
+		inLobby?.Invoke();
+		ToRace(run);
 		run.Send("Tutorial_InGame", "OnSkipButton");
 		run.Frames(5);
 		run.Send("Tutorial_Reward(Clone)", "OnOkBtn");

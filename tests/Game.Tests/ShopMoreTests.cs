@@ -3,41 +3,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static CRSystem;
+using static GameRun;
+using static ShopTests;
 
 public class ShopMoreTests
 {
-	const string Page = "LobbyShopPage(Clone)", Popup = "popup(Clone)";
-
-	static string Errors()
-	{
-		return string.Join("\n", Engine.Exceptions.Select(e => e.ToString().Substring(0, Math.Min(600, e.ToString().Length))).Take(6));
-	}
-
-	static GameServer.Account ToShop(GameRun run, Action<GameServer.Account> before = null)
-	{
-		run.ToLobby();
-		run.Frames(60);
-		GameServer.Account account = run.Player;
-		Engine.Exceptions.Clear();
-		if (before != null)
-		{
-			// The lobby may open on the shop tab kept from an earlier run: the shop is entered afresh.
-			before(account);
-			run.Send("LobbyTabButtonContents", "OnRankTab");
-			run.Frames(60);
-		}
-		run.Send("LobbyTabButtonContents", "OnShopTab");
-		run.Frames(60);
-		Assert.True(GameObject.Find(Page) != null && Engine.Exceptions.Count == 0, "shop page: " + Errors());
-		return account;
-	}
-
-	static string PopupKey()
-	{
-		PopUp popup = (PopUp)UnityEngine.Object.FindObjectOfType(typeof(PopUp));
-		return popup == null ? null : popup.key;
-	}
-
 	static string RebuyLabel(int i)
 	{
 		return GameObject.Find("ToolBoxBoughtInfoPopup(Clone)").GetComponent<UIToolBoxInfo>().m_popupLabel[i].text;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 // Rankings and friends (issue 14), more jobs: log out and in again, in-game friend removal, last week's time attack, the ladder.
 public class SocialMoreTests : IDisposable
@@ -11,8 +12,6 @@ public class SocialMoreTests : IDisposable
 	public void Dispose() { Fresh(); }
 
 	static void Fresh() { SocialPlatformDataBase.instance.Reset(); NotifyPopupManager.instance.ReleaseStage(); }
-
-	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
 
 	// From the title through the social login to the lobby.
 	static GameServer.Account Login(GameRun run)

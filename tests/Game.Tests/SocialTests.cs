@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static CRSystem;
+using static GameRun;
 
 // Rankings, mailbox, invitations and friends (issue 14), driven from the start as a new player
 // signed in through the social platform, whose friends are ChaConfiguration's edit-mode ids.
@@ -15,8 +16,6 @@ public class SocialTests : IDisposable
 	public void Dispose() { Fresh(); }
 
 	static void Fresh() { SocialPlatformDataBase.instance.Reset(); NotifyPopupManager.instance.ReleaseStage(); }
-
-	static string Errors() { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Distinct().Take(5)); }
 
 	// From the title through the social login to the lobby; the new account's record is set up as soon as the server has made it.
 	static GameServer.Account ToLobby(GameRun run, Action<GameServer.Account> setUp = null)
