@@ -263,8 +263,9 @@ public class Player : Obf_Player
 		if (m_Model == null)
 		{
 			GameObject asset = AssetBundleManager.instance.GetResourceGameObject(carName, string.Format("Player_{0}_{1}", carName, carClass));
+			// A car whose bundle is not loaded gets the blank player model, as a loaded bundle gives it.
 			if (asset == null)
-				asset = Resources.Load("Car/Player") as GameObject;
+				asset = Resources.Load("AssetBundle/Player") as GameObject;
 			m_Model = Instantiate(asset) as GameObject;
 			m_Model.transform.parent = mTrans;
 			m_Model.transform.localPosition = Vector3.zero;
