@@ -176,12 +176,7 @@ public static class Scenes
 		GameObject.Find("BossTimer").tag = "Timer";
 		// The boss timer's digits: each a number of sprites under its SortNumericSprite.
 		foreach (string digits in new[] { "sec1_Numeric", "sec2_Numeric", "pointNum1_Numeric", "pointNum2_Numeric" })
-		{
-			GameObject digitGroup = new GameObject(digits);
-			Children(digitGroup.transform, "Digit", 2, "UISprite");
-			Set(GameObject.Find("BossTimer").GetComponent("BossTimer"), digits, digitGroup.AddComponent("SortNumericSprite"));
-			digitGroup.transform.parent = GameObject.Find("BossTimer").transform;
-		}
+			Set(GameObject.Find("BossTimer").GetComponent("BossTimer"), digits, Numeric(GameObject.Find("BossTimer").transform, 2));
 		// The boss's result cut-in plays a success and a fail sound.
 		Component cutin = Add(GameObject.Find("BossTimer").transform, "BossResultCutin", "BossResultCutin");
 		Set(cutin, "soundList", Children(cutin, "Sound", 2, "AudioSource").Select(g => g.GetComponent<AudioSource>()).ToArray());
