@@ -124,11 +124,11 @@ namespace UnityEngine
 			Build(() => { foreach (Component c in go.components.ToArray()) if (!(c is Transform)) Wire(c, 2); });
 			return go;
 		}
-		internal static void Wire(Component component, int depth)
+		internal static void Wire(Component component, int depth, ICollection<string> leftEmpty = null)
 		{
 			foreach (FieldInfo f in SerializedFields(component.GetType()))
 			{
-				if (f.GetValue(component) != null) continue;
+				if (f.GetValue(component) != null || (leftEmpty != null && leftEmpty.Contains(f.Name))) continue;
 				Type t = f.FieldType;
 				if (t == typeof(string)) f.SetValue(component, "");
 				else if (t.IsArray) f.SetValue(component, Array.CreateInstance(t.GetElementType(), 0));
