@@ -9,9 +9,6 @@ public class CarHouseTests
 {
 	const string Page = "LobbyMyCarHousePage(Clone)", Popup = "popup(Clone)";
 
-	// Each test starts as a fresh start of the game would: no car table nor game state kept from an earlier test.
-	public CarHouseTests() { CarInfoManager.instance = null; CRSystem.Instance = null; }
-
 	static LobbyMyCarHouseMainPage CarHouse() { return GameObject.Find(Page).GetComponent<LobbyMyCarHouseMainPage>(); }
 
 	static GameServer.Account ToCarHouse(GameRun run)

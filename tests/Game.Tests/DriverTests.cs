@@ -7,8 +7,6 @@ using static GameRun;
 // Driver and equipment jobs, driven from the start as a new guest.
 public class DriverTests
 {
-	public DriverTests() { CarInfoManager.instance = null; }
-
 	static string Popup() { return PopUp.GetCurrentPopUp()?.key; }
 
 	static GameServer.Account DriverTab(GameRun run)

@@ -7,13 +7,6 @@ using static GameRun;
 // Event and achievement jobs, driven from the start as a new guest.
 public class EventTests
 {
-	// Each test starts as a fresh start of the game would: no car table or lobby popup stages kept from an earlier test.
-	public EventTests()
-	{
-		CarInfoManager.instance = null;
-		NotifyPopupManager.instance = null;
-	}
-
 	static T Find<T>(string name) where T : Component
 	{
 		GameObject go = GameObject.Find(name);

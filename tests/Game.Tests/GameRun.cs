@@ -73,13 +73,19 @@ public sealed class GameRun : IDisposable
 	}
 
 	// As in a new process, the game's singletons that start empty (a static field of a class holding that class,
-	// null before the game runs) are dropped; those made with their class stay.
+	// null when the tests are loaded) are dropped at each run; those made with their class stay.
 	static FieldInfo[] singletons;
-	static void DropSingletons()
+
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void FindSingletons()
 	{
-		singletons ??= typeof(CRSystem).Assembly.GetTypes().Where(t => t.IsClass && !t.ContainsGenericParameters)
+		singletons = typeof(CRSystem).Assembly.GetTypes().Where(t => t.IsClass && !t.ContainsGenericParameters)
 			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
 				.Where(f => !f.IsInitOnly && f.FieldType == t && f.GetValue(null) == null)).ToArray();
+	}
+
+	static void DropSingletons()
+	{
 		foreach (FieldInfo f in singletons) f.SetValue(null, null);
 	}
 

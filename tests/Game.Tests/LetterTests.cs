@@ -7,8 +7,6 @@ using static GameRun;
 // The letter event in the race, driven from the start as a new guest.
 public class LetterTests
 {
-	public LetterTests() { CarInfoManager.instance = null; NotifyPopupManager.instance = null; }
-
 	// J42 in the race: with the letter event on, once the tutorial is done (skipped in the first race, read
 	// back from the server's user info in the lobby), the next race drops letters on the road; one taken
 	// fills its slot of the word on the letter display.

@@ -7,9 +7,6 @@ using static GameRun;
 // Lobby and car house jobs, driven from the start as a new guest.
 public class LobbyTests
 {
-	// Each test starts as a fresh start of the game would: no car table kept from an earlier test.
-	public LobbyTests() { CarInfoManager.instance = null; }
-
 	static LobbyMain Lobby() { return (LobbyMain)UnityEngine.Object.FindObjectOfType(typeof(LobbyMain)); }
 
 	// J4: the tab buttons switch the lobby's page; the invite tab is refused for a guest.

@@ -6,8 +6,6 @@ using static GameRun;
 // Offline mode to a race's end, and the tutorial's end, driven from the start as a new guest.
 public class OfflineMoreTests
 {
-	public OfflineMoreTests() { CarInfoManager.instance = null; NotifyPopupManager.instance = null; }
-
 	const string Page = "LobbyMyCarHousePage(Clone)";
 
 	// Moves the car house's list (0 the shop, 1 the cars owned) right until it shows the named car.

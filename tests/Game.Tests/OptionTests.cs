@@ -8,8 +8,6 @@ using static GameRun;
 // Tutorial, options and offline mode, driven from the start as a new guest.
 public class OptionTests
 {
-	public OptionTests() { CarInfoManager.instance = null; }
-
 	const string Option = "OptionMain(Clone)";
 
 	// J52: the options' switches; the server-backed ones flip only after the server's success and are refused offline.
@@ -120,8 +118,6 @@ public class OptionTests
 
 public class OfflineTests
 {
-	public OfflineTests() { CarInfoManager.instance = null; }
-
 	// The phone's app closed and opened again: the engine starts over, the saved PlayerPrefs and the server stay.
 	internal static void Relaunch(GameRun run)
 	{
@@ -192,8 +188,6 @@ public class OfflineTests
 
 public class TutorialTests
 {
-	public TutorialTests() { CarInfoManager.instance = null; NotifyPopupManager.instance = null; }
-
 	// A new user's lobby: past the attendance popup, the tutorial's start popup with the server's reward.
 	static GameServer.Account ToTutorial(GameRun run)
 	{

@@ -7,8 +7,6 @@ using Xunit;
 // Race modes picked in the car house's mode picker (DriveModeInfo): boss race, time attack, hurdle race.
 public class RaceModeTests
 {
-	public RaceModeTests() { CarInfoManager.instance = null; }
-
 	static string Errors(string filter) { return string.Join("\n", Engine.Exceptions.Select(e => e.ToString()).Where(e => e.Contains(filter)).Distinct().Take(3)); }
 
 	// From the lobby's car house: the game start button, the mode picker's button, the Game scene;

@@ -7,8 +7,6 @@ using static GameRun;
 // More race jobs driven from the start as a new guest: the rival car, the letters dropped in a race, the boast after it.
 public class RaceMoreTests
 {
-	public RaceMoreTests() { CarInfoManager.instance = null; }
-
 	// J45 rival: the rival car joins the race from its first stage, made from the data's rival (Pony) at the
 	// class its table gives for the first stage (C: top speed 170), races the player until one passes,
 	// and the whole race runs to its end with no exception in the game's code.

@@ -7,8 +7,6 @@ using static GameRun;
 // Race jobs driven from the start as a new guest: the normal race, in-race items, pause and quit, the results.
 public class RaceTests
 {
-	public RaceTests() { CarInfoManager.instance = null; }
-
 	// From the lobby's car house: the start button and the normal mode, to the Game scene.
 	internal static void ToRace(GameRun run)
 	{

@@ -243,7 +243,6 @@ public class ShopMoreTests
 	{
 		using (var run = new GameRun())
 		{
-			NotifyPopupManager.instance = null; // a new process: no popup queue kept from an earlier test
 			run.server.Features["FirstApproval"] = true;
 			Player.instance.playCount = 5;
 			run.ToLobby();

@@ -7,7 +7,7 @@ using static GameRun;
 // Rankings and friends (issue 14), more jobs: log out and in again, in-game friend removal, last week's time attack, the ladder.
 public class SocialMoreTests : IDisposable
 {
-	public SocialMoreTests() { CarInfoManager.instance = null; Fresh(); }
+	public SocialMoreTests() { Fresh(); }
 
 	public void Dispose() { Fresh(); }
 

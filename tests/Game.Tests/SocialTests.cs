@@ -11,7 +11,7 @@ public class SocialTests : IDisposable
 {
 	// Each test starts and ends as a fresh start of the game would: the social data cleared as the game's own reboot clears
 	// it, no notify popup left waiting from an earlier run.
-	public SocialTests() { CarInfoManager.instance = null; Fresh(); }
+	public SocialTests() { Fresh(); }
 
 	public void Dispose() { Fresh(); }
 
