@@ -1,5 +1,5 @@
 // The start: hands the engine stand-in the scene table, loads Title and runs the frame loop. Typed
-// lines stand in for the touch screen: send <GameObject> <Method> [arg], frames <n>, show, quit.
+// lines stand in for the touch screen: send <GameObject> <Method> [arg or object name], frames <n>, show, quit.
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
@@ -47,13 +47,20 @@ public static class Program
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)).Cast<UILabel>())
 					if (label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.text))
 						Console.WriteLine(label.name + ": " + label.text);
+				foreach (UISysFontLabel label in UnityEngine.Object.FindObjectsOfType(typeof(UISysFontLabel)).Cast<UISysFontLabel>())
+					if (label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.Text))
+						Console.WriteLine(label.name + ": " + label.Text);
 				break;
 			case "send":
 				GameObject target = w.Length > 2 ? GameObject.Find(w[1]) : null;
 				if (target == null)
 					Console.WriteLine("no active object " + (w.Length > 1 ? w[1] : ""));
 				else
-					target.SendMessage(w[2], w.Length > 3 ? w[3] : null, SendMessageOptions.DontRequireReceiver);
+				{
+					// An argument that names an active object is that object, as a button's message sends itself.
+					GameObject sender = w.Length > 3 ? GameObject.Find(w[3]) : null;
+					target.SendMessage(w[2], sender != null ? (object)sender : (w.Length > 3 ? w[3] : null), SendMessageOptions.DontRequireReceiver);
+				}
 				break;
 			default:
 				Console.WriteLine("send <GameObject> <Method> [arg] | frames <n> | show | quit");

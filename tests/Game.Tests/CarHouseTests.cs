@@ -310,12 +310,16 @@ public class CarHouseTests
 			run.Send(Popup, "OnOkClick");
 			run.Send(Page, "OnEventCarList");
 			run.Frames(30);
-			sale = GameObject.Find("EventSale(Clone)");
-			run.Send("EventSale(Clone)", "OnSelectPackage", sale.transform.Find("Package15").gameObject);
+			// As typed into Host: the argument names the pressed package, and show prints the popup's text.
+			Program.Command("send EventSale(Clone) OnSelectPackage Package15");
 			run.Frames(5);
 			run.Send(Popup, "OnOkClick");
 			run.Frames(60);
-			Assert.Equal("GoldEmpty", PopupKey());
+			var screen = new System.IO.StringWriter();
+			System.Console.SetOut(screen);
+			Program.Command("show");
+			System.Console.SetOut(new System.IO.StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
+			Assert.Contains("sysFontMentLabel: GoldEmpty", screen.ToString());
 			Assert.False(CarInfoManager.instance.GetCarDataByName("Hummer").isHaveCar);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}

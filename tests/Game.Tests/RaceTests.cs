@@ -79,7 +79,7 @@ public class RaceTests
 			TotalResult total = GameObject.Find("TotalResult").GetComponent<TotalResult>();
 			Assert.Equal(3, total.GetComponentsInChildren<ScoreUnit>().Length);
 			Assert.Equal(PlayerDataBase.instance.Gold.ToString(), total.m_HaveGold.text);
-			run.Send("TotalResult", "OnReturnMyCarHouse", total.gameObject);
+			Program.Command("send TotalResult OnReturnMyCarHouse TotalResult");
 			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
 			run.Frames(60);
 			Assert.Equal(CRSystem.eLobbyTabPage.MyCarHousePage, ((LobbyMain)UnityEngine.Object.FindObjectOfType(typeof(LobbyMain))).currentMenu);
