@@ -94,6 +94,16 @@ public class LobbyRank_GlobalRankPage : NNTabDialogPage
 			ResponseResult stepResult = new ResponseResult();
 			while(true)
 			{								
+				// [0] the class table, which the standing's class and position bar read
+				NetQuery.GlobalRankingInfo infoQuery = new NetQuery.GlobalRankingInfo();
+				infoQuery.SetParam();
+				NetDispatcherResult infoResult = new NetDispatcherResult();
+				yield return StartCoroutine(NetDispatcher.instance.DispatchSync(infoQuery, infoResult, true));
+				if (infoResult.isSuccess == false)
+				{
+					break;
+				}
+				GlobalRankingDataBase.instance.UpdateClassData(infoResult.GetReciveData<NetRecive.GlobalRankingInfo>());
 				// [1]
 				yield return StartCoroutine( ReqGlobalRankingCommon( stepResult ) );
 				// The group list request runs only if the common data succeeded.

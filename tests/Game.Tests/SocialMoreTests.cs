@@ -100,8 +100,9 @@ public class SocialMoreTests : IDisposable
 		}
 	}
 
-	// J34 as far as the code goes: the server's group flag (UserInfo isExistGroup) lets the ladder tab ask for the player's
-	// standing, which it holds; the group's rows stop at GlobalRankingList's own placeholder key (not Base-64), which stays.
+	// J34: the server's group flag (UserInfo isExistGroup) lets the ladder tab ask for the class table and the player's standing,
+	// which it shows with its info and reward popups; the group's rows stop at GlobalRankingList's own placeholder key (not
+	// Base-64), which stays.
 	[Fact]
 	public void LadderRankingStanding()
 	{
@@ -119,10 +120,25 @@ public class SocialMoreTests : IDisposable
 			Assert.Equal(1, standing.m_GroupNum);
 			Assert.Contains(Engine.Exceptions, e => e is FormatException && e.StackTrace.Contains("NetRecive.GlobalRankingList.Get"));
 			Assert.Empty(GlobalRankingDataBase.instance.GetUserDataList());
+			var common = (UIGlobalRankCommon)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankCommon));
+			Assert.Equal("GlobalRanking_Grade_Legend_S", common.m_Labels[(int)UIGlobalRankCommon.eLabels.MyGrade].text);
+
+			run.Send("GlobalRank/Common", "OnInfoPop");
+			var info = (UIGlobalRankingInfoMain)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankingInfoMain));
+			Assert.Equal("GlobalRanking_Grade_Iron", info.classLabel[19].text);
+			run.Send("UIGlobalRankInfoPopup(Clone)", "OnExitRankInfo");
+			long gold = me.Gold;
+			run.Send("GlobalRank/Common", "OnAcceptReward");
+			run.Frames(60);
+			var reward = (UIGlobalRankResultMain)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankResultMain));
+			Assert.Equal("3000", reward.m_DynamicLabel[(int)UIGlobalRankResultMain.eLabelName.RewardValue].text);
+			Assert.Equal(gold + 3000, me.Gold);
+			run.Send("GlobalRankingResultPopup(Clone)", "OnExitResult");
+			// Besides the placeholder key, only the page's end timer throws: no answer gives the reset time it parses.
+			Assert.All(Engine.Exceptions, e => Assert.Matches("GlobalRankingList.Get|LobbyRank_GlobalRankPage.SetEndTimer", e.StackTrace));
 
 			// The roulette is closed while the server's point use is off: the code's own notice.
-			var common = (UIGlobalRankCommon)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankCommon));
-			common.gameObject.SendMessage("OnPointGotya");
+			run.Send("GlobalRank/Common", "OnPointGotya");
 			Assert.Equal("GlobalRanking_Gotya_Closed", PopUp.GetCurrentPopUp()?.key);
 			Assert.True(GameObject.Find("GlobalRankingGotyaPopup(Clone)") == null);
 		}
