@@ -198,5 +198,22 @@ public class SocialPlatform_Editor : SocialPlatform
 		
 		SocialPlatform.instance.SendMessage_Response( result );		
 	}	
+
+	/// <summary>
+	/// Answers as the platform's friend picker would: every known app friend picked, their ids under "FBID".
+	/// </summary>
+	public override void InviteFriend( Handle handle, InviteFriendData data )
+	{
+		base.InviteFriend( handle, data );
+
+		var ids = new System.Collections.Generic.Dictionary<string, string[]>();
+		ids["FBID"] = SocialPlatformDataBase.instance.friendDataList.appFriendList.ConvertAll( friend => friend.userID ).ToArray();
+		SocialPlatformResponseResult.SendMessageResultData picked = new SocialPlatformResponseResult.SendMessageResultData();
+		picked.itemData.FBIDList = LitJson.JsonMapper.ToJson( ids );
+
+		ResponseResult result = new ResponseResult();
+		result.InitSuccess( picked );
+		SocialPlatform.instance.InviteFriend_Response( result );
+	}
 	#endregion
 }

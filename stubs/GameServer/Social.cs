@@ -86,14 +86,14 @@ public partial class Server
 		{
 			["invitations"] = Rows(a.Invited, id => new JsonObject { ["userId"] = id, ["inviteDate"] = DateTime.UtcNow.ToString("yyyy-MM-dd") }),
 		});
-		// Each new invitation gives a tire, at most InvitesPerDay of them.
+		// Each new invitation gives a tire, at most InvitesPerDay of them; the ids come comma-joined.
 		On("/invitation/invite/", (a, r) =>
 		{
-			string id = (string)r["targetUserId"] ?? "";
-			if (a.Invited.Contains(id)) throw new ServerError("SVC_8113");
-			if (a.Invited.Count >= InvitesPerDay) throw new ServerError("SVC_8114");
-			a.Invited.Add(id);
-			a.Tires++;
+			string[] ids = ((string)r["targetUserId"] ?? "").Split(',');
+			if (ids.Any(a.Invited.Contains)) throw new ServerError("SVC_8113");
+			if (a.Invited.Count + ids.Length > InvitesPerDay) throw new ServerError("SVC_8114");
+			a.Invited.AddRange(ids);
+			a.Tires += ids.Length;
 			return new JsonObject { ["inviteCnt"] = a.Invited.Count, ["remainTireCnt"] = a.Tires, ["records"] = new JsonArray(), ["Achievements"] = new JsonArray() };
 		});
 

@@ -173,6 +173,7 @@ public class SocialTests : IDisposable
 
 	// J38: the in-game friend page lists the recommended players (the friends met in the ranking); a request reaches the
 	// player's record and leaves the list; with the network lost, the list gives the disconnect popup.
+	// J37: the invite tab's invitation goes to the friends the sign-in knows, as its picker answers; the server records them.
 	[Fact]
 	public void IngameFriendRequest()
 	{
@@ -199,6 +200,13 @@ public class SocialTests : IDisposable
 			run.Frames(60);
 			Assert.Equal(new[] { me.Seq }, friends[0].FriendRequests);
 			Assert.Equal(friends.Skip(1).Select(f => f.Seq), Rows<IngameInviteScrollList>().Select(u => u.accountSeq).OrderBy(x => x));
+
+			run.Send("LobbyInvitePage(Clone)", "OnCreateFacebookPage");
+			run.Frames(30);
+			run.Send("LobbyInvite_FacebookPage(Clone)", "OnInviteFacebook");
+			run.Frames(60);
+			Assert.Equal(friends.Select(f => f.Cn), me.Invited.OrderBy(x => x));
+			Assert.Equal("Tire_Reward", PopUp.GetCurrentPopUp()?.key);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
