@@ -91,8 +91,10 @@ public static class Scenes
 		Transform ui = UIRoot();
 		Roots(null, "GameManager", "Player", "ItemGroup", "HurdleGroup", "BackgroundHandler");
 		// The time attack's managers sit under their manager, which finds them among its children.
-		Roots(Add(null, "TimeAttackManager", "TimeAttackManager").transform, "TimeAttackItemManager", "TimeAttackPlayerManager",
-			"TimeAttackEnemyManager", "TimeAttackBackgroundManager", "TimeAttackUIManager");
+		Transform timeAttack = Add(null, "TimeAttackManager", "TimeAttackManager").transform;
+		Roots(timeAttack, "TimeAttackItemManager", "TimeAttackEnemyManager", "TimeAttackBackgroundManager", "TimeAttackUIManager");
+		// The player manager plays the goal's sound.
+		Add(timeAttack, "TimeAttackPlayerManager", "TimeAttackPlayerManager", "AudioSource");
 		Roots(ui, "PauseMenu", "ReturnMenu", "Tutorial_InGame", "BossTimer", "RivalTimer",
 			"TimeAttackTimer", "ActiveItemButton", "BoosterItemButton", "CenterItemButton", "ChangeCamera");
 		Add(ui, "Score", "Score", "UILabel");
@@ -101,6 +103,12 @@ public static class Scenes
 		// The time-attack map waits unused outside time attack.
 		Set(GameObject.Find("TimeAttackBackgroundManager").GetComponent("TimeAttackBackgroundManager"), "m_Background", Inactive(null, "TimeAttackBackground"));
 		Set(GameObject.Find("TimeAttackTimer").GetComponent("TimeAttackTimer"), "m_Numeric_Timer", Numeric(GameObject.Find("TimeAttackTimer").transform, 10));
+		// The best time's digits are there before the best record wakes and writes them.
+		GameObject bestRecord = new GameObject("TimeAttackBestRecord");
+		bestRecord.transform.parent = ui;
+		Component bestTime = Numeric(bestRecord.transform, 10);
+		roots.Add(bestRecord.AddComponent("TimeAttackBestRecord"));
+		Set(roots[roots.Count - 1], "m_Numeric_BestTime", bestTime);
 		// The result screens, the panels in ResultManager.eObjType order, hidden until the race ends; each new-record
 		// effect waits hidden until its score list shows it.
 		Component results = Add(ui, "ResultManager", "ResultManager");
@@ -194,6 +202,10 @@ public static class Scenes
 		Set(countDown, "fade", Inactive(countDown.transform, "FadeEffect"));
 		Component player = roots.Find(r => r != null && r.GetType().Name == "Player");
 		Set(player, "baseData", Inactive(player.transform, "BaseData"));
+		// The countdown's start sound for each step, and the race's three background sounds.
+		foreach (string sounds in new[] { "m_StartSound", "m_PonyStartSound" })
+			Set(countDown, sounds, Enumerable.Range(0, 4).Select(i => new AudioClip()).ToArray());
+		Set(player, "mainBgmSound", Children(player, "Bgm", 3, "AudioSource").Select(g => g.GetComponent<AudioSource>()).ToArray());
 		// The points shown over a passed car are clones of a hidden unit.
 		Component numeric = Add(player.transform, "numeric", "InGameNumeric");
 		Set(numeric, "inGameNemericUnit", Inactive(numeric.transform, "InGameNumericUnit").gameObject);
