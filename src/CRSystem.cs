@@ -3162,7 +3162,7 @@ public class CRSystem
 	public void CommandForceQualitySetting(PlayOption.eQuality quality) { SetQuality(quality); }
 	public PlayOption playOption { get { return m_option; } }
 	public RankData PlayLevelData(ePlayLevel level) { return GetMyInfo(level); }
-	public RankData GetTopRecord(ePlayLevel level) { return GetMyInfo(level); }
+	public RankData GetTopRecord(ePlayLevel level) { return GetRankDataList(level) != null ? GetMyInfo(level) : null; }
 	public RankData GetPlayerRankData(eRankType type) { return GetMyInfo(type); }
 	public RankData GetRank(int rank) { foreach (RankData data in GetCurrentRankDataList()) { if (data.rank == rank) return data; } return null; }
 	public RankData GetRankData(eRankType type, long accountSeq) { return GetRankInfo(type, accountSeq); }

@@ -34,13 +34,14 @@ public class ModeScoreList : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only Drive and Boss set the row count. Other modes keep the previous count, which starts at
-	/// zero, and time attack is handled elsewhere.
+	/// Drive and the hurdle race show the drive rows, Boss its own. Other modes keep the previous
+	/// count, which starts at zero, and time attack is handled elsewhere.
 	/// </summary>
 	void SetScoreUnit()
 	{
 		switch( m_Mode )
 		{
+		case ePlayLevel.Huddle:
 		case ePlayLevel.Drive: m_ModeUnitNum = m_DriveModeUnitScoreType.Length; break;
 		case ePlayLevel.Boss: m_ModeUnitNum = m_BossModeUnitScoreType.Length; break;
 		}
@@ -63,6 +64,7 @@ public class ModeScoreList : MonoBehaviour {
 			
 			switch( m_Mode )
 			{
+			case ePlayLevel.Huddle:
 			case ePlayLevel.Drive: scoreUnit.SetScoreUnit( m_DriveModeUnitScoreType[i] ); break;
 			case ePlayLevel.Boss: scoreUnit.SetScoreUnit( m_BossModeUnitScoreType[i] ); break;
 			}

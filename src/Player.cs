@@ -925,7 +925,7 @@ public class Player : Obf_Player
 				NetQuery.FF ff = new NetQuery.FF();
 				ff.Build(meter, (long)m_MaxSpeed, currentLine, m_ItemUses[0] + m_ItemUses[1] + m_ItemUses[2], carIndex, (long)m_Distance,
 					m_CrashCount, m_Coin, ModeLetter(level), (long)playTime, m_ChaChaCount, m_combo, m_ComboScore, m_Score, ࢦ,
-					carClass.ToString(), m_TotalScore, (long)m_Distance, m_BossScore, m_SuccessRival, string.Empty, false, m_BoostCount,
+					carClass.ToString(), m_TotalScore, meter, m_BossScore, m_SuccessRival, string.Empty, false, m_BoostCount,
 					carBooster, m_RGBAdjust, m_Score, stageLevel, (int)oil_Value, driverIndex, false, m_ChaChaComboCount, bossWinCount,
 					drop_Count, edf);
 				query = ff;

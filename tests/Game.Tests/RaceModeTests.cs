@@ -137,7 +137,8 @@ public class RaceModeTests
 
 	// J48: the hurdle group places each section of the hurdle table (distance 100, two loops) one
 	// after another, then rewinds to section index 1: the first section's cones come twice only,
-	// the later sections' hurdles keep coming; the race's finish is reported as a hurdle race.
+	// the later sections' hurdles keep coming; the race's finish is reported as a hurdle race, with
+	// the HUD's metres, which the mode result lists first; the results return to the lobby.
 	[Fact]
 	public void HurdleSectionsLoopAndRewind()
 	{
@@ -163,6 +164,11 @@ public class RaceModeTests
 			Assert.Contains(placed, p => p.Key == "DangerMark" && p.Value > 600);
 			run.Frames(120);
 			Assert.Equal("H", (string)run.Player.LastFinish["mg"]);
+			Assert.Equal(Meter(), run.Player.TotalDistance);
+			ScoreUnit[] units = GameObject.Find("ModeResult").GetComponentsInChildren<ScoreUnit>();
+			Assert.Equal(3, units.Length);
+			Assert.Equal(Meter().ToString(), units[0].transform.Find("ScoreRightValue").GetComponent<UILabel>().text);
+			BackToLobby(run);
 		}
 	}
 }
