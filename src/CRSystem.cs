@@ -3069,7 +3069,7 @@ public class CRSystem
 	public bool isStopDispatch;
 	public bool isLobbyTabLocked;
 	public bool isLobbyTabForceChange;
-	public bool RefuseBoastMessageFlag;
+	public bool RefuseBoastMessageFlag { get { return m_bBoastReject; } set { m_bBoastReject = value; } }
 	public bool IsFbLogin;
 	public bool IsFriendRanking;
 	public bool m_bGameServer_InGameFriendInfo;
@@ -3095,7 +3095,7 @@ public class CRSystem
 	public bool isSetFriendPage;
 	public bool m_isIngameFriend;
 	public bool bounusTypeD;
-	public int m_PrivacyInfo;
+	public int m_PrivacyInfo { get { return PlayerDataBase.instance.CanPrivacyPopup ? 1 : 0; } set { PlayerDataBase.instance.CanPrivacyPopup = value == 1; } }
 	public int m_ReciveEventCarNo;
 	public int myPrevTimeAttackRank;
 	public int myRank { get { RankData me = GetMyInfo(eRankType.Total); return me != null ? me.rank : 0; } }

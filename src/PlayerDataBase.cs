@@ -256,6 +256,7 @@ public class PlayerDataBase
 		Level = (int)userInfo.level;
 		Exp =(int)userInfo.exp;
 		bCanPresetn = userInfo.canPresent;
+		CanPrivacyPopup = userInfo.isProfileDisplayAgreement;
 		m_bUpdateGroupList = isExistGlobalRankingGroup = userInfo.isExistGroup;
  	}
 	
@@ -374,7 +375,7 @@ public class PlayerDataBase
 	public int edl;
 	public EquipItemDynamicData[] equipItems { get { return m_EquipInven; } }
 	public float tireRemainTime;
-	public bool IsReceiveBoast;
+	public bool IsReceiveBoast { get { return bCanPresetn; } set { bCanPresetn = value; } }
 	public bool m_bResultRequestPresent;
 	public int totalInviteCount;
 	public int achievementLastInviteCount;

@@ -10,18 +10,22 @@ public class OptionTests
 {
 	const string Option = "OptionMain(Clone)";
 
-	// J52: the options' switches; the server-backed ones flip only after the server's success and are refused offline.
+	// J52: the options' switches show the server's settings (boasts refused and the profile shown, set in earlier play);
+	// the server-backed ones flip only after the server's success and are refused offline.
 	[Fact]
 	public void OptionsSwitchAndDeleteTheAccount()
 	{
 		using (var run = new GameRun())
 		{
-			run.ToLobby();
+			run.ToLobby(a => { a.BoastReject = true; a.Privacy = true; });
 			run.Frames(60);
 			GameServer.Account account = run.Player;
 			run.Send("LobbyMain", "OnClickOption");
 			run.Frames(5);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			OptionMain options = GameObject.Find(Option).GetComponent<OptionMain>();
+			Assert.Equal("ON", options.tireLabel.text);
+			Assert.Equal("OFF", options.faceBookLabel.text);
 			int bgm = CRSystem.instance.bgmFlag;
 			run.Send(Option, "OnSoundFlag");
 			Assert.Equal(bgm == 0 ? 1f : 0f, AudioListener.volume);
@@ -40,6 +44,9 @@ public class OptionTests
 			Assert.Equal(!refuse, CRSystem.instance.RefuseBoastMessageFlag);
 			Assert.Equal(!refuse, account.BoastReject);
 			Assert.Equal(!privacy, account.Privacy);
+			run.Send(Option, "OnPrivacy");
+			run.Frames(60);
+			Assert.Equal(privacy, account.Privacy);
 
 			Application.internetReachability = NetworkReachability.NotReachable;
 			run.Send(Option, "OnTireFlag");
