@@ -3076,7 +3076,7 @@ public class CRSystem
 	public bool bulkManyRequest;
 	public bool ExceptRival;
 	public bool Start;
-	public bool isBuyUser;
+	public bool isBuyUser { get { return purchased; } set { purchased = value; } }
 	public bool hasDailyTrophyEvent;
 	public bool hasChaChaRewardResult;
 	public bool isLastWeekRankOpened;

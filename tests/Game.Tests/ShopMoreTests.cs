@@ -158,12 +158,14 @@ public class ShopMoreTests
 
 	// J30 paid: the Raven setting picks the Raven-style processor (BillingProcessorForGlobal), which
 	// registers the purchase, pays through the store (made to pay by this test's own call) and confirms
-	// it; the server adds the product's trophies once and the game shows them.
+	// it; the server adds the product's trophies once and the game shows them. At the next login the player is a buyer:
+	// the lobby, with the first-purchase offer on and five races played, makes no offer.
 	[Fact]
 	public void BuyTrophiesWhenTheStorePays()
 	{
 		using (var run = new GameRun())
 		{
+			run.server.Features["FirstApproval"] = true;
 			GameServer.Account account = ToShop(run);
 			long trophies = account.Trophy;
 			run.Send(Page, "OnTrophy");
@@ -186,6 +188,17 @@ public class ShopMoreTests
 			Assert.Equal(trophies + 10, account.Trophy);
 			Assert.Equal(account.Trophy, PlayerDataBase.instance.trophy);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
+
+			OfflineTests.Relaunch(run);
+			Player.instance.playCount = 5;
+			Generic_Title title = GameObject.Find("Title").GetComponent<Generic_Title>();
+			Assert.True(run.Until(() => title.m_GuestPlayButton.gameObject.activeInHierarchy, 3000), Errors());
+			run.Send("Title", "OnClickGuestPlay");
+			run.Frames(5);
+			run.Send("Title", "OnSkipIntro");
+			// The offer would come first of the lobby's popups, before the attendance and the tutorial.
+			Assert.True(run.Until(() => new[] { "NoneBuyUser(Clone)", "SevenDayAttendEventPop(Clone)", "Tutorial_Reward(Clone)" }.Any(p => GameObject.Find(p) != null), 6000), Errors());
+			Assert.Null(GameObject.Find("NoneBuyUser(Clone)"));
 		}
 	}
 
