@@ -3215,9 +3215,9 @@ public class CRSystem
 	public CRSystem myAccountDynamicData { get { return this; } }
 	public string g_UserCarName { get { return m_currentCarName; } set { m_currentCarName = value; } }
 	public string g_HaveBestCarName;
-	public List<bool> RecvAlphabetEventList = new List<bool>();
+	public List<bool> RecvAlphabetEventList { get { return Player.instance.alphabetObtained == null ? new List<bool>() : new List<bool>(Player.instance.alphabetObtained.Values); } }
 	public int RecvAlphabetEventList_MaxSize { get { return RecvAlphabetEventList.Count; } }
-	public int RecvAlphabetEventNum;
+	public int RecvAlphabetEventNum { get { return gatherCompleteCount; } set { gatherCompleteCount = value; } }
 	public int loginSeq;
 	public object m_Messages;
 	public object m_EventGoodsCode;

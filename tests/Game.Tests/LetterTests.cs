@@ -9,7 +9,7 @@ public class LetterTests
 {
 	// J42 in the race: with the letter event on, once the tutorial is done (skipped in the first race, read
 	// back from the server's user info in the lobby), the next race drops letters on the road; one taken
-	// fills its slot of the word on the letter display.
+	// fills its slot of the word on the letter display, and is reported to the server.
 	[Fact]
 	public void RaceDropsLettersShownOnTheLetterDisplay()
 	{
@@ -35,6 +35,22 @@ public class LetterTests
 			Assert.Equal(1, show.gatheringAlphabetUI.Count(g => g.activeSelf));
 			Assert.Equal(0, CRSystem.instance.gatherCompleteCount);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
+
+			// Back in the lobby, the letter taken is reported with the next sync of what was done offline (an item bought).
+			run.Send("PauseMenu", "OnPressedPauseButton", GameObject.Find("PauseMenu"));
+			run.Send("ReturnMenu", "OnReturnMyCarRoom", GameObject.Find("ReturnMenu"));
+			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
+			run.Frames(90);
+			Application.internetReachability = NetworkReachability.NotReachable;
+			run.Send("LobbyTabButtonContents", "OnShopTab");
+			run.Frames(30);
+			run.Send("LobbyShopPage(Clone)", "OnNos");
+			run.Send("LobbyShopPage(Clone)", "OnBuyItem");
+			run.Frames(30);
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			run.Send("LobbyTabButtonContents", "OnRankTab");
+			Assert.True(run.Until(() => run.Player.Letters.Count > 0, 900), Errors());
+			Assert.Equal(new[] { slots[0] + 1 }, run.Player.Letters);
 		}
 	}
 }
