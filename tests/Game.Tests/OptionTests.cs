@@ -214,7 +214,8 @@ public class TutorialTests
 		return run.Player;
 	}
 
-	// J51: offline the tutorial's start meets the code's "disconnectNetwork"; on the next start, skipped, the server records it without the reward.
+	// J51: offline the tutorial's start meets the code's "disconnectNetwork"; on the next start, skipped, the server records it without the reward
+	// and its popups close.
 	[Fact]
 	public void TutorialOfferedAndSkipped()
 	{
@@ -241,6 +242,9 @@ public class TutorialTests
 			Assert.Equal(CRSystem.eTutorialState.SkipPop, CRSystem.instance.m_TutorialState);
 			run.Send("Tutorial_Reward(Clone)", "OnOkBtn");
 			Assert.True(run.Until(() => account.TutorialDone, 300), Errors());
+			run.Frames(5);
+			Assert.Null(GameObject.Find("Tutorial_Reward(Clone)"));
+			Assert.Null(GameObject.Find("Tutorial_Intro_Lobby(Clone)"));
 			Assert.Equal(gold, account.Gold);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
