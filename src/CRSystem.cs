@@ -335,9 +335,9 @@ public class CRSystem
 	}
 
 	/// <summary>
-	/// The previous index is recorded before the new one is written, so the deselect below clears
-	/// the old driver's flag. A random driver only sets _isRandom and leaves every m_drivers flag
-	/// unchanged.
+	/// The previous index is recorded before the new one is written; the deselect below clears
+	/// the old driver's flag, also when a random driver, which has no m_drivers entry, came
+	/// between. A random driver only sets _isRandom and leaves every m_drivers flag unchanged.
 	/// </summary>
 	public void SelectDriver(long index)
 	{
@@ -351,7 +351,7 @@ public class CRSystem
 		}
 		else
 		{
-			m_drivers[m_prevDriverIndex].isSelect = false;
+			foreach (Driver driver in m_drivers.Values) driver.isSelect = false;
 			m_drivers[m_selectDriverIndex].isSelect = true;
 			m_drivers[m_selectDriverIndex].haveDriver = true;
 			_isRandom = false;
@@ -3150,7 +3150,7 @@ public class CRSystem
 	public int GetEquipDBType() { return GetSelectDriverServerIndex(); }
 	public int GetEquipSlotIndex() { return GetSelectDriverServerIndex(); }
 	public int GetSelectedDriverIndex() { return GetSelectDriverIndex(); }
-	public int GetSelectedDriverType() { return GetSelectDriverIndex(); }
+	public int GetSelectedDriverType() { foreach (Driver driver in m_drivers.Values) if (driver.isSelect) return (int)DriverDataBase.inst.GetDriverDataFromServerIndex(driver.characterNo).clientIndex; return GetSelectDriverIndex(); }
 	public void doe(NetRecive.GameStart data, CarDynamicData carDynamicData) { UpdateServerData(data, carDynamicData); }
 	public void ࡖ() { ClearVersusMode(); }
 	public int dop(int score) { return GetTotalScore(score); }

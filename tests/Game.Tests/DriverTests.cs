@@ -82,7 +82,8 @@ public class DriverTests
 		}
 	}
 
-	// J19: a random driver is drawn for gold, drawn again for the rebuy price, and equipped; short of gold, "GoldEmpty".
+	// J19: a random driver is drawn for gold, drawn again for the rebuy price, and equipped; short of gold, "GoldEmpty";
+	// then swapped for a normal driver and a driver bought (J17, J18).
 	[Fact]
 	public void DrawARandomDriver()
 	{
@@ -121,6 +122,18 @@ public class DriverTests
 			Assert.True(account.RandomSelected);
 			Assert.Equal(account.RandomDriver, CRSystem.instance.selectedDriver);
 			Assert.Equal(DriverDataBase.inst.randomDriverdata.driverData.clientIndex, Player.instance.driverType);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+
+			// Swapped for the normal driver, then a driver bought: each is the one in use in the game and on the server.
+			run.Send("ChoiceDriver_0", "OnClick");
+			run.Frames(60);
+			Assert.False(DriverDataBase.inst.randomDriverdata.isAttached);
+			Assert.False(account.RandomSelected);
+			Assert.Equal(0, Player.instance.driverType);
+			BuyDriver1(run);
+			Assert.Equal(1, CRSystem.instance.selectedDriver);
+			Assert.Equal(1, account.SelectedDriver);
+			Assert.Equal(1, Player.instance.driverType);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
