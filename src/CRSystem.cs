@@ -335,9 +335,9 @@ public class CRSystem
 	}
 
 	/// <summary>
-	/// The previous index is recorded before the new one is written, so the deselect below clears
-	/// the old driver's flag. A random driver only sets _isRandom and leaves every m_drivers flag
-	/// unchanged.
+	/// The previous index is recorded before the new one is written; the deselect below clears
+	/// the old driver's flag, also when a random driver, which has no m_drivers entry, came
+	/// between. A random driver only sets _isRandom and leaves every m_drivers flag unchanged.
 	/// </summary>
 	public void SelectDriver(long index)
 	{
@@ -351,7 +351,7 @@ public class CRSystem
 		}
 		else
 		{
-			m_drivers[m_prevDriverIndex].isSelect = false;
+			foreach (Driver driver in m_drivers.Values) driver.isSelect = false;
 			m_drivers[m_selectDriverIndex].isSelect = true;
 			m_drivers[m_selectDriverIndex].haveDriver = true;
 			_isRandom = false;
@@ -3069,14 +3069,14 @@ public class CRSystem
 	public bool isStopDispatch;
 	public bool isLobbyTabLocked;
 	public bool isLobbyTabForceChange;
-	public bool RefuseBoastMessageFlag;
+	public bool RefuseBoastMessageFlag { get { return m_bBoastReject; } set { m_bBoastReject = value; } }
 	public bool IsFbLogin;
 	public bool IsFriendRanking;
 	public bool m_bGameServer_InGameFriendInfo;
 	public bool bulkManyRequest;
 	public bool ExceptRival;
 	public bool Start;
-	public bool isBuyUser;
+	public bool isBuyUser { get { return purchased; } set { purchased = value; } }
 	public bool hasDailyTrophyEvent;
 	public bool hasChaChaRewardResult;
 	public bool isLastWeekRankOpened;
@@ -3095,7 +3095,7 @@ public class CRSystem
 	public bool isSetFriendPage;
 	public bool m_isIngameFriend;
 	public bool bounusTypeD;
-	public int m_PrivacyInfo;
+	public int m_PrivacyInfo { get { return PlayerDataBase.instance.CanPrivacyPopup ? 1 : 0; } set { PlayerDataBase.instance.CanPrivacyPopup = value == 1; } }
 	public int m_ReciveEventCarNo;
 	public int myPrevTimeAttackRank;
 	public int myRank { get { RankData me = GetMyInfo(eRankType.Total); return me != null ? me.rank : 0; } }
@@ -3150,7 +3150,7 @@ public class CRSystem
 	public int GetEquipDBType() { return GetSelectDriverServerIndex(); }
 	public int GetEquipSlotIndex() { return GetSelectDriverServerIndex(); }
 	public int GetSelectedDriverIndex() { return GetSelectDriverIndex(); }
-	public int GetSelectedDriverType() { return GetSelectDriverIndex(); }
+	public int GetSelectedDriverType() { foreach (Driver driver in m_drivers.Values) if (driver.isSelect) return (int)DriverDataBase.inst.GetDriverDataFromServerIndex(driver.characterNo).clientIndex; return GetSelectDriverIndex(); }
 	public void doe(NetRecive.GameStart data, CarDynamicData carDynamicData) { UpdateServerData(data, carDynamicData); }
 	public void ࡖ() { ClearVersusMode(); }
 	public int dop(int score) { return GetTotalScore(score); }
@@ -3215,9 +3215,9 @@ public class CRSystem
 	public CRSystem myAccountDynamicData { get { return this; } }
 	public string g_UserCarName { get { return m_currentCarName; } set { m_currentCarName = value; } }
 	public string g_HaveBestCarName;
-	public List<bool> RecvAlphabetEventList = new List<bool>();
+	public List<bool> RecvAlphabetEventList { get { return Player.instance.alphabetObtained == null ? new List<bool>() : new List<bool>(Player.instance.alphabetObtained.Values); } }
 	public int RecvAlphabetEventList_MaxSize { get { return RecvAlphabetEventList.Count; } }
-	public int RecvAlphabetEventNum;
+	public int RecvAlphabetEventNum { get { return gatherCompleteCount; } set { gatherCompleteCount = value; } }
 	public int loginSeq;
 	public object m_Messages;
 	public object m_EventGoodsCode;
@@ -3228,7 +3228,7 @@ public class CRSystem
 	public void OpenBrowser(ResolutionPar.CustomerService_BrowseType type) { Webview((int)type); }
 	public void ChangeScene(SubGame.eSubGame scene) { Application.LoadLevel(scene.ToString()); }
 	public void SoundPlaying() { AudioListener.volume = (float)isSound; }
-	public void SceneChange() { currentScene = Application.loadedLevelName == "Game" ? eScene.Game : eScene.Lobby; }
+	public void SceneChange() { currentScene = Application.loadedLevelName == "Game" ? eScene.Game : eScene.Lobby; DestroyAllPopup(); }
 	public void ResetServerData() { ClearRankDataAll(); m_TrialDataList.Clear(); m_inviteData.Clear(); m_ingameFriendData.Clear(); RemoveItemList(); m_Iteminventory.ClearData(); }
 	#endregion
 }
