@@ -14,6 +14,9 @@ public static class Program
 			else if (args[i] == "--maintenance") server.Maintenance = true;
 			else if (args[i] == "--whitelist") server.WhiteList.Add(args[++i]);
 			else if (args[i] == "--app-version") server.AppVersion = args[++i];
+			else if (args[i] == "--new-week") server.NewWeek = true;
+			else if (args[i] == "--feature") server.Features[args[++i]] = true;
+			else if (args[i] == "--point-use") server.PointUseStart = true;
 		}
 		server.Start(port);
 		Console.WriteLine($"game server stand-in on http://127.0.0.1:{port} (data: {server.DataDir}); Ctrl+C stops it");

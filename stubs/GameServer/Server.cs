@@ -37,6 +37,8 @@ public partial class Server
 	public string MaintenanceEnd { get; set; } = "";
 	public HashSet<string> WhiteList { get; } = new HashSet<string>();
 	public string AppVersion { get; set; }
+	// The ladder's points can be spent (the roulette and its prize list).
+	public bool PointUseStart { get; set; }
 	public Dictionary<string, bool> Features { get; } = new Dictionary<string, bool>
 	{
 		["SendTire"] = true, ["RequestPresent"] = true, ["SendPresent"] = true, ["RivalChaseEvent"] = true,

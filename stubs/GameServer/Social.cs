@@ -126,12 +126,13 @@ public partial class Server
 			a.Gold += reward;
 			return new JsonObject { ["rewardQuantity"] = reward };
 		});
+		// One roulette, of the normal kind (type 2, GlobalRankingDefine.eRouletteType.NormalGotya + 1) that the game shows.
 		On("/ladder/roulette/resource/", (a, r) => new JsonObject
 		{
-			["productTypeList"] = new JsonArray(new JsonObject { ["rouletteType"] = 1, ["deductPoint"] = LadderRouletteCost }),
+			["productTypeList"] = new JsonArray(new JsonObject { ["rouletteType"] = 2, ["deductPoint"] = LadderRouletteCost }),
 			["productList"] = Rows(LadderProducts, p => new JsonObject
 			{
-				["productNo"] = p.no, ["productName"] = p.name, ["productType"] = p.type, ["imgUrl"] = "", ["remainProductCount"] = 99, ["rouletteType"] = 1,
+				["productNo"] = p.no, ["productName"] = p.name, ["productType"] = p.type, ["imgUrl"] = "", ["remainProductCount"] = 99, ["rouletteType"] = 2,
 			}),
 		});
 		On("/ladder/roulette/result/get/", (a, r) =>

@@ -63,7 +63,7 @@ public partial class Server
 		OnOpen("/setting/control/", (a, r) => new JsonObject
 		{
 			["feature"] = Rows(Features, f => new JsonObject { ["featureName"] = f.Key, ["isEnable"] = f.Value }),
-			["isRewardStart"] = false, ["isPointUseStart"] = false, ["chanceFirstTrophy"] = 0, ["chanceRetryTrophy"] = 0,
+			["isRewardStart"] = false, ["isPointUseStart"] = PointUseStart, ["chanceFirstTrophy"] = 0, ["chanceRetryTrophy"] = 0,
 			["AddCarViewFlag"] = false, ["pushTime"] = 3, ["goldPlusEvent"] = 0,
 			["isDiscountTrophy"] = false, ["isDiscountGold"] = false, ["isDiscountTire"] = false,
 			["isTradeCarEvent"] = true,

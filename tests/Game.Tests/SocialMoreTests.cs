@@ -120,11 +120,22 @@ public class SocialMoreTests : IDisposable
 			Assert.Contains(Engine.Exceptions, e => e is FormatException && e.StackTrace.Contains("NetRecive.GlobalRankingList.Get"));
 			Assert.Empty(GlobalRankingDataBase.instance.GetUserDataList());
 
-			// The roulette is closed while the server's point use is off: the code's own notice.
+			// The roulette is closed while the server's point use is off: the code's own notice; with it on (--point-use), it opens.
 			var common = (UIGlobalRankCommon)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankCommon));
 			common.gameObject.SendMessage("OnPointGotya");
 			Assert.Equal("GlobalRanking_Gotya_Closed", PopUp.GetCurrentPopUp()?.key);
 			Assert.True(GameObject.Find("GlobalRankingGotyaPopup(Clone)") == null);
+			run.Send("popup(Clone)", "OnOkClick");
+			LogOut(run);
+			run.server.PointUseStart = true;
+			Login(run);
+			run.Send("LobbyTabButtonContents", "OnRankTab");
+			run.Frames(60);
+			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 1);
+			run.Frames(120);
+			common = (UIGlobalRankCommon)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankCommon));
+			common.gameObject.SendMessage("OnPointGotya");
+			Assert.NotNull(GameObject.Find("GlobalRankingGotyaPopup(Clone)"));
 		}
 	}
 }
