@@ -62,6 +62,7 @@ public class Account
 	public HashSet<int> ClaimedAchievements = new HashSet<int>(), RetriedAchievements = new HashSet<int>();
 	public int ToolBoxRetry, RaceSeq, HiddenBossPoint;
 	public System.Text.Json.Nodes.JsonObject LastFinish;
+	public List<System.Text.Json.Nodes.JsonObject> Finishes = new List<System.Text.Json.Nodes.JsonObject>();
 	public bool LadderRewarded;
 	public List<int> LadderWins = new List<int>();
 	public long ToolBoxRebuyGold = 300;

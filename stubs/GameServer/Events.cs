@@ -18,6 +18,21 @@ public partial class Server
 		(7, "004", 1, "003", 2000, a => a.PlayCount),
 	};
 
+	// The awards (ChaChaAwards.eAwards) read from the record and its finish reports: score os, distance ht, pushes rc, push combo ns,
+	// gold yy, crashes cx; null: no record yet; least: the fewest ranks first. Kinds of play no report counts (chase, breaks, jumps) are 0.
+	static readonly Dictionary<int, (Func<Account, long?> value, bool least)> Awards = new Dictionary<int, (Func<Account, long?>, bool)>
+	{
+		[1] = (a => Races(a, "os", Enumerable.Sum), false), [2] = (a => a.BestScore, false), [3] = (a => a.TotalDistance, false),
+		[4] = (a => Races(a, "ht", Enumerable.Max), false), [5] = (a => a.TimeAttackScore > 0 ? a.TimeAttackScore : null, true),
+		[6] = (a => Achievements.Where(m => m.reward == "002" && a.ClaimedAchievements.Contains(m.seq)).Sum(m => m.qty), false),
+		[7] = (a => Races(a, "ns", Enumerable.Max), false), [8] = (a => Races(a, "rc", Enumerable.Sum), false), [9] = (a => Races(a, "rc", Enumerable.Max), false),
+		[12] = (a => Races(a, "yy", Enumerable.Sum), false), [13] = (a => Races(a, "yy", Enumerable.Max), false),
+		[14] = (a => Races(a, "cx", Enumerable.Sum), false), [15] = (a => Races(a, "cx", Enumerable.Min), true), [20] = (a => a.TireSentTo.Count, false),
+	};
+
+	static long? Races(Account a, string key, Func<IEnumerable<long>, long> total) =>
+		a.Finishes.Count == 0 ? null : total(a.Finishes.Select(f => (long?)f[key] ?? 0));
+
 	void AddEvents()
 	{
 		On("/event/attend/awardListInfo/", (a, r) => new JsonObject
@@ -89,9 +104,13 @@ public partial class Server
 		});
 		On("/Event/Chuseok/distance/", (a, r) => new JsonObject { ["distance"] = a.TotalDistance });
 		On("/event/Award/AwardRecordInfo/", (a, r) => new JsonObject());
-		On("/event/Award/AwardRecordMyInfo/", (a, r) => new JsonObject
+		// The player's value in the award asked (recordNo) and its place among all accounts.
+		On("/event/Award/AwardRecordMyInfo/", (a, r) =>
 		{
-			["rank_num"] = m_Accounts.Values.Count(x => x.BestScore > a.BestScore) + 1, ["ivalue"] = a.BestScore,
+			var award = Awards.GetValueOrDefault((int?)r["recordNo"] ?? 0, (x => 0, false));
+			long? mine = award.value(a);
+			int rank = 1 + m_Accounts.Values.Count(x => award.value(x) is long v && (mine == null || (award.least ? v < mine : v > mine)));
+			return new JsonObject { ["rank_num"] = rank, ["ivalue"] = mine ?? 0 };
 		});
 		OnOpen("/event/getTurboCharterInfo/", (a, r) =>
 		{

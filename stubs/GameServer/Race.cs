@@ -33,6 +33,9 @@ public partial class Server
 			a.TotalDistance += (long?)r["ht"] ?? 0;
 			a.Gold += (long?)r["yy"] ?? 0;
 			a.LastFinish = r.DeepClone().AsObject();
+			// The race's score (os) is the drive ranking's; a boss race (mg "B") is not a drive.
+			if ((string)r["mg"] != "B") a.BestScore = Math.Max(a.BestScore, (long?)r["os"] ?? 0);
+			a.Finishes.Add(a.LastFinish);
 			return new JsonObject
 			{
 				["tt"] = a.TotalDistance, ["mt"] = (long?)r["mt"] ?? 0, ["cm"] = 0, ["nd"] = 0,

@@ -187,27 +187,6 @@ public class EventTests
 		}
 	}
 
-	// J43: the awards popup's best-score button asks the server for this player's record and shows its rank and value.
-	[Fact]
-	public void AwardsShowMyRecord()
-	{
-		using (var run = new GameRun())
-		{
-			GameServer.Account account = RankPage(run);
-			account.BestScore = 1234;
-			long rank = run.server.Accounts.Values.Count(a => a.BestScore > account.BestScore) + 1;
-			run.Send("LobbyRank_FriendRankPage(Clone)", "OnChaChaAwardsEvent");
-			run.Frames(10);
-			run.Send("ChaChaAwards", "OnBestScore");
-			Assert.True(run.Until(() => GameObject.Find("ChaChaAwardsMyInfoPop(Clone)") != null, 300), Errors());
-			var info = Find<ChaChaAwardsMyInfoPop>("ChaChaAwardsMyInfoPop(Clone)").m_MyInfo;
-			Assert.Equal(rank.ToString(), info.rankNum.text);
-			Assert.Equal("1234", info.iValue.text);
-			Assert.Equal("ChaChaAwards_BestScore_Desc", info.descLabel.text);
-			Assert.True(Engine.Exceptions.Count == 0, Errors());
-		}
-	}
-
 	// J42: the letter event's state read at login shows on the ranking page's button and in the letter popup: the reward of each completion step.
 	[Fact]
 	public void LetterCollectionShowsTheServersSteps()

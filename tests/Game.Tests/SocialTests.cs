@@ -203,14 +203,42 @@ public class SocialTests : IDisposable
 		}
 	}
 
-	// J35: the weekly reward table shows the server's rank rewards and marks the bracket of friends overtaken (first of seven,
-	// six overtaken: the second bracket); offline, the lobby's button gives the offline popup.
+	// J32/J35/J43 after a race: the server keeps its score, so the friend ranking puts the player first with it; the weekly
+	// reward table shows the server's rank rewards and marks the bracket of friends overtaken (first of seven, six overtaken:
+	// the second bracket); the awards show each category's own value; offline, the weekly button gives the offline popup.
 	[Fact]
 	public void WeeklyRewardTable()
 	{
 		using (var run = new GameRun())
 		{
-			ToLobby(run, a => a.BestScore = 9000);
+			GameServer.Account me = ToLobby(run);
+			RaceTests.ToRace(run);
+			run.Send("Tutorial_InGame", "OnSkipButton");
+			run.Frames(5);
+			run.Send("Tutorial_Reward(Clone)", "OnOkBtn");
+			Assert.True(run.Until(() => Player.instance.resultReady && GameObject.Find("ModeResult") != null, 20000), Errors());
+			long score = Player.instance.m_TotalScore;
+			run.Send("ModeResult", "OnOk");
+			run.Frames(30);
+			Program.Command("send TotalResult OnReturnMyCarHouse TotalResult");
+			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
+			run.Frames(60);
+			run.Send("LobbyTabButtonContents", "OnRankTab");
+			run.Frames(60);
+			CRSystem.RankData mine = CRSystem.instance.GetCurrentRankDataList().Single(r => r.isMe);
+			Assert.Equal((score, 1), ((long)mine.score, mine.rank));
+
+			run.Send("LobbyRank_FriendRankPage(Clone)", "OnChaChaAwardsEvent");
+			run.Frames(10);
+			foreach (var (award, value) in new[] { ("BestScore", score), ("Distance", me.TotalDistance), ("Gold", (long)me.LastFinish["yy"]) })
+			{
+				run.Send("ChaChaAwards", "On" + award);
+				Func<ChaChaAwardsMyInfo> info = () => UnityEngine.Object.FindObjectsOfType(typeof(ChaChaAwardsMyInfo)).Cast<ChaChaAwardsMyInfo>()
+					.FirstOrDefault(i => i.descLabel.text == "ChaChaAwards_" + award + "_Desc");
+				Assert.True(run.Until(() => info() != null, 300), Errors());
+				Assert.Equal((value.ToString(), "1"), (info().iValue.text, info().rankNum.text));
+			}
+			Assert.NotEqual(me.TotalDistance, score);
 			Application.internetReachability = NetworkReachability.NotReachable;
 			run.Send("LobbyMain", "OnClickWeeklyRank");
 			run.Frames(5);
