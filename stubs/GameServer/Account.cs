@@ -60,11 +60,11 @@ public class Account
 	public List<int> Letters = new List<int>();
 	public Dictionary<int, int> BossPoints = new Dictionary<int, int>();
 	public HashSet<int> ClaimedAchievements = new HashSet<int>(), RetriedAchievements = new HashSet<int>();
-	public int ToolBoxRetry, RaceSeq, HiddenBossPoint;
+	public int ToolBoxRetry, ToolBoxDraw, RaceSeq, HiddenBossPoint;
 	public System.Text.Json.Nodes.JsonObject LastFinish;
 	public List<System.Text.Json.Nodes.JsonObject> Finishes = new List<System.Text.Json.Nodes.JsonObject>();
 	public bool LadderRewarded;
 	public List<int> LadderWins = new List<int>();
-	public long ToolBoxRebuyGold = 300;
+	public long ToolBoxRebuyGold = Server.ToolBoxRebuyPrice;
 	public List<string> Confirmed = new List<string>();
 }

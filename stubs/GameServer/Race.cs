@@ -19,10 +19,17 @@ public partial class Server
 				Spend(ref a.Tires, 1, "SVC_2001");
 			}
 			a.RaceSeq++;
+			var items = Rows(a.Items.Where(i => i.Value > 0), i => new JsonObject { ["itemCode"] = i.Key, ["itemCount"] = i.Value, ["autoUse"] = false, ["used"] = false });
+			// The tool box's draw goes into the race and is spent: the next box is a new one, at the box's price.
+			if (!trial && a.ToolBoxDraw > 0)
+			{
+				items.Add(new JsonObject { ["itemCode"] = a.ToolBoxDraw, ["itemCount"] = 1, ["autoUse"] = true, ["used"] = false });
+				a.ToolBoxDraw = a.ToolBoxRetry = 0;
+				a.ToolBoxRebuyGold = ToolBoxRebuyPrice;
+			}
 			return new JsonObject
 			{
-				["raceValue"] = a.RaceSeq, ["starCount"] = 0, ["starPercent"] = 0, ["missions"] = new JsonArray(),
-				["items"] = Rows(a.Items.Where(i => i.Value > 0), i => new JsonObject { ["itemCode"] = i.Key, ["itemCount"] = i.Value, ["autoUse"] = false, ["used"] = false }),
+				["raceValue"] = a.RaceSeq, ["starCount"] = 0, ["starPercent"] = 0, ["missions"] = new JsonArray(), ["items"] = items,
 				["isLetterEventOn"] = Features.GetValueOrDefault("LetterEvent"),
 			};
 		});

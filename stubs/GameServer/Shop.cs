@@ -5,7 +5,7 @@ namespace GameServer;
 
 public partial class Server
 {
-	public const int MaxItemCount = 99, MaxTireStock = 999, ToolBox = 4;
+	public const int MaxItemCount = 99, MaxTireStock = 999, ToolBox = 4, ToolBoxRebuyPrice = 300;
 	// Item prices as the shop shows them (itemCode: BestOil 1, Nos 2, FrontSensor 3, ToolBox 4, OneShot 5, Emergency 6, Turbo 7).
 	public static readonly Dictionary<int, long> ItemPrices = new Dictionary<int, long> { [1] = 450, [2] = 800, [3] = 350, [4] = 600, [5] = 500, [6] = 1500, [7] = 300 };
 	// exchangeNo: (trophies paid, gold or tires given).
@@ -21,7 +21,7 @@ public partial class Server
 	void AddShop()
 	{
 		On("/shop/item/list/", (a, r) => ItemList(a));
-		// The tool box draws a random bundle (19..50) of two tool-box items; a retry draws again for the rebuy price.
+		// The tool box draws a random bundle (19..50) of two tool-box items, held until a race spends it; a retry draws again for the rebuy price.
 		On("/shop/item/buy/season2/", (a, r) =>
 		{
 			int code = (int)r["itemCode"];
@@ -32,10 +32,10 @@ public partial class Server
 			int toolbox = -1;
 			if (code == ToolBox)
 			{
-				toolbox = m_Random.Next(19, 51);
+				toolbox = a.ToolBoxDraw = m_Random.Next(19, 51);
 				if (retry) { a.ToolBoxRetry++; a.ToolBoxRebuyGold += 100; }
 			}
-			if (!retry) a.Items[code] = a.Items.GetValueOrDefault(code) + 1;
+			else if (!retry) a.Items[code] = a.Items.GetValueOrDefault(code) + 1;
 			return Missions(new JsonObject { ["toolboxItemNo"] = toolbox, ["rebuyGoldAmt"] = a.ToolBoxRebuyGold, ["remainGoldAmt"] = a.Gold });
 		});
 		On("/play/item/use/", (a, r) =>
@@ -81,10 +81,12 @@ public partial class Server
 		});
 	}
 
+	// A held box is listed as its draw; while one is held it can be re-rolled (a retry count above 0) for the rebuy price,
+	// else the shop's box costs the box's price.
 	JsonObject ItemList(Account a) => new JsonObject
 	{
-		["toolboxRetryCount"] = a.ToolBoxRetry, ["toolboxRebuyGoldAmt"] = a.ToolBoxRebuyGold,
-		["items"] = Rows(a.Items, i => new JsonObject { ["itemCode"] = i.Key, ["itemCount"] = i.Value }),
+		["toolboxRetryCount"] = a.ToolBoxDraw > 0 ? 1 : 0, ["toolboxRebuyGoldAmt"] = a.ToolBoxDraw > 0 ? a.ToolBoxRebuyGold : ItemPrices[ToolBox],
+		["items"] = Rows(a.Items.Append(new KeyValuePair<int, int>(a.ToolBoxDraw, 1)).Where(i => i.Key > 0), i => new JsonObject { ["itemCode"] = i.Key, ["itemCount"] = i.Value }),
 	};
 
 	static JsonObject ExchangeInfo(Dictionary<int, (long, long)> table) => new JsonObject

@@ -71,7 +71,8 @@ public class ShopMoreTests
 	}
 
 	// J27: a tool box draws two tool-box items; the re-roll draws again for the re-roll price, which
-	// the server raises; with too little gold for it the code's own "GoldEmpty" popup comes.
+	// the server raises, and the shop's refresh keeps the draw; with too little gold for it the code's
+	// own "GoldEmpty" popup comes; a race spends the box, and the next costs the box's price again.
 	[Fact]
 	public void ToolBoxReRoll()
 	{
@@ -86,7 +87,7 @@ public class ShopMoreTests
 			Assert.NotNull(GameObject.Find("ToolBoxBoughtInfoPopup(Clone)"));
 			Assert.Equal(gold - 600, account.Gold);
 			Assert.Equal(account.Gold, PlayerDataBase.instance.gold_f);
-			Assert.Equal(1, account.Items[(int)eItemCode.ToolBox]);
+			Assert.True(account.ToolBoxDraw > 0);
 			LobbyShopPage page = GameObject.Find(Page).GetComponent<LobbyShopPage>();
 			Assert.Equal(300, page.toolboxReBuyGold);
 			Assert.Equal("300", RebuyLabel(1));
@@ -101,7 +102,18 @@ public class ShopMoreTests
 			Assert.Equal(1, account.ToolBoxRetry);
 			Assert.Equal(400, page.toolboxReBuyGold);
 			Assert.Equal("400", RebuyLabel(1));
-			Assert.Equal(1, account.Items[(int)eItemCode.ToolBox]);
+			run.Send("ToolBoxBoughtInfoPopup(Clone)", "OnCancel");
+			run.Send("LobbyTabButtonContents", "OnRankTab");
+			run.Frames(60);
+			run.Send("LobbyTabButtonContents", "OnShopTab");
+			run.Frames(60);
+			ItemDataBase.inst.GetItemIndexFromRandomIndex(account.ToolBoxDraw, out var drawn);
+			Assert.All(drawn, code => Assert.Equal(1, UserItemData.itemInfo.GetItemCount(code)));
+			Assert.Equal(drawn.Select(code => code.ToString()), page.labels.Take(2).Select(l => l.text));
+			run.Send(Page, "OnBox");
+			run.Send(Page, "OnBuyItem");
+			run.Frames(60);
+			Assert.Equal(2, account.ToolBoxRetry);
 
 			while (account.Gold >= page.toolboxReBuyGold)
 			{
@@ -117,6 +129,19 @@ public class ShopMoreTests
 			Assert.Equal(left, account.Gold);
 			Assert.Equal(left, PlayerDataBase.instance.gold_f);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
+
+			run.Send(Popup, "OnCancelClick");
+			run.Send("ToolBoxBoughtInfoPopup(Clone)", "OnCancel");
+			RaceTests.ToRace(run);
+			run.Send("PauseMenu", "OnPressedPauseButton", GameObject.Find("PauseMenu"));
+			run.Send("ReturnMenu", "OnReturnMyCarRoom", GameObject.Find("ReturnMenu"));
+			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
+			run.Frames(60);
+			run.Send("LobbyTabButtonContents", "OnShopTab");
+			run.Frames(60);
+			Assert.Equal(0, account.ToolBoxDraw);
+			run.Send(Page, "OnBox");
+			Assert.Equal(600, GameObject.Find(Page).GetComponent<LobbyShopPage>().itemCost);
 		}
 	}
 
