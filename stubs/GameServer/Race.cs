@@ -19,10 +19,17 @@ public partial class Server
 				Spend(ref a.Tires, 1, "SVC_2001");
 			}
 			a.RaceSeq++;
+			var items = Rows(a.Items.Where(i => i.Value > 0), i => new JsonObject { ["itemCode"] = i.Key, ["itemCount"] = i.Value, ["autoUse"] = false, ["used"] = false });
+			// The tool box's draw goes into the race and is spent: the next box is a new one, at the box's price.
+			if (!trial && a.ToolBoxDraw > 0)
+			{
+				items.Add(new JsonObject { ["itemCode"] = a.ToolBoxDraw, ["itemCount"] = 1, ["autoUse"] = true, ["used"] = false });
+				a.ToolBoxDraw = a.ToolBoxRetry = 0;
+				a.ToolBoxRebuyGold = ToolBoxRebuyPrice;
+			}
 			return new JsonObject
 			{
-				["raceValue"] = a.RaceSeq, ["starCount"] = 0, ["starPercent"] = 0, ["missions"] = new JsonArray(),
-				["items"] = Rows(a.Items.Where(i => i.Value > 0), i => new JsonObject { ["itemCode"] = i.Key, ["itemCount"] = i.Value, ["autoUse"] = false, ["used"] = false }),
+				["raceValue"] = a.RaceSeq, ["starCount"] = 0, ["starPercent"] = 0, ["missions"] = new JsonArray(), ["items"] = items,
 				["isLetterEventOn"] = Features.GetValueOrDefault("LetterEvent"),
 			};
 		});
@@ -33,6 +40,9 @@ public partial class Server
 			a.TotalDistance += (long?)r["ht"] ?? 0;
 			a.Gold += (long?)r["yy"] ?? 0;
 			a.LastFinish = r.DeepClone().AsObject();
+			// The race's score (os) is the drive ranking's; a boss race (mg "B") is not a drive.
+			if ((string)r["mg"] != "B") a.BestScore = Math.Max(a.BestScore, (long?)r["os"] ?? 0);
+			a.Finishes.Add(a.LastFinish);
 			return new JsonObject
 			{
 				["tt"] = a.TotalDistance, ["mt"] = (long?)r["mt"] ?? 0, ["cm"] = 0, ["nd"] = 0,

@@ -137,10 +137,20 @@ public class SocialMoreTests : IDisposable
 			// Besides the placeholder key, only the page's end timer throws: no answer gives the reset time it parses.
 			Assert.All(Engine.Exceptions, e => Assert.Matches("GlobalRankingList.Get|LobbyRank_GlobalRankPage.SetEndTimer", e.StackTrace));
 
-			// The roulette is closed while the server's point use is off: the code's own notice.
+			// The roulette is closed while the server's point use is off: the code's own notice; with it on (--point-use), it opens.
 			run.Send("GlobalRank/Common", "OnPointGotya");
 			Assert.Equal("GlobalRanking_Gotya_Closed", PopUp.GetCurrentPopUp()?.key);
 			Assert.True(GameObject.Find("GlobalRankingGotyaPopup(Clone)") == null);
+			run.Send("popup(Clone)", "OnOkClick");
+			LogOut(run);
+			run.server.PointUseStart = true;
+			Login(run);
+			run.Send("LobbyTabButtonContents", "OnRankTab");
+			run.Frames(60);
+			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 1);
+			run.Frames(120);
+			run.Send("GlobalRank/Common", "OnPointGotya");
+			Assert.NotNull(GameObject.Find("GlobalRankingGotyaPopup(Clone)"));
 		}
 	}
 }
