@@ -3201,7 +3201,7 @@ public class CRSystem
 	public void SavingRankList(NetRecive.RankList info) { SetRankData(info); }
 	public void RemoveIngameFriend(long accountSeq) { RemoveIngameFriendInfo(accountSeq); }
 	public void AddGameObject(GameObject go) { AddPopup(go); }
-	public void Release(GameObject go) { DestroyCurrentPopup(go); }
+	public void Release(GameObject go) { DestroyCurrentPopup(go); if (go != null) UnityEngine.Object.Destroy(go); }
 	public void release_GameObject(GameObject go) { DestroyCurrentPopup(go); }
 	public void DoResponseItemList() { CheckSyncShopItem(); }
 	public void SetPlayOrdinalNumber() { m_PlayOrdinalNumber++; }

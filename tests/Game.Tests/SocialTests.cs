@@ -245,7 +245,11 @@ public class SocialTests : IDisposable
 					.FirstOrDefault(i => i.descLabel.text == "ChaChaAwards_" + award + "_Desc");
 				Assert.True(run.Until(() => info() != null, 300), Errors());
 				Assert.Equal((value.ToString(), "1"), (info().iValue.text, info().rankNum.text));
+				run.Send("ChaChaAwardsMyInfoPop(Clone)", "OnExit");
+				Assert.True(GameObject.Find("ChaChaAwardsMyInfoPop(Clone)") == null);
 			}
+			run.Send("ChaChaAwardsPopup(Clone)", "OnExit");
+			Assert.True(GameObject.Find("ChaChaAwardsPopup(Clone)") == null);
 			Assert.NotEqual(me.TotalDistance, score);
 			Application.internetReachability = NetworkReachability.NotReachable;
 			run.Send("LobbyMain", "OnClickWeeklyRank");
