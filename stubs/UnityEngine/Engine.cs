@@ -272,7 +272,15 @@ namespace UnityEngine
 
 		static bool Accepts(Type t, object arg)
 		{
-			return t.IsInstanceOfType(arg) || (arg is string && (t.IsPrimitive || t.IsEnum)) || (arg.GetType().IsPrimitive && t.IsPrimitive);
+			return t.IsInstanceOfType(arg) || (arg is string && (t.IsPrimitive || t.IsEnum || t == typeof(Vector2))) || (arg.GetType().IsPrimitive && t.IsPrimitive);
+		}
+
+		// A typed "x,y" is a Vector2 (a drag's delta).
+		static object Point(string s)
+		{
+			string[] xy = s.Split(',');
+			if (xy.Length != 2) throw new FormatException(s);
+			return new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
 		}
 
 		static object Run(Component c, MethodInfo m, object arg)
@@ -284,7 +292,7 @@ namespace UnityEngine
 				{
 					Type t = m.GetParameters()[0].ParameterType;
 					if (arg == null) arg = t.IsValueType ? Activator.CreateInstance(t) : null;
-					else if (!t.IsInstanceOfType(arg)) arg = t.IsEnum ? Enum.Parse(t, arg.ToString(), true) : Convert.ChangeType(arg, t, CultureInfo.InvariantCulture);
+					else if (!t.IsInstanceOfType(arg)) arg = t.IsEnum ? Enum.Parse(t, arg.ToString(), true) : t == typeof(Vector2) ? Point(arg.ToString()) : Convert.ChangeType(arg, t, CultureInfo.InvariantCulture);
 					args = new[] { arg };
 				}
 				object result = m.Invoke(c, args);

@@ -1,4 +1,4 @@
-// Stands in for NGUI's layout parts (UIPanel, UIRoot, UIGrid, UIDraggablePanel, SpringPanel, UIViewport): they work on the object tree; nothing is drawn.
+// Stands in for NGUI's layout parts (UIPanel, UIRoot, UIGrid, UIDraggablePanel, UIDragPanelContents, SpringPanel, UIViewport): they work on the object tree; nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -96,6 +96,17 @@ public class UIDraggablePanel : MonoBehaviour
 		transform.localPosition = mStartPosition;
 		UIPanel panel = GetComponent<UIPanel>();
 		if (panel != null) panel.clipRange = mStartClip;
+	}
+}
+
+// A drag on the widget (OnDrag with the touch's delta) moves its draggable panel while that is enabled.
+public class UIDragPanelContents : MonoBehaviour
+{
+	public UIDraggablePanel draggablePanel;
+
+	void OnDrag(Vector2 delta)
+	{
+		if (enabled && draggablePanel != null && draggablePanel.enabled) draggablePanel.transform.localPosition += (Vector3)delta;
 	}
 }
 
