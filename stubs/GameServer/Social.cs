@@ -140,7 +140,7 @@ public partial class Server
 			if (a.LadderPoint < LadderRouletteCost) throw new ServerError("SVC_8201");
 			a.LadderPoint -= LadderRouletteCost;
 			var p = LadderProducts[m_Random.Next(LadderProducts.Length)];
-			long gold = p.type == 1 ? p.qty : 0, trophy = p.type == 2 ? p.qty : 0;
+			long gold = p.type == 2 ? p.qty : 0, trophy = p.type == 3 ? p.qty : 0;
 			a.Gold += gold;
 			a.Trophy += trophy;
 			a.LadderWins.Add(p.no);
@@ -161,7 +161,9 @@ public partial class Server
 		});
 	}
 
-	static readonly (int no, string name, int type, long qty)[] LadderProducts = { (1, "Gold 1000", 1, 1000), (2, "Gold 3000", 1, 3000), (3, "Trophy 5", 2, 5) };
+	// More prizes than the wheel's twelve slots, which it cycles through; of the kinds whose balances the result gives (2 gold, 3 trophies).
+	static readonly (int no, string name, int type, long qty)[] LadderProducts = Enumerable.Range(1, 13)
+		.Select(n => n % 4 == 0 ? (n, "Trophy " + n, 3, (long)n) : (n, "Gold " + n * 500, 2, n * 500L)).ToArray();
 
 	static string LadderRate(Account a) => "50.0";
 

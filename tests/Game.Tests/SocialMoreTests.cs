@@ -101,8 +101,8 @@ public class SocialMoreTests : IDisposable
 	}
 
 	// J34: the server's group flag (UserInfo isExistGroup) lets the ladder tab ask for the class table and the player's standing,
-	// which it shows with its info and reward popups; the group's rows stop at GlobalRankingList's own placeholder key (not
-	// Base-64), which stays.
+	// which it shows with its info and reward popups, and with point use on its roulette and prize list; the group's rows stop
+	// at GlobalRankingList's own placeholder key (not Base-64), which stays.
 	[Fact]
 	public void LadderRankingStanding()
 	{
@@ -150,7 +150,25 @@ public class SocialMoreTests : IDisposable
 			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 1);
 			run.Frames(120);
 			run.Send("GlobalRank/Common", "OnPointGotya");
-			Assert.NotNull(GameObject.Find("GlobalRankingGotyaPopup(Clone)"));
+			run.Frames(30);
+			var gotya = (GlobalRankingGotyaMain)UnityEngine.Object.FindObjectOfType(typeof(GlobalRankingGotyaMain));
+			Assert.Equal("700", gotya.labelObj[(int)GlobalRankingGotyaMain.eLabel.currentPoint].text);
+			// A spin: the lever dragged down to its stop asks the server, the wheel turns onto the prize, which the prize list shows.
+			run.Send("GlobalRankingGotyaPopup(Clone)/LeverHead/Head", "OnDrag", "0,-150");
+			Assert.True(run.Until(() => GameObject.Find("GlobalRankingGotyaPopup(Clone)/MiniPopup") != null, 600), Errors());
+			Assert.Equal(690, me.LadderPoint);
+			Assert.Equal("690", gotya.labelObj[(int)GlobalRankingGotyaMain.eLabel.currentPoint].text);
+			string prize = GameObject.Find("GlobalRankingGotyaPopup(Clone)/MiniPopup/Name").GetComponent<UILabel>().text;
+			run.Send("GlobalRankingGotyaPopup(Clone)/Wheel", "OnReleaseLever");
+			run.Send("GlobalRankingGotyaPopup(Clone)/Wheel", "OnMiniPopupExit");
+			run.Send("GlobalRankingGotyaPopup(Clone)", "_OnGetProductBtn");
+			run.Frames(30);
+			Assert.Equal(prize, GameObject.Find("GlobalRankingProductListPopup(Clone)/GlobalRankingProductListUnit(Clone)/ProductName").GetComponent<UILabel>().text);
+			run.Send("GlobalRankingProductListPopup(Clone)", "OnExitResult");
+			run.Send("GlobalRankingGotyaPopup(Clone)", "OnExitGotya");
+			run.Frames(5);
+			Assert.True(GameObject.Find("GlobalRankingGotyaPopup(Clone)") == null && GameObject.Find("GlobalRankingProductListPopup(Clone)") == null);
+			Assert.All(Engine.Exceptions, e => Assert.Matches("GlobalRankingList.Get|LobbyRank_GlobalRankPage.SetEndTimer", e.StackTrace));
 		}
 	}
 }
