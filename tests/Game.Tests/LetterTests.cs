@@ -17,9 +17,7 @@ public class LetterTests
 		{
 			RaceTests.StartRace(run);
 			Assert.True(run.Player.TutorialDone);
-			run.Send("PauseMenu", "OnPressedPauseButton", GameObject.Find("PauseMenu"));
-			run.Send("ReturnMenu", "OnReturnMyCarRoom", GameObject.Find("ReturnMenu"));
-			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
+			RaceTests.QuitToLobby(run);
 			run.Frames(90);
 			Assert.True(CRSystem.eej.ࢡ);
 
@@ -37,9 +35,7 @@ public class LetterTests
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 
 			// Back in the lobby, the letter taken is reported with the next sync of what was done offline (an item bought).
-			run.Send("PauseMenu", "OnPressedPauseButton", GameObject.Find("PauseMenu"));
-			run.Send("ReturnMenu", "OnReturnMyCarRoom", GameObject.Find("ReturnMenu"));
-			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
+			RaceTests.QuitToLobby(run);
 			run.Frames(90);
 			Application.internetReachability = NetworkReachability.NotReachable;
 			run.Send("LobbyTabButtonContents", "OnShopTab");

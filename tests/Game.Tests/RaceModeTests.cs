@@ -39,19 +39,6 @@ public class RaceModeTests
 	// The metres the HUD shows (the Meter label's first number).
 	static long Meter() { return long.Parse(GameObject.Find("Meter").GetComponent<UILabel>().text.Split(' ')[0]); }
 
-	// The mode result's OK and the total result's car-house button return to the lobby, with no exception thrown
-	// since the start.
-	static void BackToLobby(GameRun run)
-	{
-		run.Frames(60);
-		run.Send("ModeResult", "OnOk");
-		run.Frames(30);
-		Program.Command("send TotalResult OnReturnMyCarHouse TotalResult");
-		Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), GameRun.Errors());
-		run.Frames(60);
-		Assert.True(Engine.Exceptions.Count == 0, GameRun.Errors());
-	}
-
 	// J47: with no input the car drives to the goal line; the time on the timer is the record
 	// sent in TimeAttackFinish and shown on the result screen, the HUD's metres are added to the
 	// server's total distance; the results return to the lobby.
@@ -72,7 +59,7 @@ public class RaceModeTests
 			Assert.Equal(TimeAttackRankingDataBase.instance.GetTimeToString(record), score.currentTime.text);
 			Assert.True(Meter() > 0);
 			Assert.Equal(Meter(), account.TotalDistance);
-			BackToLobby(run);
+			RaceTests.BackToLobby(run);
 		}
 	}
 
@@ -168,7 +155,7 @@ public class RaceModeTests
 			ScoreUnit[] units = GameObject.Find("ModeResult").GetComponentsInChildren<ScoreUnit>();
 			Assert.Equal(3, units.Length);
 			Assert.Equal(Meter().ToString(), units[0].transform.Find("ScoreRightValue").GetComponent<UILabel>().text);
-			BackToLobby(run);
+			RaceTests.BackToLobby(run);
 		}
 	}
 }

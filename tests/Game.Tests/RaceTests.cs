@@ -34,6 +34,27 @@ public class RaceTests
 		return Player.instance;
 	}
 
+	// Pause, then quit to the lobby from the return menu.
+	internal static void QuitToLobby(GameRun run)
+	{
+		run.Send("PauseMenu", "OnPressedPauseButton", GameObject.Find("PauseMenu"));
+		run.Send("ReturnMenu", "OnReturnMyCarRoom", GameObject.Find("ReturnMenu"));
+		Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
+	}
+
+	// The mode result's OK and the total result's car-house button return to the lobby, with no exception thrown
+	// since the start.
+	internal static void BackToLobby(GameRun run)
+	{
+		run.Frames(60);
+		run.Send("ModeResult", "OnOk");
+		run.Frames(30);
+		Program.Command("send TotalResult OnReturnMyCarHouse TotalResult");
+		Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
+		run.Frames(60);
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+	}
+
 	// J45: with no input the car drives among the traffic and takes items until the oil runs out; the
 	// score and the gold taken reach the finish report on the server and the mode result opens.
 	[Fact]
@@ -133,9 +154,7 @@ public class RaceTests
 			run.Frames(30);
 			Assert.True(player.distance > distance);
 
-			run.Send("PauseMenu", "OnPressedPauseButton", GameObject.Find("PauseMenu"));
-			run.Send("ReturnMenu", "OnReturnMyCarRoom", GameObject.Find("ReturnMenu"));
-			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
+			QuitToLobby(run);
 			run.Frames(60);
 			Assert.Equal(CRSystem.eLobbyTabPage.MyCarHousePage, ((LobbyMain)UnityEngine.Object.FindObjectOfType(typeof(LobbyMain))).currentMenu);
 			Assert.Equal(0, account.PlayCount);

@@ -133,9 +133,7 @@ public class ShopMoreTests
 			run.Send(Popup, "OnCancelClick");
 			run.Send("ToolBoxBoughtInfoPopup(Clone)", "OnCancel");
 			RaceTests.ToRace(run);
-			run.Send("PauseMenu", "OnPressedPauseButton", GameObject.Find("PauseMenu"));
-			run.Send("ReturnMenu", "OnReturnMyCarRoom", GameObject.Find("ReturnMenu"));
-			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
+			RaceTests.QuitToLobby(run);
 			run.Frames(60);
 			run.Send("LobbyTabButtonContents", "OnShopTab");
 			run.Frames(60);

@@ -226,11 +226,7 @@ public class SocialTests : IDisposable
 			run.Send("Tutorial_Reward(Clone)", "OnOkBtn");
 			Assert.True(run.Until(() => Player.instance.resultReady && GameObject.Find("ModeResult") != null, 20000), Errors());
 			long score = Player.instance.m_TotalScore;
-			run.Send("ModeResult", "OnOk");
-			run.Frames(30);
-			Program.Command("send TotalResult OnReturnMyCarHouse TotalResult");
-			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
-			run.Frames(60);
+			RaceTests.BackToLobby(run);
 			run.Send("LobbyTabButtonContents", "OnRankTab");
 			run.Frames(60);
 			CRSystem.RankData mine = CRSystem.instance.GetCurrentRankDataList().Single(r => r.isMe);
