@@ -69,14 +69,23 @@ public partial class Server
 			a.Tires += ex.qty;
 			return new JsonObject { ["remainTireCnt"] = a.Tires, ["remainTrophyCnt"] = a.Trophy };
 		});
-		// Package n costs 10·n trophies and gives three of race item ((n-1) mod 7)+1.
+		// The game reads back the gold and the cars for package 1, also the drivers for 2, no balance for 7 and 8: package 1
+		// gives the first car not owned for its gold price, 2 also the first driver not owned; 7 gives three of each race
+		// item, 8 three best oils.
 		On("/shop/package/buy/", (a, r) =>
 		{
 			int no = (int)r["packageNo"];
-			if (no < 1) throw new ServerError("SVC_5001");
-			Spend(ref a.Trophy, 10 * no, "SVC_5015");
-			int code = (no - 1) % ItemPrices.Count + 1;
-			a.Items[code] = Math.Min(MaxItemCount, a.Items.GetValueOrDefault(code) + 3);
+			if (no == 1 || no == 2)
+			{
+				JsonObject car = CarRows().FirstOrDefault(c => (long)c["CostGold"] > 0 && !Owns(a, (int)c["CarIndex"] + 1)) ?? throw new ServerError("SVC_3002");
+				Spend(ref a.Gold, (long)car["CostGold"], "SVC_5002");
+				AddCar(a, (int)car["CarIndex"] + 1, (string)car["StartCarClassType"]);
+				if (no == 2) a.Drivers.AddRange(DriverRows().Where(d => !(bool)d["random"]).Select(d => (int)d["ServerIndex"]).Except(a.Drivers).Take(1));
+			}
+			else if (no == 7 || no == 8)
+				foreach (int code in no == 7 ? new[] { 2, 3, 5, 6, 7 } : new[] { 1 })
+					a.Items[code] = Math.Min(MaxItemCount, a.Items.GetValueOrDefault(code) + 3);
+			else throw new ServerError("SVC_5001");
 			return new JsonObject { ["packageType"] = no, ["remainGoldAmt"] = a.Gold, ["remainTrophyCnt"] = a.Trophy, ["missions"] = new JsonArray() };
 		});
 	}

@@ -325,6 +325,32 @@ public class CarHouseTests
 		}
 	}
 
+	// J15: package 1 gives a car for its gold, which the game reads back with the cars; package 7 gives race items and
+	// no balance; the balances shown are the server's.
+	[Fact]
+	public void EventSaleCarAndItemPackages()
+	{
+		using (var run = new GameRun())
+		{
+			GameServer.Account account = ToCarHouse(run);
+			foreach (string package in new[] { "Package1", "Package7" })
+			{
+				run.Send(Page, "OnEventCarList");
+				run.Frames(30);
+				Program.Command("send EventSale(Clone) OnSelectPackage " + package);
+				run.Frames(5);
+				run.Send(Popup, "OnOkClick");
+				Assert.True(run.Until(() => GameObject.Find("EventSale(Clone)") == null, 600), Errors());
+			}
+			Assert.True(CarInfoManager.instance.GetCarDataByName("Pony").isHaveCar);
+			Assert.Equal(5000 - 2000, account.Gold);
+			Assert.Equal(account.Gold, PlayerDataBase.instance.Gold);
+			Assert.Equal(account.Trophy, PlayerDataBase.instance.Trophy);
+			Assert.Equal(3, account.Items[2]);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
 	// The skill row of the car's skill popup for the skill with this index.
 	static XClassSkillUnit SkillRow(int index)
 	{
