@@ -533,7 +533,7 @@ public class DriverUnit : MonoBehaviour
     private long m_TempCurSelectedNormalDriver;
     /// <summary>
     /// choiceDriver is a server index. Clicking an owned character equips it; clicking the already
-    /// selected one while the random character is attached only detaches the random character.
+    /// selected one while the random character is attached selects it again and detaches the random character.
     /// Clicking an unowned character starts a purchase, which is refused offline.
     /// </summary>
     private void OnBuyOrSelectNormalDriver(long choiceDriver)
@@ -554,6 +554,7 @@ public class DriverUnit : MonoBehaviour
                 RandomDriverData randomData = DriverDataBase.inst.randomDriverdata;
                 if(randomData.isAttached)
                 {
+                    CRSystem.instance.SelectDriver(choiceDriver);
                     StartCoroutine(SendPacketSelectRandomDriver(false));
                 }
             }        

@@ -129,6 +129,7 @@ public class DriverTests
 			run.Frames(60);
 			Assert.False(DriverDataBase.inst.randomDriverdata.isAttached);
 			Assert.False(account.RandomSelected);
+			Assert.Equal(0, CRSystem.instance.selectedDriver);
 			Assert.Equal(0, Player.instance.driverType);
 			BuyDriver1(run);
 			Assert.Equal(1, CRSystem.instance.selectedDriver);
