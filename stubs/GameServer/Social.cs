@@ -86,15 +86,15 @@ public partial class Server
 		{
 			["invitations"] = Rows(a.Invited, id => new JsonObject { ["userId"] = id, ["inviteDate"] = DateTime.UtcNow.ToString("yyyy-MM-dd") }),
 		});
-		// Each new invitation gives a tire, at most InvitesPerDay of them; the ids come comma-joined.
+		// Each new invitation counts for the invite achievement's tires, at most InvitesPerDay of them, whose remaining count
+		// is answered; the tire balance is kept, as the game keeps it. The ids come comma-joined.
 		On("/invitation/invite/", (a, r) =>
 		{
 			string[] ids = ((string)r["targetUserId"] ?? "").Split(',');
 			if (ids.Any(a.Invited.Contains)) throw new ServerError("SVC_8113");
 			if (a.Invited.Count + ids.Length > InvitesPerDay) throw new ServerError("SVC_8114");
 			a.Invited.AddRange(ids);
-			a.Tires += ids.Length;
-			return new JsonObject { ["inviteCnt"] = a.Invited.Count, ["remainTireCnt"] = a.Tires, ["records"] = new JsonArray(), ["Achievements"] = new JsonArray() };
+			return new JsonObject { ["inviteCnt"] = a.Invited.Count, ["remainTireCnt"] = InvitesPerDay - a.Invited.Count, ["records"] = new JsonArray(), ["Achievements"] = new JsonArray() };
 		});
 
 		On("/ladder/get/myInfo/", (a, r) => new JsonObject

@@ -173,7 +173,8 @@ public class SocialTests : IDisposable
 
 	// J38: the in-game friend page lists the recommended players (the friends met in the ranking); a request reaches the
 	// player's record and leaves the list; with the network lost, the list gives the disconnect popup.
-	// J37: the invite tab's invitation goes to the friends the sign-in knows, as its picker answers; the server records them.
+	// J37: the invite tab's invitation goes to the friends the sign-in knows, as its picker answers; the server records them
+	// and keeps the tires shown.
 	[Fact]
 	public void IngameFriendRequest()
 	{
@@ -207,6 +208,7 @@ public class SocialTests : IDisposable
 			run.Frames(60);
 			Assert.Equal(friends.Select(f => f.Cn), me.Invited.OrderBy(x => x));
 			Assert.Equal("Tire_Reward", PopUp.GetCurrentPopUp()?.key);
+			Assert.Equal(me.Tires, PlayerDataBase.instance.Tire);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
