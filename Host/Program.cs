@@ -1,5 +1,6 @@
 // The start: hands the engine stand-in the scene table, loads Title and runs the frame loop. Typed
-// lines stand in for the touch screen: send <GameObject> <Method> [arg or object name], frames <n>, show, quit.
+// lines stand in for the touch screen: send <GameObject> <Method> [arg or object name], frames <n>, show, quit;
+// network off|on takes the phone off the network and puts it back.
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
@@ -51,6 +52,9 @@ public static class Program
 					if (label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.Text))
 						Console.WriteLine(label.name + ": " + label.Text);
 				break;
+			case "network":
+				Application.internetReachability = w.Length > 1 && w[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+				break;
 			case "send":
 				GameObject target = w.Length > 2 ? GameObject.Find(w[1]) : null;
 				if (target == null)
@@ -63,7 +67,7 @@ public static class Program
 				}
 				break;
 			default:
-				Console.WriteLine("send <GameObject> <Method> [arg] | frames <n> | show | quit");
+				Console.WriteLine("send <GameObject> <Method> [arg] | frames <n> | show | network off|on | quit");
 				break;
 		}
 		return true;

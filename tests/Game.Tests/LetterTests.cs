@@ -34,19 +34,22 @@ public class LetterTests
 			Assert.Equal(0, CRSystem.instance.gatherCompleteCount);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 
-			// Back in the lobby, the letter taken is reported with the next sync of what was done offline (an item bought).
+			// Back in the lobby, off the network (as typed into Host), an item bought; on the network again, the lobby's sync
+			// reports it and the letter taken.
 			RaceTests.QuitToLobby(run);
 			run.Frames(90);
-			Application.internetReachability = NetworkReachability.NotReachable;
+			Program.Command("network off");
 			run.Send("LobbyTabButtonContents", "OnShopTab");
 			run.Frames(30);
 			run.Send("LobbyShopPage(Clone)", "OnNos");
 			run.Send("LobbyShopPage(Clone)", "OnBuyItem");
 			run.Frames(30);
-			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Program.Command("network on");
 			run.Send("LobbyTabButtonContents", "OnRankTab");
 			Assert.True(run.Until(() => run.Player.Letters.Count > 0, 900), Errors());
 			Assert.Equal(new[] { slots[0] + 1 }, run.Player.Letters);
+			Assert.Equal(1, run.Player.Items[2]);
+			Assert.Equal(run.Player.Gold, PlayerDataBase.instance.Gold);
 		}
 	}
 }
