@@ -52,6 +52,8 @@ public class GlobalRankingDataBase
 			Debug.Log("UpdateCommonData in");
 
 		m_CommonData.Init( packet );
+		PlayerDataBase.instance.m_strGlobalRanking_ResetTime = packet.resetTime;
+		PlayerDataBase.instance.m_NextRewardRefDate = packet.resetTime;
 
 		if( Glocalization.instance.spec.isDebugLog )
 			Debug.Log("UpdateCommonData out");

@@ -174,6 +174,7 @@ public class LobbyRank_FriendRankPage : NNTabDialogPage
 		{
 			NetRecive.RankList packet = netResult.GetReciveData<NetRecive.RankList>();
 			CRSystem.instance.SetFriendRanking(packet);
+			CRSystem.instance.m_strFriendRanking_ResetTime = packet.resetTime;
 			friendRankScrollList.CreateRank();
 			// Cleared only on success, so a failed first load retries on the next activation.
 			isFirstActive = false;

@@ -171,7 +171,6 @@ public class LobbyRank_GlobalRankPage : NNTabDialogPage
 	{
 		System.DateTime nowLocalTime = System.DateTime.Now;
 
-		// Unlike the friend page, an empty or null reset time is not checked before parsing.
 		System.DateTime endDateTime = System.DateTime.ParseExact(PlayerDataBase.instance.m_strGlobalRanking_ResetTime, "yyyyMMddHHmm", null);
 		System.TimeSpan t = endDateTime - nowLocalTime;
 		

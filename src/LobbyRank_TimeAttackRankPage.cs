@@ -102,6 +102,7 @@ public class LobbyRank_TimeAttackRankPage : NNTabDialogPage
 
                     NetRecive.TimeAttackRankingList Packet_RankingList = DispatchResult.GetReciveData<NetRecive.TimeAttackRankingList>();
                     TimeAttackRankingDataBase.instance.UpdateGroupData(Packet_RankingList);
+                    CRSystem.eej.eev = Packet_RankingList.resetTime;
                     NotifyPopupManager.instance.PopupLastWeekTimeAttack();     
                 }
                 else

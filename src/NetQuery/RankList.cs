@@ -75,6 +75,7 @@ namespace NetRecive
             isDormancy,
             ladderClassNo,
             isGameFriend,
+            resetTime,
 
             Count,
         }
@@ -112,6 +113,11 @@ namespace NetRecive
         }
 
         public FriendInfo GetFriendInfo(int index) { return friendAt(index); }
+
+        public string resetTime
+        {
+            get { return jsonData.GetString(eType.resetTime.ToString()); }
+        }
 
         public class FriendInfo
         {

@@ -63,6 +63,7 @@ namespace NetRecive
 			score,
 			carNo,
 			carClass,
+			resetTime,
 			Count,
 		}
 
@@ -127,6 +128,10 @@ namespace NetRecive
 		public string carClass( int a_index )
 		{
 			return GetCarClass( a_index );
+		}
+		public string resetTime
+		{
+			get	{ return	jsonData.GetString( eType.resetTime.ToString() ); }
 		}
 		public JSONObject[] rankingList { get { return friends; } }
 		public int GetTimeAttack(int a_index) { return GetScore(a_index); }

@@ -17,6 +17,7 @@ namespace NetRecive
 			lastWeekMyLadderRate,	//1週間前順位
 			lastWeekLadderClassNo,	//1週間前クラス
 			lastWeekLadderGroupNo,	//1週間前グループ
+			resetTime,				// String	yyyyMMddHHmm
 			Count,
 		};
 
@@ -88,6 +89,13 @@ namespace NetRecive
 			get
 			{
 				return jsonData.GetInt(eType.lastWeekLadderGroupNo.ToString());
+			}
+		}
+		public string resetTime
+		{
+			get
+			{
+				return jsonData.GetString(eType.resetTime.ToString());
 			}
 		}
 		public int classNo { get { return ladderClassNo; } }

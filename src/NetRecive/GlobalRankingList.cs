@@ -42,7 +42,7 @@ namespace NetRecive
 		}
 
 		/// <summary>
-		/// The nick name comes encrypted and is decrypted with a fixed AES key and IV on every
+		/// The nick name comes encrypted and is decrypted with the session's AES key and IV on every
 		/// call. Cache the result if it is read often.
 		/// </summary>
 		public string GetNickName(int index)
@@ -53,7 +53,7 @@ namespace NetRecive
 			}
 
 			string str = groupList[index].GetString(eType.nickName.ToString());
-			Aes aes = new Aes("YOUR_AES_KEY", "YOUR_AES_IV");
+			Aes aes = new Aes(HTTP.instance.cryptoKey, HTTP.instance.initialVector);
 			return aes.Decrypt(str);
 		}
 
@@ -68,7 +68,7 @@ namespace NetRecive
 			}
 
 			string str = groupList[index].GetString(eType.pictureUrl.ToString());
-			Aes aes = new Aes("YOUR_AES_KEY", "YOUR_AES_IV");
+			Aes aes = new Aes(HTTP.instance.cryptoKey, HTTP.instance.initialVector);
 			return aes.Decrypt(str);
 		}
 

@@ -13,7 +13,7 @@ public partial class Server
 		On("/ranking/previous/list/", (a, r) => RankRows(a, r, x => x.PrevScore, x => 0));
 		On("/ranking/current/reward/expect", (a, r) => RankReward(a));
 		On("/ranking/previous/reward/", (a, r) => PrevRankReward(a, r));
-		On("/TimeAttack/current/list/", (a, r) => new JsonObject { ["friends"] = Rows(Circle(a, r), x => TimeAttackRow(x, x.TimeAttackScore)) });
+		On("/TimeAttack/current/list/", (a, r) => new JsonObject { ["friends"] = Rows(Circle(a, r), x => TimeAttackRow(x, x.TimeAttackScore)), ["resetTime"] = WeekEnd() });
 		On("/TimeAttack/previous/list/", (a, r) => new JsonObject { ["friends"] = Rows(Circle(a, r), x => TimeAttackRow(x, x.PrevTimeAttackScore)) });
 		OnOpen("/user/dummy/list/get/", (a, r) => new JsonObject
 		{
@@ -100,13 +100,13 @@ public partial class Server
 		On("/ladder/get/myInfo/", (a, r) => new JsonObject
 		{
 			["ladderRoundNumber"] = 1, ["myLadderRate"] = LadderRate(a), ["ladderClassNo"] = 1, ["ladderGroupNo"] = 1, ["myPoint"] = a.LadderPoint,
-			["lastWeekMyLadderRate"] = LadderRate(a), ["lastWeekLadderClassNo"] = 1, ["lastWeekLadderGroupNo"] = 1,
+			["lastWeekMyLadderRate"] = LadderRate(a), ["lastWeekLadderClassNo"] = 1, ["lastWeekLadderGroupNo"] = 1, ["resetTime"] = WeekEnd(),
 		});
 		On("/ladder/get/myGroup/", (a, r) => new JsonObject
 		{
 			["groupList"] = Rows(m_Accounts.Values.OrderByDescending(x => x.BestScore), x => new JsonObject
 			{
-				["channelUserId"] = x.Cn, ["nickName"] = x.NickName, ["pictureUrl"] = x.PictureUrl, ["carNo"] = SelectedCar(x).CarNo,
+				["channelUserId"] = x.Cn, ["nickName"] = Encrypt(x.NickName), ["pictureUrl"] = Encrypt(x.PictureUrl), ["carNo"] = SelectedCar(x).CarNo,
 				["carClass"] = SelectedCar(x).Class, ["score"] = x.BestScore, ["useSkillList"] = "", ["isProfileDisplayAgreement"] = x.Privacy,
 			}),
 		});
@@ -167,6 +167,9 @@ public partial class Server
 
 	static string LadderRate(Account a) => "50.0";
 
+	// The end of the current ranking week, as local yyyyMMddHHmm: the next start of a week (the login's newWeekStart, day 6).
+	static string WeekEnd() => DateTime.Today.AddDays(7 - ((int)DateTime.Today.DayOfWeek + 1) % 7).ToString("yyyyMMddHHmm");
+
 	Account Target(JsonObject r) => m_Accounts.TryGetValue((long?)r["targetAccountSeq"] ?? 0, out Account t) ? t : throw new ServerError("SVC_1003");
 
 	// The player and the friends named in the request (friendsUserIds); a friend's record is made on first mention.
@@ -189,7 +192,7 @@ public partial class Server
 					["canPresent"] = x.CanPresent && x != a, ["sentPresent"] = a.TireSentTo.Contains(x.Seq), ["boastReject"] = x.BoastReject,
 					["isDormancy"] = false, ["grade"] = "", ["ladderClassNo"] = 1, ["isGameFriend"] = a.Friends.Contains(x.Seq),
 				});
-		return new JsonObject { ["friends"] = rows };
+		return new JsonObject { ["friends"] = rows, ["resetTime"] = WeekEnd() };
 	}
 
 	JsonNode TimeAttackRow(Account x, long score) => new JsonObject

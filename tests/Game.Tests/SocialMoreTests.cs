@@ -101,8 +101,7 @@ public class SocialMoreTests : IDisposable
 	}
 
 	// J34: the server's group flag (UserInfo isExistGroup) lets the ladder tab ask for the class table and the player's standing,
-	// which it shows with its info and reward popups, and with point use on its roulette and prize list; the group's rows stop
-	// at GlobalRankingList's own placeholder key (not Base-64), which stays.
+	// which it shows with its info and reward popups, and with point use on its roulette and prize list.
 	[Fact]
 	public void LadderRankingStanding()
 	{
@@ -118,8 +117,6 @@ public class SocialMoreTests : IDisposable
 			GlobalRankingCommonData standing = GlobalRankingDataBase.instance.GetCommonData();
 			Assert.Equal(700, standing.m_MyCurrentPoint);
 			Assert.Equal(1, standing.m_GroupNum);
-			Assert.Contains(Engine.Exceptions, e => e is FormatException && e.StackTrace.Contains("NetRecive.GlobalRankingList.Get"));
-			Assert.Empty(GlobalRankingDataBase.instance.GetUserDataList());
 			var common = (UIGlobalRankCommon)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankCommon));
 			Assert.Equal("GlobalRanking_Grade_Legend_S", common.m_Labels[(int)UIGlobalRankCommon.eLabels.MyGrade].text);
 
@@ -134,8 +131,7 @@ public class SocialMoreTests : IDisposable
 			Assert.Equal("3000", reward.m_DynamicLabel[(int)UIGlobalRankResultMain.eLabelName.RewardValue].text);
 			Assert.Equal(gold + 3000, me.Gold);
 			run.Send("GlobalRankingResultPopup(Clone)", "OnExitResult");
-			// Besides the placeholder key, only the page's end timer throws: no answer gives the reset time it parses.
-			Assert.All(Engine.Exceptions, e => Assert.Matches("GlobalRankingList.Get|LobbyRank_GlobalRankPage.SetEndTimer", e.StackTrace));
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
 
 			// The roulette is closed while the server's point use is off: the code's own notice; with it on (--point-use), it opens.
 			run.Send("GlobalRank/Common", "OnPointGotya");
@@ -168,7 +164,33 @@ public class SocialMoreTests : IDisposable
 			run.Send("GlobalRankingGotyaPopup(Clone)", "OnExitGotya");
 			run.Frames(5);
 			Assert.True(GameObject.Find("GlobalRankingGotyaPopup(Clone)") == null && GameObject.Find("GlobalRankingProductListPopup(Clone)") == null);
-			Assert.All(Engine.Exceptions, e => Assert.Matches("GlobalRankingList.Get|LobbyRank_GlobalRankPage.SetEndTimer", e.StackTrace));
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
+
+	// J34, J32, J33: the ladder tab lists the group's players, the player by the name decrypted with the session's key; the friend,
+	// time-attack and ladder pages and the ladder's standing count down to the end of the server's week.
+	[Fact]
+	public void LadderGroupAndRankingTimers()
+	{
+		using (var run = new GameRun())
+		{
+			Login(run);
+			UILabel timer = GameObject.Find("EndTimerGroup").GetComponentInChildren<UILabel>();
+			run.Send("LobbyTabButtonContents", "OnRankTab");
+			run.Frames(60);
+			Assert.Matches(@"^(\d+d|\d\d:\d\d:\d\d)$", timer.text);
+			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 2);
+			run.Frames(60);
+			Assert.Matches(@"^\d+d \d\d:\d\d:\d\d$", timer.text);
+			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 1);
+			run.Frames(300);
+			Assert.Equal(run.server.Accounts.Count, GlobalRankingDataBase.instance.GetUserDataList().Count);
+			string name = SocialPlatformDataBase.instance.userData.nickName;
+			Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(UIGlobalRankUserUnit)).Cast<UIGlobalRankUserUnit>(), u => u.LabelArray[0].text == name);
+			var common = (UIGlobalRankCommon)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankCommon));
+			Assert.Matches(@"^\d+d \d\d:\d\d:\d\d$", common.m_Labels[(int)UIGlobalRankCommon.eLabels.EndTimer_Time].text);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
 }
