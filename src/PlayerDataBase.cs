@@ -335,7 +335,7 @@ public class PlayerDataBase
 	public static int maxTireCount { get { return MaxTire; } }
 	public static int currentTire { get { return instance.Tire; } set { instance.Tire = value; } }
 	public static long zenny { get { return instance.Gold; } set { instance.Gold = value; } }
-	public static long starDia;
+	public static long starDia { get { return instance.Trophy; } set { instance.Trophy = value; } }
 	public static long m_Coin;
 	public static long m_BackupCoin;
 	public static int pilotCIdx { get { return CRSystem.Instance.GetSelectDriverIndex(); } }

@@ -124,7 +124,7 @@ public partial class Server
 			int reward = a.LadderRewarded ? 0 : 3000;
 			a.LadderRewarded = true;
 			a.Gold += reward;
-			return new JsonObject { ["rewardQuantity"] = reward };
+			return new JsonObject { ["rewardQuantity"] = reward, ["remainPoint"] = a.LadderPoint };
 		});
 		// One roulette, of the normal kind (type 2, GlobalRankingDefine.eRouletteType.NormalGotya + 1) that the game shows.
 		On("/ladder/roulette/resource/", (a, r) => new JsonObject

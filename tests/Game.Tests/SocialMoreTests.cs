@@ -193,4 +193,40 @@ public class SocialMoreTests : IDisposable
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
+
+	// J34: after the weekly reward the roulette spins on the points the reward leaves, and a trophy prize raises the trophies shown.
+	[Fact]
+	public void LadderRewardKeepsPointsAndTrophyPrize()
+	{
+		using (var run = new GameRun())
+		{
+			run.server.PointUseStart = true;
+			GameServer.Account me = Login(run);
+			me.LadderPoint = 700;
+			run.Send("LobbyTabButtonContents", "OnRankTab");
+			run.Frames(60);
+			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 1);
+			run.Frames(120);
+			run.Send("GlobalRank/Common", "OnAcceptReward");
+			run.Frames(60);
+			run.Send("GlobalRankingResultPopup(Clone)", "OnExitResult");
+			run.Send("GlobalRank/Common", "OnPointGotya");
+			run.Frames(30);
+			var gotya = (GlobalRankingGotyaMain)UnityEngine.Object.FindObjectOfType(typeof(GlobalRankingGotyaMain));
+			Assert.Equal("700", gotya.labelObj[(int)GlobalRankingGotyaMain.eLabel.currentPoint].text);
+			long trophies = me.Trophy;
+			// Spins until a trophy prize (three of the thirteen).
+			while (me.Trophy == trophies)
+			{
+				Assert.True(me.LadderPoint >= GameServer.Server.LadderRouletteCost, "no trophy prize");
+				run.Send("GlobalRankingGotyaPopup(Clone)/LeverHead/Head", "OnDrag", "0,-150");
+				Assert.True(run.Until(() => GameObject.Find("GlobalRankingGotyaPopup(Clone)/MiniPopup") != null, 600), Errors());
+				run.Send("GlobalRankingGotyaPopup(Clone)/Wheel", "OnReleaseLever");
+				run.Send("GlobalRankingGotyaPopup(Clone)/Wheel", "OnMiniPopupExit");
+				run.Frames(10);
+			}
+			Assert.Equal(me.Trophy.ToString(), GameObject.Find("MoneyInfo").GetComponent<MoneyInfo>().label[(int)MoneyInfo.eLabel.MyTrophy].text);
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+		}
+	}
 }
