@@ -3169,7 +3169,7 @@ public class CRSystem
 	public RankData GetRankData(string userId) { foreach (RankData data in GetCurrentRankDataList()) { if (data.userId == userId) return data; } return null; }
 	public RankData GetRankDataByAccountSeq(List<RankData> list, long accountSeq) { foreach (RankData data in list) { if (data.accountSeq == accountSeq) return data; } return null; }
 	public RankData GetMyRankData(List<RankData> list) { foreach (RankData data in list) { if (data.isMe) return data; } return null; }
-	public static RankData GetRankDataByLevelType(ePlayLevel level) { return Instance.GetMyInfo(level); }
+	public static RankData GetRankDataByLevelType(ePlayLevel level) { return Instance.GetMyInfo(level == ePlayLevel.Huddle ? ePlayLevel.Drive : level); }
 	public static RankData GetRankDataByRankType(eRankType type) { return Instance.GetMyInfo(type); }
 	public static RankData GetRankDataBySelectScore(eRankType type, long score) { return Instance.GetCompareRank(type, score); }
 	public int GetCurrentRankDataCount() { return GetCurrentRankDataListCount(); }

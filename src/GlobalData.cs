@@ -58,7 +58,7 @@ public class GlobalData
 
 	public static RankData GetRankListData(ePlayLevel level)
 	{
-		return Instance.GetMyInfo(level);
+		return GetRankDataByLevelType(level);
 	}
 
 	public static RankData GetRankListData(eRankType type)

@@ -125,7 +125,8 @@ public class RaceModeTests
 	// J48: the hurdle group places each section of the hurdle table (distance 100, two loops) one
 	// after another, then rewinds to section index 1: the first section's cones come twice only,
 	// the later sections' hurdles keep coming; the race's finish is reported as a hurdle race, with
-	// the HUD's metres, which the mode result lists first; the results return to the lobby.
+	// the HUD's metres, which the mode result lists first; the total result ranks the race against the drive
+	// ranking (a rank passed shows the rank change first) and its buttons come back; the results return to the lobby.
 	[Fact]
 	public void HurdleSectionsLoopAndRewind()
 	{
@@ -155,7 +156,13 @@ public class RaceModeTests
 			ScoreUnit[] units = GameObject.Find("ModeResult").GetComponentsInChildren<ScoreUnit>();
 			Assert.Equal(3, units.Length);
 			Assert.Equal(Meter().ToString(), units[0].transform.Find("ScoreRightValue").GetComponent<UILabel>().text);
-			RaceTests.BackToLobby(run);
+			RaceTests.BackToLobby(run, () =>
+			{
+				run.Frames(600);
+				run.Send("ChangeRankControl", "OnOk");
+				run.Frames(600);
+				Assert.True(GameObject.Find("TotalResult").GetComponent<TotalResult>().m_TotalScoreList.m_ButtonPanel.activeSelf, Errors(""));
+			});
 		}
 	}
 }

@@ -44,11 +44,12 @@ public class RaceTests
 
 	// The mode result's OK and the total result's car-house button return to the lobby, with no exception thrown
 	// since the start.
-	internal static void BackToLobby(GameRun run)
+	internal static void BackToLobby(GameRun run, Action atTotalResult = null)
 	{
 		run.Frames(60);
 		run.Send("ModeResult", "OnOk");
 		run.Frames(30);
+		atTotalResult?.Invoke();
 		Program.Command("send TotalResult OnReturnMyCarHouse TotalResult");
 		Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
 		run.Frames(60);
