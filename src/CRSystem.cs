@@ -2996,7 +2996,7 @@ public class CRSystem
 	public eLobbyTabPage curTabPageState { get { return currentPage; } set { currentPage = value; } }
 	public eLobbyTabPage m_eCurrentLobbyPage { get { return currentPage; } set { currentPage = value; } }
 	public static eLobbyTabPage currentTabPage { get { return Instance.currentPage; } set { Instance.currentPage = value; } }
-	public eLobbyTabPage lastLobbyTabPage = eLobbyTabPage.MaxCount;
+	public eLobbyTabPage lastLobbyTabPage { get { return currentPage; } set { currentPage = value; } }
 	public eLobbyTabPage m_eRequestLobbyPage = eLobbyTabPage.MaxCount;
 	public eTutorialState m_TutorialState { get { return m_eTutorialState; } set { m_eTutorialState = value; } }
 	public eTutorialState tutorialState { get { return m_eTutorialState; } set { m_eTutorialState = value; } }

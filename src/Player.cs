@@ -909,6 +909,7 @@ public class Player : Obf_Player
 				carBooster, meter, (long)playTime, m_RGBAdjust, (long)m_MaxSpeed, ModeLetter(level), carClass.ToString(), (int)meter,
 				m_BoostCount, drop_Count, bossWinCount, starCount, m_ChaChaCount, m_ChaChaComboCount, m_combo, m_CrashCount,
 				stageLevel, m_SuccessRival, false, m_ItemUses, edf);
+			PlayerDataBase.instance.Gold += m_Coin;
 		}
 		else
 		{
@@ -932,6 +933,9 @@ public class Player : Obf_Player
 			}
 			NetDispatcherResult result = new NetDispatcherResult();
 			yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, result, true));
+			// The time attack's answer gives the gold after its grade's prize; a race's gives none.
+			if (result.isSuccess)
+				PlayerDataBase.instance.Gold = level == ePlayLevel.TimeAttack ? result.GetReciveData<NetRecive.TimeAttackFinish>().remainGoldAmt : PlayerDataBase.instance.Gold + m_Coin;
 		}
 		if (m_ResultManager != null)
 		{

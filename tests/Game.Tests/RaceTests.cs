@@ -83,7 +83,7 @@ public class RaceTests
 	}
 
 	// J50: at the race's end the mode result lists the race score (less the combo points), its OK the
-	// total result with the gold held, whose car-house button returns to the lobby on the car-house tab.
+	// total result with the gold after the race, the server's, whose shop button returns to the lobby on the shop tab.
 	[Fact]
 	public void ModeResultShowsTheScoreAndReturnsToTheLobby()
 	{
@@ -100,11 +100,11 @@ public class RaceTests
 			run.Frames(30);
 			TotalResult total = GameObject.Find("TotalResult").GetComponent<TotalResult>();
 			Assert.Equal(3, total.GetComponentsInChildren<ScoreUnit>().Length);
-			Assert.Equal(PlayerDataBase.instance.Gold.ToString(), total.m_HaveGold.text);
-			Program.Command("send TotalResult OnReturnMyCarHouse TotalResult");
+			Assert.Equal(run.Player.Gold.ToString(), total.m_HaveGold.text);
+			Program.Command("send TotalResult OnReturnShop TotalResult");
 			Assert.True(run.Until(() => Application.loadedLevelName == "Lobby", 600), Errors());
 			run.Frames(60);
-			Assert.Equal(CRSystem.eLobbyTabPage.MyCarHousePage, ((LobbyMain)UnityEngine.Object.FindObjectOfType(typeof(LobbyMain))).currentMenu);
+			Assert.Equal(CRSystem.eLobbyTabPage.ShopPage, ((LobbyMain)UnityEngine.Object.FindObjectOfType(typeof(LobbyMain))).currentMenu);
 		}
 	}
 
