@@ -5,7 +5,7 @@ namespace GameServer;
 
 public partial class Server
 {
-	public const int XmasUsePoint = 1, RouletteRetryTrophy = 3, TutorialGold = 1000, AchievementRetryTrophy = 40, LetterAlbumSize = 17, LetterAlbumGold = 1000;
+	public const int XmasUsePoint = 1, RouletteRetryTrophy = 3, TutorialGold = 1000, AchievementRetryTrophy = 40, LetterAlbumGold = 1000;
 	// The seven attendance days: gold, then tires, then a race item.
 	static readonly (string type, long qty, int item)[] AttendRewards = { ("003", 500, 0), ("001", 2, 0), ("003", 1000, 0), ("004", 2, 1), ("003", 1500, 0), ("001", 5, 0), ("002", 5, 0) };
 	static readonly (int section, string type, long qty, int item)[] Wheel =
@@ -54,18 +54,16 @@ public partial class Server
 			["rewardList"] = Rows(Enumerable.Range(1, 5), s => new JsonObject { ["step"] = s, ["isReward"] = a.LetterAlbums >= s, ["presentCd"] = "003", ["presentQty"] = LetterAlbumGold * s }),
 			["startDatetime"] = Today(0), ["endDatetime"] = Today(7),
 		});
-		// The letters found in races are added; each album of all the letters, once full, counts one completion
-		// and sends its gold (by the completions' step, 1 to 5) to the mailbox.
+		// The letters found in races (the word's slots) are added; each word the game reports completed (completeValue)
+		// starts a new word, counts one completion and sends its gold (by the completions' step, 1 to 5) to the mailbox.
 		On("/event/letter/join/", (a, r) =>
 		{
+			int completed = (int?)r["completeValue"] ?? 0;
+			if (completed > 0) a.Letters.Clear();
 			foreach (string s in ((string)r["letterList"] ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
 				if (int.TryParse(s, out int letter) && !a.Letters.Contains(letter)) a.Letters.Add(letter);
-			if (a.Letters.Count >= LetterAlbumSize)
-			{
-				a.Letters.Clear();
-				a.LetterAlbums++;
-				Give(a, "003", LetterAlbumGold * Math.Min(a.LetterAlbums, 5));
-			}
+			for (int i = 0; i < completed; i++)
+				Give(a, "003", LetterAlbumGold * Math.Min(++a.LetterAlbums, 5));
 			return new JsonObject { ["newCarFlag"] = false };
 		});
 		On("/event/roulette/info", (a, r) => new JsonObject

@@ -5,7 +5,7 @@ namespace GameServer;
 
 public partial class Server
 {
-	public const int BossUnlockMax = 100;
+	public const int BossUnlockMax = 300;
 
 	void AddRace()
 	{
@@ -42,6 +42,8 @@ public partial class Server
 			a.LastFinish = r.DeepClone().AsObject();
 			// The race's score (os) is the drive ranking's; a boss race (mg "B") is not a drive.
 			if ((string)r["mg"] != "B") a.BestScore = Math.Max(a.BestScore, (long?)r["os"] ?? 0);
+			// A boss race costs 2 tires, as in the game; its start names no mode, so the second is taken here.
+			else a.Tires = Math.Max(0, a.Tires - 1);
 			a.Finishes.Add(a.LastFinish);
 			return new JsonObject
 			{
@@ -57,6 +59,9 @@ public partial class Server
 			// The score is the time in ms: the best is the shortest.
 			long time = (long?)r["score"] ?? 0;
 			if (time > 0 && (a.TimeAttackScore == 0 || time < a.TimeAttackScore)) a.TimeAttackScore = time;
+			// The grade's prize: the first band after the first row that holds the time, else the first row.
+			JsonArray grades = Data("TimeAttackRankDB")["TimeAttackRankDB"]["TimeAttackRankDataArray"].AsArray();
+			a.Gold += (long)(grades.Skip(1).FirstOrDefault(g => time != 0 && (int)g["overTime"] <= time && time < (int)g["underTime"]) ?? grades[0])["prize"];
 			a.LastFinish = r.DeepClone().AsObject();
 			return new JsonObject { ["remainGoldAmt"] = a.Gold, ["remainTireCnt"] = a.Tires, ["rewardCarNo"] = 0 };
 		});

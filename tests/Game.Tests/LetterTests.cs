@@ -7,6 +7,21 @@ using static GameRun;
 // The letter event in the race, driven from the start as a new guest.
 public class LetterTests
 {
+	// Back in the lobby, the letters taken are reported with the next sync of what was done offline (an item bought).
+	static void QuitAndSync(GameRun run)
+	{
+		RaceTests.QuitToLobby(run);
+		run.Frames(90);
+		Application.internetReachability = NetworkReachability.NotReachable;
+		run.Send("LobbyTabButtonContents", "OnShopTab");
+		run.Frames(30);
+		run.Send("LobbyShopPage(Clone)", "OnNos");
+		run.Send("LobbyShopPage(Clone)", "OnBuyItem");
+		run.Frames(30);
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		run.Send("LobbyTabButtonContents", "OnRankTab");
+	}
+
 	// J42 in the race: with the letter event on, once the tutorial is done (skipped in the first race, read
 	// back from the server's user info in the lobby), the next race drops letters on the road; one taken
 	// fills its slot of the word on the letter display, and is reported to the server.
@@ -34,19 +49,28 @@ public class LetterTests
 			Assert.Equal(0, CRSystem.instance.gatherCompleteCount);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 
-			// Back in the lobby, the letter taken is reported with the next sync of what was done offline (an item bought).
-			RaceTests.QuitToLobby(run);
-			run.Frames(90);
-			Application.internetReachability = NetworkReachability.NotReachable;
-			run.Send("LobbyTabButtonContents", "OnShopTab");
-			run.Frames(30);
-			run.Send("LobbyShopPage(Clone)", "OnNos");
-			run.Send("LobbyShopPage(Clone)", "OnBuyItem");
-			run.Frames(30);
-			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-			run.Send("LobbyTabButtonContents", "OnRankTab");
+			QuitAndSync(run);
 			Assert.True(run.Until(() => run.Player.Letters.Count > 0, 900), Errors());
 			Assert.Equal(new[] { slots[0] + 1 }, run.Player.Letters);
+		}
+	}
+
+	// J42: a word completed in a race is reported with the next sync, and its completion's gold goes to the mailbox.
+	[Fact]
+	public void CompletedWordIsRewarded()
+	{
+		using (var run = new GameRun())
+		{
+			RaceTests.StartRace(run);
+			RaceTests.QuitToLobby(run);
+			run.Frames(90);
+			RaceTests.ToRace(run);
+			Assert.True(run.Until(() => CRSystem.instance.gatherCompleteCount > 0 || Player.instance.resultReady, 20000), Errors());
+			Assert.Equal(1, CRSystem.instance.gatherCompleteCount);
+			QuitAndSync(run);
+			Assert.True(run.Until(() => run.Player.LetterAlbums > 0, 900), Errors());
+			Assert.Equal(1, run.Player.LetterAlbums);
+			Assert.Contains(run.Player.Gifts, g => g.Type == "003" && g.Qty == GameServer.Server.LetterAlbumGold);
 		}
 	}
 }

@@ -64,7 +64,8 @@ public class RaceModeTests
 	}
 
 	// J47: after the lobby's time-attack ranking tab has loaded the player's entry, the result
-	// shows the grade and prize of the band holding the record time.
+	// shows the grade and prize of the band holding the record time; the server credits the prize
+	// with the gold taken, and the game holds the gold it answers.
 	[Fact]
 	public void TimeAttackGradeFromRecord()
 	{
@@ -81,13 +82,15 @@ public class RaceModeTests
 			TimeAttackScore score = ((ModeResult)UnityEngine.Object.FindObjectOfType(typeof(ModeResult))).m_TimeAttackScore;
 			Assert.Equal(prize.ToString(), score.prizeLabel.text);
 			Assert.True(score.gradeObjs["FCBAS".IndexOf(grade)].activeSelf);
+			Assert.Equal(new GameServer.Account().Gold + (long)run.Player.LastFinish["gold"] + prize, run.Player.Gold);
+			Assert.Equal(run.Player.Gold, PlayerDataBase.instance.Gold);
 			Assert.True(Engine.Exceptions.Count == 0, GameRun.Errors());
 		}
 	}
 
 	// J46: in the boss fight the driver steers onto the weapons and the falling star and otherwise
 	// follows the boss; the beaten boss gives its unlock point and the star a parts reward, both
-	// sent in BossResult from the total result.
+	// sent in BossResult from the total result; the race costs 2 tires.
 	[Fact]
 	public void BossBeatenGivesItsReward()
 	{
@@ -119,6 +122,7 @@ public class RaceModeTests
 			Assert.Equal(BossDataBase.instance.GetBossData(boss).prefs, account.BossPoints[boss + 1]);
 			Assert.True(account.BossPoints[boss + 1] > 0);
 			Assert.Equal(1, account.BossScore);
+			Assert.Equal(3, account.Tires);
 		}
 	}
 
