@@ -2996,7 +2996,7 @@ public class CRSystem
 	public eLobbyTabPage curTabPageState { get { return currentPage; } set { currentPage = value; } }
 	public eLobbyTabPage m_eCurrentLobbyPage { get { return currentPage; } set { currentPage = value; } }
 	public static eLobbyTabPage currentTabPage { get { return Instance.currentPage; } set { Instance.currentPage = value; } }
-	public eLobbyTabPage lastLobbyTabPage = eLobbyTabPage.MaxCount;
+	public eLobbyTabPage lastLobbyTabPage { get { return currentPage; } set { currentPage = value; } }
 	public eLobbyTabPage m_eRequestLobbyPage = eLobbyTabPage.MaxCount;
 	public eTutorialState m_TutorialState { get { return m_eTutorialState; } set { m_eTutorialState = value; } }
 	public eTutorialState tutorialState { get { return m_eTutorialState; } set { m_eTutorialState = value; } }
@@ -3169,7 +3169,7 @@ public class CRSystem
 	public RankData GetRankData(string userId) { foreach (RankData data in GetCurrentRankDataList()) { if (data.userId == userId) return data; } return null; }
 	public RankData GetRankDataByAccountSeq(List<RankData> list, long accountSeq) { foreach (RankData data in list) { if (data.accountSeq == accountSeq) return data; } return null; }
 	public RankData GetMyRankData(List<RankData> list) { foreach (RankData data in list) { if (data.isMe) return data; } return null; }
-	public static RankData GetRankDataByLevelType(ePlayLevel level) { return Instance.GetMyInfo(level); }
+	public static RankData GetRankDataByLevelType(ePlayLevel level) { return Instance.GetMyInfo(level == ePlayLevel.Huddle ? ePlayLevel.Drive : level); }
 	public static RankData GetRankDataByRankType(eRankType type) { return Instance.GetMyInfo(type); }
 	public static RankData GetRankDataBySelectScore(eRankType type, long score) { return Instance.GetCompareRank(type, score); }
 	public int GetCurrentRankDataCount() { return GetCurrentRankDataListCount(); }
