@@ -100,8 +100,22 @@ public class SocialMoreTests : IDisposable
 		}
 	}
 
+	// One spin of the ladder's roulette: the lever dragged down to its stop asks the server, the wheel turns onto the prize,
+	// whose name the mini popup shows.
+	static string Spin(GameRun run)
+	{
+		run.Send("GlobalRankingGotyaPopup(Clone)/LeverHead/Head", "OnDrag", "0,-150");
+		Assert.True(run.Until(() => GameObject.Find("GlobalRankingGotyaPopup(Clone)/MiniPopup") != null, 600), Errors());
+		string prize = GameObject.Find("GlobalRankingGotyaPopup(Clone)/MiniPopup/Name").GetComponent<UILabel>().text;
+		run.Send("GlobalRankingGotyaPopup(Clone)/Wheel", "OnReleaseLever");
+		run.Send("GlobalRankingGotyaPopup(Clone)/Wheel", "OnMiniPopupExit");
+		run.Frames(10);
+		return prize;
+	}
+
 	// J34: the server's group flag (UserInfo isExistGroup) lets the ladder tab ask for the class table and the player's standing,
-	// which it shows with its info and reward popups, and with point use on its roulette and prize list.
+	// which it shows with its info popup; with point use on, its reward popup, then its roulette on the points the reward leaves
+	// and its prize list; a trophy prize raises the trophies shown.
 	[Fact]
 	public void LadderRankingStanding()
 	{
@@ -124,14 +138,6 @@ public class SocialMoreTests : IDisposable
 			var info = (UIGlobalRankingInfoMain)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankingInfoMain));
 			Assert.Equal("GlobalRanking_Grade_Iron", info.classLabel[19].text);
 			run.Send("UIGlobalRankInfoPopup(Clone)", "OnExitRankInfo");
-			long gold = me.Gold;
-			run.Send("GlobalRank/Common", "OnAcceptReward");
-			run.Frames(60);
-			var reward = (UIGlobalRankResultMain)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankResultMain));
-			Assert.Equal("3000", reward.m_DynamicLabel[(int)UIGlobalRankResultMain.eLabelName.RewardValue].text);
-			Assert.Equal(gold + 3000, me.Gold);
-			run.Send("GlobalRankingResultPopup(Clone)", "OnExitResult");
-			Assert.True(Engine.Exceptions.Count == 0, Errors());
 
 			// The roulette is closed while the server's point use is off: the code's own notice; with it on (--point-use), it opens.
 			run.Send("GlobalRank/Common", "OnPointGotya");
@@ -145,22 +151,34 @@ public class SocialMoreTests : IDisposable
 			run.Frames(60);
 			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 1);
 			run.Frames(120);
+			long gold = me.Gold;
+			run.Send("GlobalRank/Common", "OnAcceptReward");
+			run.Frames(60);
+			var reward = (UIGlobalRankResultMain)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankResultMain));
+			Assert.Equal("3000", reward.m_DynamicLabel[(int)UIGlobalRankResultMain.eLabelName.RewardValue].text);
+			Assert.Equal(gold + 3000, me.Gold);
+			run.Send("GlobalRankingResultPopup(Clone)", "OnExitResult");
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
+
 			run.Send("GlobalRank/Common", "OnPointGotya");
 			run.Frames(30);
 			var gotya = (GlobalRankingGotyaMain)UnityEngine.Object.FindObjectOfType(typeof(GlobalRankingGotyaMain));
 			Assert.Equal("700", gotya.labelObj[(int)GlobalRankingGotyaMain.eLabel.currentPoint].text);
-			// A spin: the lever dragged down to its stop asks the server, the wheel turns onto the prize, which the prize list shows.
-			run.Send("GlobalRankingGotyaPopup(Clone)/LeverHead/Head", "OnDrag", "0,-150");
-			Assert.True(run.Until(() => GameObject.Find("GlobalRankingGotyaPopup(Clone)/MiniPopup") != null, 600), Errors());
+			long trophies = me.Trophy;
+			string prize = Spin(run);
 			Assert.Equal(690, me.LadderPoint);
 			Assert.Equal("690", gotya.labelObj[(int)GlobalRankingGotyaMain.eLabel.currentPoint].text);
-			string prize = GameObject.Find("GlobalRankingGotyaPopup(Clone)/MiniPopup/Name").GetComponent<UILabel>().text;
-			run.Send("GlobalRankingGotyaPopup(Clone)/Wheel", "OnReleaseLever");
-			run.Send("GlobalRankingGotyaPopup(Clone)/Wheel", "OnMiniPopupExit");
 			run.Send("GlobalRankingGotyaPopup(Clone)", "_OnGetProductBtn");
 			run.Frames(30);
 			Assert.Equal(prize, GameObject.Find("GlobalRankingProductListPopup(Clone)/GlobalRankingProductListUnit(Clone)/ProductName").GetComponent<UILabel>().text);
 			run.Send("GlobalRankingProductListPopup(Clone)", "OnExitResult");
+			// Spins until a trophy prize (three of the thirteen).
+			while (me.Trophy == trophies)
+			{
+				Assert.True(me.LadderPoint >= GameServer.Server.LadderRouletteCost, "no trophy prize");
+				Spin(run);
+			}
+			Assert.Equal(me.Trophy.ToString(), GameObject.Find("MoneyInfo").GetComponent<MoneyInfo>().label[(int)MoneyInfo.eLabel.MyTrophy].text);
 			run.Send("GlobalRankingGotyaPopup(Clone)", "OnExitGotya");
 			run.Frames(5);
 			Assert.True(GameObject.Find("GlobalRankingGotyaPopup(Clone)") == null && GameObject.Find("GlobalRankingProductListPopup(Clone)") == null);
@@ -190,42 +208,6 @@ public class SocialMoreTests : IDisposable
 			Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(UIGlobalRankUserUnit)).Cast<UIGlobalRankUserUnit>(), u => u.LabelArray[0].text == name);
 			var common = (UIGlobalRankCommon)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankCommon));
 			Assert.Matches(@"^\d+d \d\d:\d\d:\d\d$", common.m_Labels[(int)UIGlobalRankCommon.eLabels.EndTimer_Time].text);
-			Assert.True(Engine.Exceptions.Count == 0, Errors());
-		}
-	}
-
-	// J34: after the weekly reward the roulette spins on the points the reward leaves, and a trophy prize raises the trophies shown.
-	[Fact]
-	public void LadderRewardKeepsPointsAndTrophyPrize()
-	{
-		using (var run = new GameRun())
-		{
-			run.server.PointUseStart = true;
-			GameServer.Account me = Login(run);
-			me.LadderPoint = 700;
-			run.Send("LobbyTabButtonContents", "OnRankTab");
-			run.Frames(60);
-			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 1);
-			run.Frames(120);
-			run.Send("GlobalRank/Common", "OnAcceptReward");
-			run.Frames(60);
-			run.Send("GlobalRankingResultPopup(Clone)", "OnExitResult");
-			run.Send("GlobalRank/Common", "OnPointGotya");
-			run.Frames(30);
-			var gotya = (GlobalRankingGotyaMain)UnityEngine.Object.FindObjectOfType(typeof(GlobalRankingGotyaMain));
-			Assert.Equal("700", gotya.labelObj[(int)GlobalRankingGotyaMain.eLabel.currentPoint].text);
-			long trophies = me.Trophy;
-			// Spins until a trophy prize (three of the thirteen).
-			while (me.Trophy == trophies)
-			{
-				Assert.True(me.LadderPoint >= GameServer.Server.LadderRouletteCost, "no trophy prize");
-				run.Send("GlobalRankingGotyaPopup(Clone)/LeverHead/Head", "OnDrag", "0,-150");
-				Assert.True(run.Until(() => GameObject.Find("GlobalRankingGotyaPopup(Clone)/MiniPopup") != null, 600), Errors());
-				run.Send("GlobalRankingGotyaPopup(Clone)/Wheel", "OnReleaseLever");
-				run.Send("GlobalRankingGotyaPopup(Clone)/Wheel", "OnMiniPopupExit");
-				run.Frames(10);
-			}
-			Assert.Equal(me.Trophy.ToString(), GameObject.Find("MoneyInfo").GetComponent<MoneyInfo>().label[(int)MoneyInfo.eLabel.MyTrophy].text);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
