@@ -11,9 +11,10 @@ public class CarHouseTests
 
 	static LobbyMyCarHouseMainPage CarHouse() { return GameObject.Find(Page).GetComponent<LobbyMyCarHouseMainPage>(); }
 
-	static GameServer.Account ToCarHouse(GameRun run)
+	// From the title through a guest login to the car house tab; a record given is set up on the new account first.
+	static GameServer.Account ToCarHouse(GameRun run, Action<GameServer.Account> record = null)
 	{
-		run.ToLobby();
+		run.ToLobby(record);
 		run.Frames(60);
 		run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
 		run.Frames(30);
@@ -125,9 +126,7 @@ public class CarHouseTests
 	{
 		using (var run = new GameRun())
 		{
-			GameServer.Account account = ToLobby(run, a => a.Tires = 0);
-			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
-			run.Frames(30);
+			GameServer.Account account = ToCarHouse(run, a => a.Tires = 0);
 			run.Send(Page, "OnGameStart");
 			run.Frames(5);
 			Assert.Equal("ShortTire", PopupKey());
@@ -199,9 +198,7 @@ public class CarHouseTests
 	{
 		using (var run = new GameRun())
 		{
-			GameServer.Account account = ToLobby(run, a => a.Trophy = 500);
-			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
-			run.Frames(30);
+			GameServer.Account account = ToCarHouse(run, a => a.Trophy = 500);
 			CarDynamicData gtr = ShowShopCar(run, "GTR");
 			long trophy = PlayerDataBase.instance.Trophy;
 			run.Send(Page, "OnStartGotYaEventCar");
@@ -240,9 +237,7 @@ public class CarHouseTests
 	{
 		using (var run = new GameRun())
 		{
-			GameServer.Account account = ToLobby(run, a => a.Trophy = 200);
-			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
-			run.Frames(30);
+			GameServer.Account account = ToCarHouse(run, a => a.Trophy = 200);
 			run.Send(Page, "OnTradeCar");
 			run.Frames(5);
 			Assert.Equal("TradeCarNoting_Sell", PopupKey());
@@ -287,9 +282,7 @@ public class CarHouseTests
 	{
 		using (var run = new GameRun())
 		{
-			GameServer.Account account = ToLobby(run, a => a.Gold = 45000);
-			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
-			run.Frames(30);
+			GameServer.Account account = ToCarHouse(run, a => a.Gold = 45000);
 			long gold = PlayerDataBase.instance.Gold;
 			int cost = CarData.CarDataBase.instance.upgradeCostDB.GetUpgradeCost(CRSystem.eCarClassType.S, true);
 			CarDynamicData gtr = CarInfoManager.instance.GetCarDataByName("GTR");
@@ -366,9 +359,7 @@ public class CarHouseTests
 	{
 		using (var run = new GameRun())
 		{
-			GameServer.Account account = ToLobby(run, a => a.Trophy = 300);
-			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
-			run.Frames(30);
+			GameServer.Account account = ToCarHouse(run, a => a.Trophy = 300);
 			CarDynamicData gtr = ShowShopCar(run, "GTR");
 			run.Send(Page, "OnBuyOrUnLock");
 			run.Frames(5);
