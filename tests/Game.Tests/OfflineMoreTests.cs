@@ -100,49 +100,4 @@ public class OfflineMoreTests
 			Assert.Equal(CarInfoManager.instance.GetCarDataByName("AVEO").carSeq, account.SelectedCarSeq);
 		}
 	}
-
-	// J51 end: the in-game tutorial run through, its race ends with the game-end tutorial on the mode result;
-	// back in the lobby the lobby tutorial follows the intro, and its end gives the completion reward, on the server too.
-	[Fact]
-	public void TutorialRaceEndsWithTheCompletionReward()
-	{
-		using (var run = new GameRun())
-		{
-			run.ToLobby();
-			Assert.True(run.Until(() => GameObject.Find("SevenDayAttendEventPop(Clone)") != null, 600), Errors());
-			run.Send("SevenDayAttendEventPop(Clone)", "OnExit");
-			Assert.True(run.Until(() => Tutorial_Reward.ms_Instance != null, 600), Errors());
-			run.Frames(30);
-			run.Send("Tutorial_Reward(Clone)", "OnOkBtn");
-			run.Frames(30);
-			run.Send("Tutorial_Intro_Lobby(Clone)", "OnReadyButton");
-			Assert.True(run.Until(() => GameObject.Find("Tutorial_Intro_MyCarHouse(Clone)") != null, 300), Errors());
-			run.Send("Tutorial_Intro_MyCarHouse(Clone)", "OnGameStartButton");
-			run.Frames(5);
-			run.Send("DriveModeInfo(Clone)", "OnDriveMode");
-			Assert.True(run.Until(() => Application.loadedLevelName == "Game", 900), Errors());
-			Tutorial_InGame tutorial = (Tutorial_InGame)UnityEngine.Object.FindObjectOfType(typeof(Tutorial_InGame));
-			Assert.True(run.Until(() => tutorial.m_Chapters[0].activeSelf, 900), Errors());
-			run.Frames(240);
-			for (int i = 0; i < 8 && tutorial.gameObject.activeSelf; i++) { run.Send("Tutorial_InGame", "OnNextChapter"); run.Frames(1); }
-			Assert.True(CRSystem.instance.isInGameTutorialDone);
-			Player player = Player.instance;
-			Assert.True(run.Until(() => player.resultReady && GameObject.Find("ModeResult") != null, 20000), "race end: " + Errors());
-			run.Frames(30);
-			Assert.True(GameObject.Find("ModeResult").GetComponent<ModeResult>().m_GameEndTutorial.gameObject.activeInHierarchy);
-			GameServer.Account account = run.Player;
-			long gold = account.Gold;
-			Assert.False(account.TutorialDone);
-
-			run.Send("ModeResult", "OnOk");
-			run.Frames(30);
-			run.Send("TotalResult", "OnReturnRanking", GameObject.Find("TotalResult"));
-			Assert.True(run.Until(() => GameObject.Find("Tutorial_Lobby(Clone)") != null, 1200), Errors());
-			for (int i = 0; i < 5; i++) run.Send("Tutorial_Lobby(Clone)", "OnNextGuide");
-			Assert.Equal(Tutorial_Reward.eTutorialState.Complete, Tutorial_Reward.ms_Instance.m_TutorialState);
-			run.Send("Tutorial_Reward(Clone)", "OnOkBtn");
-			Assert.True(run.Until(() => account.TutorialDone, 300), Errors());
-			Assert.Equal(gold + GameServer.Server.TutorialGold, account.Gold);
-		}
-	}
 }

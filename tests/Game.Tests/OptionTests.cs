@@ -272,9 +272,11 @@ public class TutorialTests
 		}
 	}
 
-	// J51 in game: from the intro, the car house's tutorial starts the race, whose tutorial runs its chapters to the end.
+	// J51 in game and end: from the intro, the car house's tutorial starts the race, whose tutorial runs its chapters to the end;
+	// the race ends with the game-end tutorial on the mode result; back in the lobby the lobby tutorial follows the intro, and
+	// its end gives the completion reward, on the server too.
 	[Fact]
-	public void InGameTutorialRunsItsChapters()
+	public void TutorialRaceEndsWithTheCompletionReward()
 	{
 		using (var run = new GameRun())
 		{
@@ -287,11 +289,27 @@ public class TutorialTests
 			Assert.True(run.Until(() => Application.loadedLevelName == "Game", 900), Errors());
 			Tutorial_InGame tutorial = (Tutorial_InGame)UnityEngine.Object.FindObjectOfType(typeof(Tutorial_InGame));
 			Assert.True(run.Until(() => tutorial.m_Chapters[0].activeSelf, 900), Errors());
-			run.Frames(120);
-			Engine.Exceptions.Clear();
+			run.Frames(240);
 			for (int i = 0; i < 8 && tutorial.gameObject.activeSelf; i++) { run.Send("Tutorial_InGame", "OnNextChapter"); run.Frames(1); }
 			Assert.True(CRSystem.instance.isInGameTutorialDone, Errors());
 			Assert.False(tutorial.gameObject.activeSelf);
+			Player player = Player.instance;
+			Assert.True(run.Until(() => player.resultReady && GameObject.Find("ModeResult") != null, 20000), "race end: " + Errors());
+			run.Frames(30);
+			Assert.True(GameObject.Find("ModeResult").GetComponent<ModeResult>().m_GameEndTutorial.gameObject.activeInHierarchy);
+			GameServer.Account account = run.Player;
+			long gold = account.Gold;
+			Assert.False(account.TutorialDone);
+
+			run.Send("ModeResult", "OnOk");
+			run.Frames(30);
+			run.Send("TotalResult", "OnReturnRanking", GameObject.Find("TotalResult"));
+			Assert.True(run.Until(() => GameObject.Find("Tutorial_Lobby(Clone)") != null, 1200), Errors());
+			for (int i = 0; i < 5; i++) run.Send("Tutorial_Lobby(Clone)", "OnNextGuide");
+			Assert.Equal(Tutorial_Reward.eTutorialState.Complete, Tutorial_Reward.ms_Instance.m_TutorialState);
+			run.Send("Tutorial_Reward(Clone)", "OnOkBtn");
+			Assert.True(run.Until(() => account.TutorialDone, 300), Errors());
+			Assert.Equal(gold + GameServer.Server.TutorialGold, account.Gold);
 		}
 	}
 }
