@@ -53,7 +53,6 @@ public class GlobalRankingDataBase
 
 		m_CommonData.Init( packet );
 		PlayerDataBase.instance.m_strGlobalRanking_ResetTime = packet.resetTime;
-		PlayerDataBase.instance.m_NextRewardRefDate = packet.resetTime;
 
 		if( Glocalization.instance.spec.isDebugLog )
 			Debug.Log("UpdateCommonData out");

@@ -383,7 +383,7 @@ public class PlayerDataBase
 	public int userTierExp;
 	public bool m_bUpdateGroupList;
 	public string profileImageUrl = string.Empty;
-	public string m_NextRewardRefDate;
+	public string m_NextRewardRefDate { get { return m_strGlobalRanking_ResetTime; } set { m_strGlobalRanking_ResetTime = value; } }
 	public string m_strGlobalRanking_ResetTime;
 	public bool isExistGlobalRankingGroup;
 	public bool isGlobalRankingRewardComplete;
