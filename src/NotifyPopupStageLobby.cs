@@ -349,6 +349,7 @@ public class NotifyPopupStageLobby : NotifyPopupStage
     private void _BuildLastWeekRankCondition()
     {
         NotifyPopupCondition.LastWeekRank kLastWeekRankCondition = new NotifyPopupCondition.LastWeekRank();
+        kLastWeekRankCondition.Init();
         m_PopupCondition.m_LastWeekRank.AddCondition(kLastWeekRankCondition);
     }
 

@@ -268,7 +268,8 @@ public class SocialTests : IDisposable
 	}
 
 	// J35: in a new week the lobby shows last week's rank and its rewards, paid to the mailbox (first of the friends: the first
-	// rank's gold and the first bracket's tire); closed, it is marked seen for the week.
+	// rank's gold and the first bracket's tire); closed, it is marked seen for the week. The time-attack ranking then shows last
+	// week's time attack; a login in a normal week lets the next new week show the rank popup again.
 	[Fact]
 	public void LastWeekRankReward()
 	{
@@ -290,6 +291,18 @@ public class SocialTests : IDisposable
 			run.Frames(30);
 			Assert.True(GameObject.Find("LastWeekRankBG(Clone)") == null);
 			Assert.Equal(1, PlayerPrefs.GetInt("OpenedNewWeekPop"));
+
+			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 2);
+			Assert.True(run.Until(() => GameObject.Find("LastWeekTimeAttackBG(Clone)") != null, 600), Errors());
+			run.Frames(60);
+			Assert.True(Engine.Exceptions.Count == 0 && PopupKey() == "NotRewardUser", Errors());
+			foreach (bool newWeek in new[] { false, true })
+			{
+				run.server.NewWeek = newWeek;
+				OfflineTests.Relaunch(run);
+				ToLobby(run);
+				Assert.Equal(newWeek, run.Until(() => GameObject.Find("LastWeekRankBG(Clone)") != null, 600));
+			}
 		}
 	}
 
