@@ -258,6 +258,7 @@ public class PlayerDataBase
 		bCanPresetn = userInfo.canPresent;
 		CanPrivacyPopup = userInfo.isProfileDisplayAgreement;
 		m_bUpdateGroupList = isExistGlobalRankingGroup = userInfo.isExistGroup;
+		isGlobalRankingRewardComplete = userInfo.isRewardCompleteFlag;
  	}
 	
 	/// <summary>

@@ -123,7 +123,7 @@ public partial class Server
 		{
 			int reward = a.LadderRewarded ? 0 : 3000;
 			a.LadderRewarded = true;
-			a.Gold += reward;
+			if (reward > 0) Give(a, "003", reward);
 			return new JsonObject { ["rewardQuantity"] = reward, ["remainPoint"] = a.LadderPoint };
 		});
 		// One roulette, of the normal kind (type 2, GlobalRankingDefine.eRouletteType.NormalGotya + 1) that the game shows.

@@ -138,7 +138,7 @@ public partial class Server
 				["totalDistance"] = a.TotalDistance, ["totalCombo"] = 0, ["maxSpeedCrashCount"] = 0, ["totalCarDestroyCount"] = 0,
 				["friendInviteCnt"] = a.Invited.Count, ["dormancyTireSendCnt"] = 0, ["dormancyScore"] = 0,
 				["isDormancyRewardPopup"] = false, ["isRewardFlag"] = false, ["newWeekStart"] = "6",
-				["nickName"] = a.NickName, ["pictureUrl"] = a.PictureUrl, ["isRewardCompleteFlag"] = false, ["isExistGroup"] = true,
+				["nickName"] = a.NickName, ["pictureUrl"] = a.PictureUrl, ["isRewardCompleteFlag"] = a.LadderRewarded, ["isExistGroup"] = true,
 				["rivalWinCount"] = 0, ["totalRankRewardInit"] = "", ["friendInviteAcceptCnt"] = 0,
 				["carClassUpgradeCnt"] = 0, ["carTuneCnt"] = 0, ["LastSyncKeyValue"] = a.LastSyncKey, ["isCompleteTutorial"] = a.TutorialDone,
 			},

@@ -84,7 +84,7 @@ public sealed class GameRun : IDisposable
 				.Where(f => !f.IsInitOnly && f.FieldType == t && f.GetValue(null) == null)).ToArray();
 	}
 
-	static void DropSingletons()
+	internal static void DropSingletons()
 	{
 		foreach (FieldInfo f in singletons) f.SetValue(null, null);
 	}

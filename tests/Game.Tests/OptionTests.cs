@@ -129,6 +129,7 @@ public class OfflineTests
 	internal static void Relaunch(GameRun run)
 	{
 		Engine.Reset();
+		GameRun.DropSingletons();
 		NotifyPopupManager.instance = null;
 		string address = "http://127.0.0.1:" + run.server.Port;
 		Glocalization.instance.server.m_HttpServerIP = address;

@@ -115,7 +115,8 @@ public class SocialMoreTests : IDisposable
 
 	// J34: the server's group flag (UserInfo isExistGroup) lets the ladder tab ask for the class table and the player's standing,
 	// which it shows with its info popup; with point use on, its reward popup, then its roulette on the points the reward leaves
-	// and its prize list; a trophy prize raises the trophies shown.
+	// and its prize list; a trophy prize raises the trophies shown. The reward's gold goes to the mailbox, and the next session's
+	// reward popup, the login saying it is taken, asks for none.
 	[Fact]
 	public void LadderRankingStanding()
 	{
@@ -151,12 +152,11 @@ public class SocialMoreTests : IDisposable
 			run.Frames(60);
 			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 1);
 			run.Frames(120);
-			long gold = me.Gold;
 			run.Send("GlobalRank/Common", "OnAcceptReward");
 			run.Frames(60);
 			var reward = (UIGlobalRankResultMain)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankResultMain));
 			Assert.Equal("3000", reward.m_DynamicLabel[(int)UIGlobalRankResultMain.eLabelName.RewardValue].text);
-			Assert.Equal(gold + 3000, me.Gold);
+			Assert.Equal(("003", 3000L), (me.Gifts.Last().Type, me.Gifts.Last().Qty));
 			run.Send("GlobalRankingResultPopup(Clone)", "OnExitResult");
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 
@@ -182,6 +182,19 @@ public class SocialMoreTests : IDisposable
 			run.Send("GlobalRankingGotyaPopup(Clone)", "OnExitGotya");
 			run.Frames(5);
 			Assert.True(GameObject.Find("GlobalRankingGotyaPopup(Clone)") == null && GameObject.Find("GlobalRankingProductListPopup(Clone)") == null);
+
+			int gifts = me.Gifts.Count;
+			OfflineTests.Relaunch(run);
+			Login(run);
+			run.Send("LobbyTabButtonContents", "OnRankTab");
+			run.Frames(60);
+			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 1);
+			run.Frames(120);
+			run.Send("GlobalRank/Common", "OnAcceptReward");
+			run.Frames(60);
+			reward = (UIGlobalRankResultMain)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankResultMain));
+			Assert.NotEqual("3000", reward.m_DynamicLabel[(int)UIGlobalRankResultMain.eLabelName.RewardValue].text);
+			Assert.Equal(gifts, me.Gifts.Count);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
