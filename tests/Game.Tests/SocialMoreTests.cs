@@ -133,6 +133,7 @@ public class SocialMoreTests : IDisposable
 			Assert.Equal(1, standing.m_GroupNum);
 			var common = (UIGlobalRankCommon)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankCommon));
 			Assert.Equal("GlobalRanking_Grade_Legend_S", common.m_Labels[(int)UIGlobalRankCommon.eLabels.MyGrade].text);
+			Assert.Equal("700", common.m_Labels[(int)UIGlobalRankCommon.eLabels.MyPointValue].text);
 
 			run.Send("GlobalRank/Common", "OnInfoPop");
 			var info = (UIGlobalRankingInfoMain)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankingInfoMain));

@@ -207,7 +207,7 @@ public class SocialTests : IDisposable
 			run.Send("LobbyInvite_FacebookPage(Clone)", "OnInviteFacebook");
 			run.Frames(60);
 			Assert.Equal(friends.Select(f => f.Cn), me.Invited.OrderBy(x => x));
-			Assert.Equal("Tire_Reward", PopUp.GetCurrentPopUp()?.key);
+			Assert.Equal(friends.Length.ToString(), PopUp.GetCurrentPopUp()?.key);
 			Assert.Equal(me.Tires, PlayerDataBase.instance.Tire);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
