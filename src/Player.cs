@@ -208,6 +208,8 @@ public class Player : Obf_Player
 		mTrans = transform;
 		type = eType.Player;
 		ResetCryptoValue();
+		// The letters held at the last race's end go to the save that InitObfData restores.
+		CompletedDropAlphabet();
 		InitObfData();
 		carHP = totalHP = 100.0f;
 		mTrans.localPosition = Vector3.zero;
@@ -817,9 +819,10 @@ public class Player : Obf_Player
 		SetGatheringAlphabet(index);
 	}
 
+	// A completed word starts a new one.
 	public void SaveGatherState()
 	{
-		CompletedDropAlphabet();
+		ResetDropAlphabet();
 	}
 
 	// ---- pause, tutorial, camera ----

@@ -25,7 +25,7 @@ public class LetterTests
 
 	// J42 in the race: with the letter event on, once the tutorial is done (skipped in the first race, read
 	// back from the server's user info in the lobby), the next race drops letters on the road; one taken
-	// fills its slot of the word on the letter display, and is reported to the server.
+	// fills its slot of the word on the letter display, is reported to the server and is held in the next race.
 	[Fact]
 	public void RaceDropsLettersShownOnTheLetterDisplay()
 	{
@@ -55,10 +55,15 @@ public class LetterTests
 			Assert.Equal(new[] { slots[0] + 1 }, run.Player.Letters);
 			Assert.Equal(1, run.Player.Items[2]);
 			Assert.Equal(run.Player.Gold, PlayerDataBase.instance.Gold);
+
+			RaceTests.ToRace(run);
+			Assert.True(run.Until(() => player.isGameStart, 600), Errors());
+			Assert.Equal(slots, Enumerable.Range(0, 5).Where(i => player.alphabetObtained[i]));
 		}
 	}
 
-	// J42: a word completed in a race is reported with the next sync, and its completion's gold goes to the mailbox.
+	// J42: a word completed in a race is reported with the next sync, and its completion's gold goes to the mailbox;
+	// the next race gathers a new word.
 	[Fact]
 	public void CompletedWordIsRewarded()
 	{
@@ -74,6 +79,19 @@ public class LetterTests
 			Assert.True(run.Until(() => run.Player.LetterAlbums > 0, 900), Errors());
 			Assert.Equal(1, run.Player.LetterAlbums);
 			Assert.Contains(run.Player.Gifts, g => g.Type == "003" && g.Qty == GameServer.Server.LetterAlbumGold);
+
+			// The next race starts a new word: none of the completed one is lit, and a letter taken is reported.
+			RaceTests.ToRace(run);
+			Player player = Player.instance;
+			Assert.True(run.Until(() => player.isGameStart, 600), Errors());
+			Assert.DoesNotContain(true, player.alphabetObtained.Values);
+			Assert.True(run.Until(() => player.alphabetObtained.Values.Any(v => v) || player.resultReady, 20000), Errors());
+			int[] slots = Enumerable.Range(0, 5).Where(i => player.alphabetObtained[i]).ToArray();
+			Assert.Single(slots);
+			QuitAndSync(run);
+			Assert.True(run.Until(() => run.Player.Letters.Count > 0, 900), Errors());
+			Assert.Equal(new[] { slots[0] + 1 }, run.Player.Letters);
+			Assert.Equal(1, run.Player.LetterAlbums);
 		}
 	}
 }
