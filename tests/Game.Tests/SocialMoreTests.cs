@@ -113,6 +113,20 @@ public class SocialMoreTests : IDisposable
 		return prize;
 	}
 
+	// Logged in, the ladder tab's reward popup: the reward it shows.
+	static string RewardOnLadderTab(GameRun run)
+	{
+		Login(run);
+		run.Send("LobbyTabButtonContents", "OnRankTab");
+		run.Frames(60);
+		run.Send("LobbyRankPage(Clone)", "SetActiveTab", 1);
+		run.Frames(120);
+		run.Send("GlobalRank/Common", "OnAcceptReward");
+		run.Frames(60);
+		var reward = (UIGlobalRankResultMain)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankResultMain));
+		return reward.m_DynamicLabel[(int)UIGlobalRankResultMain.eLabelName.RewardValue].text;
+	}
+
 	// J34: the server's group flag (UserInfo isExistGroup) lets the ladder tab ask for the class table and the player's standing,
 	// which it shows with its info popup; with point use on, its reward popup, then its roulette on the points the reward leaves
 	// and its prize list; a trophy prize raises the trophies shown. The reward's gold goes to the mailbox, and the next session's
@@ -148,15 +162,7 @@ public class SocialMoreTests : IDisposable
 			run.Send("popup(Clone)", "OnOkClick");
 			LogOut(run);
 			run.server.PointUseStart = true;
-			Login(run);
-			run.Send("LobbyTabButtonContents", "OnRankTab");
-			run.Frames(60);
-			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 1);
-			run.Frames(120);
-			run.Send("GlobalRank/Common", "OnAcceptReward");
-			run.Frames(60);
-			var reward = (UIGlobalRankResultMain)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankResultMain));
-			Assert.Equal("3000", reward.m_DynamicLabel[(int)UIGlobalRankResultMain.eLabelName.RewardValue].text);
+			Assert.Equal("3000", RewardOnLadderTab(run));
 			Assert.Equal(("003", 3000L), (me.Gifts.Last().Type, me.Gifts.Last().Qty));
 			run.Send("GlobalRankingResultPopup(Clone)", "OnExitResult");
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
@@ -186,15 +192,7 @@ public class SocialMoreTests : IDisposable
 
 			int gifts = me.Gifts.Count;
 			OfflineTests.Relaunch(run);
-			Login(run);
-			run.Send("LobbyTabButtonContents", "OnRankTab");
-			run.Frames(60);
-			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 1);
-			run.Frames(120);
-			run.Send("GlobalRank/Common", "OnAcceptReward");
-			run.Frames(60);
-			reward = (UIGlobalRankResultMain)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankResultMain));
-			Assert.NotEqual("3000", reward.m_DynamicLabel[(int)UIGlobalRankResultMain.eLabelName.RewardValue].text);
+			Assert.NotEqual("3000", RewardOnLadderTab(run));
 			Assert.Equal(gifts, me.Gifts.Count);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
