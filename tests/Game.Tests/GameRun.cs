@@ -72,6 +72,15 @@ public sealed class GameRun : IDisposable
 		Assert.True(Until(() => Application.loadedLevelName == "Lobby", 6000), "lobby: " + Errors());
 	}
 
+	// From the lobby, a page of the rank tab (1 the ladder, 2 the time attack), its lists loaded.
+	public void ToRankPage(int tab)
+	{
+		Send("LobbyTabButtonContents", "OnRankTab");
+		Frames(60);
+		Send("LobbyRankPage(Clone)", "SetActiveTab", tab);
+		Frames(120);
+	}
+
 	// As in a new process, the game's singletons that start empty (a static field of a class holding that class,
 	// null when the tests are loaded) are dropped at each run; those made with their class stay.
 	static FieldInfo[] singletons;

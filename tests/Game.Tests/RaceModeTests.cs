@@ -16,12 +16,7 @@ public class RaceModeTests
 		run.ToLobby();
 		run.Frames(60);
 		if (timeAttackRanking)
-		{
-			run.Send("LobbyTabButtonContents", "OnRankTab");
-			run.Frames(60);
-			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 2);
-			run.Frames(120);
-		}
+			run.ToRankPage(2);
 		run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
 		run.Frames(30);
 		run.Send("LobbyMyCarHousePage(Clone)", "OnGameStart");

@@ -117,10 +117,7 @@ public class SocialMoreTests : IDisposable
 	static string RewardOnLadderTab(GameRun run)
 	{
 		Login(run);
-		run.Send("LobbyTabButtonContents", "OnRankTab");
-		run.Frames(60);
-		run.Send("LobbyRankPage(Clone)", "SetActiveTab", 1);
-		run.Frames(120);
+		run.ToRankPage(1);
 		run.Send("GlobalRank/Common", "OnAcceptReward");
 		run.Frames(60);
 		var reward = (UIGlobalRankResultMain)UnityEngine.Object.FindObjectOfType(typeof(UIGlobalRankResultMain));
@@ -139,10 +136,7 @@ public class SocialMoreTests : IDisposable
 			GameServer.Account me = Login(run);
 			me.LadderPoint = 700;
 			Assert.True(PlayerDataBase.instance.m_bUpdateGroupList);
-			run.Send("LobbyTabButtonContents", "OnRankTab");
-			run.Frames(60);
-			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 1);
-			run.Frames(120);
+			run.ToRankPage(1);
 			GlobalRankingCommonData standing = GlobalRankingDataBase.instance.GetCommonData();
 			Assert.Equal(700, standing.m_MyCurrentPoint);
 			Assert.Equal(1, standing.m_GroupNum);
