@@ -3103,7 +3103,7 @@ public class CRSystem
 	public int gatherCompleteCount;
 	public int save_DropCount;
 	public int save_DropGold;
-	public int LastWeekTimeAttackAboveCount = -1;
+	public int LastWeekTimeAttackAboveCount { get { return myPrevTimeAttackRank - 1; } }
 	public int eventRate;
 	public int oilDisCountRate;
 	public bool useGameCenter;

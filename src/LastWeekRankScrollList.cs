@@ -66,24 +66,9 @@ public class LastWeekRankScrollList : MonoBehaviour
             if (userData.Init(packet.GetID(i), packet.GetIcon(i), packet.GetDate(i), packet.GetNickname(i)))
             {
                 TimeAttackrankingList.Add(userData);
-
-                if (userData.m_rankData.isMe == true)
-                {
-                    if (userData.m_rankData.score > 0)
-                    {
-                        CRSystem.instance.myPrevTimeAttackRank = userData.m_rankData.rank;
-                    }
-                    else
-                    {
-                        // A player with no time recorded is stored as rank 10.
-                        CRSystem.instance.myPrevTimeAttackRank = 10;
-                    }
-                }
             }
         }
 
-        // Sorting happens after rank capture, so myPrevTimeAttackRank uses the rank value from
-        // before sorting.
         TimeAttackRankingDataBase.instance.SortRank(TimeAttackrankingList);
 
 
@@ -101,6 +86,16 @@ public class LastWeekRankScrollList : MonoBehaviour
             if (data.isMe == true)
             {
                 myFriendRank = i;
+
+                if (data.score > 0)
+                {
+                    CRSystem.instance.myPrevTimeAttackRank = data.rank;
+                }
+                else
+                {
+                    // A player with no time recorded is stored as rank 10.
+                    CRSystem.instance.myPrevTimeAttackRank = 10;
+                }
             }
 
             lastScrollUnit.Set(data, i, i + 1, true);

@@ -296,6 +296,7 @@ public class SocialTests : IDisposable
 			Assert.True(run.Until(() => GameObject.Find("LastWeekTimeAttackBG(Clone)") != null, 600), Errors());
 			run.Frames(60);
 			Assert.True(Engine.Exceptions.Count == 0 && PopupKey() == "NotRewardUser", Errors());
+			me.PrevTimeAttackScore = 3000;
 			foreach (bool newWeek in new[] { false, true })
 			{
 				run.server.NewWeek = newWeek;
@@ -303,6 +304,9 @@ public class SocialTests : IDisposable
 				ToLobby(run);
 				Assert.Equal(newWeek, run.Until(() => GameObject.Find("LastWeekRankBG(Clone)") != null, 600));
 			}
+			run.Send("LastWeekRankBG(Clone)", "OnExit");
+			run.Send("LobbyRankPage(Clone)", "SetActiveTab", 2);
+			Assert.True(run.Until(() => PopupKey() == "rewardMent", 600), Errors());
 		}
 	}
 
