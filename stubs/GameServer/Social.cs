@@ -241,7 +241,7 @@ public partial class Server
 
 	static JsonNode GiftJson(Gift g) => new JsonObject
 	{
-		["presentSeq"] = g.Seq, ["senderType"] = g.Sender == 0 ? "SYSTEM" : "FRIEND", ["accountSeq"] = g.Sender, ["presentType"] = g.Type,
+		["presentSeq"] = g.Seq, ["senderType"] = g.Sender == 0 ? "SYSTEM" : "100", ["accountSeq"] = g.Sender, ["presentType"] = g.Type,
 		["presentQty"] = g.Qty, ["acceptableDate"] = DateTime.UtcNow.AddDays(7).ToString("yyyy-MM-dd HH:mm:ss"), ["itemNo"] = g.ItemNo,
 	};
 

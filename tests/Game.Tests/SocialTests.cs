@@ -110,7 +110,7 @@ public class SocialTests : IDisposable
 			.First(u => u.gameObject.activeInHierarchy && u.data.presentType == type);
 	}
 
-	// J36: the mailbox lists the gifts; a tire, gold and an item are received one by one (held as the server's new totals), then
+	// J36: the mailbox lists the gifts, a row showing its gift and amount; a tire, gold and an item are received one by one (held as the server's new totals), then
 	// the rest all at once; a tire with the tire stock full gives "OverSendTire".
 	[Fact]
 	public void MailboxReceivesGifts()
@@ -129,6 +129,7 @@ public class SocialTests : IDisposable
 			run.Send("LobbyMain", "OnClickInbox");
 			run.Frames(60);
 			Assert.Equal(5, Inbox().mailBoxCount);
+			Assert.Equal("RecvType_003 " + Mail("003").data.presentQty, Mail("003").sysFontCommontLabel.Text);
 
 			Send(Mail("001"), "OnGetGift");
 			run.Frames(60);
