@@ -3143,7 +3143,7 @@ public class CRSystem
 	public int[] m_letterIndex;
 	public int m_PlayOrdinalNumber;
 	public void OnInit() { ResetDropAlphabet(); }
-	public void SetLetterIndex(int[] letterIndex) { m_letterIndex = letterIndex; }
+	public void SetLetterIndex(int[] letterIndex) { m_letterIndex = letterIndex; SetGatherAlphabet(System.Array.FindAll(letterIndex, i => i > 0)); }
 
 	public int doc() { return GetSelectDriverIndex(); }
 	public int dod() { return GetSelectDriverServerIndex(); }

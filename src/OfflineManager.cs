@@ -175,6 +175,7 @@ public class OfflineManager : MonoBehaviour
 	{
 		AssetBundleManager.instance.TitleLoadingStr = Localization.instance.Get( "TitleLoadingText05" );
 		StartCoroutine( Generic_HTTP_Log.SyncOfflineLog() );	// 오프라인 로그 동기화
+		CRSystem.instance.isInitOfflineData = true;
 		
 		int count =  PlayerPrefs.GetInt( "OfflineSaveCount", 0 );
 		if( count < 1 ){
@@ -561,6 +562,7 @@ public class OfflineManager : MonoBehaviour
 			yield return StartCoroutine( NetDispatcher.instance.DispatchSync( achievementListQuery, dispatcherResult, true) );
 
 			CRSystem.instance.myAccountDynamicData.RecvAlphabetEventNum = 0;
+			Player.instance.gatherCompleteCount = 0;
 		}
 	}
 }

@@ -181,6 +181,9 @@ public class Player : Obf_Player
 		}
 		type = eType.Player;
 		mTrans = transform;
+		// The word's slots, none held, for the letter display that a race makes at its start before Init.
+		gatheringAlphabetArray = new System.Collections.Generic.Dictionary<int, bool>();
+		for (int i = 0; i < CRSystem.instance.DROP_ALPHABET_COUNT; i++) gatheringAlphabetArray[i] = false;
 	}
 
 	/// <summary>

@@ -25,7 +25,8 @@ public class LetterTests
 
 	// J42 in the race: with the letter event on, once the tutorial is done (skipped in the first race, read
 	// back from the server's user info in the lobby), the next race drops letters on the road; one taken
-	// fills its slot of the word on the letter display, is reported to the server and is held in the next race.
+	// fills its slot of the word on the letter display, is reported to the server and is held in the next race, whose
+	// display shows it from the start; after a new login the letter popup lights the letters the server holds.
 	[Fact]
 	public void RaceDropsLettersShownOnTheLetterDisplay()
 	{
@@ -56,14 +57,28 @@ public class LetterTests
 			Assert.Equal(1, run.Player.Items[2]);
 			Assert.Equal(run.Player.Gold, PlayerDataBase.instance.Gold);
 
+			// The next race shows the letter held on its letter display from its start, before any pickup.
 			RaceTests.ToRace(run);
 			Assert.True(run.Until(() => player.isGameStart, 600), Errors());
 			Assert.Equal(slots, Enumerable.Range(0, 5).Where(i => player.alphabetObtained[i]));
+			show = GameObject.Find("DropAlphabetUI(Clone)").GetComponent<DropAlphabetShow>();
+			Assert.Equal(slots, Enumerable.Range(0, 5).Where(i => show.gatheringAlphabetUI[i].activeSelf));
+
+			// After a new login, the ranking page's letter popup lights the letter the server holds.
+			OfflineTests.Relaunch(run);
+			run.ToLobby();
+			run.Send("LobbyTabButtonContents", "OnRankTab");
+			run.Frames(60);
+			run.Send("LobbyRank_FriendRankPage(Clone)", "OnGatheringAlphabet");
+			run.Frames(10);
+			var pop = GameObject.Find("GatheringAlphabetEventPopup(Clone)").GetComponent<GatheringAlphabetEventPopup>();
+			Assert.Equal(slots, Enumerable.Range(0, pop.m_AlphabetSprite.Length).Where(i => pop.m_AlphabetSprite[i].gameObject.activeSelf));
+			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
 
 	// J42: a word completed in a race is reported with the next sync, and its completion's gold goes to the mailbox;
-	// the next race gathers a new word.
+	// the next race gathers a new word, and a word completed later is reported once.
 	[Fact]
 	public void CompletedWordIsRewarded()
 	{
@@ -92,6 +107,14 @@ public class LetterTests
 			Assert.True(run.Until(() => run.Player.Letters.Count > 0, 900), Errors());
 			Assert.Equal(new[] { slots[0] + 1 }, run.Player.Letters);
 			Assert.Equal(1, run.Player.LetterAlbums);
+
+			// A word completed in a later race is reported alone: the sync pays it, not the one already paid.
+			RaceTests.ToRace(run);
+			Assert.True(run.Until(() => CRSystem.instance.gatherCompleteCount > 0 || Player.instance.resultReady, 20000), Errors());
+			QuitAndSync(run);
+			Assert.True(run.Until(() => run.Player.LetterAlbums > 1, 900), Errors());
+			Assert.Equal(2, run.Player.LetterAlbums);
+			Assert.Contains(run.Player.Gifts, g => g.Type == "003" && g.Qty == 2 * GameServer.Server.LetterAlbumGold);
 		}
 	}
 }
