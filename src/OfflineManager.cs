@@ -562,7 +562,6 @@ public class OfflineManager : MonoBehaviour
 			yield return StartCoroutine( NetDispatcher.instance.DispatchSync( achievementListQuery, dispatcherResult, true) );
 
 			CRSystem.instance.myAccountDynamicData.RecvAlphabetEventNum = 0;
-			Player.instance.gatherCompleteCount = 0;
 		}
 	}
 }

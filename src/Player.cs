@@ -117,7 +117,7 @@ public class Player : Obf_Player
 	public int hiddenBossPOPCnt;
 	public int collectNum;
 	public int shineCollectNum;
-	public int gatherCompleteCount;
+	public int gatherCompleteCount { get { return CRSystem.instance.gatherCompleteCount; } set { CRSystem.instance.gatherCompleteCount = value; } }
 	public bool isRivalMode;
 	public bool isRivalCreated;
 
