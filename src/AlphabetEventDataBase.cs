@@ -56,13 +56,13 @@ public class AlphabetEventDataBase
         m_startDatetime = packet.startDateTime;
         m_endDatetime = packet.endDateTime;
 
-        // The slot's event flag and completed count are written only when the event is off.
+        // The slot's event flag is written only when the event is off; the completed count always.
         if (m_IsEventUse == false)
         {
             //내부에서 저장되던 m_IsEventUse 값을 CRSystem으로 이관
             CRSystem.slot.m_IsEventUse = m_IsEventUse;
-            CRSystem.slot.m_compltedCount = m_CompleteValue;
         }
+        CRSystem.slot.m_compltedCount = m_CompleteValue;
 
         for (int i = 0; i < packet.letterRewardList.Length; i++)
         {

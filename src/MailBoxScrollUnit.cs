@@ -188,7 +188,7 @@ public class MailBoxScrollUnit : MonoBehaviour
 
         if (mailBox.m_PresentType == "001")
         {
-            PlayerDataBase.instance.m_Tire = (int)mailBox.m_PresentQTY;  //타이어
+            PlayerDataBase.instance.Tire = (int)mailBox.m_PresentQTY;  //타이어
             Generic_HTTP_Log.PresentRecive(data.senderType, data.accountSeq, data.presentSeq, 1, 0, 0, mailBox.m_PresentQTY);
         }
         else if (mailBox.m_PresentType == "002")

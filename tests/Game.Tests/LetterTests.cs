@@ -65,20 +65,27 @@ public class LetterTests
 			Assert.Equal(slots, Enumerable.Range(0, 5).Where(i => show.gatheringAlphabetUI[i].activeSelf));
 
 			// After a new login, the ranking page's letter popup lights the letter the server holds.
-			OfflineTests.Relaunch(run);
-			run.ToLobby();
-			run.Send("LobbyTabButtonContents", "OnRankTab");
-			run.Frames(60);
-			run.Send("LobbyRank_FriendRankPage(Clone)", "OnGatheringAlphabet");
-			run.Frames(10);
-			var pop = GameObject.Find("GatheringAlphabetEventPopup(Clone)").GetComponent<GatheringAlphabetEventPopup>();
+			var pop = LetterPopup(run);
 			Assert.Equal(slots, Enumerable.Range(0, pop.m_AlphabetSprite.Length).Where(i => pop.m_AlphabetSprite[i].gameObject.activeSelf));
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
 
+	// After a new login, the ranking page's letter popup.
+	static GatheringAlphabetEventPopup LetterPopup(GameRun run)
+	{
+		OfflineTests.Relaunch(run);
+		run.ToLobby();
+		run.Send("LobbyTabButtonContents", "OnRankTab");
+		run.Frames(60);
+		run.Send("LobbyRank_FriendRankPage(Clone)", "OnGatheringAlphabet");
+		run.Frames(10);
+		return GameObject.Find("GatheringAlphabetEventPopup(Clone)").GetComponent<GatheringAlphabetEventPopup>();
+	}
+
 	// J42: a word completed in a race is reported with the next sync, and its completion's gold goes to the mailbox;
-	// the next race gathers a new word, and a word completed later is reported once.
+	// the next race gathers a new word, and a word completed later is reported once; after a new login the letter popup
+	// counts and stamps the words.
 	[Fact]
 	public void CompletedWordIsRewarded()
 	{
@@ -115,6 +122,11 @@ public class LetterTests
 			Assert.True(run.Until(() => run.Player.LetterAlbums > 1, 900), Errors());
 			Assert.Equal(2, run.Player.LetterAlbums);
 			Assert.Contains(run.Player.Gifts, g => g.Type == "003" && g.Qty == 2 * GameServer.Server.LetterAlbumGold);
+
+			// After a new login, the letter popup counts the two words and stamps them.
+			var pop = LetterPopup(run);
+			Assert.Equal("2", pop.m_CompleteLabel.text);
+			Assert.Equal(2, pop.m_StampSprite.Count(s => s.gameObject.activeSelf));
 		}
 	}
 }

@@ -136,6 +136,7 @@ public class SocialTests : IDisposable
 			Ok(run, "RecvComplete_001");
 			Assert.Equal(tires + 1, me.Tires);
 			Assert.Equal(me.Tires, PlayerDataBase.instance.Tire);
+			Assert.Equal("x " + me.Tires, ((TireBoard)UnityEngine.Object.FindObjectOfType(typeof(TireBoard))).overTireCount.text);
 			Send(Mail("003"), "OnGetGift");
 			run.Frames(60);
 			Ok(run, "RecvComplete_003");
