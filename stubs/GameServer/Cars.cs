@@ -5,7 +5,7 @@ namespace GameServer;
 
 public partial class Server
 {
-	public const int TradePrice = 120, MaxTune = 3;
+	public const int TradePrice = 120, TradePriceR = 260, MaxTune = 3;
 	static readonly string[] Classes = { "R", "S", "A", "B", "C" };
 	static readonly int[] ClassTradeTrophy = { 60, 40, 25, 15, 5 };
 
@@ -87,11 +87,12 @@ public partial class Server
 			OwnedCar junk = OwnCar(a, (long)r["junkCarSeq"]);
 			if (a.Cars.Count < 2 || !(bool)CarRow(junk.CarNo)["IsPossibleTradeCar"]) throw new ServerError("SVC_3007");
 			JsonObject row = BuyableCar(a, (int)r["carNo"]);
-			Spend(ref a.Trophy, Math.Max(0, TradePrice - TradeValue(a, junk)), "SVC_5015");
+			string cls = (string)r["compensateClass"] ?? (string)row["StartCarClassType"];
+			Spend(ref a.Trophy, Math.Max(0, (cls == "R" ? TradePriceR : TradePrice) - TradeValue(a, junk)), "SVC_5015");
 			a.Cars.Remove(junk);
 			a.Skills.RemoveAll(s => s.CarNo == junk.CarNo);
 			if (a.SelectedCarSeq == junk.Seq) a.SelectedCarSeq = a.Cars[0].Seq;
-			OwnedCar car = AddCar(a, (int)r["carNo"], (string)r["compensateClass"] ?? (string)row["StartCarClassType"]);
+			OwnedCar car = AddCar(a, (int)r["carNo"], cls);
 			return Missions(new JsonObject { ["remainTrophyCnt"] = a.Trophy, ["carSeq"] = car.Seq });
 		});
 		// The event's class package gives the car in that class for the class's gold price (UpgradeCostDB).
@@ -121,7 +122,7 @@ public partial class Server
 		{
 			OwnedSkill skill = OwnSkill(a, (int)r["carNo"], (int)r["skillNo"]);
 			bool equip = (string)r["equipFlag"] == "Y";
-			if (equip && a.Skills.Count(s => s.CarNo == skill.CarNo && s.Equipped) >= 3) throw new ServerError("SVC_7003");
+			if (equip && a.Skills.Count(s => s.CarNo == skill.CarNo && s.Equipped && (string)SkillRow(s.SkillNo)["SlotType"] != "Origin") >= 3) throw new ServerError("SVC_7003");
 			skill.Equipped = equip;
 			return new JsonObject();
 		});
@@ -130,7 +131,6 @@ public partial class Server
 			int carNo = (int)r["carNo"], skillNo = (int)r["skillNo"];
 			OwnCarNo(a, carNo);
 			OwnedSkill skill = a.Skills.FirstOrDefault(s => s.CarNo == carNo && s.SkillNo == skillNo);
-			if (skill == null && (int)CarRow(carNo)["OriginalSkill"] == skillNo) a.Skills.Add(skill = new OwnedSkill { CarNo = carNo, SkillNo = skillNo, Equipped = true });
 			if (skill == null) throw new ServerError("SVC_7001");
 			JsonObject row = SkillRow(skillNo);
 			if (skill.Level >= (int)row["MaxLevel"]) throw new ServerError("SVC_7004");
@@ -155,10 +155,12 @@ public partial class Server
 		return row;
 	}
 
-	static OwnedCar AddCar(Account a, int carNo, string cls)
+	// A car comes with its origin skill (OriginalSkill), which the skill list sends with the car's add-ons.
+	OwnedCar AddCar(Account a, int carNo, string cls)
 	{
 		var car = new OwnedCar { Seq = a.NextCarSeq++, CarNo = carNo, Class = cls };
 		a.Cars.Add(car);
+		a.Skills.Add(new OwnedSkill { CarNo = carNo, SkillNo = (int)CarRow(carNo)["OriginalSkill"], Equipped = true });
 		return car;
 	}
 
@@ -196,7 +198,7 @@ public partial class Server
 	JsonNode SkillJson(OwnedSkill s) => new JsonObject
 	{
 		["skillNo"] = s.SkillNo, ["carNo"] = s.CarNo, ["skillLevel"] = s.Level, ["equipFlag"] = s.Equipped ? "Y" : "N",
-		["skillType"] = (string)SkillRow(s.SkillNo)["SlotType"] == "Origin" ? 0 : 1,
+		["skillType"] = (string)SkillRow(s.SkillNo)["SlotType"] == "Origin" ? 1 : 2,
 	};
 
 	// No achievement table is kept: replies that report missions report none.

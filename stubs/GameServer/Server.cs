@@ -235,7 +235,7 @@ public partial class Server
 	Account NewAccount(string cn)
 	{
 		var account = new Account { Seq = ++m_NextSeq, Cn = cn };
-		account.Cars.Add(new OwnedCar { Seq = account.NextCarSeq++, CarNo = 1, Class = "C" });
+		AddCar(account, 1, "C");
 		account.SelectedCarSeq = account.Cars[0].Seq;
 		m_Accounts[account.Seq] = account;
 		return account;

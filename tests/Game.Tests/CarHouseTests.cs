@@ -352,8 +352,9 @@ public class CarHouseTests
 				? have.staticData.index : ((Skill.SkillData)u.GetType().GetField("m_DontHaveSkillData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(u)).index) == index);
 	}
 
-	// J11: an R-class car (traded for) opens the skill popup: a skill bought for its gold BuyCost, upgraded for its
-	// UpgradeCost and equipped; a skill not owned cannot be equipped ("CantEquipSkill").
+	// J11: an R-class car (traded for, at the R price the game shows) opens the skill popup: a skill bought for its gold
+	// BuyCost, upgraded for its UpgradeCost and equipped; a skill not owned cannot be equipped ("CantEquipSkill"); the
+	// car's origin skill upgraded for its UpgradeCost; the popup closed.
 	[Fact]
 	public void BuyUpgradeAndEquipCarSkills()
 	{
@@ -370,6 +371,7 @@ public class CarHouseTests
 			run.Frames(30);
 			run.Send("TradeCarPop(Clone)", "OnBuyLeftBtn");
 			Assert.Equal(260, GameObject.Find("TradeCarPop(Clone)").GetComponent<TradeCarPop>().originPrice);
+			long trophy = PlayerDataBase.instance.Trophy - (260 - TradeCarValueDB.instance.GetDiscountTrophy(gtr));
 			run.Send("TradeCarPop(Clone)", "OnBuyTradeCar");
 			run.Frames(5);
 			run.Send(Popup, "OnOkClick");
@@ -377,6 +379,8 @@ public class CarHouseTests
 			run.Frames(60);
 			CarDynamicData car = CarHouse().m_TabSelectedCarData[1];
 			Assert.Equal(CRSystem.eCarClassType.R, car.userCarClassType);
+			Assert.Equal(trophy, PlayerDataBase.instance.Trophy);
+			Assert.Equal(trophy, account.Trophy);
 
 			run.Send(Page, "OnUpgrade");
 			run.Frames(30);
@@ -413,6 +417,18 @@ public class CarHouseTests
 			Assert.Equal(2, record.Level);
 			Assert.True(record.Equipped);
 			Assert.Equal(gold, account.Gold);
+
+			SkillDynamicData origin = car.skillData.GetEquipSkillContainer(SkillDefines.eSlotType.Origin).Single();
+			run.Send("XClassOriginSkillUnit(Clone)", "OnUpgrade");
+			gold -= origin.staticData.GetUpgradeCost(2);
+			Assert.True(run.Until(() => origin.level == 2, 300), Errors());
+			run.Frames(30);
+			Assert.Equal(gold, PlayerDataBase.instance.Gold);
+			Assert.Equal(2, account.Skills.Single(sk => sk.CarNo == car.index + 1 && sk.SkillNo == origin.index).Level);
+			Assert.Equal(gold, account.Gold);
+			run.Send("XClassPopup(Clone)", "OnExit");
+			run.Frames(30);
+			Assert.Null(GameObject.Find("XClassPopup(Clone)"));
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
 	}
