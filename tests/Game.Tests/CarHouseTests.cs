@@ -109,9 +109,12 @@ public class CarHouseTests
 			run.Send(Page, "OnUpgrade");
 			run.Frames(5);
 			Assert.Equal("TrophyUnlock", PopupKey());
+			Assert.Equal(cost + " B", PopUp.GetCurrentPopUp().sysFontMentLabel.Text);
 			run.Send(Popup, "OnOkClick");
 			Assert.True(run.Until(() => car.userCarClassType == CRSystem.eCarClassType.B, 600), Errors());
 			run.Frames(30);
+			Assert.Equal("UpgradeComplete", PopupKey());
+			Assert.Equal("B", PopUp.GetCurrentPopUp().sysFontMentLabel.Text);
 			Assert.Equal(trophy - cost, PlayerDataBase.instance.Trophy);
 			Assert.Equal(trophy - cost, account.Trophy);
 			Assert.Equal("B", account.Cars.Single(c => c.Seq == car.carSeq).Class);
