@@ -265,7 +265,7 @@ public class CarInfoManager
         SrcData.ClassUp();
 
         // 처음 기본 승급은 여기를 경유해서 진행
-        if(SrcData.userCarClassType == CRSystem.eCarClassType.E)
+        if(SrcData.userCarClassType == CRSystem.eCarClassType.R)
         {
             SrcData.skillData.AddOriginEquipSkill(serverData.originSkill);
         }

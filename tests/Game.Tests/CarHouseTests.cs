@@ -74,6 +74,21 @@ public class CarHouseTests
 		Assert.True(before == 0, Errors());
 	}
 
+	// Opens the car's tuning and tunes it to the top, each of the three parts three times.
+	static void TuneToTheTop(GameRun run, CarDynamicData car)
+	{
+		run.Send(Page, "OnUpgrade");
+		run.Frames(30);
+		foreach (string tune in new[] { "OnTuneAccelButton", "OnTuneSpeedButton", "OnTuneOilButton" })
+			for (int i = 0; i < 3; i++)
+			{
+				run.Send(Page, tune);
+				run.Frames(60);
+			}
+		Assert.True(car.IsMaxTuneup(), Errors());
+		run.Frames(60);
+	}
+
 	// J10: with the car tuned to the top (gold from the trophy exchange), its class goes up for UpgradeCostDB's trophy
 	// price (no class mission done).
 	[Fact]
@@ -94,16 +109,7 @@ public class CarHouseTests
 			run.Send("LobbyTabButtonContents", "OnMyCarHouseTab");
 			run.Frames(30);
 			CarDynamicData car = CarHouse().m_TabSelectedCarData[1];
-			run.Send(Page, "OnUpgrade");
-			run.Frames(30);
-			foreach (string tune in new[] { "OnTuneAccelButton", "OnTuneSpeedButton", "OnTuneOilButton" })
-				for (int i = 0; i < 3; i++)
-				{
-					run.Send(Page, tune);
-					run.Frames(60);
-				}
-			Assert.True(car.IsMaxTuneup(), Errors());
-			run.Frames(60);
+			TuneToTheTop(run, car);
 			long trophy = PlayerDataBase.instance.Trophy;
 			int cost = CarData.CarDataBase.instance.upgradeCostDB.GetUpgradeCost(CRSystem.eCarClassType.B, false);
 			run.Send(Page, "OnUpgrade");
@@ -201,7 +207,7 @@ public class CarHouseTests
 	{
 		using (var run = new GameRun())
 		{
-			GameServer.Account account = ToCarHouse(run, a => a.Trophy = 500);
+			GameServer.Account account = ToCarHouse(run, a => { a.Trophy = 1000; a.Gold = 50000; });
 			CarDynamicData gtr = ShowShopCar(run, "GTR");
 			long trophy = PlayerDataBase.instance.Trophy;
 			run.Send(Page, "OnStartGotYaEventCar");
@@ -230,6 +236,19 @@ public class CarHouseTests
 			Assert.Equal(trophy, account.Trophy);
 			Assert.Equal("S", account.Cars.Single(c => c.CarNo == gtr.index + 1).Class);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
+
+			// Tuned to the top and classed up to R in the same session, the drawn car's skill popup shows its origin skill.
+			Assert.Same(gtr, CarHouse().m_TabSelectedCarData[1]);
+			TuneToTheTop(run, gtr);
+			run.Send(Page, "OnUpgrade");
+			run.Frames(5);
+			run.Send(Popup, "OnOkClick");
+			Assert.True(run.Until(() => gtr.userCarClassType == CRSystem.eCarClassType.R, 600), Errors());
+			run.Frames(30);
+			run.Send(Popup, "OnOkClick");
+			run.Send(Page, "OnUpgrade");
+			run.Frames(30);
+			UpgradeOriginSkillAndClose(run, account, gtr);
 		}
 	}
 
@@ -355,6 +374,24 @@ public class CarHouseTests
 				? have.staticData.index : ((Skill.SkillData)u.GetType().GetField("m_DontHaveSkillData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(u)).index) == index);
 	}
 
+	// In the car's skill popup: its origin skill upgraded for its UpgradeCost (gold and the server's level), then the popup closed.
+	static void UpgradeOriginSkillAndClose(GameRun run, GameServer.Account account, CarDynamicData car)
+	{
+		long gold = PlayerDataBase.instance.Gold;
+		SkillDynamicData origin = car.skillData.GetEquipSkillContainer(SkillDefines.eSlotType.Origin).Single();
+		run.Send("XClassOriginSkillUnit(Clone)", "OnUpgrade");
+		gold -= origin.staticData.GetUpgradeCost(2);
+		Assert.True(run.Until(() => origin.level == 2, 300), Errors());
+		run.Frames(30);
+		Assert.Equal(gold, PlayerDataBase.instance.Gold);
+		Assert.Equal(2, account.Skills.Single(sk => sk.CarNo == car.index + 1 && sk.SkillNo == origin.index).Level);
+		Assert.Equal(gold, account.Gold);
+		run.Send("XClassPopup(Clone)", "OnExit");
+		run.Frames(30);
+		Assert.Null(GameObject.Find("XClassPopup(Clone)"));
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+	}
+
 	// J11: an R-class car (traded for, at the R price the game shows) opens the skill popup: a skill bought for its gold
 	// BuyCost, upgraded for its UpgradeCost and equipped; a skill not owned cannot be equipped ("CantEquipSkill"); the
 	// car's origin skill upgraded for its UpgradeCost; the popup closed.
@@ -421,18 +458,7 @@ public class CarHouseTests
 			Assert.True(record.Equipped);
 			Assert.Equal(gold, account.Gold);
 
-			SkillDynamicData origin = car.skillData.GetEquipSkillContainer(SkillDefines.eSlotType.Origin).Single();
-			run.Send("XClassOriginSkillUnit(Clone)", "OnUpgrade");
-			gold -= origin.staticData.GetUpgradeCost(2);
-			Assert.True(run.Until(() => origin.level == 2, 300), Errors());
-			run.Frames(30);
-			Assert.Equal(gold, PlayerDataBase.instance.Gold);
-			Assert.Equal(2, account.Skills.Single(sk => sk.CarNo == car.index + 1 && sk.SkillNo == origin.index).Level);
-			Assert.Equal(gold, account.Gold);
-			run.Send("XClassPopup(Clone)", "OnExit");
-			run.Frames(30);
-			Assert.Null(GameObject.Find("XClassPopup(Clone)"));
-			Assert.True(Engine.Exceptions.Count == 0, Errors());
+			UpgradeOriginSkillAndClose(run, account, car);
 		}
 	}
 }
