@@ -344,8 +344,8 @@ public class DriverTests
 		}
 	}
 
-	// J24: each draw for trophies adds the server's item to the inventory for GotchaTrophy; a gold draw needs more gold than
-	// GotchaGold ("GoldEmpty"); with the inventory full, "EquipItemInvenFull".
+	// J24: each draw for trophies adds the server's item to the inventory for GotchaTrophy, its row showing the main option's
+	// value; a gold draw needs more gold than GotchaGold ("GoldEmpty"); with the inventory full, "EquipItemInvenFull".
 	[Fact]
 	public void DrawEquipment()
 	{
@@ -374,6 +374,8 @@ public class DriverTests
 			foreach (GameServer.Equip e in account.Equips)
 				Assert.Equal(e.ItemNo, CRSystem.instance.equipItemInven.GetItembyIdx(e.Key).index);
 			Assert.NotNull(Row(space - 1));
+			EquipItemDynamicData drawn = CRSystem.instance.equipItemInven.GetItembyIdx(Row(0).SID);
+			Assert.Equal(drawn.staticData.mainOption.Description + " " + drawn.GetMainOptionValueDesc(), Row(0).itemMainoptionLabel.text);
 
 			run.Send(EquipPage, "OnEquipmentGotchaPop");
 			run.Frames(5);
