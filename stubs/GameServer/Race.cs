@@ -118,9 +118,11 @@ public partial class Server
 		{
 			if (Synced(a, r["rr"])) return new JsonObject();
 			a.PlayCount++;
-			// The offline record carries the gold taken under dd and the distance under aa.
+			// The offline record carries the gold taken under dd, the distance under aa, the race's score under hh and its mode under zz.
 			a.TotalDistance += (long?)r["aa"] ?? 0;
 			a.Gold += (long?)r["dd"] ?? 0;
+			// The score is the drive ranking's, as the online finish's; a time attack's is its time, kept apart.
+			if ((string)r["zz"] is not ("B" or "T")) a.BestScore = Math.Max(a.BestScore, (long?)r["hh"] ?? 0);
 			a.LastFinish = r.DeepClone().AsObject();
 			return new JsonObject();
 		});
