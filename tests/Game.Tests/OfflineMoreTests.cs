@@ -21,7 +21,7 @@ public class OfflineMoreTests
 	}
 
 	// J53: a race run offline to its end saves its finish (after its start) encrypted; back in the lobby, still
-	// offline, a driver's purchase is refused and the car and driver chosen are kept; once reachable the lobby syncs the start and the finish, then the choice.
+	// offline, a driver's purchase is refused and the car and driver chosen are kept; once reachable the lobby syncs the start and the finish (its score into the best), then the choice.
 	[Fact]
 	public void OfflineRaceFinishAndChoicesSyncInTheLobby()
 	{
@@ -97,6 +97,7 @@ public class OfflineMoreTests
 			Assert.Equal(player.m_Coin, (long)account.LastFinish["dd"]);
 			Assert.Equal(player.m_Score, (long)account.LastFinish["pp"]);
 			Assert.Equal(player.m_TotalScore, (long)account.LastFinish["hh"]);
+			Assert.Equal(player.m_TotalScore, account.BestScore);
 			Assert.Equal(CarInfoManager.instance.GetCarDataByName("AVEO").carSeq, account.SelectedCarSeq);
 		}
 	}
