@@ -40,10 +40,9 @@ public partial class Server
 			a.TotalDistance += (long?)r["ht"] ?? 0;
 			a.Gold += (long?)r["yy"] ?? 0;
 			a.LastFinish = r.DeepClone().AsObject();
-			// The race's score (os) is the drive ranking's; a boss race (mg "B") is not a drive.
-			if ((string)r["mg"] != "B") a.BestScore = Math.Max(a.BestScore, (long?)r["os"] ?? 0);
-			// A boss race costs 2 tires, as in the game; its start names no mode, so the second is taken here.
-			else a.Tires = Math.Max(0, a.Tires - 1);
+			KeepBestScore(a, (string)r["mg"], r["os"]);
+			// A boss race (mg "B") costs 2 tires, as in the game; its start names no mode, so the second is taken here.
+			if ((string)r["mg"] == "B") a.Tires = Math.Max(0, a.Tires - 1);
 			a.Finishes.Add(a.LastFinish);
 			return new JsonObject
 			{
@@ -121,11 +120,17 @@ public partial class Server
 			// The offline record carries the gold taken under dd, the distance under aa, the race's score under hh and its mode under zz.
 			a.TotalDistance += (long?)r["aa"] ?? 0;
 			a.Gold += (long?)r["dd"] ?? 0;
-			// The score is the drive ranking's, as the online finish's; a time attack's is its time, kept apart.
-			if ((string)r["zz"] is not ("B" or "T")) a.BestScore = Math.Max(a.BestScore, (long?)r["hh"] ?? 0);
+			KeepBestScore(a, (string)r["zz"], r["hh"]);
 			a.LastFinish = r.DeepClone().AsObject();
 			return new JsonObject();
 		});
+	}
+
+	// A race's score (the online finish's os, the offline record's hh) is the drive ranking's, the higher kept; a boss race
+	// (mode "B") is not a drive, and a time attack's ("T") is its time.
+	static void KeepBestScore(Account a, string mode, JsonNode score)
+	{
+		if (mode is not ("B" or "T")) a.BestScore = Math.Max(a.BestScore, (long?)score ?? 0);
 	}
 
 	static bool Synced(Account a, JsonNode key)
