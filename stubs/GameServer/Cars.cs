@@ -122,7 +122,7 @@ public partial class Server
 		{
 			OwnedSkill skill = OwnSkill(a, (int)r["carNo"], (int)r["skillNo"]);
 			bool equip = (string)r["equipFlag"] == "Y";
-			if (equip && a.Skills.Count(s => s.CarNo == skill.CarNo && s.Equipped && (string)SkillRow(s.SkillNo)["SlotType"] != "Origin") >= 3) throw new ServerError("SVC_7003");
+			if (equip && a.Skills.Count(s => s.CarNo == skill.CarNo && s.Equipped && !IsOrigin(s)) >= 3) throw new ServerError("SVC_7003");
 			skill.Equipped = equip;
 			return new JsonObject();
 		});
@@ -192,13 +192,16 @@ public partial class Server
 	JsonObject SkillRow(int skillNo) =>
 		Data("SkillDB")["SkillDataArray"].AsArray().Select(s => s.AsObject()).FirstOrDefault(s => (int)s["Index"] == skillNo) ?? throw new ServerError("SVC_7001");
 
+	// A car's origin skill (SkillDB's SlotType "Origin"), as against an add-on.
+	bool IsOrigin(OwnedSkill s) => (string)SkillRow(s.SkillNo)["SlotType"] == "Origin";
+
 	static OwnedSkill OwnSkill(Account a, int carNo, int skillNo) =>
 		a.Skills.FirstOrDefault(s => s.CarNo == carNo && s.SkillNo == skillNo) ?? throw new ServerError("SVC_7001");
 
 	JsonNode SkillJson(OwnedSkill s) => new JsonObject
 	{
 		["skillNo"] = s.SkillNo, ["carNo"] = s.CarNo, ["skillLevel"] = s.Level, ["equipFlag"] = s.Equipped ? "Y" : "N",
-		["skillType"] = (string)SkillRow(s.SkillNo)["SlotType"] == "Origin" ? 1 : 2,
+		["skillType"] = IsOrigin(s) ? 1 : 2,
 	};
 
 	// No achievement table is kept: replies that report missions report none.
