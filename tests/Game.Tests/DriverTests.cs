@@ -258,7 +258,7 @@ public class DriverTests
 
 	static EquipItemScroll Row(int i) { return GameObject.Find(string.Format("{0:D4}_EquipItem", i))?.GetComponent<EquipItemScroll>(); }
 
-	// J22: the inventory lists the drawn items; one is equipped in the first slot, another sold for SellCostDB's price of its grade.
+	// J22: the inventory lists the drawn items; one is equipped in the first slot (its tooltip shows it while pressed), another sold for SellCostDB's price of its grade.
 	[Fact]
 	public void EquipAndSellItems()
 	{
@@ -277,6 +277,13 @@ public class DriverTests
 			GameServer.Equip onServer = account.Equips.Single(e => e.Key == equipped);
 			Assert.Equal((0, 0), (onServer.Driver, onServer.Slot));
 			Assert.Equal(1, CRSystem.instance.equipItemInven.GetEquipItemCount());
+			EquipItemDynamicData worn = PlayerDataBase.instance.GetEquipItemBySlot(EquipSlotDefines.eSlotType.Slot_sub1);
+			EquipSlotTooltip tooltip = GameObject.Find("EquipSlot/Tooltip").GetComponent<EquipSlotTooltip>();
+			run.Send("EquipSlot", "OnTooltip_Slot1");
+			Assert.True(tooltip.tooltipObj[0].activeSelf);
+			Assert.Equal((worn.staticData.itemName, worn.staticData.mainOption.Description + " " + worn.GetMainOptionValueDesc()), (tooltip.m_itemName[0].text, tooltip.m_mainoption[0].text));
+			run.Send("EquipSlot", "OnRelease");
+			Assert.False(tooltip.tooltipObj[0].activeSelf);
 
 			EquipItemScroll row = Row(0);
 			string sold = row.SID;
