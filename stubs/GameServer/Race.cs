@@ -55,9 +55,8 @@ public partial class Server
 			a.PlayCount++;
 			a.TotalDistance += (long?)r["distance"] ?? 0;
 			a.Gold += (long?)r["gold"] ?? 0;
-			// The score is the time in ms: the best is the shortest.
 			long time = (long?)r["score"] ?? 0;
-			if (time > 0 && (a.TimeAttackScore == 0 || time < a.TimeAttackScore)) a.TimeAttackScore = time;
+			KeepBestTime(a, time);
 			// The grade's prize: the first band after the first row that holds the time, else the first row.
 			JsonArray grades = Data("TimeAttackRankDB")["TimeAttackRankDB"]["TimeAttackRankDataArray"].AsArray();
 			a.Gold += (long)(grades.Skip(1).FirstOrDefault(g => time != 0 && (int)g["overTime"] <= time && time < (int)g["underTime"]) ?? grades[0])["prize"];
@@ -117,7 +116,7 @@ public partial class Server
 		{
 			if (Synced(a, r["rr"])) return new JsonObject();
 			a.PlayCount++;
-			// The offline record carries the gold taken under dd, the distance under aa, the race's score under hh and its mode under zz.
+			// The offline record carries the gold taken under dd, the distance under aa, the race's score (a time attack's time) under hh and its mode under zz.
 			a.TotalDistance += (long?)r["aa"] ?? 0;
 			a.Gold += (long?)r["dd"] ?? 0;
 			KeepBestScore(a, (string)r["zz"], r["hh"]);
@@ -130,7 +129,14 @@ public partial class Server
 	// (mode "B") is not a drive, and a time attack's ("T") is its time.
 	static void KeepBestScore(Account a, string mode, JsonNode score)
 	{
-		if (mode is not ("B" or "T")) a.BestScore = Math.Max(a.BestScore, (long?)score ?? 0);
+		if (mode == "T") KeepBestTime(a, (long?)score ?? 0);
+		else if (mode != "B") a.BestScore = Math.Max(a.BestScore, (long?)score ?? 0);
+	}
+
+	// A time attack's score is the time in ms: the best is the shortest above 0.
+	static void KeepBestTime(Account a, long time)
+	{
+		if (time > 0 && (a.TimeAttackScore == 0 || time < a.TimeAttackScore)) a.TimeAttackScore = time;
 	}
 
 	static bool Synced(Account a, JsonNode key)
