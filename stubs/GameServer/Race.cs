@@ -129,8 +129,9 @@ public partial class Server
 	// (mode "B") is not a drive, and a time attack's ("T") is its time.
 	static void KeepBestScore(Account a, string mode, JsonNode score)
 	{
-		if (mode == "T") KeepBestTime(a, (long?)score ?? 0);
-		else if (mode != "B") a.BestScore = Math.Max(a.BestScore, (long?)score ?? 0);
+		long value = (long?)score ?? 0;
+		if (mode == "T") KeepBestTime(a, value);
+		else if (mode != "B") a.BestScore = Math.Max(a.BestScore, value);
 	}
 
 	// A time attack's score is the time in ms: the best is the shortest above 0.
