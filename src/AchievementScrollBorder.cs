@@ -221,8 +221,8 @@ public class AchievementScrollBorder : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Ranks above 3 centre the focus two rows below the top; ranks 3 and under start at 0; ranks
-	/// past the end show the last screen.
+	/// Ranks above 3 centre the focus two rows below the top; ranks 3 and under start at 0; the
+	/// last rank and ranks past the end show the last screen.
 	/// </summary>
 	public void FocusUnit(bool _FocusFlag, int _FocusRankNumber)
 	{
@@ -246,7 +246,7 @@ public class AchievementScrollBorder : MonoBehaviour
 				// 첫번째 인덱스만 0으로 한다.
 				m_FirstUnitIndex = 0;
 			}
-			else if( _FocusRankNumber > m_UnitDataList.Count - 1 )
+			else if( _FocusRankNumber >= m_UnitDataList.Count - 1 )
 			{
 				// 첫번째 인덱스를 마지막 화면 기준으로 한다.
 				m_FirstUnitIndex = m_UnitDataList.Count - m_CurrentViewUnitNumber;
@@ -254,7 +254,7 @@ public class AchievementScrollBorder : MonoBehaviour
 		}
 		
 		// 유닛의 인덱스를 받아온 값으로 설정해준다.
-		SetUnitIndex(m_FirstUnitIndex, m_LastUnitIndex);
+		SetUnitIndex(m_FirstUnitIndex, m_FirstUnitIndex + m_CurrentViewUnitNumber + 1);
 
 		// 유닛의 데이터를 설정
 		SetUnitData();
