@@ -41,8 +41,8 @@ public class AlphabetEventDataBase
     }
 
     /// <summary>
-    /// Build appends to m_LetterInfoList without clearing it, so calling it twice keeps the earlier
-    /// rewards at the front of the list.
+    /// Build clears m_LetterInfoList and refills it, so calling it again replaces the earlier
+    /// rewards.
     /// </summary>
     public void Build(NetRecive.LetterInfo packet)
     {
@@ -64,6 +64,7 @@ public class AlphabetEventDataBase
         }
         CRSystem.slot.m_compltedCount = m_CompleteValue;
 
+        m_LetterInfoList.Clear();
         for (int i = 0; i < packet.letterRewardList.Length; i++)
         {
             AlphabetEventData data = new AlphabetEventData();
