@@ -102,6 +102,7 @@ public partial class AssetBundleManager : MonoBehaviour
 		if( result.isSuccess == false )
 		{
 			WarningPopup( 4 );
+			yield break;
 		}
 
 		StartCoroutine( CheckService() );
