@@ -115,13 +115,13 @@ public class BoastScrollBorder : MonoBehaviour {
 			{
 				m_FirstUnitIndex = 0;
 			}
-			else if(_FocusRankNumber > m_UnitDataList.Count - 1)
+			else if(_FocusRankNumber >= m_UnitDataList.Count - 1)
 			{
 				m_FirstUnitIndex = m_UnitDataList.Count - m_CurrentViewUnitNumber;
 			}
 		}
 
-		SetUnitIndex(m_FirstUnitIndex, m_LastUnitIndex);
+		SetUnitIndex(m_FirstUnitIndex, m_FirstUnitIndex + m_CurrentViewUnitNumber + 1);
 		SetUnitData();
 	}
 
