@@ -78,6 +78,7 @@ public class BoastScrollList : MonoBehaviour {
 
 	int SetUnitCount(int _ListCount) {
 		int SetCount = _ListCount;
+		m_CurrentViewUnitNumber = 6;
 		//게시물이 7개일 때는 7개를 모두 화면에 표시.
 		if(SetCount == 7) {
 			m_CurrentViewUnitNumber = 7;
