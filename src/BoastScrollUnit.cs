@@ -19,6 +19,7 @@ public class BoastScrollUnit : MonoBehaviour {
 	public UISysFontLabel sysFontNameLabel;
 	
 	Vector3 defIconLocalScale;
+	Material defPictureMaterial;
 
 
 	//스크롤에 들어가는 유저정보.
@@ -103,6 +104,7 @@ public class BoastScrollUnit : MonoBehaviour {
 		//SysFontは先に翻訳を完了させたいのでAwake
 		NGUITools.SetActive(sysFontNameLabel.gameObject, true);
 		defIconLocalScale = CarIcon_Sprite.transform.localScale;
+		defPictureMaterial = userPicture_Texture.material;
 	}
 	public void SetCarIcon()
 	{
@@ -173,14 +175,15 @@ public class BoastScrollUnit : MonoBehaviour {
 
 	IEnumerator SetUserPicture(CRSystem.RankData data)
 	{
+		userPicture_Texture.material = defPictureMaterial;
 		if(!string.IsNullOrEmpty(data.imageUrl))
 		{
-			// The picture is kept only if the download reports no error; otherwise the old texture
-			// remains.
+			// The picture is kept only if the download reports no error; otherwise the default
+			// texture remains.
 			WWW www = new WWW(data.imageUrl);
 			yield return www;
 			
-			if(www.error == null)
+			if(www.error == null && rankData == data)
 			{
 				Material mat = new Material(Shader.Find("Unlit/Transparent Colored (AlphaClip)"));
 				mat.mainTexture = www.texture;
