@@ -251,7 +251,7 @@ public class BossEnemyManager : MonoBehaviour
 		else
 		{
             int startIdx = BossDataBase.instance.bossStartIndex;
-            int endIdx = startIdx + BossDataBase.instance.curBossCount -1;
+            int endIdx = startIdx + BossDataBase.instance.curBossCount;
             while(true)
             {
             	// 보스차량 생성 ! 
@@ -274,9 +274,9 @@ public class BossEnemyManager : MonoBehaviour
 
         player.curBossIndex = bossIndex;
 		
-        // enemyBossList holds curBossCount entries from 0, yet here bossStartIndex is added to
+        // enemyBossList holds curBossCount entries from 0, so bossStartIndex is taken off
         // bossIndex.
-        EnemyBoss enemy = enemyBossList[BossDataBase.instance.bossStartIndex + bossIndex];
+        EnemyBoss enemy = enemyBossList[bossIndex - BossDataBase.instance.bossStartIndex];
 
 		player.SetBossReady(bossIndex);//보스 시작 준비.
 		
