@@ -66,7 +66,7 @@ public class BossTimer : MonoBehaviour
 	{
 		if (!isStart) return;
 		CheckTimer();
-		UpdateTimeUI(timer);
+		UpdateTimeUI(Mathf.Max(timer, 0f));
 
 		CheckShake();
 	}
@@ -88,8 +88,8 @@ public class BossTimer : MonoBehaviour
 
 	private void CheckTimer()
 	{
-		// Counts down into negatives; below zero the digits stick at 00.00, though Update then
-		// redraws from the negative value.
+		// Counts down into negatives; below zero the digits stick at 00.00, and Update
+		// redraws from a value clamped at zero.
 		if( timer >= 0)
 		{
 			timer -= Time.deltaTime;
