@@ -4,6 +4,7 @@ using UnityEngine;
 /// Editor tool: ticking linkNow swaps Animator for Animation, loads this model's clips and the
 /// player material, then clears the flag. It switches itself off in play mode.
 /// </summary>
+[ExecuteInEditMode]
 public class CarDataLinker : MonoBehaviour
 {
 	public enum eAnimTrack
