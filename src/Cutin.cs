@@ -230,8 +230,9 @@ public class Cutin : MonoBehaviour
 
 	public void PlayVoice( eVoiceType type )
 	{
-		// While loading is in progress the list may be shorter than MaxCount, so indexing can go
-		// out of range.
+		// While loading is in progress the list may be shorter than MaxCount, so such requests
+		// are skipped.
+		if ( (int) type >= voiceList.Count ) return;
 		if ( voiceList[ (int) type ] != null )
 		{
 			AudioSource.PlayClipAtPoint( voiceList[ (int) type ], Vector3.zero );
