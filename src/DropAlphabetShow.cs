@@ -96,8 +96,8 @@ public class DropAlphabetShow : MonoBehaviour
 				currentGatheringCount++;
 			}
 			
-			// This sits inside the loop, so once the goal is reached, every later slot counts the
-			// completion again.
+			// This sits inside the loop; once the goal is reached, the completion is counted once
+			// and the loop ends.
 			if( currentGatheringCount >= CRSystem.instance.gatherAlphabetCount ) 
 			{ 
 				Player.instance.gatherCompleteCount += 1;
@@ -106,6 +106,7 @@ public class DropAlphabetShow : MonoBehaviour
 				Player.instance.SaveGatherState();
 
 				GatheringCompleteEffect();
+				break;
 			}
 		}
 	}
