@@ -781,7 +781,14 @@ public class Enemy : Car
             
 			PlayBurn();
 			carList.Remove(this);
-			isDestroy = true;
+			if (Player.instance.baseData.robot == null)
+			{
+				isExplosion = true;
+			}
+			else
+			{
+				isBubble = true;
+			}
 			break;
 		case eClashState.AccidentEnemy:
 			destSpd = 0;
