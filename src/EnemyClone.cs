@@ -44,6 +44,7 @@ public class EnemyClone : Enemy
 	{
 		isDestroy = false;
 		isExplosion = false;
+		isClearResource = false;
 		isBubble = false;
 		isCheckScore = false;
 		isFlat = false;
