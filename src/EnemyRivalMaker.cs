@@ -24,8 +24,8 @@ public class EnemyRivalMaker {
 		CarDynamicData userCarData = CarInfoManager.instance.GetCarDataByName(_carName);
 		string resourceName = string.Format("Player_{0}_{1}", _carName, _carClass.ToString());
 		AssetBundle bundle = AssetBundleManager.instance.GetResourceBundle(_carName);
-		// When the bundle is missing, body and bodyEffect stay null and the lines below get null
-		// values.
+		// When the bundle is missing, body and bodyEffect cannot be made and the rival is not
+		// created.
 		if (bundle) {
 			// car body
 			GameObject resourceObj = bundle.Load(resourceName, typeof(GameObject)) as GameObject;
@@ -61,6 +61,11 @@ public class EnemyRivalMaker {
 			
 			bodyEffect = Object.Instantiate(resourceEffect) as GameObject;
 			bodyEffect.transform.eulerAngles = angle;
+		} else {
+			if (Glocalization.instance.spec.isDebugLog) {
+				Debug.Log("Can't find bundle " + _carName);
+			}
+			yield break;
 		}
 		
 		NGUITools.SetActive(enemyLogic.gameObject, true);
