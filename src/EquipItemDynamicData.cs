@@ -166,8 +166,8 @@ public class EquipItemDynamicData
             return 0;
         }
         
-        // Only Rate units are scaled to percent here; option 2's display value below is never
-        // scaled.
+        // Only Rate units are scaled to percent here, and option 2's display value below is
+        // scaled the same way.
         float rateType = 1.0f;
         if( subOptionData.GetSubOption(EquipItemDefines.eOptionCount.Option_1).UnitType == EquipItemDefines.eUnitType.Rate)
             rateType = 100.0f;
@@ -189,13 +189,17 @@ public class EquipItemDynamicData
             return 0;
         }
         
+        float rateType = 1.0f;
+        if( subOptionData.GetSubOption(EquipItemDefines.eOptionCount.Option_2).UnitType == EquipItemDefines.eUnitType.Rate)
+            rateType = 100.0f;
+
         if (reinforceLV == 0)
         {
-            return subOptionData.GetSubOption(EquipItemDefines.eOptionCount.Option_2).OptionVal;
+            return subOptionData.GetSubOption(EquipItemDefines.eOptionCount.Option_2).OptionVal * rateType;
         }
         else
         {
-            return subOptionData.GetSubOption(EquipItemDefines.eOptionCount.Option_2).OptionVal * reinforceLV;
+            return subOptionData.GetSubOption(EquipItemDefines.eOptionCount.Option_2).OptionVal * reinforceLV * rateType;
         }           
     }
 }
