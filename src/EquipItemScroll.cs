@@ -167,7 +167,7 @@ public class EquipItemScroll : MonoBehaviour {
 
 
 
-			yield return StartCoroutine(UpdateItem(LobbyEquipmentPage.eTabState.eItemList));
+			yield return equipItemListUI.StartCoroutine(UpdateItem(LobbyEquipmentPage.eTabState.eItemList));
 
 		}
 
@@ -206,7 +206,7 @@ public class EquipItemScroll : MonoBehaviour {
 			
 
 			
-			yield return StartCoroutine(UpdateItem(LobbyEquipmentPage.eTabState.eItemList));
+			yield return equipItemListUI.StartCoroutine(UpdateItem(LobbyEquipmentPage.eTabState.eItemList));
 
 		}
 
@@ -223,7 +223,7 @@ public class EquipItemScroll : MonoBehaviour {
 		
 		CRSystem.instance.equipItemInven.RemoveItem(itemdata.SID);
 
-		StartCoroutine(UpdateItem(LobbyEquipmentPage.eTabState.eItemList));
+		equipItemListUI.StartCoroutine(UpdateItem(LobbyEquipmentPage.eTabState.eItemList));
 	}
 	#endregion 
 
@@ -233,7 +233,7 @@ public class EquipItemScroll : MonoBehaviour {
 	private IEnumerator UpdateItem(LobbyEquipmentPage.eTabState etab)
 	{
 		Loading.Create("UpdateItem");
-		yield return StartCoroutine(equipItemListUI.SendPacketEquipItemListInfo());
+		yield return equipItemListUI.StartCoroutine(equipItemListUI.SendPacketEquipItemListInfo());
 
 		equipItemListUI.SetTabState(etab);
 		Loading.ReleaseObject();
@@ -282,7 +282,7 @@ public class EquipItemScroll : MonoBehaviour {
 		{
 			CRSystem.instance.equipItemInven.RemoveItem(itemsid);
 			// Gold is set from the server's reply. Local gold is never computed.
-			StartCoroutine(UpdateItem(LobbyEquipmentPage.eTabState.eItemList));
+			equipItemListUI.StartCoroutine(UpdateItem(LobbyEquipmentPage.eTabState.eItemList));
 
 
             NetRecive.EquipItemSell recvPacket = dispatcherResult.GetReciveData<NetRecive.EquipItemSell>();
