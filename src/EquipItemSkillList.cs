@@ -230,7 +230,8 @@ public class EquipItemSkillList : MonoBehaviour
 			m_icon.spriteName = spriteName;
 
 			UIAtlas.Sprite sprite = m_icon.atlas.GetSprite(spriteName);
-			m_icon.transform.localScale = new Vector3(sprite.outer.width, sprite.outer.height, 1);
+			if(sprite != null)
+				m_icon.transform.localScale = new Vector3(sprite.outer.width, sprite.outer.height, 1);
 		}
 
 		public void SetVisible(bool visible)
