@@ -172,10 +172,11 @@ public class EquipItemSlotUI : MonoBehaviour
         }
         else
         {
-            // Once the slot is unlocked, this only changes the selection fields. It does not
-            // switch the highlight sprites as SetSelectSlot does.
+            // Once the slot is unlocked, this selects Slot_sub2 and switches the highlight
+            // sprites through SetSelectSlot.
             m_selectedSlot      = eSlotType.Slot_sub2;
             notselectSlotpos    = eSlotType.Slot_sub1;
+            SetSelectSlot(eSlotType.Slot_sub2);
         }
     }
 
