@@ -46,8 +46,10 @@ public class FriendRankScrollBorder : MonoBehaviour {
 		{
 			m_DragablePanel.enabled = false;
 		}
+		else m_DragablePanel.enabled = true;
 
 		// 개수가 스크롤뷰 숫자보다 적을 때는 업데이트 안함.
+		m_IsUpdateBorder = false;
 		if (m_UnitDataCount <= _currentViewUnitNum)
 			return;
 
@@ -151,13 +153,13 @@ public class FriendRankScrollBorder : MonoBehaviour {
 				m_FirstUnitIndex = _FocusRankNumber - 2;
 			} else if( _FocusRankNumber <= 3 ) {
 				m_FirstUnitIndex = 0;
-			} else if( _FocusRankNumber > m_UnitDataList.Count-1 ) {
+			} else if( _FocusRankNumber >= m_UnitDataList.Count-1 ) {
 				m_FirstUnitIndex = m_UnitDataList.Count - m_CurrentViewUnitNumber;
 			}
 		}
 
 		// 다시 인덱스 세팅
-		SetUnitIndex( m_FirstUnitIndex, m_LastUnitIndex );
+		SetUnitIndex( m_FirstUnitIndex, m_FirstUnitIndex + m_CurrentViewUnitNumber + 1 );
 
 		// 세팅
 		SetUnitData();
