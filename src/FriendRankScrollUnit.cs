@@ -41,6 +41,7 @@ public class FriendRankScrollUnit : MonoBehaviour {
 	
 	// ========================================
 	private Material defMaterial = null;
+	private Material downloadedMaterial = null;
 	// ----------------------------------------
 	private Vector3 defIconLocalScale;
 	// ========================================
@@ -99,6 +100,21 @@ public class FriendRankScrollUnit : MonoBehaviour {
 		// it.
 		m_EnablePresentContents = ContentsEnableController.IsEanble(ContentsEnableController.eContentsType.SendPresent) && ContentsEnableController.IsEanble(ContentsEnableController.eContentsType.RequestPresent);
 	}
+
+	void OnDestroy()
+	{
+		ReleasePicture();
+	}
+
+	private void ReleasePicture()
+	{
+		if( downloadedMaterial != null )
+		{
+			Destroy( downloadedMaterial.mainTexture );
+			Destroy( downloadedMaterial );
+			downloadedMaterial = null;
+		}
+	}
 		
 	public void Init( CRSystem.RankData data )
 	{
@@ -112,6 +128,7 @@ public class FriendRankScrollUnit : MonoBehaviour {
 		rankData = data;
 		userPicture.enabled = true; 
 		userPicture.material = defMaterial;
+		ReleasePicture();
 
 
 		// The platform icon shows only for real platform friends; game friends, dummy rows and
@@ -160,17 +177,21 @@ public class FriendRankScrollUnit : MonoBehaviour {
 				break;
 			}
 			
+			CRSystem.RankData data = rankData;
 			WWW www = new WWW( rankData.imageUrl );
 			yield return www;
 			
 			// On a download error the row keeps the default material set in Init.
-			if (www.error == null )
+			if (www.error == null && rankData == data )
 			{
+				ReleasePicture();
 				Material mat = new Material( Shader.Find( "Unlit/Transparent Colored (AlphaClip)" ) );
 				mat.mainTexture = www.texture;
 				userPicture.material = mat;
+				downloadedMaterial = mat;
 			}
 			
+			www.Dispose();
 			break;
 		}
 	}
