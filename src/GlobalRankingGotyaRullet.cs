@@ -556,6 +556,10 @@ public class GlobalRankingGotyaRullet : MonoBehaviour
 				
                 // arrayIndex cycles through all products, wrapping at unitTotalNum, so more
                 // products than units can pass by.
+                if(arrayIndex >= unitTotalNum)
+                {
+                    arrayIndex = 0;
+                }
                 GlobalRankingGotyaData.Product productData = m_productGroupData.GetProductByIndex(arrayIndex);
 					
                 _SetItems(adderIndex, productData.m_productCount, productData.m_productName, productData.m_productImageUrl, productData.m_productType);
