@@ -250,7 +250,7 @@ public class GoldMain : PopupBase {
 
 
             // 골드 추가
-            PlayerDataBase.instance.goldAmt += goldAmountList[selectIdx];
+            PlayerDataBase.instance.goldAmt += m_bonusgoldinfo.ContainsKey(selectIdx) ? m_bonusgoldinfo[selectIdx] : goldAmountList[selectIdx];
 
             long getGold = 0;
             if (m_bonusgoldinfo.ContainsKey(selectIdx)) {
@@ -340,8 +340,8 @@ public class GoldMain : PopupBase {
                     itemPos = CheckItemPos(packet.GetExchangeGoldListItemNo(i));
                     NGUITools.SetActive(bonusGO[itemPos], true);
                     bonusGoldLabel[itemPos].text = string.Format("{0}", packet.GetExchangeGoldListExtraVal(i));
-                    // Dictionary.Add throws if the server lists the same slot twice.
-                    m_bonusgoldinfo.Add(itemPos, packet.GetExchangeGoldListExtraVal(i));
+                    // A later entry for the same slot replaces the earlier one.
+                    m_bonusgoldinfo[itemPos] = packet.GetExchangeGoldListExtraVal(i);
                 }
             }
         }
