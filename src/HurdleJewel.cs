@@ -86,7 +86,11 @@ public class HurdleJewel : Item
 			getEffect = Instantiate(getEffectPrefab) as GameObject;
 			GOStatic.SetParent(getEffect, gameObject);
 		}
-		if( getEffect ) getEffect.GetComponent<ParticleSystem>().Play();
+		if( getEffect )
+		{
+			NGUITools.SetActive(getEffect, true);
+			getEffect.GetComponent<ParticleSystem>().Play();
+		}
 		isGetOk = true;
 		isDestroy = true;
 		Car.carList.Remove(this as Car);
