@@ -69,11 +69,12 @@ public class IngameFriendScrollList : MonoBehaviour
 	
 	/// <summary>
 	/// Number of pool units to show: up to 4 friends shows that many; exactly 5 sets the view to 5
-	/// and shows 5; 6 or more shows the view count plus 2, e.g. 4 + 2 = 6. Once set to 5 the view
-	/// stays 5, so a later large list asks for 7 units.
+	/// and shows 5; 6 or more shows the view count plus 2, e.g. 4 + 2 = 6. The view goes back to 4
+	/// on each call, so a later large list asks for 6 units, not 7.
 	/// </summary>
 	int SetUnitCount(int _ListCount) {
 		int returncount = _ListCount;
+		m_CurrentViewUnitNumber = 4;
 		if (returncount == 5)
 		{
 			m_CurrentViewUnitNumber = 5;
