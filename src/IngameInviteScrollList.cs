@@ -11,7 +11,7 @@ public class IngameInviteScrollList : MonoBehaviour
 {
 	#region [멤버변수]
 	/// <summary>
-	/// The server list is not capped, so more than this many entries would index past scrollList.
+	/// The server list is not capped, so only this many entries are shown in scrollList.
 	/// </summary>
 	private const int MaxInamaeInviteScrollCount = 10;
     private const int m_LimitScrollCount = 4;
@@ -97,7 +97,7 @@ public class IngameInviteScrollList : MonoBehaviour
             return;
         }
 
-		for (int i = 0; i < MAXFRIEND; i++)
+		for (int i = 0; i < MAXFRIEND && i < MaxInamaeInviteScrollCount; i++)
 		{
 			CreateInviteUnit(i);
 		}
