@@ -144,15 +144,15 @@ public class InviteScrollBorder : MonoBehaviour
 				//시작지점에 있을때
 				m_FirstUnitIndex = 0;
 			}
-			else if( _FocusRankNumber > m_UnitDataList.Count -1 )
+			else if( _FocusRankNumber >= m_UnitDataList.Count -1 )
 			{
 				//끝에 있을때
 				m_FirstUnitIndex = m_UnitDataList.Count - m_CurrentViewUnitNumber;
 			}
 		}
 		
-		// Only the first index changes here; the last index keeps its earlier value.
-		SetUnitIndex( m_FirstUnitIndex, m_LastUnitIndex );
+		// The last index follows the first, keeping the window of view + 2 entries.
+		SetUnitIndex( m_FirstUnitIndex, m_FirstUnitIndex + m_CurrentViewUnitNumber + 1 );
 
 		SetUnitData();
 	}
