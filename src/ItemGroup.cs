@@ -553,12 +553,12 @@ public class ItemGroup : MonoBehaviour
                 {
                     itemType = Item.eItemType.Nitro;
                 }
-                // Rerolls while nitro is active or ebi is positive, so nitro and shadow are never
+                // Rerolls while nitro is active or ebi is positive, so nitro and shadow are not
                 // handed out then; this loops only while bumper or magnet still has a positive
                 // weight.
                 if (Player.instance.IsNitroState() || (Player.instance.ebi > 0f))
                 {
-                    if (((itemType == Item.eItemType.Nitro) || (itemType == Item.eItemType.Shadow))) continue;
+                    if (((itemType == Item.eItemType.Nitro) || (itemType == Item.eItemType.Shadow)) && (magnetWeight > 0)) continue;
                 }
                 break;
             }
