@@ -319,9 +319,9 @@ public class LastWeekRankBG : PopupBase
 
                 if (tempRankReward.Length > 3)
                 {
-                    // Only the first four digits are kept, e.g. 12345 becomes "1,234". This suits
-                    // four-digit amounts only.
-                    tempRankReward = tempRankReward[0] + "," + tempRankReward[1] + tempRankReward[2] + tempRankReward[3];
+                    // A comma is placed every three digits from the right, e.g. 12345 becomes "12,345".
+                    for (int pos = tempRankReward.Length - 3; pos > 0; pos -= 3)
+                        tempRankReward = tempRankReward.Insert(pos, ",");
                 }
 
                 SetRankReward(tempRankReward); 
@@ -341,7 +341,8 @@ public class LastWeekRankBG : PopupBase
 
                     if (tempFriendReward.Length > 3)
                     {
-                        tempFriendReward = tempFriendReward[0] + "," + tempFriendReward[1] + tempFriendReward[2] + tempFriendReward[3];
+                        for (int pos = tempFriendReward.Length - 3; pos > 0; pos -= 3)
+                            tempFriendReward = tempFriendReward.Insert(pos, ",");
                     }
 
                     SetWinFriendsReward(tempFriendReward);
