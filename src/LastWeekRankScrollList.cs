@@ -13,6 +13,9 @@ public class LastWeekRankScrollList : MonoBehaviour
 
     private List<LastWeekRankScrollUnit> lastWeekRankUnitList = new List<LastWeekRankScrollUnit>();
 
+    private bool gridBasePosSet = false;
+    private Vector3 gridBasePos;
+
     public void CreateLastWeekRank()
     {
         // Old units are destroyed first so that reopening does not stack rows.
@@ -40,7 +43,7 @@ public class LastWeekRankScrollList : MonoBehaviour
             lastScrollUnit.Set(data, i, i + 1, false);
         }
 
-        Vector3 recordPos = GetComponent<UIGrid>().transform.localPosition;
+        Vector3 recordPos = GetGridBasePosition();
         recordPos.y -= 72.969f;
         // Shifts the grid by rows above my row, e.g. at index 4 with cell height 100 the offset is
         // +300 from the base.
@@ -101,7 +104,7 @@ public class LastWeekRankScrollList : MonoBehaviour
             lastScrollUnit.Set(data, i, i + 1, true);
         }
 
-        Vector3 recordPos = GetComponent<UIGrid>().transform.localPosition;
+        Vector3 recordPos = GetGridBasePosition();
         recordPos.y -= 72.969f;
         friendGrid.transform.localPosition = new Vector3(recordPos.x, recordPos.y + ((myFriendRank - 1) * gridCellheight), recordPos.z);
         friendGrid.repositionNow = true;
@@ -132,6 +135,16 @@ public class LastWeekRankScrollList : MonoBehaviour
         return lastRankUnit;
     }
 
+
+    private Vector3 GetGridBasePosition()
+    {
+        if (!gridBasePosSet)
+        {
+            gridBasePos = GetComponent<UIGrid>().transform.localPosition;
+            gridBasePosSet = true;
+        }
+        return gridBasePos;
+    }
 
     private void RemoveRankUnitList()
     {
