@@ -114,7 +114,7 @@ public class LobbyInvitePage : NNTabDialogPage
             }
 			
 			// This loading overlay is released on platform failure, in InviteRecvCompleteServer,
-			// or on a non-system server error; on zero selected ids or a system error it stays up.
+			// on a server error, or on zero selected ids.
 			Loading.Create("OnInviteFacebook");
 						
 			StartCoroutine(OnInvitePage());
@@ -233,7 +233,10 @@ public class LobbyInvitePage : NNTabDialogPage
 			int count = targetIDArray.Length;
 				
 			if(count < 1)
+			{
+				Loading.ReleaseObject();
 				yield break;
+			}
 				
 			strBuilder.Append(targetIDArray[0]);
 			for (int i = 1; i < count; ++i)
@@ -262,9 +265,9 @@ public class LobbyInvitePage : NNTabDialogPage
 		}
 		else
 		{
+			Loading.ReleaseObject();
 			if (!netResult.isSystemError)
 			{
-				Loading.ReleaseObject();
 				OfflineManager.instance.DisConnectPop();
 			}
 		}
