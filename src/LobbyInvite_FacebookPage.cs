@@ -175,6 +175,10 @@ public class LobbyInvite_FacebookPage : MonoBehaviour {
 			Loading.ReleaseObject();
 			OfflineManager.instance.DisConnectPop();
 		}
+		else
+		{
+			Loading.ReleaseObject();
+		}
 	}
 	
 
