@@ -79,9 +79,7 @@ public class LobbyRankPage : NNTabDialog {
 	
 	public override void OnDeactive() {
 
-		if( CRSystem.IsConnectGameServer() == true ) {
-			CRSystem.Event_GameCenterLogin -= UpdateGameCenterLoginUI;
-		}
+		CRSystem.Event_GameCenterLogin -= UpdateGameCenterLoginUI;
 
 
 		base.OnDeactive();
