@@ -54,10 +54,12 @@ public class LobbyRank_GlobalRank_UIMyPosition : MonoBehaviour
 
 		for (int i = 0; i < labelArray.Length; i++) {
 			NGUITools.SetActive (labelArray [i].gameObject, true);
+			labelArray [i].alpha = 1f;
 		}
 
 		for (int i = 0; i < gradeLabel.Length; i++) {
 			NGUITools.SetActive (gradeLabel [i].gameObject, true);
+			gradeLabel [i].alpha = 1f;
 		}
 	}
 	void SetPosition(int spriteState, int pos )
