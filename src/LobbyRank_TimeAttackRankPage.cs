@@ -72,6 +72,7 @@ public class LobbyRank_TimeAttackRankPage : NNTabDialogPage
     IEnumerator InitCoroutine()
     {
         m_isDoingInit = true;
+        bool isLoadFailed = false;
 
         // The loop runs once; it exists so that break can jump to the cleanup below when there is
         // a network error or a failure.
@@ -92,11 +93,15 @@ public class LobbyRank_TimeAttackRankPage : NNTabDialogPage
                     // On either kind of failure the list is not built, but isFirstActive stays
                     // true, so the next activation tries again.
                     if (DispatchResult.isNetError)
+                    {
+                        isLoadFailed = true;
                         break;
+                    }
 
                     if (!DispatchResult.isSuccess)
                     {
                         PopUp.Create(PopUp.eStyle.Done, null, string.Empty, string.Empty, DispatchResult.errorCode);
+                        isLoadFailed = true;
                         break;
                     }
 
@@ -119,7 +124,7 @@ public class LobbyRank_TimeAttackRankPage : NNTabDialogPage
         // including the failure paths.
         Loading.ReleaseObject();
 
-        if (isFirstActive)
+        if (isFirstActive && !isLoadFailed)
         {
             // The list is built only after the data has been stored, because CreateRank reads the
             // database.
