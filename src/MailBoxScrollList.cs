@@ -19,8 +19,8 @@ public class MailBoxScrollList : MonoBehaviour
 	public List<CRSystem.MailBoxData>   mailBoxDataList = new List<CRSystem.MailBoxData>();
     private List<MailBoxScrollUnit>   mailBoxUnitList = new List<MailBoxScrollUnit>();
     /// <summary>
-    /// Visible row count handed to the border. SetUnitCount can raise it to 5 and nothing here
-    /// lowers it again.
+    /// Visible row count handed to the border. SetUnitCount sets it to 5 for exactly 5 entries
+    /// and back to 4 otherwise.
     /// </summary>
     private int m_CurrentViewUnitNumber = 4;    //현재 보여줘야할 초기 버튼의 개수 
     public MailBoxScrollUnit[] scrollList;
@@ -232,11 +232,12 @@ public class MailBoxScrollList : MonoBehaviour
         //특수 케이스 ( 현재 개수가 초기 해상도에 딱 맞는 순간 추가로 보여줘야할 Unit 개수 해상도만큼 더해주므로 초기 해상도 모자람 )
         if (unitCount == 5)
         {
-            // With exactly 5 gifts the visible count becomes 5 and 5 rows are returned. From then
-            // on, larger lists use 5+2=7 rows, which is more than the 6-row pool.
+            // With exactly 5 gifts the visible count becomes 5 and 5 rows are returned. Other
+            // counts restore the visible count to 4, so larger lists stay within the 6-row pool.
             m_CurrentViewUnitNumber = 5;
             return unitCount;
         }
+        m_CurrentViewUnitNumber = 4;
         if (unitCount <= m_CurrentViewUnitNumber)
         {
             return unitCount;
