@@ -693,6 +693,11 @@ namespace NotifyPopupCondition
 
 			m_IsActiveCondition = false;
 
+			if( m_PlayCountCon.Check() == false )
+			{
+				return	false;
+			}
+
 			// The ownership check runs before the random roll, so the roll happens only for
 			// drivers not yet owned.
 			if( m_DontHasDriverCon.Check() == false )
