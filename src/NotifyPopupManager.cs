@@ -137,14 +137,16 @@ public class NotifyPopupManager
 		
 		NotifyPopupDatabase.eStageType tStageType = m_CommandWaitQueue.Peek();
 		
-		// The indexer throws for a type with no registered stage, for example Equipment, and the
-		// queue then stalls.
-		NotifyPopupStage tStage = m_StageContainer[tStageType];
+		// A type with no registered stage, for example Equipment, yields null here.
+		NotifyPopupStage tStage = null;
+		m_StageContainer.TryGetValue( tStageType , out tStage );
 		
-		// Returning here leaves the type at the head of the queue, so later commands never run.
+		// The type is removed from the head of the queue, so later commands still run.
 		if( tStage == null )
 		{
 			Debug.LogWarning( "Fail _DoRunCommand() :" + tStageType.ToString() );
+			m_CommandWaitQueue.Dequeue();
+			_DoRunCommand();
 			return;
 		}				
 		
