@@ -1800,6 +1800,7 @@ public class Obf_Player : Car
 		drop_Silver_Count = 0;
 		drop_Cash_Count = 0;
 		GrandPrix_RemainderPoint = 0;
+		midNight_LeftCount = 0;
 		midNight_RightCount = 0;
 		midNight_MaxCount = 0;
 		midNight_LeftMaxCount = 0;
