@@ -317,8 +317,8 @@ public class OfflineManager : MonoBehaviour
 	
 	/// <summary>
 	/// Expects the decrypted text "query_type", where type is the integer eOfflineSyncType; it
-	/// splits at the first underscore, so query text that itself holds an underscore breaks the
-	/// parse.
+	/// splits at the last underscore, so query text that itself holds an underscore is kept
+	/// whole.
 	/// </summary>
 	public NetQueryData GetOfflineData( string syncData )
 	{
@@ -329,7 +329,7 @@ public class OfflineManager : MonoBehaviour
 		Aes aesAlg = new Aes( HTTP.instance.cryptoKey, HTTP.instance.initialVector );
 		string decryptStr = aesAlg.Decrypt( syncData );
 
-		int valueStart = decryptStr.IndexOf('_');
+		int valueStart = decryptStr.LastIndexOf('_');
 		eOfflineSyncType syncType = (eOfflineSyncType)int.Parse(decryptStr.Substring(valueStart+1));
 		string queryString = decryptStr.Substring( 0 , valueStart );
 
