@@ -383,8 +383,8 @@ public class OptionMain : PopupBase
 	}
 	
 	/// <summary>
-	/// On a non-system failure it shows the disconnect popup and exits with the loading indicator
-	/// still up.
+	/// On a non-system failure it exits after the disconnect popup, which releases the loading
+	/// indicator.
 	/// </summary>
 	private IEnumerator WaitForOnTireFlag( bool _IsAble )
 	{
