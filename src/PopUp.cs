@@ -324,7 +324,7 @@ public class PopUp : PhaseComponent
 			EssentialPivot = UIWidget.Pivot.Bottom;
 			break;
         }
-
+        sysFontMentLabel.pivot = EssentialPivot;
     }
 
     public enum eRange
