@@ -19,6 +19,7 @@ public class SendTireToSleep : PopupBase
         GameObject BaseObj = ms_Instance.SetPopupWithPosition("UI/Prefabs/SendTireToSleep", new Vector3(-100.5f, 0.0f, -5.0f));
 		ms_Instance = BaseObj.GetComponent<SendTireToSleep>();
 		ms_Instance.m_ResultHandle = resultHandle;
+		ms_Instance.CheckSendTireNum();
 		return ms_Instance;
 	}
 
