@@ -286,8 +286,8 @@ public class ShopTire : PopupBase {
                     itemPos = CheckItemPos(packet.GetExchangeTireListItemNo(i));
                     NGUITools.SetActive(bonusGO[itemPos], true);
                     bonusTireLabel[itemPos].text = string.Format("x {0}", packet.GetExchangeTireListExtraVal(i));
-                    // Add throws if the same slot appears twice in one reply.
-                    m_bonustireinfo.Add(itemPos, packet.GetExchangeTireListExtraVal(i));
+                    // A later entry for the same slot replaces the earlier one.
+                    m_bonustireinfo[itemPos] = packet.GetExchangeTireListExtraVal(i);
                 }
             }
         }
