@@ -185,9 +185,10 @@ public class SocialLoginReq : MonoBehaviour
 
             StringBuilder strBuilder = new StringBuilder();
             int count = targetIDArray.Length;
-			// When no friends were chosen it stops here and leaves the loading overlay from
-			// OpenInvitePage up.
+			// When no friends were chosen it stops here and releases the loading overlay from
+			// OpenInvitePage.
 			if(count < 1) {
+				Loading.ReleaseObject();
 				yield break;
 			}
             // The IDs are joined with commas and no trailing comma, so three IDs a, b, c become
