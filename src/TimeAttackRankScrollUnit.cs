@@ -349,7 +349,7 @@ public class TimeAttackRankScrollUnit : MonoBehaviour
 			yield return friendPicture;
 
 			// If the download fails, the default material stays in place.
-			if (friendPicture.error == null)
+			if (friendPicture.error == null && data.imageUrl == rankData.m_rankData.imageUrl)
 			{
 				Material mat = new Material(Shader.Find("Unlit/Transparent Colored (AlphaClip)"));
 				mat.mainTexture = friendPicture.texture;
