@@ -79,7 +79,7 @@ public class TimeAttackRankingDataBase
         // A score of 0 means no recorded time and always sorts after any real time; a lower time
         // ranks higher.
         if( x.m_rankData.score == 0 )
-			return 1;
+			return ( y.m_rankData.score == 0 ) ? 0 : 1;
 		
 		if( y.m_rankData.score == 0 )
 			return -1;
