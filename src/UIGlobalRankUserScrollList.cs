@@ -61,8 +61,8 @@ public class UIGlobalRankUserScrollList : MonoBehaviour
 		NGUITools.SetActive(this.defaultLabel.gameObject, false);
 		base.GetComponent<UIGrid>().Reposition();
 		// Scrolls the grid so the player's own row is near the top of the view, then clamps the
-		// scroll so it does not go past the top of the list. Clipping stays off (isInit false)
-		// when the player is not in the list.
+		// scroll so it does not go past the top of the list. Clipping starts once the rows are
+		// placed, whether or not the player is in the list.
 		if (this.myRankData != null)
 		{
 			Vector3 myPos = base.GetComponent<UIGrid>().transform.localPosition;
@@ -76,8 +76,8 @@ public class UIGlobalRankUserScrollList : MonoBehaviour
 				pos.y = -75.54555f;
 				base.GetComponent<UIGrid>().transform.localPosition = pos;
 			}
-			this.isInit = true;
 		}
+		this.isInit = true;
 		Loading.ReleaseObject();
 		yield break;
 	}
@@ -151,7 +151,7 @@ public class UIGlobalRankUserScrollList : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Clipping runs only after init has placed the player's row, because it reads myRankData.
+	/// Clipping runs only after init has placed the rows.
 	/// </summary>
 	private void Update()
 	{
@@ -165,18 +165,19 @@ public class UIGlobalRankUserScrollList : MonoBehaviour
 
 	/// <summary>
 	/// Rows farther than 1.5 times the clip height from the view centre, offset by the player's
-	/// row, are deactivated; rows inside that band are activated.
+	/// row when present, are deactivated; rows inside that band are activated.
 	/// </summary>
 	private void Clipping(Vector4 _clipRange, List<UIGlobalRankScrollLayerUnit> _unitList)
 	{
 		float cellHeight = base.GetComponent<UIGrid>().cellHeight;
+		int rankOffset = (this.myRankData != null) ? this.myRankData.m_Rank - 1 : 0;
 		foreach (UIGlobalRankScrollLayerUnit unit in _unitList)
 		{
-			if (_clipRange.y - (float)(this.myRankData.m_Rank - 1) * cellHeight + _clipRange.w * 1.5f < unit.transform.localPosition.y || _clipRange.y - (float)(this.myRankData.m_Rank - 1) * cellHeight - _clipRange.w * 1.5f > unit.transform.localPosition.y)
+			if (_clipRange.y - (float)rankOffset * cellHeight + _clipRange.w * 1.5f < unit.transform.localPosition.y || _clipRange.y - (float)rankOffset * cellHeight - _clipRange.w * 1.5f > unit.transform.localPosition.y)
 			{
 				unit.DoDeactive();
 			}
-			else if (_clipRange.y - (float)(this.myRankData.m_Rank - 1) * cellHeight + _clipRange.w * 1.5f > unit.transform.localPosition.y || _clipRange.y - (float)(this.myRankData.m_Rank - 1) * cellHeight - _clipRange.w * 1.5f < unit.transform.localPosition.y)
+			else if (_clipRange.y - (float)rankOffset * cellHeight + _clipRange.w * 1.5f > unit.transform.localPosition.y || _clipRange.y - (float)rankOffset * cellHeight - _clipRange.w * 1.5f < unit.transform.localPosition.y)
 			{
 				unit.DoActive();
 			}
