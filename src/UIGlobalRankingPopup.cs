@@ -106,8 +106,8 @@ public class UIGlobalRankingPopup : PopupBase
 	
 	
 	/// <summary>
-	/// Nothing is requested or drawn when the cache is fresh and updateForce is false; the prefab
-	/// then shows whatever it already holds.
+	/// Nothing is requested when the cache is fresh and updateForce is false; the cached data
+	/// is then drawn as it is.
 	/// </summary>
 	private IEnumerator InitCoroutine(bool updateForce)
 	{
@@ -165,6 +165,10 @@ public class UIGlobalRankingPopup : PopupBase
 				
 				_UIUpdate();
 			}
+		}
+		else
+		{
+			_UIUpdate();
 		}
 	}
 	
