@@ -430,7 +430,7 @@ public class ViewPortCar : MonoBehaviour
         //--------------------------------------------------
         CarDynamicData data  = CarInfoManager.instance.GetCarDataByName(CRSystem.instance.rideCarName) ;
         // The fade starts only when the ride car's data was found, and the lines after this block
-        // read data without checking it.
+        // check data again before reading it.
         if (data!= null) {
             GameObject popup = GameObject.FindGameObjectWithTag("Popup");
 
@@ -446,7 +446,7 @@ public class ViewPortCar : MonoBehaviour
         //--------------------------------------------------
 
         // ロボットであれば
-        if( data.isRobot ) {
+        if( data != null && data.isRobot ) {
             // ボイス再生
             myCarHouse.PlayEquipVoice( data );
 
