@@ -99,8 +99,8 @@ namespace ViewPortcarSub
 
         public void InitPosition()
         {
-            // Vector3 is a struct, so Set only changes a copy and the node keeps its position.
-            m_RootNode.transform.localPosition.Set(0f, 0f, 0.5f);
+            // Vector3 is a struct, so the whole position is assigned back to the node.
+            m_RootNode.transform.localPosition = new Vector3(0f, 0f, 0.5f);
         }
 
         /// <summary>
@@ -163,9 +163,10 @@ namespace ViewPortcarSub
 
             string nameString = string.Format("Player_{0}_{1}", m_CarData.carName, carData.userCarClassType.ToString());
             GameObject assetObject = AssetBundleManager.instance.GetResourceGameObject(m_CarData.carName, nameString);
-            // The component is added to the loaded asset itself, so each call adds one more to it
+            // The component is added to the loaded asset itself, only if it is missing,
             // before instantiating.
-            assetObject.AddComponent("EffectManager");
+            if (assetObject.GetComponent("EffectManager") == null)
+                assetObject.AddComponent("EffectManager");
             m_CarRenderObject = Object.Instantiate(assetObject) as GameObject;
 
             Transform carRenderTransform = m_CarRenderObject.transform;
