@@ -89,9 +89,11 @@ public class WeeklyRankPopup : PopupBase
 
 	IEnumerator Start()
 	{
-		// Data must arrive before Init; on failure the popup is released but the remaining steps
-		// still run on this object.
+		// Data must arrive before Init; on failure the popup is released and the remaining steps
+		// are skipped.
 		yield return StartCoroutine( ReciveLastWeekReward() );
+		if( ms_Instance != this )
+			yield break;
 
 		Init();
 
