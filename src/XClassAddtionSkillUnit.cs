@@ -251,6 +251,8 @@ public class XClassAddtionSkillUnit : MonoBehaviour
 		{
 			Debug.Log("///////////////////////////////////////////OnClickUnit");
 		}
+		if (m_IsInitialize == false)
+			return;
 		Rclass_DescPop.Create(m_sKillData.staticData, m_sKillData.level);
 	}
 
