@@ -78,6 +78,10 @@ public class XclassAddInventorySkillItem : MonoBehaviour {
 
     public void RemoveItemList()
     {
+        foreach (XClassSkillUnit unit in itemList)
+        {
+            unit.Reset();
+        }
         itemList.Clear();
     }
 
