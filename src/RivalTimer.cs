@@ -54,7 +54,7 @@ public class RivalTimer : MonoBehaviour
             return;
 
         CheckTimer();
-        UpdateTimeUI(this.timer);
+        UpdateTimeUI(Mathf.Max(this.timer, 0f));
 
     }
     #region Update_BackInfo
@@ -203,8 +203,8 @@ public class RivalTimer : MonoBehaviour
 	{
 		if( this.timer >= 0.0f)
 		{
-			// Once the timer goes below 0 it stops decreasing. The digits are zeroed here, but
-			// UpdateTimeUI then redraws them from the negative value in the same frame.
+			// Once the timer goes below 0 it stops decreasing. The digits are zeroed here, and
+			// UpdateTimeUI redraws them from a value clamped at zero.
 			this.timer -= Time.deltaTime;
 		}
 		else if( this.timer < 0.0f) 
