@@ -160,7 +160,7 @@ public class MailBoxScrollBorder : MonoBehaviour
         if (_FocusFlag)
         {
             // A focused rank above 3 puts the window two entries above it. Ranks 0 to 3 show from
-            // the top, and ranks past the end show the last page.
+            // the top, and the last rank and ranks past the end show the last page.
             if ((_FocusRankNumber > 3) && (_FocusRankNumber < m_UnitDataList.Count - 1 ))
             {
                 m_FirstUnitIndex = (_FocusRankNumber - 2);      
@@ -169,13 +169,13 @@ public class MailBoxScrollBorder : MonoBehaviour
             {
                 m_FirstUnitIndex = 0;      
             }
-            else if (_FocusRankNumber > (m_UnitDataList.Count - 1 ))
+            else if (_FocusRankNumber >= (m_UnitDataList.Count - 1 ))
             {
                 m_FirstUnitIndex = (m_UnitDataList.Count - m_CurrentViewUnitNumber);      
             }
         }
 
-        SetUnitIndex(m_FirstUnitIndex, m_LastUnitIndex);
+        SetUnitIndex(m_FirstUnitIndex, m_FirstUnitIndex + m_CurrentViewUnitNumber + 1);
         //현재 리스트 인덱스에 맞게 데이터를 채움 
         SetUnitData();
     }
