@@ -3227,7 +3227,7 @@ public class CRSystem
 	public void PlayLobbyTabChangeEffect(eLobbyTabPage page) { m_eRequestLobbyPage = page; }
 	public void OpenBrowser(ResolutionPar.CustomerService_BrowseType type) { Webview((int)type); }
 	public void ChangeScene(SubGame.eSubGame scene) { Application.LoadLevel(scene.ToString()); }
-	public void SoundPlaying() { AudioListener.volume = (float)isSound; }
+	public void SoundPlaying() { AudioListener.volume = isSound; }
 	public void SceneChange() { currentScene = Application.loadedLevelName == "Game" ? eScene.Game : eScene.Lobby; DestroyAllPopup(); }
 	public void ResetServerData() { ClearRankDataAll(); m_TrialDataList.Clear(); m_inviteData.Clear(); m_ingameFriendData.Clear(); RemoveItemList(); m_Iteminventory.ClearData(); }
 	#endregion

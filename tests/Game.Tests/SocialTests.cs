@@ -263,7 +263,7 @@ public class SocialTests : IDisposable
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 			var popup = GameObject.Find("WeeklyRankPopup(Clone)").GetComponent<WeeklyRankPopup>();
 			Assert.Equal(new long[] { 1000, 500, 300 }, WeeklyRankDataBase.instance.m_RankRewardInfoList.Take(3).Select(r => (long)r.rewardQty));
-			Assert.Equal(Enumerable.Range(1, 7), WeeklyRankDataBase.instance.m_WeeklyRankDataList.Take(7).Select(r => (int)r.rewardQty));
+			Assert.Equal(Enumerable.Range(1, 7), WeeklyRankDataBase.instance.m_WeeklyRankDataList.Take(7).Select(r => r.rewardQty));
 			Assert.Equal(new[] { 1 }, Enumerable.Range(0, 7).Where(i => popup.SelectBoxes[i].gameObject.activeSelf));
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
 		}
