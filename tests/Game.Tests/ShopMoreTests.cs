@@ -89,7 +89,7 @@ public class ShopMoreTests
 			Assert.Equal(account.Gold, PlayerDataBase.instance.gold_f);
 			Assert.True(account.ToolBoxDraw > 0);
 			LobbyShopPage page = GameObject.Find(Page).GetComponent<LobbyShopPage>();
-			Assert.Equal(300, page.toolboxReBuyGold);
+			Assert.Equal(GameServer.Server.ToolBoxRebuyPrice, page.toolboxReBuyGold);
 			Assert.Equal("300", RebuyLabel(1));
 			Assert.NotEqual("", RebuyLabel(0));
 
@@ -97,7 +97,7 @@ public class ShopMoreTests
 			run.Send("ToolBoxBoughtInfoPopup(Clone)", "OnRebuy");
 			run.Frames(60);
 			Assert.True(Engine.Exceptions.Count == 0, Errors());
-			Assert.Equal(before - 300, account.Gold);
+			Assert.Equal(before - GameServer.Server.ToolBoxRebuyPrice, account.Gold);
 			Assert.Equal(account.Gold, PlayerDataBase.instance.gold_f);
 			Assert.Equal(1, account.ToolBoxRetry);
 			Assert.Equal(400, page.toolboxReBuyGold);
