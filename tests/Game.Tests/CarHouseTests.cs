@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static GameRun;
 
-// Car house jobs J5, J10–J16, driven from the start as a new guest.
+// Car house jobs, driven from the start as a new guest.
 public class CarHouseTests
 {
 	const string Page = "LobbyMyCarHousePage(Clone)", Popup = "popup(Clone)";
@@ -30,7 +30,7 @@ public class CarHouseTests
 		return run.Player;
 	}
 
-	// J5: below the top count the lobby's timer asks the server for the tires when its time is up (here on the app's
+	// Below the top count the lobby's timer asks the server for the tires when its time is up (here on the app's
 	// resume, after ten minutes of the server's clock); offline, each period adds one tire.
 	[Fact]
 	public void TiresRecover()
@@ -89,7 +89,7 @@ public class CarHouseTests
 		run.Frames(60);
 	}
 
-	// J10: with the car tuned to the top (gold from the trophy exchange), its class goes up for UpgradeCostDB's trophy
+	// With the car tuned to the top (gold from the trophy exchange), its class goes up for UpgradeCostDB's trophy
 	// price (no class mission done).
 	[Fact]
 	public void UpgradeTheCarClass()
@@ -128,7 +128,7 @@ public class CarHouseTests
 		}
 	}
 
-	// J16: with no tires the start button gives "ShortTire", whose Yes opens the tire shop; with tires bought there the
+	// With no tires the start button gives "ShortTire", whose Yes opens the tire shop; with tires bought there the
 	// start button offers the modes, the drive mode pays a tire on the server and the Game scene opens.
 	[Fact]
 	public void StartARaceChoosingTheMode()
@@ -162,7 +162,7 @@ public class CarHouseTests
 		}
 	}
 
-	// J16 offline: the start takes the tire locally and saves the start record for the server (sent when online).
+	// Offline: the start takes the tire locally and saves the start record for the server (sent when online).
 	[Fact]
 	public void StartARaceOffline()
 	{
@@ -182,7 +182,7 @@ public class CarHouseTests
 		}
 	}
 
-	// J12: the trial popup starts a free test drive of a car not owned: the Game scene opens with that car.
+	// The trial popup starts a free test drive of a car not owned: the Game scene opens with that car.
 	[Fact]
 	public void TestDriveACar()
 	{
@@ -200,7 +200,7 @@ public class CarHouseTests
 		}
 	}
 
-	// J13: the event car's draw pays GotyaCost and gives the car in a drawn class; each retry pays GotyaRetryCost and
+	// The event car's draw pays GotyaCost and gives the car in a drawn class; each retry pays GotyaRetryCost and
 	// draws again; once the class is S a retry is refused ("SVC_5008") and costs nothing.
 	[Fact]
 	public void CarGachaAndItsRetry()
@@ -252,7 +252,7 @@ public class CarHouseTests
 		}
 	}
 
-	// J14: a car is traded for another in class S at the trade price less TradeCarValueDB's value of the car given
+	// A car is traded for another in class S at the trade price less TradeCarValueDB's value of the car given
 	// (floor 0); with no car to give, "TradeCarNoting_Sell".
 	[Fact]
 	public void TradeACar()
@@ -297,7 +297,7 @@ public class CarHouseTests
 		}
 	}
 
-	// J15: the event sale's class package gives the car in class S for the class's gold price; short of gold, the
+	// The event sale's class package gives the car in class S for the class's gold price; short of gold, the
 	// package is refused with the code's popup.
 	[Fact]
 	public void EventSalePackages()
@@ -340,7 +340,7 @@ public class CarHouseTests
 		}
 	}
 
-	// J15: package 1 gives a car for its gold, which the game reads back with the cars; package 7 gives race items and
+	// Package 1 gives a car for its gold, which the game reads back with the cars; package 7 gives race items and
 	// no balance; the balances shown are the server's.
 	[Fact]
 	public void EventSaleCarAndItemPackages()
@@ -392,7 +392,7 @@ public class CarHouseTests
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
 	}
 
-	// J11: an R-class car (traded for, at the R price the game shows) opens the skill popup: a skill bought for its gold
+	// An R-class car (traded for, at the R price the game shows) opens the skill popup: a skill bought for its gold
 	// BuyCost, upgraded for its UpgradeCost and equipped; a skill not owned cannot be equipped ("CantEquipSkill"); the
 	// car's origin skill upgraded for its UpgradeCost; the popup closed.
 	[Fact]

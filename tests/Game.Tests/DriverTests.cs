@@ -30,7 +30,7 @@ public class DriverTests
 		run.Frames(30);
 	}
 
-	// J18: a driver is bought for its cost in trophies, and equipped; short of trophies, "ShortTrophy".
+	// A driver is bought for its cost in trophies, and equipped; short of trophies, "ShortTrophy".
 	[Fact]
 	public void BuyADriver()
 	{
@@ -57,7 +57,7 @@ public class DriverTests
 		}
 	}
 
-	// J17: an owned driver is selected on the server; offline, the choice is kept in PlayerPrefs.
+	// An owned driver is selected on the server; offline, the choice is kept in PlayerPrefs.
 	[Fact]
 	public void SelectADriver()
 	{
@@ -82,8 +82,8 @@ public class DriverTests
 		}
 	}
 
-	// J19: a random driver is drawn for gold, drawn again for the rebuy price, and equipped; short of gold, "GoldEmpty";
-	// then swapped for a normal driver and a driver bought (J17, J18).
+	// A random driver is drawn for gold, drawn again for the rebuy price, and equipped; short of gold, "GoldEmpty";
+	// then swapped for a normal driver and a driver bought.
 	[Fact]
 	public void DrawARandomDriver()
 	{
@@ -141,7 +141,7 @@ public class DriverTests
 
 	const string DriverPage = "LobbyDriverPage(Clone)";
 
-	// J21: with one driver the trade is refused ("DontTryTradeCharacter"); with two, an owned driver is traded for one not owned,
+	// With one driver the trade is refused ("DontTryTradeCharacter"); with two, an owned driver is traded for one not owned,
 	// paying its price less the old one's trade value in trophies; short of trophies, "ShortTrophy".
 	[Fact]
 	public void TradeADriver()
@@ -258,7 +258,7 @@ public class DriverTests
 
 	static EquipItemScroll Row(int i) { return GameObject.Find(string.Format("{0:D4}_EquipItem", i))?.GetComponent<EquipItemScroll>(); }
 
-	// J22: the inventory lists the drawn items; one is equipped in the first slot (its tooltip shows it while pressed), another sold for SellCostDB's price of its grade.
+	// The inventory lists the drawn items; one is equipped in the first slot (its tooltip shows it while pressed), another sold for SellCostDB's price of its grade.
 	[Fact]
 	public void EquipAndSellItems()
 	{
@@ -303,7 +303,7 @@ public class DriverTests
 		}
 	}
 
-	// J23: the inventory grows by the server's step for ExtendInvenTrophy; the second slot opens for ExtendSlotTrophy; short of trophies, "ShortTrophy".
+	// The inventory grows by the server's step for ExtendInvenTrophy; the second slot opens for ExtendSlotTrophy; short of trophies, "ShortTrophy".
 	[Fact]
 	public void ExpandTheInventoryAndUnlockTheSecondSlot()
 	{
@@ -351,7 +351,7 @@ public class DriverTests
 		}
 	}
 
-	// J24: each draw for trophies adds the server's item to the inventory for GotchaTrophy, its row showing the main option's
+	// Each draw for trophies adds the server's item to the inventory for GotchaTrophy, its row showing the main option's
 	// value; a gold draw needs more gold than GotchaGold ("GoldEmpty"); with the inventory full, "EquipItemInvenFull".
 	[Fact]
 	public void DrawEquipment()
@@ -398,7 +398,7 @@ public class DriverTests
 		return UnityEngine.Object.FindObjectsOfType(typeof(EquipItemScroll)).Cast<EquipItemScroll>().Single(r => r.SID == sid && r.gameObject.activeInHierarchy);
 	}
 
-	// J25: a base and a material item registered on the reinforce tab bring the server's rate and cost; reinforcing pays the cost,
+	// A base and a material item registered on the reinforce tab bring the server's rate and cost; reinforcing pays the cost,
 	// uses up the material and sets the base item's level from the server.
 	[Fact]
 	public void ReinforceAnItem()
@@ -436,7 +436,7 @@ public class DriverTests
 		}
 	}
 
-	// J25, its mistake: an item at the highest reinforce level is refused as the base ("EquipItemMaxLV").
+	// Its mistake: an item at the highest reinforce level is refused as the base ("EquipItemMaxLV").
 	[Fact]
 	public void AnItemAtMaxLevelIsRefused()
 	{

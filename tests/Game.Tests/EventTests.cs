@@ -13,7 +13,7 @@ public class EventTests
 		return go == null ? null : go.GetComponent<T>();
 	}
 
-	// J40: the first login counts day 1: the seven-day popup lists the server's rewards, stamps day 1 and shows its reward, sent to the mailbox.
+	// The first login counts day 1: the seven-day popup lists the server's rewards, stamps day 1 and shows its reward, sent to the mailbox.
 	[Fact]
 	public void SevenDayAttendanceStampsTheFirstDay()
 	{
@@ -62,7 +62,7 @@ public class EventTests
 		return GameObject.Find("AchievementPopup(Clone)").GetComponentsInChildren<AchievementScrollUnit>().FirstOrDefault(u => u.SID == seq);
 	}
 
-	// J44: the daily missions done are claimed one and then all, their rewards counted; the expired timed mission's retry
+	// The daily missions done are claimed one and then all, their rewards counted; the expired timed mission's retry
 	// asks for RetryGoodQty trophies: short of them, "ShortTrophy"; with them, the mission runs again and the trophies are paid.
 	[Fact]
 	public void AchievementsClaimOneClaimAllAndRetry()
@@ -138,7 +138,7 @@ public class EventTests
 		return run.server.Accounts[HTTP.instance.accountSeq];
 	}
 
-	// J41: the free daily turn and each Christmas turn stop on the slot the server chose (its count is the one given);
+	// The free daily turn and each Christmas turn stop on the slot the server chose (its count is the one given);
 	// a turn costs a sock, and with none left, "SocksEmptyDesc" and no request.
 	[Fact]
 	public void WheelsStopOnTheServersSlot()
@@ -187,7 +187,7 @@ public class EventTests
 		}
 	}
 
-	// J42: the letter event's state read at login shows on the ranking page's button and in the letter popup: the reward of each completion step.
+	// The letter event's state read at login shows on the ranking page's button and in the letter popup: the reward of each completion step.
 	[Fact]
 	public void LetterCollectionShowsTheServersSteps()
 	{
@@ -209,7 +209,7 @@ public class EventTests
 		}
 	}
 
-	// J43 (tire-sending event): the popup shows the days of tires sent and checks a tier box for each tier reached (none for a new player).
+	// The tire-sending event: the popup shows the days of tires sent and checks a tier box for each tier reached (none for a new player).
 	[Fact]
 	public void TireSendingEventShowsTheTiersReached()
 	{

@@ -23,7 +23,7 @@ public class LetterTests
 		run.Send("LobbyTabButtonContents", "OnRankTab");
 	}
 
-	// J42 in the race: with the letter event on, once the tutorial is done (skipped in the first race, read
+	// In the race: with the letter event on, once the tutorial is done (skipped in the first race, read
 	// back from the server's user info in the lobby), the next race drops letters on the road; one taken
 	// fills its slot of the word on the letter display, is reported to the server and is held in the next race, whose
 	// display shows it from the start; after a new login the letter popup lights the letters the server holds.
@@ -83,7 +83,7 @@ public class LetterTests
 		return GameObject.Find("GatheringAlphabetEventPopup(Clone)").GetComponent<GatheringAlphabetEventPopup>();
 	}
 
-	// J42: a word completed in a race is reported with the next sync, and its completion's gold goes to the mailbox;
+	// A word completed in a race is reported with the next sync, and its completion's gold goes to the mailbox;
 	// the next race gathers a new word, and a word completed later is reported once; after a new login the letter popup
 	// counts and stamps the words.
 	[Fact]

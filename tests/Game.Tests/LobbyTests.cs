@@ -9,7 +9,7 @@ public class LobbyTests
 {
 	static LobbyMain Lobby() { return (LobbyMain)UnityEngine.Object.FindObjectOfType(typeof(LobbyMain)); }
 
-	// J4: the tab buttons switch the lobby's page; the invite tab is refused for a guest.
+	// The tab buttons switch the lobby's page; the invite tab is refused for a guest.
 	[Fact]
 	public void TabsSwitchAndInviteIsRefusedForAGuest()
 	{
@@ -56,7 +56,7 @@ public class LobbyTests
 		return CarHouse().m_TabSelectedCarData[0];
 	}
 
-	// J7: a car bought with gold is owned, and the gold shown and held is the old gold less its CostGold; short of gold, "GoldEmpty".
+	// A car bought with gold is owned, and the gold shown and held is the old gold less its CostGold; short of gold, "GoldEmpty".
 	[Fact]
 	public void BuyACarWithGold()
 	{
@@ -86,7 +86,7 @@ public class LobbyTests
 		}
 	}
 
-	// J9: each tune pays TurningCostDB's price and raises the level; at level 3 the button is ignored; short of gold, "GoldEmpty".
+	// Each tune pays TurningCostDB's price and raises the level; at level 3 the button is ignored; short of gold, "GoldEmpty".
 	[Fact]
 	public void TuneACar()
 	{
@@ -127,7 +127,7 @@ public class LobbyTests
 		}
 	}
 
-	// J6: the car shown in the owned list when the car house closes is the selected car, on the server too.
+	// The car shown in the owned list when the car house closes is the selected car, on the server too.
 	[Fact]
 	public void SelectACar()
 	{
@@ -159,7 +159,7 @@ public class LobbyTests
 		}
 	}
 
-	// J8: a premium car is unlocked with trophies (UnlockTrophy, or the event sale price); short of trophies, "TrophyEmpty".
+	// A premium car is unlocked with trophies (UnlockTrophy, or the event sale price); short of trophies, "TrophyEmpty".
 	[Fact]
 	public void UnlockAPremiumCar()
 	{

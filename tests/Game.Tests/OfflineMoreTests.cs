@@ -20,7 +20,7 @@ public class OfflineMoreTests
 		Assert.Equal(carName, page.m_TabSelectedCarData[list].carName);
 	}
 
-	// J53: a race run offline to its end saves its finish (after its start) encrypted; back in the lobby, still
+	// A race run offline to its end saves its finish (after its start) encrypted; back in the lobby, still
 	// offline, a driver's purchase is refused and the car and driver chosen are kept; once reachable the lobby syncs the start and the finish (its score into the best), then the choice.
 	[Fact]
 	public void OfflineRaceFinishAndChoicesSyncInTheLobby()

@@ -10,7 +10,7 @@ public class OptionTests
 {
 	const string Option = "OptionMain(Clone)";
 
-	// J52: the options' switches show the server's settings (boasts refused and the profile shown, set in earlier play);
+	// The options' switches show the server's settings (boasts refused and the profile shown, set in earlier play);
 	// the server-backed ones flip only after the server's success and are refused offline.
 	[Fact]
 	public void OptionsSwitchAndDeleteTheAccount()
@@ -98,7 +98,7 @@ public class OptionTests
 		}
 	}
 
-	// J52 log out: refused offline; confirmed, the game reboots to the title, which offers the login again.
+	// Log out: refused offline; confirmed, the game reboots to the title, which offers the login again.
 	[Fact]
 	public void LogOutRebootsToTheLogin()
 	{
@@ -139,7 +139,7 @@ public class OfflineTests
 		Application.LoadLevel("Title");
 	}
 
-	// J53: offline, an item bought and a race started are kept encrypted and synced once reachable again,
+	// Offline, an item bought and a race started are kept encrypted and synced once reachable again,
 	// the purchase in the lobby and the race start at the title; what needs the server is refused.
 	[Fact]
 	public void OfflineRecordsSyncInTheLobbyAndAtTheTitle()
@@ -215,7 +215,7 @@ public class TutorialTests
 		return run.Player;
 	}
 
-	// J51: offline the tutorial's start meets the code's "disconnectNetwork"; on the next start, skipped, the server records it without the reward
+	// Offline the tutorial's start meets the code's "disconnectNetwork"; on the next start, skipped, the server records it without the reward
 	// and its popups close.
 	[Fact]
 	public void TutorialOfferedAndSkipped()
@@ -251,7 +251,7 @@ public class TutorialTests
 		}
 	}
 
-	// J51 page guides: the shop's guide shows its tips one at a time and its ready button leads to the car house.
+	// Page guides: the shop's guide shows its tips one at a time and its ready button leads to the car house.
 	[Fact]
 	public void PageGuideLeadsToTheCarHouse()
 	{
@@ -273,7 +273,7 @@ public class TutorialTests
 		}
 	}
 
-	// J51 in game and end: from the intro, the car house's tutorial starts the race, whose tutorial runs its chapters to the end;
+	// In game and end: from the intro, the car house's tutorial starts the race, whose tutorial runs its chapters to the end;
 	// the race ends with the game-end tutorial on the mode result; back in the lobby the lobby tutorial follows the intro, and
 	// its end gives the completion reward, on the server too.
 	[Fact]

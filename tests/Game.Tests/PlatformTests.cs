@@ -6,7 +6,7 @@ using Xunit;
 
 public class PlatformTests
 {
-	// Issue 6: the sign-in (the editor platform) answers with the user of ChaConfiguration.json.
+	// The sign-in (the editor platform) answers with the user of ChaConfiguration.json.
 	[Fact]
 	public void SignInAnswersWithTheConfiguredUser()
 	{
@@ -25,7 +25,7 @@ public class PlatformTests
 		Engine.Reset();
 	}
 
-	// Issue 6: the store of the device stand-in answers a purchase unpaid, through the game's receiver.
+	// The store of the device stand-in answers a purchase unpaid, through the game's receiver.
 	[Fact]
 	public void PurchaseComesBackFailedThroughTheReceiver()
 	{
@@ -47,7 +47,7 @@ public class PlatformTests
 
 public class RequestTests
 {
-	// Issue 7: after login a request goes through NetDispatcher.DispatchSync encrypted with the key of
+	// After login a request goes through NetDispatcher.DispatchSync encrypted with the key of
 	// the login answer, and its NetRecive class reads the server's record.
 	[Fact]
 	public void AfterLoginARequestAndItsReplyAreEncrypted()

@@ -34,7 +34,7 @@ public class RaceModeTests
 	// The metres the HUD shows (the Meter label's first number).
 	static long Meter() { return long.Parse(GameObject.Find("Meter").GetComponent<UILabel>().text.Split(' ')[0]); }
 
-	// J47: with no input the car drives to the goal line; the time on the timer is the record
+	// With no input the car drives to the goal line; the time on the timer is the record
 	// sent in TimeAttackFinish and shown on the result screen, the HUD's metres are added to the
 	// server's total distance; the results return to the lobby.
 	[Fact]
@@ -58,7 +58,7 @@ public class RaceModeTests
 		}
 	}
 
-	// J47: after the lobby's time-attack ranking tab has loaded the player's entry, the result
+	// After the lobby's time-attack ranking tab has loaded the player's entry, the result
 	// shows the grade and prize of the band holding the record time; the server credits the prize
 	// with the gold taken, and the game holds the gold it answers.
 	[Fact]
@@ -83,7 +83,7 @@ public class RaceModeTests
 		}
 	}
 
-	// J46: in the boss fight the driver steers onto the weapons and the falling star and otherwise
+	// In the boss fight the driver steers onto the weapons and the falling star and otherwise
 	// follows the boss; the beaten boss gives its unlock point and the star a parts reward, both
 	// sent in BossResult from the total result; the race costs 2 tires.
 	[Fact]
@@ -121,7 +121,7 @@ public class RaceModeTests
 		}
 	}
 
-	// J48: the hurdle group places each section of the hurdle table (distance 100, two loops) one
+	// The hurdle group places each section of the hurdle table (distance 100, two loops) one
 	// after another, then rewinds to section index 1: the first section's cones come twice only,
 	// the later sections' hurdles keep coming; the race's finish is reported as a hurdle race, with
 	// the HUD's metres, which the mode result lists first; the total result ranks the race against the drive

@@ -7,7 +7,7 @@ using static GameRun;
 // More race jobs driven from the start as a new guest: the rival car, the letters dropped in a race, the boast after it.
 public class RaceMoreTests
 {
-	// J45 rival: the rival car joins the race from its first stage, made from the data's rival (Pony) at the
+	// Rival: the rival car joins the race from its first stage, made from the data's rival (Pony) at the
 	// class its table gives for the first stage (C: top speed 170), races the player until one passes,
 	// and the whole race runs to its end with no exception in the game's code.
 	[Fact]
@@ -27,7 +27,7 @@ public class RaceMoreTests
 
 	static string Popup() { return PopUp.GetCurrentPopUp()?.key; }
 
-	// J39: with the gold-plus event on at the server (the mode result checks the record only then), a new
+	// With the gold-plus event on at the server (the mode result checks the record only then), a new
 	// guest's first race beats the friends' total scores: the total result's new record opens the rank
 	// change, whose boast button lists the friends passed, in rank order below the player (now first), the
 	// server's dummy users among them without a boast button. Boasting

@@ -56,7 +56,7 @@ public class RaceTests
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
 	}
 
-	// J45: with no input the car drives among the traffic and takes items until the oil runs out; the
+	// With no input the car drives among the traffic and takes items until the oil runs out; the
 	// score and the gold taken reach the finish report on the server and the mode result opens.
 	[Fact]
 	public void NormalRaceRunsUntilTheOilRunsOutAndReportsTheFinish()
@@ -82,7 +82,7 @@ public class RaceTests
 		}
 	}
 
-	// J50: at the race's end the mode result lists the race score (less the combo points), its OK the
+	// At the race's end the mode result lists the race score (less the combo points), its OK the
 	// total result with the gold after the race, the server's, whose shop button returns to the lobby on the shop tab.
 	[Fact]
 	public void ModeResultShowsTheScoreAndReturnsToTheLobby()
@@ -110,7 +110,7 @@ public class RaceTests
 
 	static bool Enabled(string itemButton) { return GameObject.Find(itemButton + "/Button0").GetComponent<UIButton>().isEnabled; }
 
-	// J49: the item buttons work only with the item in stock (a nitro and a booster bought in the shop
+	// The item buttons work only with the item in stock (a nitro and a booster bought in the shop
 	// before): each press uses one, on the server too; the camera button switches the camera; pause
 	// stops the car and continue drives on; quitting returns to the lobby with no finish reported.
 	[Fact]

@@ -13,7 +13,7 @@ public class ShopMoreTests
 		return GameObject.Find("ToolBoxBoughtInfoPopup(Clone)").GetComponent<UIToolBoxInfo>().m_popupLabel[i].text;
 	}
 
-	// J26: at 99 of an item the code's own "SVC_5003" popup comes and nothing is bought.
+	// At 99 of an item the code's own "SVC_5003" popup comes and nothing is bought.
 	[Fact]
 	public void RaceItemStopsAt99()
 	{
@@ -34,7 +34,7 @@ public class ShopMoreTests
 		}
 	}
 
-	// J26 offline: with no network the item is bought locally (one more, gold less its price) and the
+	// Offline: with no network the item is bought locally (one more, gold less its price) and the
 	// purchase is saved as an offline record; a tool box needs the server: the code's offline popup.
 	[Fact]
 	public void RaceItemBoughtOffline()
@@ -70,7 +70,7 @@ public class ShopMoreTests
 		}
 	}
 
-	// J27: a tool box draws two tool-box items; the re-roll draws again for the re-roll price, which
+	// A tool box draws two tool-box items; the re-roll draws again for the re-roll price, which
 	// the server raises, and the shop's refresh keeps the draw; with too little gold for it the code's
 	// own "GoldEmpty" popup comes; a race spends the box, and the next costs the box's price again.
 	[Fact]
@@ -143,7 +143,7 @@ public class ShopMoreTests
 		}
 	}
 
-	// J29: trophies buy tires from the top bar's tire board; the game and the server show the same
+	// Trophies buy tires from the top bar's tire board; the game and the server show the same
 	// sums; a pack dearer than the trophies held gives the code's own "ShortTrophy" popup.
 	[Fact]
 	public void TrophiesBuyTires()
@@ -179,7 +179,7 @@ public class ShopMoreTests
 		}
 	}
 
-	// J30 paid: the Raven setting picks the Raven-style processor (BillingProcessorForGlobal), which
+	// Paid: the Raven setting picks the Raven-style processor (BillingProcessorForGlobal), which
 	// registers the purchase, pays through the store (made to pay by this test's own call) and confirms
 	// it; the server adds the product's trophies once and the game shows them. At the next login the player is a buyer:
 	// the lobby, with the first-purchase offer on and five races played, makes no offer.
@@ -225,7 +225,7 @@ public class ShopMoreTests
 		}
 	}
 
-	// J30 pending: the store paid (this test's own call) but the game left the lobby before confirming;
+	// Pending: the store paid (this test's own call) but the game left the lobby before confirming;
 	// the next shop open finds the store's unconsumed purchase, confirms it and shows the trophies added.
 	[Fact]
 	public void PendingPurchaseIsConfirmedOnShopOpen()
@@ -268,7 +268,7 @@ public class ShopMoreTests
 		}
 	}
 
-	// J30 first-purchase offer: with the server's FirstApproval switch on, a player who has not bought
+	// First-purchase offer: with the server's FirstApproval switch on, a player who has not bought
 	// and has five races this session (set here in place of the races) meets the offer on entering the
 	// lobby; its purchase goes through the billing chain: unpaid gives the code's own "FailPurchase",
 	// paid (this test's own call) adds the offer's 20 trophies on the server and in the game.
@@ -306,7 +306,7 @@ public class ShopMoreTests
 		}
 	}
 
-	// J31: the shop's coupon button opens the coupon page for the player, its request sealed with the
+	// The shop's coupon button opens the coupon page for the player, its request sealed with the
 	// session's key; the free-trophy button opens the notice page; the trophy shop's coupon button
 	// opens the coupon page and closes the shop.
 	[Fact]

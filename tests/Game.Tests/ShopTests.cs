@@ -28,7 +28,7 @@ public class ShopTests
 		return account;
 	}
 
-	// J26: a race item costs its price in gold and adds one to the game's and the server's count;
+	// A race item costs its price in gold and adds one to the game's and the server's count;
 	// when the gold is short the code's own "GoldEmpty" popup comes and nothing is bought.
 	[Fact]
 	public void BuyARaceItem()
@@ -66,7 +66,7 @@ public class ShopTests
 		}
 	}
 
-	// J28: trophies buy gold through the gold shop; the game and the server show the same sums.
+	// Trophies buy gold through the gold shop; the game and the server show the same sums.
 	[Fact]
 	public void TrophiesBuyGold()
 	{
@@ -90,7 +90,7 @@ public class ShopTests
 		}
 	}
 
-	// J30: trophies bought with money go through the billing chain to the store, which answers unpaid:
+	// Trophies bought with money go through the billing chain to the store, which answers unpaid:
 	// the code's own "FailPurchase" popup comes and no trophy is added.
 	[Fact]
 	public void BuyTrophiesWithMoneyFailsUnpaid()

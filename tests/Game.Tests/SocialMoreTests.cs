@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static GameRun;
 
-// Rankings and friends (issue 14), more jobs: log out and in again, in-game friend removal, last week's time attack, the ladder.
+// Rankings and friends, more jobs: log out and in again, in-game friend removal, last week's time attack, the ladder.
 public class SocialMoreTests : IDisposable
 {
 	public SocialMoreTests() { Fresh(); }
@@ -36,7 +36,7 @@ public class SocialMoreTests : IDisposable
 		Assert.True(run.Until(() => Application.loadedLevelName == "Title", 600), Errors());
 	}
 
-	// J52/J38: logged out, the player logs in again and reaches the lobby with the same account, its record loaded anew.
+	// Logged out, the player logs in again and reaches the lobby with the same account, its record loaded anew.
 	[Fact]
 	public void LogOutAndLogInAgain()
 	{
@@ -59,7 +59,7 @@ public class SocialMoreTests : IDisposable
 		return list.GetComponentsInChildren<IngameScrollUnit>().Where(u => u.gameObject.activeInHierarchy).ToArray();
 	}
 
-	// J38 remove: a friend (the other player accepted while the player was away) comes with the next login and stands in the
+	// Remove: a friend (the other player accepted while the player was away) comes with the next login and stands in the
 	// in-game friend list; offline the removal gives the offline popup, then it leaves both records.
 	[Fact]
 	public void IngameFriendRemove()
@@ -124,7 +124,7 @@ public class SocialMoreTests : IDisposable
 		return reward.m_DynamicLabel[(int)UIGlobalRankResultMain.eLabelName.RewardValue].text;
 	}
 
-	// J34: the server's group flag (UserInfo isExistGroup) lets the ladder tab ask for the class table and the player's standing,
+	// The server's group flag (UserInfo isExistGroup) lets the ladder tab ask for the class table and the player's standing,
 	// which it shows with its info popup; with point use on, its reward popup, then its roulette on the points the reward leaves
 	// and its prize list; a trophy prize raises the trophies shown. The reward's gold goes to the mailbox, and the next session's
 	// reward popup, the login saying it is taken, asks for none.
@@ -192,7 +192,7 @@ public class SocialMoreTests : IDisposable
 		}
 	}
 
-	// J34, J32, J33: the ladder tab lists the group's players, the player by the name decrypted with the session's key; the friend,
+	// The ladder tab lists the group's players, the player by the name decrypted with the session's key; the friend,
 	// time-attack and ladder pages and the ladder's standing count down to the end of the server's week.
 	[Fact]
 	public void LadderGroupAndRankingTimers()

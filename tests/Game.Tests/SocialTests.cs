@@ -5,7 +5,7 @@ using Xunit;
 using static CRSystem;
 using static GameRun;
 
-// Rankings, mailbox, invitations and friends (issue 14), driven from the start as a new player
+// Rankings, mailbox, invitations and friends, driven from the start as a new player
 // signed in through the social platform, whose friends are ChaConfiguration's edit-mode ids.
 public class SocialTests : IDisposable
 {
@@ -53,7 +53,7 @@ public class SocialTests : IDisposable
 		run.Frames(60);
 	}
 
-	// J32: the friend ranking lists the player and the friends; a tire goes to a friend once; receiving is switched off and on;
+	// The friend ranking lists the player and the friends; a tire goes to a friend once; receiving is switched off and on;
 	// offline, the send gives the disconnect popup.
 	[Fact]
 	public void FriendRankingAndTireGifts()
@@ -110,7 +110,7 @@ public class SocialTests : IDisposable
 			.First(u => u.gameObject.activeInHierarchy && u.data.presentType == type);
 	}
 
-	// J36: the mailbox lists the gifts, a row showing its gift and amount; a tire, gold and an item are received one by one (held as the server's new totals), then
+	// The mailbox lists the gifts, a row showing its gift and amount; a tire, gold and an item are received one by one (held as the server's new totals), then
 	// the rest all at once; a tire with the tire stock full gives "OverSendTire".
 	[Fact]
 	public void MailboxReceivesGifts()
@@ -173,9 +173,9 @@ public class SocialTests : IDisposable
 		return ((T)UnityEngine.Object.FindObjectOfType(typeof(T))).GetComponentsInChildren<IngameScrollUnit>().Where(u => u.gameObject.activeInHierarchy).ToArray();
 	}
 
-	// J38: the in-game friend page lists the recommended players (the friends met in the ranking); a request reaches the
+	// The in-game friend page lists the recommended players (the friends met in the ranking); a request reaches the
 	// player's record and leaves the list; with the network lost, the list gives the disconnect popup.
-	// J37: the invite tab's invitation goes to the friends the sign-in knows, as its picker answers; the server records them
+	// The invite tab's invitation goes to the friends the sign-in knows, as its picker answers; the server records them
 	// and keeps the tires shown.
 	[Fact]
 	public void IngameFriendRequest()
@@ -215,7 +215,7 @@ public class SocialTests : IDisposable
 		}
 	}
 
-	// J32/J35/J43 after a race: the server keeps its score, so the friend ranking puts the player first with it; the weekly
+	// After a race: the server keeps its score, so the friend ranking puts the player first with it; the weekly
 	// reward table shows the server's rank rewards and marks the bracket of friends overtaken (first of seven, six overtaken:
 	// the second bracket); the awards show each category's own value; offline, the weekly button gives the offline popup.
 	[Fact]
@@ -269,7 +269,7 @@ public class SocialTests : IDisposable
 		}
 	}
 
-	// J35: in a new week the lobby shows last week's rank and its rewards, paid to the mailbox (first of the friends: the first
+	// In a new week the lobby shows last week's rank and its rewards, paid to the mailbox (first of the friends: the first
 	// rank's gold and the first bracket's tire); closed, it is marked seen for the week. The time-attack ranking then shows last
 	// week's time attack; a login in a normal week lets the next new week show the rank popup again.
 	[Fact]
@@ -312,7 +312,7 @@ public class SocialTests : IDisposable
 		}
 	}
 
-	// J33: the time-attack ranking lists the player and the friends, the fastest time first and no time last, ranked 1..n;
+	// The time-attack ranking lists the player and the friends, the fastest time first and no time last, ranked 1..n;
 	// the fortune button's check is answered (its web view is empty in the code).
 	[Fact]
 	public void TimeAttackRankingAndFortune()

@@ -4,7 +4,7 @@ using Xunit;
 
 public class TitleTests
 {
-	// J1 and J2: the title downloads the data, the guest logs in and the lobby opens with the account's money.
+	// The title downloads the data, the guest logs in and the lobby opens with the account's money.
 	[Fact]
 	public void GuestLogsInAndReachesTheLobby()
 	{
@@ -17,7 +17,7 @@ public class TitleTests
 		}
 	}
 
-	// J2 offline: without a connection both login buttons give the offline popup and nothing logs in.
+	// Offline: without a connection both login buttons give the offline popup and nothing logs in.
 	[Fact]
 	public void OfflineLoginButtonsGiveTheOfflinePopup()
 	{
@@ -38,7 +38,7 @@ public class TitleTests
 		}
 	}
 
-	// J1 with the server down: the title stops at the reconnect popup and offers no login.
+	// With the server down: the title stops at the reconnect popup and offers no login.
 	[Fact]
 	public void ServerDownGivesTheReconnectPopup()
 	{
@@ -54,7 +54,7 @@ public class TitleTests
 		}
 	}
 
-	// J3: the guest quick race from the title (the guest-play popup's OK) opens the Game scene with AVEO.
+	// The guest quick race from the title (the guest-play popup's OK) opens the Game scene with AVEO.
 	[Fact]
 	public void GuestQuickRaceOpensTheGameWithAveo()
 	{
