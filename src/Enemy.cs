@@ -721,6 +721,7 @@ public class Enemy : Car
 			break;
 		case eClashState.Nitro:
 		case eClashState.BladeWheel:
+		case eClashState.HurdleClash:
 			if (Player.instance.baseData.robot == null)
 			{
 				crashSound.volume = 1.0f;
@@ -766,29 +767,6 @@ public class Enemy : Car
 			isDestroy = true;
 			// isFlat drives the squash-and-scroll branch in Update.
 			isFlat = true;
-			break;
-		case eClashState.HurdleClash:
-			if (Player.instance.baseData.robot == null)
-			{
-				crashSound.volume = 1.0f;
-				crashSound.Play();
-			}
-			else
-			{
-				bubbleSound.volume = 1.0f;
-				bubbleSound.Play();
-			}
-            
-			PlayBurn();
-			carList.Remove(this);
-			if (Player.instance.baseData.robot == null)
-			{
-				isExplosion = true;
-			}
-			else
-			{
-				isBubble = true;
-			}
 			break;
 		case eClashState.AccidentEnemy:
 			destSpd = 0;
