@@ -249,9 +249,6 @@ public class GoldMain : PopupBase {
             }
 
 
-            // 골드 추가
-            PlayerDataBase.instance.goldAmt += m_bonusgoldinfo.ContainsKey(selectIdx) ? m_bonusgoldinfo[selectIdx] : goldAmountList[selectIdx];
-
             long getGold = 0;
             if (m_bonusgoldinfo.ContainsKey(selectIdx)) {
                 getGold = m_bonusgoldinfo[selectIdx];
@@ -259,6 +256,9 @@ public class GoldMain : PopupBase {
             else {
                 getGold = goldAmountList[selectIdx];
             }
+
+            // 골드 추가
+            PlayerDataBase.instance.goldAmt += getGold;
 
             // 완료 팝업
             PopUp.Create(PopUp.eStyle.Done, null, string.Empty, string.Empty, 
