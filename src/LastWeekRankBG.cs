@@ -315,14 +315,8 @@ public class LastWeekRankBG : PopupBase
             {
                 RewardObject[(int)RewardExist.exist_rank].SetActive(true);
 
-                string tempRankReward = packet.dwu.ToString();
-
-                if (tempRankReward.Length > 3)
-                {
-                    // A comma is placed every three digits from the right, e.g. 12345 becomes "12,345".
-                    for (int pos = tempRankReward.Length - 3; pos > 0; pos -= 3)
-                        tempRankReward = tempRankReward.Insert(pos, ",");
-                }
+                // A comma is placed every three digits from the right, e.g. 12345 becomes "12,345".
+                string tempRankReward = packet.dwu.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture);
 
                 SetRankReward(tempRankReward); 
             }
@@ -337,13 +331,7 @@ public class LastWeekRankBG : PopupBase
             if (packet.dwf > 0)
             {
                 RewardObject[(int)RewardExist.exist_overtaken].SetActive(true);
-                    string tempFriendReward = packet.dwf.ToString();
-
-                    if (tempFriendReward.Length > 3)
-                    {
-                        for (int pos = tempFriendReward.Length - 3; pos > 0; pos -= 3)
-                            tempFriendReward = tempFriendReward.Insert(pos, ",");
-                    }
+                    string tempFriendReward = packet.dwf.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture);
 
                     SetWinFriendsReward(tempFriendReward);
             }
