@@ -33,7 +33,10 @@ public class Aes
 		
 		Array.Copy( systemSecretKey, key, Mathf.Min(key.Length, systemSecretKey.Length));
 		
-		_create(key, key);
+		byte[] iv = new byte[16];
+		RandomNumberGenerator.Create().GetBytes(iv);
+		
+		_create(key, iv);
 	}
 	
 	/// <summary>
