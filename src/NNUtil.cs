@@ -53,18 +53,16 @@ public class NNUtil {
 	/// <param name="resetTrans">If set to <c>true</c> reset trans.</param>
 	public static GameObject MakeAndAddChild(GameObject parent, GameObject prefab, bool resetTrans)
 	{
-		// Without resetTrans the instance is never parented and only its layer is copied. A null
-		// parent leaves it unparented on the default layer.
+		// A null parent leaves it unparented on the default layer.
 		GameObject obj = (GameObject)(UnityEngine.Object.Instantiate(prefab)) as GameObject;	
 		
 		if (obj != null && parent != null)
 		{
 			Transform t = obj.transform;
+			t.parent = parent.transform;
 			
 			if (resetTrans)
 			{
-				t.parent = parent.transform;
-				
 				InitTransform(obj);
 			}
 			
