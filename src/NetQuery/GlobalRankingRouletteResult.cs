@@ -15,7 +15,7 @@ namespace NetQuery
 
 		/// <summary>
 		/// Body is {"ladderResultReq":{token, account seq, channelCd "003", channelId,
-		/// rouletteType}}. The literal 2 is what gets written.
+		/// rouletteType}}. The server counts roulette types from 1, eRouletteType from 0.
 		/// </summary>
 		public void BuildBody(int rouletteType, string channelId)
 		{
@@ -29,7 +29,7 @@ namespace NetQuery
 			jsonwriter.WritePropertyName("channelId");
 			jsonwriter.Write(channelId);
 			jsonwriter.WritePropertyName("rouletteType");
-			jsonwriter.Write(2);
+			jsonwriter.Write(rouletteType + 1);
 			jsonwriter.WriteObjectEnd();
 			jsonwriter.WriteObjectEnd();
 		}
