@@ -318,6 +318,12 @@ public class EnemyBoss : Enemy
 		
 		mTrans.localPosition = pos;
 		
+		// A beaten boss only moves through its destroy effect: no escape, attack or skill.
+		if (isAliveBossAI == false)
+		{
+			return;
+		}
+		
 		// 도망가기 실패.
 		if (isRunway)
 		{

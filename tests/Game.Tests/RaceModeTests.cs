@@ -84,8 +84,9 @@ public class RaceModeTests
 	}
 
 	// In the boss fight the driver steers onto the weapons and the falling star and otherwise
-	// follows the boss; the beaten boss gives its unlock point and the star a parts reward, both
-	// sent in BossResult from the total result; the race costs 2 tires.
+	// follows the boss; the beaten boss stops its skill and attack clocks while it drifts off, gives
+	// its unlock point and the star a parts reward, both sent in BossResult from the total result;
+	// the race costs 2 tires.
 	[Fact]
 	public void BossBeatenGivesItsReward()
 	{
@@ -94,9 +95,13 @@ public class RaceModeTests
 			StartMode(run, "OnBossMode");
 			Assert.True(run.Until(() => Player.instance.isBossBattle, 20000), "boss: " + Errors("Boss"));
 			int frame = 0;
+			var clock = typeof(EnemyBoss).GetField("nextSkillCoolTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			var beatenClocks = new HashSet<float>();
 			Assert.True(run.Until(() =>
 			{
 				Player p = Player.instance;
+				if (p.bossWinCount == 1 && BossEnemyManager.bossEnemy.gameObject.activeSelf)
+					beatenClocks.Add((float)clock.GetValue(BossEnemyManager.bossEnemy));
 				Item pickup = UnityEngine.Object.FindObjectsOfType(typeof(Item)).Cast<Item>().FirstOrDefault(i => i.gameObject.activeInHierarchy
 					&& (i.itemType == Item.eItemType.Weapon || i.itemType == Item.eItemType.Star) && i.mTrans.localPosition.z > p.mTrans.localPosition.z);
 				int lane = pickup != null ? Mathf.RoundToInt(pickup.mTrans.localPosition.x / Background.lineSpace) : BossEnemyManager.bossEnemy.currentLine;
@@ -106,6 +111,7 @@ public class RaceModeTests
 			}, 20000), "boss result: " + Errors("Boss"));
 			Player player = Player.instance;
 			Assert.Equal(1, player.bossWinCount);
+			Assert.Single(beatenClocks);
 			Assert.Equal(1, player.starCount);
 			int boss = player.curBossIndex;
 			run.Frames(60);
