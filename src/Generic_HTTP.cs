@@ -401,7 +401,11 @@ public class Generic_HTTP_Recv : MonoBehaviour
 		StartCoroutine(Logout());
 
 		string updateURL = string.Empty;
+#if UNITY_IPHONE
+		updateURL = Glocalization.instance.address.marketURLForIOS;
+#else
 		updateURL = Glocalization.instance.address.marketURLForAndroid;
+#endif
 
 		Application.OpenURL(updateURL);
 		OSPlatform.instance.QuitApplication( );

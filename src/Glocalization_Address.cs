@@ -58,7 +58,7 @@ public class Glocalization_Address : MonoBehaviour
     }
 	
     /// <summary>
-    /// Reads the Android link through the singleton, not this object's field, on every platform.
+    /// Reads this platform's link through the singleton, not this object's field.
     /// Calling it creates the singleton if it does not exist yet.
     /// </summary>
     public string marketURL
@@ -66,7 +66,11 @@ public class Glocalization_Address : MonoBehaviour
         get 
         {
 			string url = string.Empty;
+#if UNITY_IPHONE
+			url = Glocalization.instance.address.marketURLForIOS;
+#else
 			url = Glocalization.instance.address.marketURLForAndroid;
+#endif
 			return url; 
 		}
     }
