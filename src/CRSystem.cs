@@ -1004,7 +1004,7 @@ public class CRSystem
 				bossData = totalTable[allData.accountSeq] as RankData;
 
 			// Normal is the primary source; Boss is added to it. When only Boss exists, it is used
-			// alone.
+			// alone; an account with neither is left out.
 			RankData srcData, minusData;
 			if (totalData != null)
 			{
@@ -1016,6 +1016,8 @@ public class CRSystem
 				srcData = bossData;
 				minusData = null;
 			}
+			if (srcData == null)
+				continue;
 			RankData selectData = srcData;
 
 			int score = srcData.score;
