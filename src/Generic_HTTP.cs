@@ -401,11 +401,7 @@ public class Generic_HTTP_Recv : MonoBehaviour
 		StartCoroutine(Logout());
 
 		string updateURL = string.Empty;
-#if UNITY_IPHONE
-		updateURL = Glocalization.instance.address.marketURLForIOS;
-#else
-		updateURL = Glocalization.instance.address.marketURLForAndroid;
-#endif
+		updateURL = Glocalization.instance.address.marketURL;
 
 		Application.OpenURL(updateURL);
 		OSPlatform.instance.QuitApplication( );

@@ -84,7 +84,7 @@ public class RaceModeTests
 	}
 
 	// In the boss fight the driver steers onto the weapons and the falling star and otherwise
-	// follows the boss; the beaten boss stops its skill and attack clocks while it drifts off, gives
+	// follows the boss; the beaten boss, whose skill clock stops while it drifts off, gives
 	// its unlock point and the star a parts reward, both sent in BossResult from the total result;
 	// the race costs 2 tires.
 	[Fact]
